@@ -1,0 +1,7 @@
+namespace AL_MergeHandling.DAOs
+{
+    public class QueryIsTimeZoneInUse
+    {
+        public int? NumTZ { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace AcuClient
+{
+	public delegate bool ItemFilter(object sender, Bb item);
+}

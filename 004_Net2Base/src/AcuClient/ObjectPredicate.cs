@@ -1,0 +1,4 @@
+namespace AcuClient
+{
+	public delegate bool ObjectPredicate(object value);
+}

@@ -1,0 +1,4 @@
+namespace AcuClient
+{
+	public delegate void StringHandler(object sender, string value);
+}

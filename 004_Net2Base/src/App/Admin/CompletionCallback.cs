@@ -1,0 +1,4 @@
+namespace App.Admin
+{
+	public delegate void CompletionCallback();
+}

@@ -1,0 +1,28 @@
+using System;
+
+using System.Collections.Generic;
+
+using System.Runtime.CompilerServices;
+
+namespace App.Admin
+{
+	public interface IDataSession : IDisposable
+	{
+		bool Connect(string address, int port, bool secure);
+
+		bool Overlaps(int[] first, int[] second);
+
+		int GetCount();
+
+		int[] GetIndexes();
+
+		[SpecialName]
+		bool IsReady();
+
+		string GetName();
+
+		Dictionary<int, string> GetNameMap();
+
+		void Configure(string address, string userName, string password, int port, bool secure);
+	}
+}

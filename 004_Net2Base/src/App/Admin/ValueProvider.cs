@@ -1,0 +1,4 @@
+namespace App.Admin
+{
+	public delegate int ValueProvider();
+}

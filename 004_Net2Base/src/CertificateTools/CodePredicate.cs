@@ -1,0 +1,4 @@
+namespace CertificateTools
+{
+	public delegate bool CodePredicate(int code);
+}

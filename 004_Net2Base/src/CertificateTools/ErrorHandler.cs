@@ -1,0 +1,6 @@
+using System;
+
+namespace CertificateTools
+{
+	internal delegate void ErrorHandler(Exception value);
+}

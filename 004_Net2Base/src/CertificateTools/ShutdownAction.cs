@@ -1,0 +1,4 @@
+namespace CertificateTools
+{
+	internal delegate void ShutdownAction();
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace App.Admin
+{
+
+  public class AppException : Exception
+  {
+
+    public AppException(string message)
+      : base(message)
+    { }
+
+
+  }
+
+}

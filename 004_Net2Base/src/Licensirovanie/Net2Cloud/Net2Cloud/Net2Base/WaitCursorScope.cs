@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+
+namespace App.Admin
+{
+  public class WaitCursorScope : IDisposable
+  {
+    public WaitCursorScope(bool sepcical = false, bool showWait = false)
+    {
+      Cursor.Current = sepcical ? Cursors.AppStarting : Cursors.WaitCursor;
+      if (showWait) Application.UseWaitCursor = true;
+
+      Application.DoEvents();
+    }
+    public WaitCursorScope()
+    {
+      Cursor.Current = Cursors.WaitCursor;
+      Application.UseWaitCursor = true;
+      Application.DoEvents();
+    }
+
+    public void Dispose()
+    {
+      Cursor.Current = Cursors.Default;
+      Application.UseWaitCursor = false;
+    }
+  }
+}

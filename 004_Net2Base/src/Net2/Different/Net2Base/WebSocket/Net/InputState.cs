@@ -1,0 +1,6 @@
+namespace Net2Base.WebSocket.Net {
+  internal enum InputState {
+    RequestLine,
+    Headers
+  }
+}

@@ -1,0 +1,7 @@
+namespace Net2Base.WebSocket.Net {
+  internal enum LineState {
+    None,
+    Cr,
+    Lf
+  }
+}

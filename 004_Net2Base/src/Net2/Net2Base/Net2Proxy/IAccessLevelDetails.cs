@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Net2Base.Net2Proxy
+{
+  public interface IAccessLevelDetails
+  {
+    AccessLevelDetailSet AccessLevelDetailsDataSource { get; }
+
+    List<IAccessLevelDetailView> AccessLeveldetailsList();
+  }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Net2Base.Net2Proxy
+{
+  public interface IOperators
+  {
+    OperatorSet OperatorsDataSource { get; }
+
+    Dictionary<int, string> UsersDictionary();
+  }
+}

@@ -1,0 +1,11 @@
+namespace Net2Base.DAO
+{
+    public enum ServiceAPIInterfaceType
+    {
+        Disabled,
+        Local,
+        All
+    }
+    
+    
+}

@@ -1,0 +1,6 @@
+namespace Net2Base.WebSocket {
+  internal enum Rsv : byte {
+    Off = 0x0,
+    On = 0x1
+  }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace AcuClient
+{
+    public class QueueClosedException : Exception
+    {
+        public QueueClosedException() : base()
+        {
+        }
+    }
+}

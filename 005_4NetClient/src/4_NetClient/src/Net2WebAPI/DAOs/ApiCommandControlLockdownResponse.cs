@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiCommandControlLockdownResponse : ApiCommandResponse
+    {
+        [JsonProperty("input")]
+        public ApiCommandControlLockdown Input { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiCommandDoorResponse : ApiCommandResponse
+    {
+        [JsonProperty("input")]
+        public ApiCommandDoor Input { get; set; }
+    }
+}

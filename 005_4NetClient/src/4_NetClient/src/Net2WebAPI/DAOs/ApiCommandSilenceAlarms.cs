@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiCommandSilenceAlarms
+    {
+        [JsonProperty("serialNumbers")]
+        public List<int> SerialNumbers { get; set; }
+    }
+}

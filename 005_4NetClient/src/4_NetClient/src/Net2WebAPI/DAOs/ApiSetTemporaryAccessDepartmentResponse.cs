@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiSetTemporaryAccessDepartmentResponse : ApiSetTemporaryAccessResponse
+    {
+        [JsonProperty("departmentId")]
+        public int? DepartmentID { get; set; }
+    }
+}

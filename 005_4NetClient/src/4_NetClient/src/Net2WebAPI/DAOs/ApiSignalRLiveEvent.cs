@@ -1,0 +1,45 @@
+using System;
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    // Represents data sent by the server via SignalR
+    public class ApiSignalRLiveEvent
+    {
+        [JsonProperty("eventTime")]
+        public DateTime? EventTime { get; set; }
+
+        [JsonProperty("eventType")]
+        public short? EventTypeID { get; set; }
+
+        [JsonProperty("eventSubType")]
+        public short? EventSubTypeID { get; set; }
+
+        [JsonProperty("tokenType")]
+        public string TokenType { get; set; }
+
+        [JsonProperty("tokenNumber")]
+        public int? TokenNumber { get; set; }
+
+        [JsonProperty("userId")]
+        public int? UserID { get; set; }
+
+        [JsonProperty("userName")]
+        public string UserName { get; set; }
+
+        [JsonProperty("deviceId")]
+        public int? DeviceID { get; set; }
+
+        [JsonProperty("areaName")]
+        public string AreaName { get; set; }
+
+        [JsonProperty("details")]
+        public string Details { get; set; }
+
+        [JsonProperty("subAddress")]
+        public int? SubAddress { get; set; }
+
+        [JsonProperty("notificationType")]
+        public string NotificationType { get; set; }
+    }
+}

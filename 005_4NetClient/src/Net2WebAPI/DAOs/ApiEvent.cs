@@ -1,0 +1,48 @@
+using System;
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiEvent
+    {
+        [JsonProperty("eventTime")]
+        public DateTime? EventTime { get; set; }
+        [JsonProperty("id")]
+        public int? ID { get; set; }
+        [JsonProperty("deviceName")]
+        public string DeviceName { get; set; }
+        [JsonProperty("cardNo")]
+        public int? CardNumber { get; set; }
+        [JsonProperty("eventType")]
+        public int? EventTypeID { get; set; }
+        [JsonProperty("eventDescription")]
+        public string EventTypeDescription { get; set; }
+        [JsonProperty("eventSubType")]
+        public int? EventSubTypeID { get; set; }
+        [JsonProperty("eventDetails")]
+        public string EventDetails { get; set; }
+        [JsonProperty("linkedEvent")]
+        public int? LinkedEventID { get; set; }
+        [JsonProperty("firstName")]
+        public string FirstName { get; set; }
+        [JsonProperty("middleName")]
+        public string MiddleName { get; set; }
+        [JsonProperty("surname")]
+        public string Surname { get; set; }
+        [JsonProperty("userID")]
+        public int? UserID { get; set; }
+        [JsonProperty("priority")]
+        public int? Priority { get; set; }
+        [JsonProperty("address")]
+        public int? Address { get; set; }
+        [JsonProperty("peripheralID")]
+        public int? PeripheralID { get; set; }
+        [JsonProperty("ioBoardID")]
+        public int? IOBoardID { get; set; }
+        [JsonProperty("doorGroupID")]
+        public int? DoorGroupID { get; set; }
+        [JsonProperty("deviceDeleted")]
+        public bool? DeviceDeleted { get; set; }
+
+    }
+}

@@ -1,0 +1,1151 @@
+using Net2Base.DAO;
+using StringTables;
+using System;
+using System.Collections.Generic;
+
+namespace AdSync {
+  public class AdSyncSettings : BaseSettingsStore, ISettingsContract {
+    public const string ServerProductName = "Net2ADSyncServer";
+    public const string ServiceName = "Net2ADSyncService";
+    public const string SyncedMarkerValue = "AD_SYNCED";
+    private const string UnusedSettingOne = "** Not Used **";
+    public const string UnusedSettingTwo = "** Not Used **";
+    public const string UnusedSettingThree = "** Not Used **";
+    public const string UnusedSettingFour = "** Not Used **";
+    public const string UnusedSettingFive = "** Not Used **";
+    public const string UnusedSettingSix = "** Not Used **";
+
+    private const string AdServerKey = "ad_server";
+    private const string AdUserNameKey = "ad_user_name";
+    private const string AdPasswordKey = "ad_password";
+    private const string SyncIntervalKey = "sync_interval";
+    private const string IgnoreGroupCaseKey = "ign_group_case";
+    private const string SyncKeyFieldKey = "net2_sync_key_field";
+    private const string MarkerFieldKey = "net2_marker_field";
+    private const string CardNumberAttributeKey = "ad_cardno_attr";
+    private const string PinAttributeKey = "ad_pin_attr";
+    private const string LicensePlateAttributeKey = "ad_license_plate_attr";
+    private const string CallerIdAttributeKey = "ad_caller_id_attr";
+    private const string CardTypeKey = "card_type";
+    private const string CardExpectMifareKey = "card_expect_mifare";
+    private const string CardExpectHexKey = "card_expect_hex";
+    private const string CardExpectBytesSwappedKey = "card_expect_bytes_swapped";
+    private const string MissingCardWarningKey = "give_missing_card_warning";
+    private const string GroupsToDepartmentsKey = "groups_to_departments";
+    private const string DepartmentAttributeKey = "AD_department_attribute";
+    private const string UserFilterKey = "ad_user_filter";
+    private const string PageSizeKey = "ad_page_size";
+    private const string PhotoAttributeKey = "ad_photo_attr";
+    private const string UsersRootOuKey = "ad_users_root_OU";
+    private const string UsersDepartmentKey = "ad_users_department";
+    private const string NestedGroupsKey = "use_nested_ad_groups";
+    private const string IgnoreUsersDepartmentKey = "ignore_users_department";
+    private const string SyncPhotosKey = "sync_ad_photos";
+    private const string IgnoreExpireDateKey = "ignoreExpireDate";
+    private const string SyncCardsToAdKey = "syncCardsToAD";
+    private const string EnableIsaSettingsKey = "enableISAsettings";
+    private const string FixedSyncTimesKey = "use_fixed_sync_times";
+    private const string FixedTimeKeyFormat = "fixed_time_{0}";
+    private const string SyncTimezoneKey = "sync_timezone";
+    private const string SecureLdapKey = "use_secure_ldap";
+    private const string FailoverServersKey = "ad_failover_servers";
+    private const string SyncThreadsKey = "ad_sync_threads";
+    private const string SyncTimeoutKey = "ad_sync_timeout";
+    private const string SyncAccessLevelsOnceKey = "sync_al_once";
+    private const string SyncPinOnceKey = "sync_pin_once";
+    private const string AlarmUserDefaultKey = "alarm_user_default";
+    private const string AntiPassbackDefaultKey = "anti_passback_user_default";
+    private const string IndividualAccessLevelsKey = "use_individual_access_levels";
+    private const string ThrottlingEnabledKey = "throttling_enabled";
+    private const string CheckHashCodesOnlyKey = "check_hash_codes_only";
+    private const string IgnoreDisabledUsersKey = "ignore_disabled_ad_users";
+    private const string PurgeUserKey = "purge_user";
+    private const string BarDisabledUserKey = "bar_disabled_ad_user";
+    private const string BarredDisabledDepartmentKey = "barred_disabled_ad_users_department";
+    private const string BarredNotPresentDepartmentKey = "barred_not_present_ad_users_department";
+    private const string RemoveNotPresentUsersKey = "remove_not_present_ad_users";
+    private const string BarNotPresentUsersKey = "bar_not_present_ad_users";
+    private const string AllowSpaceSeparatorKey = "allow_space_as_sep_char";
+    private const string LicencePlateSharingKey = "allow_licence_plate_sharing";
+    private const string IgnoreAntipassbackFieldKey = "ignore_antipassback_field";
+    private const string IgnoreAlarmUserFieldKey = "ignore_alarmuser_field";
+    private const string IgnoreTempAccessLevelsKey = "ignore_temp_access_levels";
+    private const string NoDepartmentDefaultKey = "defaults_to_no_department";
+    private const string SleepFactorKey = "sleep_factor";
+    private const string ConfiguredKey = "adconfigured";
+    private const string MaxErrorCountKey = "max_allowed_error_count";
+    private const string LeadingZerosKey = "leading_zeros_cardsToAD";
+    private const string IgnoreOtherCardTypesKey = "ignore_other_card_types";
+    private const string IgnoreLostCardsKey = "ignore_lost_cards";
+    private const string AdParamKeyFormat = "AD_param_{0}";
+    private const string UserFieldKeyFormat = "net2_userfield_{0}";
+    private const string ParamKeyFormat = "net2_param_{0}";
+    private const string AdUserFieldKeyFormat = "AD_userfield_{0}";
+    private const string IgnoreImageChecksumKeyFormat = "ignore_image_md5sum_{0}";
+    private const string SendActivityReportKey = "send_activity_report";
+    private const string SendWarningReportKey = "send_warning_report";
+    private const string SendErrorReportKey = "send_error_report";
+    private const string MailReportMinuteKey = "mail_report_minute";
+    private const string MailReportHourKey = "mail_report_hour";
+    private const string MailOnModificationKey = "mail_on_any_modification";
+    private const string DefaultServer = "localhost";
+    private const bool DefaultIgnoreGroupCase = false;
+    private const string DefaultUserName = "admin";
+    private const string DefaultPassword = "password";
+    private const int DefaultSyncIntervalMinutes = 30;
+    private const bool DefaultFlagOn = true;
+    private const string DefaultSyncKeyField = "Field12_50";
+    private const string DefaultMarkerField = "Field14_50";
+    private const string DefaultUnusedOne = "** Not Used **";
+    private const string DefaultUnusedTwo = "** Not Used **";
+    private const string DefaultUnusedThree = "** Not Used **";
+    private const string DefaultUnusedFour = "** Not Used **";
+    private const int DefaultCardType = 0;
+    private const bool DefaultBoolOne = true;
+    private const bool DefaultBoolTwo = true;
+    private const bool DefaultBoolThree = false;
+    private const bool DefaultBoolFour = true;
+    private const bool DefaultBoolFive = false;
+    private const bool DefaultBoolSix = true;
+    private const bool DefaultBoolSeven = false;
+    private const string DefaultUserFilter = "(objectClass=user)";
+    private const int DefaultIntValue = -1;
+    private const int DefaultCount = 20;
+    private const int DefaultPageSize = 30;
+    private const string DefaultDepartment = "AD_Originated";
+    private const bool DefaultBoolEight = false;
+    private const string DefaultPhotoAttribute = "thumbnailPhoto";
+    private const bool DefaultBoolNine = false;
+    private const bool DefaultBoolTen = false;
+    private const bool DefaultBoolEleven = false;
+    private const bool DefaultBoolTwelve = false;
+    private const string DefaultEmptyText = "";
+    private const short DefaultShortValue = 32;
+    private const short DefaultSecondShortValue = 2;
+    private const bool DefaultBoolThirteen = false;
+    private const bool DefaultBoolFourteen = false;
+    private const bool DefaultBoolFifteen = false;
+    private const bool DefaultBoolSixteen = false;
+    private const bool DefaultBoolSeventeen = false;
+    private const bool DefaultBoolEighteen = false;
+    private const bool DefaultBoolNineteen = false;
+    private const bool DefaultBoolTwenty = false;
+    private const bool DefaultBoolTwentyOne = false;
+    private const string DefaultBarredDepartment = "Barred_AD_Users";
+    private const bool DefaultBoolTwentyTwo = true;
+    private const bool DefaultBoolTwentyThree = false;
+    private const bool DefaultBoolTwentyFour = true;
+    private const bool DefaultBoolTwentyFive = false;
+    private const bool DefaultBoolTwentySix = false;
+    private const bool DefaultBoolTwentySeven = true;
+    private const bool DefaultBoolTwentyEight = false;
+    private const int DefaultRetryCount = 4;
+
+    public static int DefaultSyncInterval = 1;
+
+    public override string D() {
+      return StringCache.B();
+    }
+
+    public override string d() {
+      return StringCache.b();
+    }
+
+    public bool ReadFlagOne() {
+      try {
+        return bool.Parse(j(StringCache.GetString539()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteBoolSetting(bool y) {
+      A(StringCache.GetString539(), y.ToString());
+    }
+
+    public bool ReadFlagTwo() {
+      try {
+        return bool.Parse(j(StringCache.GetString540()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagTwo(bool y) {
+      A(StringCache.GetString540(), y.ToString());
+    }
+
+    public bool ReadOptionFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString541()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteOptionFlag(bool y) {
+      A(StringCache.GetString541(), y.ToString());
+    }
+
+    public bool ReadDefaultOnFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString542()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteDefaultOnFlag(bool y) {
+      A(StringCache.GetString542(), y.ToString());
+    }
+
+    public bool ReadDefaultOnFlagTwo() {
+      try {
+        return bool.Parse(j(StringCache.GetString543()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteDefaultOnFlagTwo(bool y) {
+      A(StringCache.GetString543(), y.ToString());
+    }
+
+    public bool ReadDefaultOnFlagThree() {
+      try {
+        return bool.Parse(j(StringCache.GetString544()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteDefaultOnFlagThree(bool y) {
+      A(StringCache.GetString544(), y.ToString());
+    }
+
+    public int ReadIntSetting() {
+      try {
+        return int.Parse(j(StringCache.GetString545()));
+      } catch {
+        return DefaultIntValue;
+      }
+    }
+
+    public void WriteIntSetting(int y) {
+      A(StringCache.GetString545(), y.ToString());
+    }
+
+    public int ReadCountSetting() {
+      try {
+        return int.Parse(j(StringCache.GetString546()));
+      } catch {
+        return DefaultCount;
+      }
+    }
+
+    public void WriteCountSetting(int y) {
+      A(StringCache.GetString546(), y.ToString());
+    }
+
+    public int ReadPageSize() {
+      try {
+        return int.Parse(j(StringCache.GetString547()));
+      } catch {
+        return DefaultPageSize;
+      }
+    }
+
+    public void WritePageSize(int y) {
+      A(StringCache.GetString547(), y.ToString());
+    }
+
+    public bool ReadFlagTen() {
+      try {
+        return bool.Parse(j(StringCache.GetString548()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagTen(bool y) {
+      A(StringCache.GetString548(), y.ToString());
+    }
+
+    public bool ReadFlagNine() {
+      try {
+        return bool.Parse(j(StringCache.GetString549()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteFlagNine(bool y) {
+      A(StringCache.GetString549(), y.ToString());
+    }
+
+    public bool ReadFlagEleven() {
+      try {
+        return bool.Parse(j(StringCache.GetString550()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagEleven(bool y) {
+      A(StringCache.GetString550(), y.ToString());
+    }
+
+    public bool ReadFlagEight() {
+      try {
+        return bool.Parse(j(StringCache.GetString551()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagEight(bool y) {
+      A(StringCache.GetString551(), y.ToString());
+    }
+
+    public bool ReadStandardFlag() {
+      try {
+        return l(StringCache.GetString552());
+      } catch { 
+        return false; 
+      }
+    }
+
+    public void WriteStandardFlag(bool y) {
+      A(StringCache.GetString552(), y);
+    }
+
+    public Visibility ReadSyncMode() {
+      if (ReadSyncModeFlag()) {
+        return Visibility.Shown;
+      }
+      return Visibility.Hidden;
+    }
+
+    public void WriteSyncMode(Visibility y) {
+      switch (y) {
+        case Visibility.Hidden:
+          WriteEnabledFlag(true);
+          break;
+        case Visibility.Shown:
+          WriteSyncModeFlag(true);
+          break;
+      }
+    }
+
+    public bool ReadEnabledFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString553()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteEnabledFlag(bool y) {
+      A(StringCache.GetString553(), y.ToString());
+
+      if (y) {
+        A(StringCache.GetString554(), StringCache.GetString555());
+      }
+    }
+
+    public bool ReadSyncModeFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString554()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteSyncModeFlag(bool y) {
+      A(StringCache.GetString554(), y.ToString());
+
+      if (y) {
+        A(StringCache.GetString553(), StringCache.GetString555());
+      }
+    }
+
+    public MergeStatus ReadFixedTimeMode() {
+      if (ReadUnsetFlag()) {
+        return MergeStatus.Unset;
+      } else if (ReadOtherSyncFlag()) {
+        return MergeStatus.Primary;
+      }
+      return MergeStatus.Secondary;
+    }
+
+    public void WriteFixedTimeMode(MergeStatus y) {
+      switch (y) {
+        case MergeStatus.Unset:
+          WriteUnsetFlag(true);
+          break;
+        case MergeStatus.Primary:
+          WriteOtherSyncFlag(true);
+          break;
+        case MergeStatus.Secondary:
+          WriteSyncTimeFlag(true);
+          break;
+      }
+    }
+
+    public bool ReadSyncTimeFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString556()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteSyncTimeFlag(bool y) {
+      A(StringCache.GetString556(), y.ToString());
+      if (y) {
+        A(StringCache.GetString557(), StringCache.GetString555());
+        A(StringCache.GetString558(), StringCache.GetString555());
+      }
+    }
+
+    public bool ReadUnsetFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString558()));
+      } catch {
+        return true;
+      }
+    }
+
+    public void WriteUnsetFlag(bool y) {
+      A(StringCache.GetString558(), y.ToString());
+      if (y) {
+        A(StringCache.GetString557(), StringCache.GetString555());
+        A(StringCache.GetString556(), StringCache.GetString555());
+      }
+    }
+
+    public bool ReadOtherSyncFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString557()));
+      } catch {
+        return !ReadUnsetFlag();
+      }
+    }
+
+    public void WriteOtherSyncFlag(bool y) {
+      A(StringCache.GetString557(), y.ToString());
+      if (y) {
+        A(StringCache.GetString558(), StringCache.GetString555());
+        A(StringCache.GetString556(), StringCache.GetString555());
+      }
+    }
+
+    public string ReadStringSetting() {
+      try {
+        return j(StringCache.GetString559());
+      } catch {
+        return StringCache.GetString560();
+      }
+    }
+
+    public void WriteStringSetting(string y) {
+      A(StringCache.GetString559(), y);
+    }
+
+    public string ReadPrimaryText() {
+      try {
+        return j(StringCache.GetString561());
+      } catch {
+        return StringCache.GetString560();
+      }
+    }
+
+    public void WritePrimaryText(string y) {
+      A(StringCache.GetString561(), y);
+    }
+
+    public string ReadFallbackStringSetting() {
+      try {
+        return j(StringCache.GetString562());
+      } catch {
+        return StringCache.GetString563();
+      }
+    }
+
+    public void WriteFallbackStringSetting(string y) {
+      A(StringCache.GetString562(), y);
+    }
+
+    public int ReadIntSettingTwo() {
+      try {
+        return int.Parse(j(StringCache.GetString564()));
+      } catch {
+        return 0;
+      }
+    }
+
+    public void WriteIntSettingTwo(int y) {
+      A(StringCache.GetString564(), y.ToString());
+    }
+
+    public bool ReadFlagTwelve() {
+      try {
+        return bool.Parse(j(StringCache.GetString565()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagTwelve(bool y) {
+      A(StringCache.GetString565(), y.ToString());
+    }
+
+    public bool ReadFlagThree() {
+      try {
+        return bool.Parse(j(StringCache.GetString566()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagThree(bool y) {
+      A(StringCache.GetString566(), y.ToString());
+    }
+
+    public bool ReadFlagThirteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString567()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagThirteen(bool y) {
+      A(StringCache.GetString567(), y.ToString());
+    }
+
+    public bool ReadFlagFour() {
+      try {
+        return bool.Parse(j(StringCache.GetString568()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagFour(bool y) {
+      A(StringCache.GetString568(), y.ToString());
+    }
+
+    public List<Time> ReadTimeList() {
+      List<Time> y = ReadTimes(StringCache.GetString569());
+      y.Sort((first, second) => first.CompareTo(second));
+      return y;
+    }
+
+    public void WriteTimeList(List<Time> y) {
+      WriteTimes(StringCache.GetString569(), y);
+    }
+
+    public int ReadTimeoutSetting() {
+      try {
+        return int.Parse(j(StringCache.GetString570()));
+      } catch {
+        return DefaultSyncInterval;
+      }
+    }
+
+    public void WriteTimeoutSetting(int y) {
+      A(StringCache.GetString570(), y.ToString());
+    }
+
+    private List<Time> ReadTimes(string y) {
+      List<Time> ba = new List<Time>();
+      int bb = 0;
+      while (true) {
+        string bc = string.Format(y, bb++);
+        string bd = TryReadValue(bc);
+        if ((bd == null) || StringCache.M().Equals(bd)) {
+          break;
+        }
+        string[] be = bd.Split(new[] { '_' });
+        ba.Add(new Time(int.Parse(be[0]), int.Parse(be[1])));
+      }
+      return ba;
+    }
+
+    private string TryReadValue(string y) {
+      try {
+        return j(y);
+      } catch {
+        return null;
+      }
+    }
+
+    private void WriteTimes(string y, List<Time> ba) {
+      int bb = 0;
+      foreach (Time be in ba) {
+        string bf = string.Format(y, bb++);
+        string bg = string.Format(StringCache.GetString571(), be.Hour, be.Min);
+        A(bf, bg);
+      }
+      string bc = string.Format(y, bb);
+      A(bc, StringCache.M());
+    }
+
+    public bool ReadDisabledFlag() {
+      try {
+        if (ReadBarredFlag()) {
+          return false;
+        }
+        return bool.Parse(j(StringCache.GetString572()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteDisabledFlag(bool y) {
+      if (ReadBarredFlag() && y) {
+        throw new Exception(StringCache.GetString573());
+      }
+      A(StringCache.GetString572(), y.ToString());
+    }
+
+    public bool ReadFlagFive() {
+      try {
+        return bool.Parse(j(StringCache.GetString574()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagFive(bool y) {
+      A(StringCache.GetString574(), y.ToString());
+    }
+
+    public bool ReadFlagFourteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString575()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagFourteen(bool y) {
+      A(StringCache.GetString575(), y.ToString());
+    }
+
+    public bool ReadFlagSix() {
+      try {
+        return bool.Parse(j(StringCache.GetString576()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagSix(bool y) {
+      A(StringCache.GetString576(), y.ToString());
+    }
+
+    public bool ReadCardFlag() {
+      try {
+        return ReadFlagTwelve() || bool.Parse(j(StringCache.GetString577()));
+      } catch {
+        return ReadFlagTwelve();
+      }
+    }
+
+    public void WriteCardFlag(bool y) {
+      y = y || ReadFlagTwelve();
+      A(StringCache.GetString577(), y.ToString());
+    }
+
+    public bool ReadFlagSeven() {
+      try {
+        return bool.Parse(j(StringCache.GetString578()));
+      } catch {
+        return false;
+      }
+    }
+    public void WriteFlagSeven(bool y) {
+      A(StringCache.GetString578(), y.ToString());
+    }
+
+    public string ReadCardExpectText() {
+      try {
+        return j(StringCache.GetString579());
+      } catch {
+        return StringCache.GetString580();
+      }
+    }
+    public void WriteCardExpectText(string y) {
+      A(StringCache.GetString579(), y);
+    }
+
+    public string ReadTextSettingThree() {
+      try {
+        return j(StringCache.GetString581());
+      } catch {
+        return StringCache.GetString582();
+      }
+    }
+    public void WriteTextSettingThree(string y) {
+      A(StringCache.GetString581(), y);
+    }
+
+    public string ReadSecondaryText() {
+      try {
+        return j(StringCache.GetString583());
+      } catch {
+        return StringCache.M();
+      }
+    }
+    public void WriteSecondaryText(string y) {
+      A(StringCache.GetString583(), y);
+    }
+
+    public List<string[]> ReadStringPairList() {
+      List<string[]> y = new List<string[]>();
+      try {
+        int ba = 0;
+        while (true) {
+          string bb = string.Format(StringCache.GetString584(), ba);
+          string bc = string.Format(StringCache.GetString585(), ba++);
+          string[] bd = new string[2] { j(bb), j(bc) };
+          y.Add(bd);
+        }
+      } catch (SettingNotFoundException) {
+
+      }
+      return y;
+    }
+
+    public void WriteStringPairList(List<string[]> y) {
+      int ba = 0;
+      foreach (string[] be in y) {
+        string bf = string.Format(StringCache.GetString584(), ba);
+        string bg = string.Format(StringCache.GetString585(), ba++);
+        A(bf, be[0]);
+        A(bg, be[1]);
+      }
+      string bb = string.Format(StringCache.GetString584(), ba);
+      string bc = string.Format(StringCache.GetString585(), ba++);
+      try {
+        K(bb);
+        K(bc);
+      } catch (SettingNotFoundException) {
+
+      }
+    }
+
+    public List<string[]> ReadSecondStringPairList() {
+      List<string[]> y = new List<string[]>();
+      try {
+        int ba = 0;
+        while (true) {
+          string bb = string.Format(StringCache.GetString586(), ba);
+          string bc = string.Format(StringCache.GetString587(), ba++);
+          string[] bd = new string[2] { j(bb), j(bc) };
+          y.Add(bd);
+        }
+      } catch (SettingNotFoundException) {
+
+      }
+      return y;
+    }
+
+    public void WriteSecondStringPairList(List<string[]> y) {
+      int ba = 0;
+      foreach (string[] be in y) {
+        string bf = string.Format(StringCache.GetString586(), ba);
+        string bg = string.Format(StringCache.GetString587(), ba++);
+        A(bf, be[0]);
+        A(bg, be[1]);
+      }
+      string bb = string.Format(StringCache.GetString586(), ba);
+      string bc = string.Format(StringCache.GetString587(), ba++);
+      try {
+        K(bb);
+        K(bc);
+      } catch (SettingNotFoundException) {
+
+      }
+    }
+
+    public List<string> ReadStringList() {
+      List<string> y = new List<string>();
+      try {
+        int ba = 0;
+        while (true) {
+          y.Add(j(string.Format(StringCache.GetString588(), ba++)));
+        }
+      } catch (SettingNotFoundException) {
+
+      }
+      return y;
+    }
+
+    public void WriteStringList(List<string> y) {
+      int ba = 0;
+      foreach (string bd in y) {
+        string be = string.Format(StringCache.GetString588(), ba++);
+        A(be, bd);
+      }
+      string bb = string.Format(StringCache.GetString588(), ba++);
+      try {
+        K(bb);
+      } catch (SettingNotFoundException) {
+
+      }
+    }
+
+    public string ReadTextSetting() {
+      try {
+        return j(StringCache.GetString589());
+      } catch {
+        return StringCache.GetString590();
+      }
+    }
+    public void WriteTextSetting(string y) {
+      A(StringCache.GetString589(), y);
+    }
+
+    public string ReadTextSettingTwo() {
+      try {
+        return j(StringCache.GetString591());
+      } catch {
+        return StringCache.GetString592();
+      }
+    }
+    public void WriteTextSettingTwo(string y) {
+      A(StringCache.GetString591(), y);
+    }
+
+    public string ReadEncodedText() {
+      try {
+        return TextCodec.a(j(StringCache.GetString593()));
+      } catch {
+        return StringCache.GetString594();
+      }
+    }
+    public void WriteEncodedText(string y) {
+      A(StringCache.GetString593(), TextCodec.A(y, true));
+    }
+
+
+    public int ReadDefaultInterval() {
+      try {
+        return int.Parse(j(StringCache.GetString595()));
+      } catch {
+        return 30;
+      }
+    }
+    public void WriteDefaultInterval(int y) {
+      A(StringCache.GetString595(), y.ToString());
+    }
+
+    public bool ReadDefaultTrueSetting() {
+      try {
+        return bool.Parse(j(StringCache.GetString596()));
+      } catch {
+        return true;
+      }
+    }
+    public void WriteDefaultTrueSetting(bool y) {
+      A(StringCache.GetString596(), y.ToString());
+    }
+
+    public string ReadFallbackText() {
+      try {
+        return j(StringCache.GetString597());
+      } catch {
+        return StringCache.ae();
+      }
+    }
+    public void WriteFallbackText(string y) {
+      A(StringCache.GetString597(), y);
+    }
+
+    public bool ReadDefaultTrueSettingTwo() {
+      try {
+        return bool.Parse(j(StringCache.GetString598()));
+      } catch {
+        return true;
+      }
+    }
+    public void WriteDefaultTrueSettingTwo(bool y) {
+      A(StringCache.GetString598(), y.ToString());
+    }
+
+    public string ReadFallbackTextTwo() {
+      try {
+        return j(StringCache.GetString599());
+      } catch {
+        return StringCache.ag();
+      }
+    }
+    public void WriteFallbackTextTwo(string y) {
+      A(StringCache.GetString599(), y);
+    }
+
+    public string ReadStatusText() {
+      try {
+        return j(StringCache.GetString600());
+      } catch {
+        return StringCache.bV();
+      }
+    }
+    public void WriteStatusText(string y) {
+      if (string.IsNullOrWhiteSpace(y)) {
+        y = StringCache.bV();
+      }
+      A(StringCache.GetString600(), y);
+    }
+
+    public string ReadDefaultText() {
+      try {
+        return j(StringCache.GetString601());
+      } catch {
+        return StringCache.bV();
+      }
+    }
+    public void WriteDefaultText(string y) {
+      if (string.IsNullOrWhiteSpace(y)) {
+        y = StringCache.bV();
+      }
+      A(StringCache.GetString601(), y);
+    }
+
+    public string ReadDefaultTextTwo() {
+      try {
+        return j(StringCache.GetString602());
+      } catch {
+        return StringCache.bV();
+      }
+    }
+    public void WriteDefaultTextTwo(string y) {
+      if (string.IsNullOrWhiteSpace(y)) {
+        y = StringCache.bV();
+      }
+      A(StringCache.GetString602(), y);
+    }
+
+    public string ReadOptionalString() {
+      try {
+        if (ReadDisabledFlag()) {
+          return StringCache.bV();
+        }
+        return j(StringCache.GetString603());
+      } catch {
+        return StringCache.bV();
+      }
+    }
+    public void WriteOptionalString(string y) {
+      if (string.IsNullOrWhiteSpace(y)) {
+        y = StringCache.bV();
+      }
+      A(StringCache.GetString603(), y);
+    }
+    public bool ReadBarredFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString604()));
+      } catch {
+        return true;
+      }
+    }
+    public void WriteBarredFlag(bool y) {
+      A(StringCache.GetString604(), y.ToString());
+    }
+
+    public bool ReadEnabledDefaultFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString605()));
+      } catch {
+        return true;
+      }
+    }
+    public void WriteEnabledDefaultFlag(bool y) {
+      A(StringCache.GetString605(), y.ToString());
+    }
+
+    public bool ReadUnusedFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString606()));
+      } catch {
+        return false;
+      }
+    }
+    public void WriteUnusedFlag(bool y) {
+      A(StringCache.GetString606(), y.ToString());
+    }
+
+    public bool ReadDefaultFalseFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString607()));
+      } catch {
+        return false;
+      }
+    }
+
+    public bool ReadDefaultTrueFlag() {
+      try {
+        return bool.Parse(j(StringCache.GetString608()));
+      } catch {
+        return true;
+      }
+    }
+    public void WriteDefaultTrueFlag(bool y) {
+      A(StringCache.GetString608(), y.ToString());
+    }
+
+    public string ReadSecondaryLabel() {
+      try {
+        return j(StringCache.GetString609());
+      } catch {
+        return StringCache.M();
+      }
+    }
+    public void WriteSecondaryLabel(string y) {
+      A(StringCache.GetString609(), y.ToString());
+    }
+
+    public List<string> ReadTrimmedList() {
+      try {
+        return SplitList(j(StringCache.GetString610()));
+      } catch {
+        return SplitList(StringCache.M());
+      }
+    }
+    public void WriteTrimmedList(List<string> y) {
+      if (y == null) {
+        A(StringCache.GetString610(), StringCache.M());
+        return;
+      }
+      A(StringCache.GetString610(), string.Join(StringCache.Bw(), y));
+    }
+
+    public short ReadShortSetting() {
+      try {
+        return short.Parse(j(StringCache.GetString611()));
+      } catch {
+        return 32;
+      }
+    }
+    public void WriteShortSetting(short y) {
+      A(StringCache.GetString611(), y.ToString());
+    }
+
+    public short ReadSecondShortSetting() {
+      try {
+        return short.Parse(j(StringCache.GetString612()));
+      } catch {
+        return 2;
+      }
+    }
+    public void WriteSecondShortSetting(short y) {
+      A(StringCache.GetString612(), y.ToString());
+    }
+
+    public bool ReadFlagSixteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString613()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagSixteen(bool y) {
+      A(StringCache.GetString613(), y.ToString());
+    }
+
+    public bool ReadFlagFifteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString614()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagFifteen(bool y) {
+      A(StringCache.GetString614(), y.ToString());
+    }
+
+    public bool ReadFlagEighteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString615()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagEighteen(bool y) {
+      A(StringCache.GetString615(), y.ToString());
+    }
+
+    public bool ReadFlagSeventeen() {
+      try {
+        return bool.Parse(j(StringCache.GetString616()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagSeventeen(bool y) {
+      A(StringCache.GetString616(), y.ToString());
+    }
+
+    public bool ReadFlagNineteen() {
+      try {
+        return bool.Parse(j(StringCache.GetString617()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagNineteen(bool y) {
+      A(StringCache.GetString617(), y.ToString());
+    }
+
+    public bool ReadFlagTwenty() {
+      try {
+        return bool.Parse(j(StringCache.GetString618()));
+      } catch {
+        return false;
+      }
+    }
+
+    public void WriteFlagTwenty(bool y) {
+      A(StringCache.GetString618(), y.ToString());
+    }
+
+    public bool ReadLoggedBool() {
+      try {
+        bool y = bool.Parse(j(StringCache.GetString619()));
+        DN.InfoFormat(StringCache.GetString620(), y);
+        return y;
+      } catch {
+        DN.Warn(StringCache.GetString621());
+        return false;
+      }
+    }
+    public void WriteLoggedBool(bool y) {
+      A(StringCache.GetString619(), y.ToString());
+    }
+
+    public int ReadRetryCount() {
+      try {
+        return int.Parse(j(StringCache.GetString622()));
+      } catch {
+        return DefaultRetryCount;
+      }
+    }
+
+    private List<string> SplitList(string y) {
+      y = y.Trim();
+      if (string.IsNullOrEmpty(y)) {
+        return new List<string>();
+      } else {
+        return new List<string>(y.Split(new char[] { ',' }));
+      }
+    }
+  }
+}

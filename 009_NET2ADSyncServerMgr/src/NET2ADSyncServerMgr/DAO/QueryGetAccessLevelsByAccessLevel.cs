@@ -1,0 +1,7 @@
+namespace Net2ADSyncServerMgr.DAO
+{
+    public class QueryGetAllKnownsAMAccountNames
+    {
+        public string Net2ADSyncField { get; set; }
+    }
+}

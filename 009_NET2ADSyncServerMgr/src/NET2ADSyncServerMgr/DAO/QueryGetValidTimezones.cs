@@ -1,0 +1,9 @@
+namespace Net2ADSyncServerMgr.DAO
+{
+    public class QueryGetValidTimezones
+    {
+        public int? TimezoneID { get; set; }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,203 @@
+using log4net;
+using Net2MgrBase.Controller;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using ADSync.Config;
+
+namespace Net2ADSyncServerMgr.Controller
+{
+    public class ADCardSettingsCtrl : I_Controller
+    {
+        private SyncSettings m_settings;
+        private CardMappingPanel m_panel;
+        private bool m_initialized;
+
+        public bool SyncCardtoAD
+        {
+            get
+            {
+                return this.m_panel.SyncToAd;
+            }
+        }
+
+        public int PinLength { get; set; }
+
+
+        public CardMetaInfo ADCardMetaInfo
+        {
+            get
+            {
+                return GetCardMetaInfo();
+            }
+        }
+
+        public string ADCardAttribute
+        {
+            get
+            {
+                return m_panel.SelectedCardAttribute;
+            }
+
+            set
+            {
+                m_panel.SelectedCardAttribute = value;
+            }
+        }
+
+        public string ADPinAttribute
+        {
+            get
+            {
+                return m_panel.SelectedPinAttribute;
+            }
+
+            set
+            {
+                m_panel.SelectedPinAttribute = value;
+            }
+        }
+
+        public bool MustBeConcealed { get; set; } = false;
+
+        public string ADLicensePlateAttribute
+        {
+            get
+            {
+                return m_panel.SelectedLicensePlate;
+            }
+
+            set
+            {
+                m_panel.SelectedLicensePlate = value;
+            }
+        }
+
+        public ADCardSettingsCtrl(Form baseForm, SyncSettings settings, ToolTip tooltip)
+        {
+            this.m_settings = settings;
+            this.m_panel = new CardMappingPanel(tooltip);
+            baseForm.Controls.Add(
+                m_panel
+            );
+
+            this.m_panel.Location = new Point(38, 68);
+            this.m_panel.Anchor = ( ( ( AnchorStyles.Top | AnchorStyles.Bottom )
+                         | AnchorStyles.Left )
+                        | AnchorStyles.Right );
+
+            this.m_panel.Visible = false;
+        }
+
+        public void Init()
+        {
+            this.m_panel.SyncToAd = this.m_settings.aM();
+            this.m_panel.LoadCardTypes(B.AdAttributeNames.h(), this.m_settings.ai());
+            this.m_panel.SelectedCardAttribute = this.m_settings.aW();
+            this.m_panel.SelectedPinAttribute = this.m_settings.aw();
+            this.m_panel.SelectedLicensePlate = this.m_settings.aX();
+            this.m_panel.SelectedCardType = this.m_settings.ax();
+            this.m_panel.MifareChecked = this.m_settings.aY();
+            this.m_panel.SwapBytes = this.m_settings.aZ();
+            this.m_panel.CardsInHex = this.m_settings.ay();
+            this.m_panel.WarnOnMissingCard = this.m_settings.aV();
+            this.m_panel.LeadingZeros = this.m_settings.Be();
+            this.m_panel.SharedLicensePlate = this.m_settings.aK();
+            this.m_panel.IgnoreOtherCardTypes = this.m_settings.BF();
+        }
+
+        public void Activate()
+        {
+            this.m_panel.Visible = true;
+            m_logger.Debug("Activated.");
+        }
+
+        public void DeActivate()
+        {
+            this.m_panel.Visible = false;
+        }
+
+        public bool IsValid()
+        {
+            return true;
+        }
+
+        public bool IsChanged()
+        {
+            if (!this.m_initialized)
+            {
+                m_logger.Debug("IsChanged() called while not initialized.");
+                return false;
+            }
+
+            string licensePlateADField = this.m_panel.SelectedCardType == "" ? "** Not Used **" : this.m_panel.SelectedCardType;
+
+            var result = ( this.m_panel.SelectedNetCardType != this.m_settings.ai() 
+                            || this.m_panel.SwapBytes != this.m_settings.aZ() 
+                            || this.m_panel.CardsInHex != this.m_settings.ay() 
+                            || this.m_panel.MifareChecked != this.m_settings.aY() 
+                            || this.m_panel.WarnOnMissingCard != this.m_settings.aV() 
+                            || this.m_panel.SyncToAd != this.m_settings.aM() 
+                            || this.m_panel.SelectedCardAttribute != this.m_settings.aW() 
+                            || this.m_panel.SelectedPinAttribute != this.m_settings.aw() 
+                            || this.m_panel.SelectedLicensePlate != this.m_settings.aX() 
+                            || licensePlateADField != this.m_settings.ax() 
+                            || this.m_panel.LeadingZeros != this.m_settings.Be() 
+                            || this.m_panel.IgnoreOtherCardTypes != this.m_settings.BF() 
+                            || this.m_panel.SharedLicensePlate != this.m_settings.aK()
+                           );
+            m_logger.DebugFormat("IsChanged(): {0}.", result);
+            return result;
+        }
+
+        public void WriteSettings()
+        {
+            if (this.m_initialized)
+            {
+                this.m_settings.F(this.m_panel.SelectedNetCardType);
+                this.m_settings.S(this.m_panel.SwapBytes);
+                this.m_settings.r(this.m_panel.CardsInHex);
+                this.m_settings.R(this.m_panel.MifareChecked);
+                this.m_settings.q(this.m_panel.WarnOnMissingCard);
+                this.m_settings.u(this.m_panel.SelectedCardAttribute);
+                this.m_settings.V(this.m_panel.SelectedPinAttribute);
+                this.m_settings.v(this.m_panel.SelectedLicensePlate);
+                this.m_settings.N(this.m_panel.SyncToAd);
+                this.m_settings.V(this.m_panel.LeadingZeros);
+                this.m_settings.v(this.m_panel.IgnoreOtherCardTypes);
+                this.m_settings.W(this.m_panel.SelectedCardType);
+                this.m_settings.M(this.m_panel.SharedLicensePlate);
+                m_logger.InfoFormat("Writing card settings: type: '{0}', bytes swapped: '{1}', hex-cards: '{2}', has mifare: '{3}'warn on missing cards: '{4}', AD Card attribute: '{5}', AD PIN attribute: '{6}', AD licence plate attribute: '{7}', AD Caller ID attribute: '{8}', sync cards to AD: '{9}', Add leading zeros: '{10}', Ignore other card types: '{11}', allow licence plate sharing: {12}.",
+                    this.m_settings.ai(), this.m_settings.aZ(), this.m_settings.ay(), this.m_settings.aY(), this.m_settings.aV(), this.m_settings.aW(), 
+                    this.m_settings.aw(), this.m_settings.aX(), this.m_settings.ax(), this.m_settings.aM(), this.m_settings.Be(), this.m_settings.BF(), this.m_settings.aK());
+            }
+            else
+            {
+                m_logger.Debug("WriteSettings() called while not initialized.");
+            }
+        }
+
+        public void SetAttributeNames(List<string> lstNet2ToAdAttributeNames, List<string> lstAdToNet2AttributeNames)
+        {
+            this.m_initialized = true;
+            this.m_panel.SetValueLists(lstNet2ToAdAttributeNames, lstAdToNet2AttributeNames);
+        }
+
+        private CardMetaInfo GetCardMetaInfo()
+        {
+            CardMetaInfo cardMetaInfo = new CardMetaInfo();
+            cardMetaInfo.SetHexCards(m_panel.CardsInHex);
+            cardMetaInfo.SetBytesSwapped(m_panel.MifareChecked);
+            cardMetaInfo.SetHasMifare(m_panel.SwapBytes);
+            cardMetaInfo.SetSkipAdSync(!m_panel.SyncToAd);
+            cardMetaInfo.SetPinLength(PinLength);
+            cardMetaInfo.SetAdCardAttribute(m_panel.SelectedCardAttribute);
+            cardMetaInfo.SetAdLicensePlateAttribute(m_panel.SelectedPinAttribute);
+            cardMetaInfo.SetAdCallerIdAttribute(m_panel.SelectedLicensePlate);
+            cardMetaInfo.SetAdPinAttribute(m_panel.SelectedCardType);
+            return cardMetaInfo;
+        }
+
+        private static readonly ILog m_logger = LogManager.GetLogger("ADCardSettingsCtrl");
+    }
+}

@@ -1,0 +1,7 @@
+namespace Net2AzureSyncServer.DAOs
+{
+	public class QueryGetAllAccessLevelBaseNames
+	{
+		public string AccessLevelName { get; set; } = null;
+	}
+}

@@ -1,0 +1,9 @@
+namespace AccessService
+{
+    public enum ResultCode
+    {
+        Success = 0,
+        Pending = 1,
+        Failed = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace AccessService
+{
+    public enum TransferDirection
+    {
+        Upload = 0,
+        Download = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace Net2AzureSyncServerMgr.DAOs
+{
+    public class QueryGetAllAccessLevelNames
+    {
+        public string AccessLevelName { get; set; }
+    }
+}

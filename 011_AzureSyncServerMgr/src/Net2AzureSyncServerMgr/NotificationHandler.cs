@@ -1,0 +1,3 @@
+namespace AzureSyncGui;
+
+public delegate void NotificationHandler(object sender, string message);

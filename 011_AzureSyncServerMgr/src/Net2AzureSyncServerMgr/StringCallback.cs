@@ -1,0 +1,3 @@
+namespace AccessOptions;
+
+public delegate void StringCallback(string message);

@@ -1,0 +1,7 @@
+namespace Net2CountedAccess.DAOs
+{
+    class QueryGetAccessLevelNameById
+    {
+        public string AccessLevelName { get; set; }
+    }
+}

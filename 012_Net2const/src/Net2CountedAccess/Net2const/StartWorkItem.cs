@@ -1,0 +1,10 @@
+namespace CounterAccess
+{
+    class StartWorkItem : WorkItem
+    {
+        public override WorkItemKind GetKind()
+        {
+            return WorkItemKind.Start;
+        }
+    }
+}

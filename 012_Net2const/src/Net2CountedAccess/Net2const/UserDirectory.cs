@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using log4net;
+using Net2Base;
+using Net2Base.DAO;
+using B;
+using b;
+using Bootstrap;
+using Net2CountedAccess.DAOs;
+
+namespace CounterAccess
+{
+    public class UserDirectory
+    {
+        private static readonly ILog log = LogManager.GetLogger(ae.ah.I());
+
+        private Ch net2XS;
+
+        public string GetLastError()
+        {
+            return net2XS.m();
+        }
+
+        public UserDirectory(Ch net2XS)
+        {
+            this.net2XS = net2XS;
+        }
+
+        public void SetCardHandler(BH handler)
+        {
+            if (handler != null)
+            {
+                net2XS.B(handler);
+            }
+        }
+
+        public void SubscribeAcuEvents(Net2Proxy.AcuEventHandler handler)
+        {
+            net2XS.A(handler);
+        }
+
+        public void ApplyDoorIds(List<int> doorIds)
+        {
+            foreach (int item in doorIds)
+            {
+                log.DebugFormat(ae.ah.E(), item);
+
+                bool success = false;
+                string msg = ae.ah.e();
+
+                try
+                {
+                    success = net2XS.q(item);
+                    if (!success)
+                    {
+                        msg = net2XS.m();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    msg = ex.Message;
+                }
+
+                if (!success)
+                {
+                    throw new Exception(string.Format(ae.ah.F(), item, msg));
+                }
+            }
+        }
+
+        public Net2UserInfo LoadUserInfo(int cardId)
+        {
+            Net2UserInfo ui = null;
+
+            string alias = ae.ah.f() + cardId.ToString();
+
+            System.Data.DataSet ds = net2XS.b<QueryGetNet2UserInfo>(alias);
+
+            if (ds == null || ds.Tables.Count < 1)
+            {
+                throw new Bi(ae.ah.G() + net2XS.m());
+            }
+
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                DataRow row = ds.Tables[0].Rows[0];
+
+                ui = new Net2UserInfo(cardId);
+                ui.FirstName = bo.a(row, 1);
+                ui.MiddleName = bo.a(row, 2);
+                ui.Surname = bo.a(row, 3);
+                ui.ExpiryDate = bo.A(row, 4, Ch.G(), false);
+                ui.ActivationDate = bo.A(row, 5, false);
+                ui.PinCode = bo.a(row, 6);
+                ui.AccessLevelName = bo.a(row, 7);
+                ui.DepartmentId = bo.A(row, 8, 0);
+                ui.DepartmentName = bo.a(row, 9);
+                ui.Telephone = bo.a(row, 10);
+                ui.Extension = bo.a(row, 11);
+                ui.Fax = bo.a(row, 12);
+                ui.Active = bo.a(row, 13, false);
+                ui.Field1_100 = bo.a(row, 14);
+                ui.Field2_100 = bo.a(row, 15);
+                ui.Field3_50 = bo.a(row, 16);
+                ui.Field4_50 = bo.a(row, 17);
+                ui.Field5_50 = bo.a(row, 18);
+                ui.Field6_50 = bo.a(row, 19);
+                ui.Field7_50 = bo.a(row, 20);
+                ui.Field8_50 = bo.a(row, 21);
+                ui.Field9_50 = bo.a(row, 22);
+                ui.Field10_50 = bo.a(row, 23);
+                ui.Field11_50 = bo.a(row, 24);
+                ui.Field12_50 = bo.a(row, 25);
+                ui.Field13_Memo = bo.a(row, 26);
+                ui.Field14_50 = bo.a(row, 27);
+                ui.AntiPassbackUser = bo.a(row, 28, false);
+                ui.AlarmUser = bo.a(row, 29, false);
+                ui.AccessLevelId = bo.A(row, 30, 0);
+            }
+
+            return ui;
+        }
+
+        public void SaveUserInfo(Net2UserInfo userInfo)
+        {
+            string[] super = net2XS.A(userInfo);
+
+            if (!net2XS.a((int)userInfo.UserId,
+                    (int)userInfo.AccessLevelId,
+                    (int)userInfo.DepartmentId,
+                    (bool)userInfo.AntiPassbackUser,
+                    (bool)userInfo.AlarmUser,
+                    userInfo.FirstName,
+                    userInfo.MiddleName,
+                    userInfo.Surname,
+                    userInfo.Telephone,
+                    userInfo.Extension,
+                    userInfo.PinCode,
+                    (DateTime)userInfo.ActivationDate,
+                    (bool)userInfo.Active,
+                    userInfo.Fax,
+                    (DateTime)userInfo.ExpiryDate,
+                    super
+                ))
+            {
+                throw new Bi(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.m()));
+            }
+        }
+
+        public string GetAccessLevelName(int accessLevelId)
+        {
+            string alias = ae.ah.H() + accessLevelId.ToString();
+
+            System.Data.DataSet dataSet = net2XS.b<QueryGetAccessLevelNameById>(alias);
+
+            if (dataSet == null || dataSet.Tables.Count < 1)
+            {
+                throw new Bi(ae.ah.h() + net2XS.m());
+            }
+
+            if (dataSet.Tables[0].Rows.Count > 0)
+            {
+                return bo.a(dataSet.Tables[0].Rows[0], 0);
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using B;
+using ControlText;
+using Net2Base.Net2;
+
+namespace App.Settings.Controls
+{
+    /// <summary>
+    /// Supplies access levels and card types as lists of NameID items.
+    /// </summary>
+    public class AccessLevelLookup : Bu
+    {
+        /// <summary>
+        /// Get all access levels. Pack them into a list of NameID items, sorted by name.
+        /// </summary>
+        public System.Collections.Generic.List<NameIdItem> GetSortedAccessLevels() {
+			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
+			foreach (System.Collections.Generic.KeyValuePair<int, string> kvp in V().AccessLevelsDictionary()) {
+				returner.Add(new NameIdItem { Id = kvp.Key, Name = kvp.Value });
+			}
+			returner.Sort((a,b) => a.Name.CompareTo(b.Name));
+			return returner;
+		}
+
+		public  System.Collections.Generic.List<NameIdItem> LoadNameIdItems() {
+			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
+			DataSet predefinedCardTypes = ae();
+			if (!BG.A(predefinedCardTypes, false)) {
+				throw new Exception(StringTable.GetString0());
+			}
+			foreach (DataRow drCardType in predefinedCardTypes.Tables[0].Rows) {
+				int cardType = BG.A(drCardType, 0).Value;
+				if (cardType != 7) {
+					NameIdItem nii = new NameIdItem { Id = cardType, Name = BG.a(drCardType, 1) };
+					returner.Add(nii);
+				}
+			}
+			return returner;
+		}
+
+    }
+}

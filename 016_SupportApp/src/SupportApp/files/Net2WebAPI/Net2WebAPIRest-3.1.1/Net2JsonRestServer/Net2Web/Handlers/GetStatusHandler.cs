@@ -1,0 +1,38 @@
+using log4net;
+using a;
+
+using B;
+using App.ServerHost;
+using Net2JsonRestServer.Json;
+using Net2Base.WebSocket.Server;
+using Net2Base.WebSocket.Net;
+using App.Text;
+
+namespace Net2Web.Handlers
+{
+    public class GetStatusHandler : RestHandlerBase
+    {
+        //********************************************************************
+        /// <summary>
+        /// log4net logging object for this class type.
+        /// </summary>
+        //********************************************************************
+        private static readonly ILog log = LogManager.GetLogger(StringTable.Text239());
+
+        //********************************************************************
+        /// <param name="e">
+        /// Incoming Net2 API Command.
+        /// </param>
+        /// <param name="n2api">
+        /// Instance of AcuClient.
+        /// </param>
+        //********************************************************************
+        public GetStatusHandler(HttpRequestEventArgs e, AcuClient n2api)
+            : base(e, n2api)
+        {
+            bool isLoggedIn = n2api.GetStatus();
+
+            WriteResult(isLoggedIn);
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using B;
+using log4net;
+using Net2MultiSyncServer.DAO;
+using Strings;
+using System;
+using System.Linq;
+
+namespace Net2Sync
+{
+    internal class CardSynchroniser
+    {
+        private static readonly ILog log = LogManager.GetLogger(StringPool.GetString12());
+
+        private Net2Connection mBeaver;
+
+        public CardSynchroniser(Net2Connection b)
+        {
+            this.mBeaver = b;
+        }
+
+        internal Boolean Synchronise(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, int AccessLevelId, string Description)
+        {
+            int attempts = 0;
+
+            while (attempts < 2)
+            {
+                try
+                {
+                    var result = this.Net2CardOpsSingle(card, AccessLevelId, Description);
+                    return result;
+
+                }
+                catch (Exception)
+                {
+                    log.DebugFormat(StringPool.GetString6(), card);
+                    attempts++;
+                    System.Threading.Thread.Sleep(500);
+                }
+            }
+            return Net2CardOpsSingle(card, AccessLevelId, Description);
+
+        }
+
+        private bool Net2CardOpsSingle(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, int AccessLevelId, string Description)
+        {
+            Boolean result = false;
+
+            switch (card.SyncAction)
+            {
+                case Stage.Second:
+                    result = this.mBeaver.AddCardThroughAccessLevelId(card.CardNumber, (int)card.CardType, AccessLevelId);
+                    break;
+                case Stage.Third:
+                    result = this.mBeaver.UpdateCardThroughAccessLevelId(card.CardNumber, AccessLevelId, (int)card.CardType, card.IsLost);
+                    break;
+                case Stage.Fourth:
+                    result = this.mBeaver.DeleteCard(card.CardNumber);
+                    break;
+                case Stage.First:
+                    result = true;
+                    break;
+            }
+
+            if (result == false)
+            {
+                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(card.SyncAction) + StringPool.GetString8() + card.ToString() + StringPool.GetString9() + Description + StringPool.GetString10() + this.mBeaver.GetLastError());
+            }
+            else
+            {
+                this.LogSuccessfulSyncIfNecessary(card, Description);
+            }
+
+            return result;
+        }
+
+        private void LogSuccessfulSyncIfNecessary(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, string Description)
+        {
+            if (card.SyncAction == Stage.First)
+            {
+                return;
+            }
+            if (card.SyncAction == Stage.Third)
+            {
+                foreach (var s in card.Differences)
+                {
+                    log.Debug(s);
+                }
+            }
+            else
+            {
+                log.DebugFormat(StringPool.GetString11(), SyncActionExtensions.ToDisplayText(card.SyncAction), card, Description);
+            }
+        }
+    }
+}

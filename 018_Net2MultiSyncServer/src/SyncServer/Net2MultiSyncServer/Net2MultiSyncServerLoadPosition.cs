@@ -1,0 +1,43 @@
+using A;
+using B;
+using log4net;
+using Strings;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Net2Sync
+{
+    internal class CardBatchLoader
+    {
+        private static readonly ILog log = LogManager.GetLogger(StringPool.GetString19());
+
+        private Net2Connection mBeaver;
+
+        public CardBatchLoader(Net2Connection beaver)
+        {
+            this.mBeaver = beaver;
+        }
+
+        internal Department[] LoadCardsByNumber(string[] cardNumbers)
+        {
+            var toReturn = new List<Department>();
+
+            foreach (var u in cardNumbers)
+            {
+                Department toAdd = new Department(-1, u);
+
+                if (this.mBeaver.CardExists(u))
+                {
+                    log.InfoFormat(StringPool.GetString17(), u);
+                    toAdd.Set(this.mBeaver.GetPassbackAreaPosition(u));
+                }
+                else
+                {
+                    log.ErrorFormat(StringPool.GetString18(), u);
+                }
+                toReturn.Add(toAdd);
+            }
+            return toReturn.ToArray();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using A;
+using B;
+using log4net;
+using Strings;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Net2Sync
+{
+    internal class CardLoader
+    {
+        private static readonly ILog log = LogManager.GetLogger(StringPool.GetString5());
+
+        private Net2Connection mBeaver;
+
+        public CardLoader(Net2Connection beaver)
+        {
+            this.mBeaver = beaver;
+        }
+
+        internal Department[] LoadCards(string[] cardNumbers)
+        {
+            var toReturn = new List<Department>();
+
+            foreach (var u in cardNumbers)
+            {
+                Department toAdd = new Department(-1, u);
+
+                if (this.mBeaver.CardExists(u, new AccessRule[0]))
+                {
+                    log.InfoFormat(StringPool.GetString3(), u);
+                    toAdd.Set(this.mBeaver.GetPassbackAreaPositionForCardNumber(u));
+                }
+                else
+                {
+                    log.ErrorFormat(StringPool.GetString4(), u);
+                }
+                toReturn.Add(toAdd);
+            }
+            return toReturn.ToArray();
+        }
+    }
+}

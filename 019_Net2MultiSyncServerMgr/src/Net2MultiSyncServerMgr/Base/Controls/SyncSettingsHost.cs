@@ -1,0 +1,6 @@
+namespace SyncSettings {
+    public class SyncSettingsHost : B.BV {
+        public SyncSettingsHost() {
+        }
+    }
+}

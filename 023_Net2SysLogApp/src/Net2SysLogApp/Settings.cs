@@ -1,0 +1,6 @@
+namespace Net2SyslogBridge
+{
+    public class SyslogServiceHost : ServiceHostBase<SyslogSettings>
+    {
+    }
+}

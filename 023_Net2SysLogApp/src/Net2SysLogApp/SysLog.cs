@@ -1,0 +1,118 @@
+namespace Net2SyslogBridge
+{
+    using a;
+    using at;
+    using B;
+    using log4net;
+    using Net2SrvBase;
+    using System;
+
+    internal class SyslogLogic : BaseLogic<SyslogSettings>
+    {
+        private static readonly ILog il = LogManager.GetLogger(ResourceStrings.s());
+
+        private SyslogForwarder forwarder;
+        private EventRepository repository;
+        private SyncGate syncGate;
+
+        public SyslogLogic()
+        {
+        }
+
+        protected override void CustomStart()
+        {
+            il.Info(ResourceStrings.d());
+            try
+            {
+                if (!base.m_settings.R())
+                {
+                    il.Warn(ResourceStrings.E());
+                    throw new Exception(ResourceStrings.e());
+                }
+                this.syncGate = new SyncGate();
+                this.repository = new EventRepository(base.m_net2XS);
+                this.InitializeForwarder();
+                base.m_scheduler.a(200.0, new TaskScheduler.TaskCallback(this.OnStartTimer), null);
+                il.Info(ResourceStrings.F());
+                il.Info(ResourceStrings.f());
+                il.InfoFormat(ResourceStrings.G(), base.m_settings.GetSyslogHost());
+                il.InfoFormat(ResourceStrings.g(), base.m_settings.GetSyslogPort());
+                il.InfoFormat(ResourceStrings.H(), base.m_settings.GetSyslogUseUdp() ? ResourceStrings.I() : ResourceStrings.h());
+                il.InfoFormat(ResourceStrings.i(), base.m_settings.GetAppName());
+                il.InfoFormat(ResourceStrings.J(), base.m_settings.GetUseSd() ? ResourceStrings.K() : ResourceStrings.j());
+                if (base.m_settings.GetUseSd())
+                {
+                    il.InfoFormat(ResourceStrings.k(), base.m_settings.GetSdName(), base.m_settings.GetEnterpriseNumber());
+                }
+                il.InfoFormat(ResourceStrings.L(), base.m_settings.GetSyncCycleTime());
+                il.Info(ResourceStrings.l());
+            }
+            catch (Exception exception)
+            {
+                ErrorReporter.A(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
+                il.Fatal(ResourceStrings.N(), exception);
+                throw exception;
+            }
+            il.Debug(ResourceStrings.n());
+        }
+        protected override void CustomStop()
+        {
+            ILog log;
+            il.Debug(ResourceStrings.O());
+            try
+            {
+                if (this.forwarder != null)
+                {
+                    this.forwarder.Close();
+                }
+            }
+            catch (Exception exception)
+            {
+                log = il;
+                log.Error(ResourceStrings.o() + exception.Message);
+            }
+            il.Debug(ResourceStrings.P());
+        }
+        private void RunSync(object state)
+        {
+            try
+            {
+                this.syncGate.A();
+                this.forwarder.Poll();
+            }
+            catch (Exception exception)
+            {
+                il.ErrorFormat(ResourceStrings.p(), exception.ToString());
+                string message = string.Format(ResourceStrings.Q(), exception.Message);
+                if (!this.syncGate.A(message, ResourceStrings.q()))
+                {
+                    ErrorReporter.A(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
+                }
+            }
+            finally
+            {
+                this.syncGate.a();
+                base.m_scheduler.a(base.m_settings.GetSyncCycleTime(), new TaskScheduler.TaskCallback(this.RunSync), null);
+            }
+        }
+        private void OnStartTimer(object state)
+        {
+            this.RunSync(state);
+        }
+        private void InitializeForwarder()
+        {
+            this.forwarder = new SyslogForwarder(this.repository, base.m_settings.GetSyncStartTime());
+            SyslogForwarder.logLevel = base.m_settings.b();
+            SyslogForwarder.useUdp = base.m_settings.GetSyslogUseUdp();
+            SyslogForwarder.syslogHost = base.m_settings.GetSyslogHost();
+            SyslogForwarder.syslogPort = base.m_settings.GetSyslogPort();
+            SyslogForwarder.appName = base.m_settings.GetAppName();
+            SyslogForwarder.msgSeparator = base.m_settings.GetMsgSeparator();
+            SyslogForwarder.nonClassSeverity = base.m_settings.GetNonClassSeverity();
+            SyslogForwarder.sdName = string.Format(ResourceStrings.r(), base.m_settings.GetSdName(), base.m_settings.GetEnterpriseNumber());
+            SyslogForwarder.useStructuredData = base.m_settings.GetUseSd();
+            this.forwarder.CreateSender();
+            il.Debug(ResourceStrings.S());
+        }
+    }
+}
