@@ -8,6 +8,8 @@ using System.Threading;
 using App.Admin;
 using App.Strings;
 using CertificateTools;
+using Net2WebAPI;
+using a;
 
 namespace AcuClient
 {
@@ -1166,8 +1168,8 @@ namespace AcuClient
 					RelayIndex = (short)i,
 					RelayOpenDuration = -1, //Indefinitely
 					RelaySetting = state ?
-						Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayActive
-						: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayInactive,
+						Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayOpen
+						: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayClosed,
 				};
 				settings.Add(relaySetting);
 			}
@@ -1192,8 +1194,8 @@ namespace AcuClient
 				RelayIndex = (short)relayIndex,
 				RelayOpenDuration = -1, //Indefinitely
 				RelaySetting = state ?
-					Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayActive
-					: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayInactive,
+					Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayOpen
+					: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayClosed,
 			};
 			settings.Add(relaySetting);
 
@@ -1225,8 +1227,8 @@ namespace AcuClient
 				RelayIndex = (short)relayIndex,
 				RelayOpenDuration = durationSeconds * 1000,
 				RelaySetting = active ?
-					Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayActive
-					: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayInactive,
+					Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayOpen
+					: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayClosed,
 			};
 
 			EnsureConnected();
@@ -1314,8 +1316,8 @@ namespace AcuClient
 					RelayIndex = relayIndex,
 					RelayOpenDuration = duration,
 					RelaySetting = active ?
-						Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayActive
-						: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardSettingRelayInactive,
+						Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayOpen
+						: Net2Base.Net2Proxy.IoBoardRelaySetting.IoBoardSettingStates.IoBoardRelayClosed,
 				};
 
 				if (!this.proxyClient.ActivateIoBoardRelays(boardId, new Net2Base.Net2Proxy.IoBoardRelaySetting[] { setting }))

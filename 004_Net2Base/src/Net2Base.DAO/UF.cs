@@ -103,10 +103,10 @@ namespace Net2Base.DAO
         {
             foreach (TextItem fi in lstFI)
             {
-                UFP uFieldProp = AllEditableFields.FirstOrDefault(x => x.FieldName.Equals(fi.Key()));
+                UFP uFieldProp = AllEditableFields.FirstOrDefault(x => x.FieldName.Equals(fi.Key));
                 if (uFieldProp != null)
                 {
-                    uFieldProp.UIFieldName = fi.Value();
+                    uFieldProp.UIFieldName = fi.Value;
                 }
             }
         }

@@ -1,6 +1,7 @@
 namespace AL_MergeHandling.DAOs
 {
     using Net2Base.DAO;
+    using ZallerenCard = Net2Base.DAO.PaxtonCard;
     using System.Collections.Generic;
     using System.Linq;
     using System.Text;

@@ -16,8 +16,7 @@ namespace App.Admin
 
 		int[] GetIndexes();
 
-		[SpecialName]
-		bool IsReady();
+		bool IsReady { get; }
 
 		string GetName();
 

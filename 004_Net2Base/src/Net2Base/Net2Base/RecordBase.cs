@@ -901,6 +901,16 @@ namespace AcuClient
                 }
             }
         }
+
+        string IRowLoader.E() { return BuildSelectByKeySql(); }
+        Dictionary<string, object> IRowLoader.B() { return Options(); }
+        string IRowLoader.e() { return BuildSelectFilteredSql(); }
+        Dictionary<string, object> IRowLoader.b() { return Extras(); }
+        string IRowLoader.d() { return SelectHeader() + ConsumeTrailingClause(); }
+        void IRowLoader.F() { ClearRows(); }
+        void IRowLoader.f() { AddNewRow(); }
+        string IColumnSource.G() { return BuildUpdateByKeySql(); }
+        Dictionary<string, object> IColumnSource.g() { return ToNonKeyDictionary(); }
     
     
     }// class

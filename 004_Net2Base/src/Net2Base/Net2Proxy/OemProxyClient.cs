@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using AcuClient;
 using App.Admin;
 using log4net;
+using Net2WebAPI;
 using Net2WebAPI.DAOs;
 
 namespace Net2Base.Net2Proxy
@@ -516,8 +517,8 @@ namespace Net2Base.Net2Proxy
 							// IntruderAlarmDisarm - 81 - Door Alarm Disarmed - 1 - In this case the
 							// 'door' is a general device on the system which has had its intruder
 							// alarm series of relays deactivated, and thus is in normal state again
-							AcuEvent(DateTime.Now, -1, (short)EventViewEnums.Net2EventTypes.DoorAlarm, (short)(e.Status.IntruderAlarmArmed.Value ? (short)EventViewEnums.Net2EventSubTypes.IntruderAlarm
-								: (short)EventViewEnums.Net2EventSubTypes.IntruderAlarmDisarm),
+							AcuEvent(DateTime.Now, -1, (short)EventViewEnums.Net2EventTypes.IntruderAlarm, (short)(e.Status.IntruderAlarmArmed.Value ? (short)EventViewEnums.Net2EventSubTypes.Armed
+								: (short)EventViewEnums.Net2EventSubTypes.Disarmed),
 								e.DoorID.Value, 0, 0, 0);
 						} catch {
 							;
@@ -1420,7 +1421,7 @@ namespace Net2Base.Net2Proxy
 				return events;
 
 			try {
-				string sql="select EventID, EventTime, UserID, FirstName, MiddleName, Surname, SerialNumber, SubAddress, PeripheralName, EventTypeID, EventTypeDescription, EventSubTypeID, EventSubTypeDescription, EventDetails, CardNumber, DeviceDeleted";
+				string sql="select EventID, EventTime, UserID, FirstName, MiddleName, Surname, SerialNumber, SubAddress, PeripheralName, EventTypeID, EventTypeDescription, EventSubTypeID, EventSubTypeDescription, EventDetails, CardNumber, DeviceDeleted from EventsEx";
 				if (!string.IsNullOrWhiteSpace (whereClause))
 					sql += " where " + whereClause;
 				if (!string.IsNullOrWhiteSpace (orderBy))

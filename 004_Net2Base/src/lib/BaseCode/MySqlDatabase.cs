@@ -176,8 +176,6 @@ namespace CertificateTools
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(psSql, conn))
                     {
-                        cmd.Prepare();
-
                         if (psQueryVariables != null)
                         {
                             foreach (var pair in psQueryVariables)
@@ -185,6 +183,7 @@ namespace CertificateTools
                                 cmd.Parameters.AddWithValue(pair.Key, pair.Value);
                             }
                         }
+                        cmd.Prepare();
 
 
                         using (MySqlDataReader rdr = cmd.ExecuteReader())
@@ -269,11 +268,11 @@ namespace CertificateTools
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(psSql, conn))
                     {
-                        cmd.Prepare();
                         foreach (var pair in psQueryVariables)
                         {
                             cmd.Parameters.AddWithValue(pair.Key, pair.Value);
                         }
+                        cmd.Prepare();
                         cmd.ExecuteNonQuery();
                     }
                 };
@@ -298,11 +297,11 @@ namespace CertificateTools
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(psSql, conn))
                     {
-                        cmd.Prepare();
                         foreach (var pair in psQueryVariables)
                         {
                             cmd.Parameters.AddWithValue(pair.Key, pair.Value);
                         }
+                        cmd.Prepare();
                         cmd.ExecuteNonQuery();
                         return (int)cmd.LastInsertedId;
                     }

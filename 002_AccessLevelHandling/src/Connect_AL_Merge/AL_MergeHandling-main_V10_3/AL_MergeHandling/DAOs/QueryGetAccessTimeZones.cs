@@ -1,8 +1,4 @@
-using Net2;
-using FC;
-using PortalServer.DAOs;
 using System;
-using static PortalServer.DAOs.GetTimeZones;
 
 namespace AL_MergeHandling.DAOs
 {

@@ -1,9 +1,6 @@
-using FC;
-using PortalServer.DAOs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static PortalServer.DAOs.GetTimeZones;
 
 namespace AL_MergeHandling.DAOs
 {

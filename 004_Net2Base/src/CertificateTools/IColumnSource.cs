@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace CertificateTools
+{
+	public interface IColumnSource
+	{
+		string G();
+
+		Dictionary<string, object> g();
+	}
+}

@@ -1,0 +1,11 @@
+namespace CertificateTools
+{
+	public enum LogLevel
+	{
+		Debug,
+		Info,
+		Warn,
+		Error,
+		Fatal
+	}
+}

@@ -1,0 +1,30 @@
+namespace a
+{
+	/// <summary>
+	/// An id/text pair shown in a combo box.
+	/// </summary>
+	public class ComboItem
+	{
+		private int id;
+		private string text;
+
+		public ComboItem()
+		{
+		}
+
+		public ComboItem(int id, string text)
+		{
+			this.id = id;
+			this.text = text;
+		}
+
+		public void A(int value) { id = value; }
+
+		public void A(string value) { text = value; }
+
+		public override string ToString()
+		{
+			return text;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace Net2WebAPI.DAOs
+{
+    public class ApiIndividualPermission
+    {
+        [JsonProperty("areaId")]
+        public int? AreaID { get; set; }
+
+        [JsonProperty("timezoneId")]
+        public int? TimezoneID { get; set; }
+    }
+}
