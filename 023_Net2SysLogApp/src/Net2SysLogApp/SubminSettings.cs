@@ -4,6 +4,7 @@ namespace Net2SyslogBridge
     using B;
     using SyslogNet.Client;
     using System;
+    using SettingsStore = Net2SrvBase.Net2SettingsBase;
 
     public class SyslogSettings : SettingsStore
     {
@@ -30,11 +31,11 @@ namespace Net2SyslogBridge
         private const string MsgSeparatorKey = "msgSepChar";
         private const string NonClassEventsKey = "nonClassEvts";
 
-        public override string GetSourceName()
+        public override string a()
         {
             return ResourceStrings.a();
         }
-        public override string GetProductName()
+        public override string A()
         {
             return ResourceStrings.a();
         }

@@ -1,6 +1,6 @@
 namespace Net2SyslogBridge
 {
-    using a;
+    using ErrorReporter = CertificateTools.Mailer;
     using at;
     using B;
     using log4net;
@@ -32,7 +32,7 @@ namespace Net2SyslogBridge
                 this.syncGate = new SyncGate();
                 this.repository = new EventRepository(base.m_net2XS);
                 this.InitializeForwarder();
-                base.m_scheduler.a(200.0, new TaskScheduler.TaskCallback(this.OnStartTimer), null);
+                base.m_scheduler.CreateOneTimeTask(200.0, new Scheduler.ScheduleCallback(this.OnStartTimer), null);
                 il.Info(ResourceStrings.F());
                 il.Info(ResourceStrings.f());
                 il.InfoFormat(ResourceStrings.G(), base.m_settings.GetSyslogHost());
@@ -49,7 +49,7 @@ namespace Net2SyslogBridge
             }
             catch (Exception exception)
             {
-                ErrorReporter.A(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
+                ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
                 il.Fatal(ResourceStrings.N(), exception);
                 throw exception;
             }
@@ -86,13 +86,13 @@ namespace Net2SyslogBridge
                 string message = string.Format(ResourceStrings.Q(), exception.Message);
                 if (!this.syncGate.A(message, ResourceStrings.q()))
                 {
-                    ErrorReporter.A(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
+                    ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
                 }
             }
             finally
             {
                 this.syncGate.a();
-                base.m_scheduler.a(base.m_settings.GetSyncCycleTime(), new TaskScheduler.TaskCallback(this.RunSync), null);
+                base.m_scheduler.CreateOneTimeTask(base.m_settings.GetSyncCycleTime(), new Scheduler.ScheduleCallback(this.RunSync), null);
             }
         }
         private void OnStartTimer(object state)

@@ -1,6 +1,6 @@
 namespace Net2SyslogBridge
 {
-    using a;
+    using ErrorReporter = CertificateTools.Mailer;
     using at;
     using B;
     using log4net;
@@ -62,7 +62,7 @@ namespace Net2SyslogBridge
         }
         private void ReportError(string message)
         {
-            ErrorReporter.A(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
+            ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
         }
         private int ReadLastEventId()
         {
@@ -158,7 +158,7 @@ namespace Net2SyslogBridge
                     this.ReportError(message);
                 }
             }
-            else if (SettingsStore.A(logLevel, 1))
+            else if (AcuClient.BitFlags.HasFlag(logLevel, 1))
             {
                 log.DebugFormat(ResourceStrings.Z(), new object[0]);
             }

@@ -1,6 +1,7 @@
 namespace Net2SyslogBridge
 {
-    using a;
+    using ConfigException = CertificateTools.ConfigurationException;
+    using EventDatabase = AcuClient.AcuManager;
     using at;
     using B;
     using Net2SysLog.DAOs;
@@ -21,11 +22,11 @@ namespace Net2SyslogBridge
         private List<EventsExDAO> QueryEvents<T>(string query)
         {
             EventCollector<T> collector = new EventCollector<T>();
-            if (!database.F())
+            if (!database.IsConnected)
             {
                 return null;
             }
-            DataSet dataset = database.b<T>(query);
+            DataSet dataset = database.QueryDb<T>(query);
             if ((dataset == null) || (dataset.Tables.Count != 1))
             {
                 return null;
@@ -41,7 +42,7 @@ namespace Net2SyslogBridge
         }
         public string GetConnectionString()
         {
-            return database.N();
+            return database.GetLastError;
         }
         public List<EventsExDAO> GetEventsAfter(int eventId)
         {
@@ -50,7 +51,7 @@ namespace Net2SyslogBridge
         }
         public bool IsConnected()
         {
-            return database.F();
+            return database.IsConnected || database.TryConnect();
         }
         private void ReadRows(RowHandler handler, DataSet dataset, string[] fieldNames)
         {

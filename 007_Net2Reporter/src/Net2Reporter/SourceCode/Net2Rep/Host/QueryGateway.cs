@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using Net2Data;
+using Net2Service = AcuClient.AcuManager;
 
 namespace Net2Reporter.Host
 {
@@ -16,7 +16,7 @@ namespace Net2Reporter.Host
 		// Runs a query through the Net2 service and returns the result
 		public DataSet RunQuery(string query)
 		{
-			return _service.b<Dictionary<string, string>>(query);
+			return _service.QueryDb<Dictionary<string, string>>(query);
 		}
 	}
 }

@@ -2,8 +2,9 @@ using System;
 using System.IO;
 using System.Data.SqlClient;
 using System.Threading;
-using Net2Events;
-using Net2Data;
+using ValidateQueryHandler = App.Admin.CompletionCallback;
+using QueryArrivedHandler = App.Admin.ShutdownCallback;
+using Net2Session = CertificateTools.ConfigSourceBase;
 using Net2SrvBase;
 using Net2Reporter;
 using Net2Reporter.Logic;
@@ -46,14 +47,14 @@ namespace Net2Reporter.Host
 				// Keep track of sync state
 				_session = new Net2Session();
 
-				if (m_net2XS.F())
+				if (m_net2XS.IsConnected)
 				{
 					Log.Debug(Resources.StringTable.GetString12());
 
 					_gateway = new QueryGateway(m_net2XS);
 
-					m_net2XS.A(new ValidateQueryHandler(OnValidateQuery));
-					m_net2XS.A(new QueryArrivedHandler(OnQueryArrived));
+					m_net2XS.RegisterReconnectedListener(new ValidateQueryHandler(OnValidateQuery));
+					m_net2XS.RegisterStateChangedListener(new QueryArrivedHandler(OnQueryArrived));
 				}
 				else
 				{
@@ -144,7 +145,7 @@ namespace Net2Reporter.Host
 			//Kill timer
 			if (_resendTimer != null)
 			{
-				m_scheduler.a(_resendTimer);
+				m_scheduler.StopTask(_resendTimer);
 				_resendTimer = null;
 			}
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Net2Data;
 using Net2SrvBase;
 
 namespace Net2Reporter.Host

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Timers;
 using Timer = System.Timers.Timer;
 using Net2Reporter;
-using a;
+using MailSender = CertificateTools.Mailer;
 
 namespace Net2Reporter.Logic
 {
@@ -111,7 +111,7 @@ namespace Net2Reporter.Logic
 							}
 
 							if (
-								MailSender.A(query.Contacts, _settings.J(),
+								MailSender.SendHtmlWithAttachment(query.Contacts, _settings.J(),
 								"Net2Reporter - Report: " + query.Id,
 								"The result of query " + query.Id + " is attached.",
 								path, false) == false)

@@ -1,0 +1,10 @@
+namespace Net2Reporter.DAOs
+{
+	public enum Period
+	{
+		Yesterday,
+		LastWeek,
+		LastMonth,
+		MatchingSchedule
+	}
+}

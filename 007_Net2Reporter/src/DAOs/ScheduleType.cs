@@ -1,0 +1,9 @@
+namespace Net2Reporter.DAOs
+{
+	public enum ScheduleType
+	{
+		Daily,
+		Weekly,
+		Monthly
+	}
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Net2Suite.Tests
+{
+    // Shared by the test projects: the Net2 server stand-in (stubs/Net2Server) on a free port, and an SMTP sink (Debian's
+    // aiosmtpd writing a Maildir) on 127.0.0.1:25, the port on which the suite's Mailer sends without TLS.
+    public static class TestRig
+    {
+        public static string RepoRoot()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Net2Suite.sln")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return root;
+        }
+
+        // Starts the stand-in; extra schema files (stubs/Net2Server/schema-*.sql) are loaded by the stand-in itself
+        public static Process StartNet2Server(int port)
+        {
+            string dll = Path.Combine(RepoRoot(), "stubs", "Net2Server", "bin", "Debug", "net10.0", "Net2Server.dll");
+            Process server = Start("dotnet", "\"" + dll + "\" " + port);
+            WaitForPort(port);
+            return server;
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public static void WaitForPort(int port)
+        {
+            for (int i = 0; i < 150; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port))
+                    {
+                        return;
+                    }
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(200);
+                }
+            }
+            throw new TimeoutException("Nothing listens on port " + port);
+        }
+
+        public static void Stop(Process process)
+        {
+            if (process != null && !process.HasExited)
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
+        }
+
+        internal static Process Start(string file, string args)
+        {
+            return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+        }
+    }
+
+    // One SMTP sink at a time across all test processes: the holder of the lock port owns port 25
+    public sealed class SmtpSink : IDisposable
+    {
+        private const int LockPort = 2599;
+        private readonly TcpListener m_lock = new TcpListener(IPAddress.Loopback, LockPort);
+        private readonly Process m_smtp;
+        public readonly string Mailbox = Path.Combine(Path.GetTempPath(), "n2mail-" + Guid.NewGuid().ToString("N"));
+
+        public SmtpSink()
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    m_lock.Start();
+                    break;
+                }
+                catch (SocketException)
+                {
+                    if (i > 600) throw;
+                    Thread.Sleep(500);
+                }
+            }
+            m_smtp = TestRig.Start("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox \"" + Mailbox + "\"");
+            TestRig.WaitForPort(25);
+        }
+
+        // Texts of the mails received so far
+        public string[] Mails()
+        {
+            string folder = Path.Combine(Mailbox, "new");
+            if (!Directory.Exists(folder)) return new string[0];
+            return Array.ConvertAll(Directory.GetFiles(folder), File.ReadAllText);
+        }
+
+        public void Dispose()
+        {
+            TestRig.Stop(m_smtp);
+            m_lock.Stop();
+            try { Directory.Delete(Mailbox, true); } catch { }
+        }
+    }
+}
