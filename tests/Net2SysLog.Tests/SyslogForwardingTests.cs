@@ -7,6 +7,7 @@ using AcuClient;
 using CertificateTools;
 using Net2SyslogBridge;
 using SyslogNet.Client;
+using Net2Suite.Tests;
 using Xunit;
 
 namespace Net2SysLog.Tests

@@ -12,23 +12,6 @@ using Net2Suite.Tests;
 
 namespace Net2SysLog.Tests
 {
-    // The Net2 server stand-in (stubs/Net2Server) on a free local port, with a fresh database.
-    internal sealed class Net2ServerStub : IDisposable
-    {
-        public readonly int Port = TestRig.FreePort();
-        private readonly Process process;
-
-        public Net2ServerStub()
-        {
-            process = TestRig.StartNet2Server(Port);
-        }
-
-        public void Dispose()
-        {
-            TestRig.Stop(process);
-        }
-    }
-
     // A syslog receiver on 127.0.0.1: UDP datagrams, or TCP frames "LEN SP MSG" (RFC 6587 octet counting).
     internal sealed class SyslogReceiver : IDisposable
     {

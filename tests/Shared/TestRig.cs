@@ -39,6 +39,15 @@ namespace Net2Suite.Tests
             return port;
         }
 
+        public static bool WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            for (int i = 0; i < seconds * 5 && !condition(); i++)
+            {
+                Thread.Sleep(200);
+            }
+            return condition();
+        }
+
         public static void WaitForPort(int port)
         {
             for (int i = 0; i < 150; i++)
@@ -70,6 +79,23 @@ namespace Net2Suite.Tests
         internal static Process Start(string file, string args)
         {
             return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+        }
+    }
+
+    // The Net2 server stand-in (stubs/Net2Server) on a free local port, with a fresh database.
+    public sealed class Net2ServerStub : IDisposable
+    {
+        public readonly int Port = TestRig.FreePort();
+        private readonly Process process;
+
+        public Net2ServerStub()
+        {
+            process = TestRig.StartNet2Server(Port);
+        }
+
+        public void Dispose()
+        {
+            TestRig.Stop(process);
         }
     }
 

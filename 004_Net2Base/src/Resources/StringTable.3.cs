@@ -591,7 +591,7 @@ namespace App.Strings
             /*248*/ "Attachment {0}: data URI is not base64 encoded.",
             /*249*/ "attachment",
             /*250*/ "name",
-            /*251*/ "{{ATTACHEDIMAGE_{0}}}",
+            /*251*/ "#INLINE_ATTACHED_{0}#",
             /*252*/ "<img src=\"cid:{0}\" />",
             /*253*/ "https://login.microsoftonline.com/",
             /*254*/ "/oauth2/v2.0/token",

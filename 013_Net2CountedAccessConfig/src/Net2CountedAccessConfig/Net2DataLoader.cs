@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
-using b;
-using C;
+using DataRowReader = AcuClient.RowValueReader;
+using DataAccessBase = AcuClient.AcuManager;
 using Net2CountedAccessMgr.DAOs;
 using Resources;
 
@@ -14,11 +14,11 @@ namespace CounterAccess
             List<AccessLevelItem> result = new List<AccessLevelItem>();
             string query = StringTable.GetString28();
 
-            foreach (DataRow row in base.ExecuteQuery<QueryGetAllAccessLevels>(query).Tables[0].Rows)
+            foreach (DataRow row in base.QueryDb<QueryGetAllAccessLevels>(query).Tables[0].Rows)
             {
                 AccessLevelItem accessLevel = new AccessLevelItem();
-                accessLevel.AccessLevelName = DataRowReader.GetValue(row, 0, StringTable.GetString29());
-                accessLevel.AccessLevelId = DataRowReader.GetValue(row, 1, 0);
+                accessLevel.AccessLevelName = DataRowReader.GetString(row, 0, StringTable.GetString29());
+                accessLevel.AccessLevelId = DataRowReader.GetInt(row, 1, 0);
                 result.Add(accessLevel);
             }
             return result;
@@ -28,21 +28,21 @@ namespace CounterAccess
         {
             List<DoorControllerItem> result = new List<DoorControllerItem>();
             string query = StringTable.GetString30();
-            DataSet data = base.ExecuteQuery<QueryGetDoorControllers>(query);
+            DataSet data = base.QueryDb<QueryGetDoorControllers>(query);
 
             int lastSerialNumber = -2;
             string peripheralName = StringTable.GetString5();
 
             foreach (DataRow row in data.Tables[0].Rows)
             {
-                int subAddress = DataRowReader.GetValue(row, 2, 0);
+                int subAddress = DataRowReader.GetInt(row, 2, 0);
                 if (subAddress == 0)
                 {
-                    peripheralName = DataRowReader.GetValue(row, 1, StringTable.GetString29());
+                    peripheralName = DataRowReader.GetString(row, 1, StringTable.GetString29());
                 }
                 else if (subAddress == 1)
                 {
-                    lastSerialNumber = DataRowReader.GetValue(row, 0, 0);
+                    lastSerialNumber = DataRowReader.GetInt(row, 0, 0);
                     DoorControllerItem controller = new DoorControllerItem();
                     controller.SerialNumber = lastSerialNumber;
                     controller.PeripheralName = peripheralName;
@@ -50,7 +50,7 @@ namespace CounterAccess
                 }
                 else if (subAddress == 2)
                 {
-                    int serialNumber = DataRowReader.GetValue(row, 0, -1);
+                    int serialNumber = DataRowReader.GetInt(row, 0, -1);
                     if (serialNumber != lastSerialNumber)
                     {
                         DoorControllerItem controller = new DoorControllerItem();

@@ -24,13 +24,13 @@ namespace App.Visitors
 
         private const string DateOnlyFormat = "yyyy-MM-dd";
 
-        private B.AccessDatabase database;
+        private AcuClient.AcuManager database;
 
         #endregion
 
         #region CTOR
 
-        public VisitorService(B.AccessDatabase n2sa)
+        public VisitorService(AcuClient.AcuManager n2sa)
         {
             database = n2sa;
         }
@@ -59,7 +59,7 @@ namespace App.Visitors
 
         public string GenerateUniqueCode()
         {
-            var length = database.ag();
+            var length = database.GetCardFormat();
 
             using (var rng = RandomNumberGenerator.Create())
             {
@@ -71,7 +71,7 @@ namespace App.Visitors
 
                     var pin = number.ToString(string.Format(Caching.StringTable.Text013(), length));
 
-                    if (!database.A(pin, 0))
+                    if (!database.IsCardAssigned(pin, 0))
                     {
                         return pin;
                     }
@@ -85,11 +85,11 @@ namespace App.Visitors
         {
             var query = string.Format(Caching.StringTable.Text015(), id);
 
-            var dataSet = database.b<Net2ExpoServer.DAO.QueryGetCount>(query);
+            var dataSet = database.QueryDb<Net2ExpoServer.DAO.QueryGetCount>(query);
 
             if (dataSet == null || dataSet.Tables.Count == 0)
             {
-                throw new a.AccessException(String.Format(Caching.StringTable.Text016(), id));
+                throw new CertificateTools.DatabaseException(String.Format(Caching.StringTable.Text016(), id));
             }
 
             return dataSet.Tables[0].Rows.Count > 0;
@@ -105,16 +105,16 @@ namespace App.Visitors
                 {
                     Caching.StringTable.Text018(),
                     Caching.StringTable.Text001(),
-                    B.AccessDatabase.g().ToString(Caching.StringTable.Text019()),
+                    AcuClient.AcuManager.GetFirstDate.ToString(Caching.StringTable.Text019()),
                     DateTime.Now.ToString(Caching.StringTable.Text019()),
                 });
 
-            var dataSet = database.b<Net2ExpoServer.DAO.QueryGetUserId>(query);
-            if (B.DataRowHelper.A(dataSet, true))
+            var dataSet = database.QueryDb<Net2ExpoServer.DAO.QueryGetUserId>(query);
+            if (AcuClient.RowValueReader.HasRows(dataSet, true))
             {
                 foreach (DataRow dataRow in dataSet.Tables[0].Rows)
                 {
-                    var id = B.DataRowHelper.A(dataRow, 0, -1);
+                    var id = AcuClient.RowValueReader.GetInt(dataRow, 0, -1);
 
                     if (id >= 0)
                     {
@@ -140,20 +140,20 @@ namespace App.Visitors
                 Caching.StringTable.Text001(),
                 dtNow);
 
-            var set = database.b<Net2ExpoServer.DAO.QueryGetActiveVisitors>(query);
+            var set = database.QueryDb<Net2ExpoServer.DAO.QueryGetActiveVisitors>(query);
 
-            if (B.DataRowHelper.A(set, true))
+            if (AcuClient.RowValueReader.HasRows(set, true))
             {
                 foreach (DataRow dataRow in set.Tables[0].Rows)
                 {
-                    var userId = B.DataRowHelper.A(dataRow, 0, -1);
-                    var dateText = B.DataRowHelper.a(dataRow, 1);
-                    var removed = B.DataRowHelper.A(dataRow, 2, 0);
+                    var userId = AcuClient.RowValueReader.GetInt(dataRow, 0, -1);
+                    var dateText = AcuClient.RowValueReader.GetString(dataRow, 1);
+                    var removed = AcuClient.RowValueReader.GetInt(dataRow, 2, 0);
 
                     if (!showRemovedUsers && removed > 0)
                         removed = 0;
 
-                    var lastEvent = B.DataRowHelper.A(dataRow, 3, false);
+                    var lastEvent = AcuClient.RowValueReader.GetNullableDateTime(dataRow, 3, false);
 
                     DateTime startTime;
 
@@ -198,12 +198,12 @@ namespace App.Visitors
 
             if (!string.IsNullOrWhiteSpace(code))
             {
-                data = database.Z();
+                data = database.EmptyCustomFields();
 
                 data[9] = code;
             }
 
-            return database.A(
+            return database.AddNewUser(
                 loginLimit,
                 visitorByTime,
                 true,
@@ -239,12 +239,12 @@ namespace App.Visitors
 
             if (!string.IsNullOrWhiteSpace(code))
             {
-                data = database.Z();
+                data = database.EmptyCustomFields();
 
                 data[9] = code;
             }
 
-            return database.A(
+            return database.AddNewUser(
                 loginLimit,
                 visitorByTime,
                 true,
@@ -266,27 +266,27 @@ namespace App.Visitors
 
         public bool IsUserEnabled(int id)
         {
-            return database.n(id);
+            return database.PurgeUser(id);
         }
         
         public int FindUserIdByName(string name)
         {
             var id = -1;
 
-            var users = database.Y();
+            var users = database.GetDepartments();
 
-            if (!B.DataRowHelper.A(users, true))
+            if (!AcuClient.RowValueReader.HasRows(users, true))
             {
                 throw new Exception(Caching.StringTable.Text023());
             }
 
             foreach (DataRow dataRow in users.Tables[0].Rows)
             {
-                var userName = B.DataRowHelper.A(dataRow, 1, Caching.StringTable.Text010());
+                var userName = AcuClient.RowValueReader.GetString(dataRow, 1, Caching.StringTable.Text010());
 
                 if (name.Equals(userName, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    id = B.DataRowHelper.A(dataRow, 0, -1);
+                    id = AcuClient.RowValueReader.GetInt(dataRow, 0, -1);
 
                     if (id >= 0)
                         break;
@@ -295,9 +295,9 @@ namespace App.Visitors
                 }
             }
 
-            if (id < 0 && database.d(name))
+            if (id < 0 && database.AddDepartment(name))
             {
-                id = database.E(name);
+                id = database.GetDepartmentId(name);
             }
 
             if (id < 0)
@@ -310,12 +310,12 @@ namespace App.Visitors
 
         public string GetUserName(int id)
         {
-            return database.f(id);
+            return database.GetAccessLevelName(id);
         }
 
         public Dictionary<int, string> GetAccessLevels()
         {
-            var levels = database.V();
+            var levels = database.GetAccessLevels();
             return levels.AccessLevelsDictionary();
         }
 
@@ -323,14 +323,14 @@ namespace App.Visitors
         {
             try
             {
-                var user = database.A(id, false, true);
+                var user = database.GetUserView(id, false, true);
 
                 if (user == null)
                     return false;
 
-                var p = database.B(user);
+                var p = database.GetCustomFields(user);
 
-                return database.a(
+                return database.UpdateUserRecord(
                     id,
                     0,
                     user.DepartmentId,
@@ -356,7 +356,7 @@ namespace App.Visitors
 
         public string GetServerName()
         {
-            return database.m();
+            return database.BuildErrorMessage();
         }
 
         #endregion

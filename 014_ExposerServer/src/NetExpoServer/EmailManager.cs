@@ -71,11 +71,11 @@ namespace App.Visitors
 
                 imgFilePath = GenerateQRImageFile(visitorId);
 
-                var msg = new a.MailMessage();
-                msg.A(GetMessageBody(email, dt1String, dt2String, visitorIdString));
-                msg.a(GetMessageBody(email, dt1String, dt2String, visitorIdString, imgFilePath != null));
+                var msg = new CertificateTools.MailBody();
+                msg.SetText(GetMessageBody(email, dt1String, dt2String, visitorIdString));
+                msg.SetHtml(GetMessageBody(email, dt1String, dt2String, visitorIdString, imgFilePath != null));
 
-                return a.ErrorReporter.A(email, mailServer, sender, msg, imgFilePath, true);
+                return CertificateTools.Mailer.SendBodyDefaultSender(email, sender, msg, new List<string> { imgFilePath }, true);
             }
             finally
             {
@@ -100,11 +100,11 @@ namespace App.Visitors
                 Caching.StringTable.Text029(),
                 email, MaskedValue, dt1String, dt2String);
 
-            var msg = new a.MailMessage();
-            msg.A(GetMessageBody(email, dt1String, dt2String, code));
-            msg.a(GetMessageBody(email, dt1String, dt2String, code, false));
+            var msg = new CertificateTools.MailBody();
+            msg.SetText(GetMessageBody(email, dt1String, dt2String, code));
+            msg.SetHtml(GetMessageBody(email, dt1String, dt2String, code, false));
 
-            return a.ErrorReporter.A(email, mailServer, sender, msg, (List<string>)null, false);
+            return CertificateTools.Mailer.SendBodyDefaultSender(email, sender, msg, (List<string>)null, false);
         }
         #endregion
 

@@ -62,7 +62,7 @@ namespace App.Visitors
             bool secure = true;
             this.server = new Net2Base.WebSocket.Server.HttpServer(address, port, secure);
             string certificatePath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, Caching.StringTable.Text160());
-            this.server.SslConfiguration.ServerCertificate = global::Security.CertificateLoader.Load(certificatePath, Caching.StringTable.Text161());
+            this.server.SslConfiguration.ServerCertificate = AcuClient.CertificateLookup.LoadFromFile(certificatePath, Caching.StringTable.Text161());
 
             this.server.SslConfiguration.EnabledSslProtocols = System.Security.Authentication.SslProtocols.Tls | System.Security.Authentication.SslProtocols.Tls11 | System.Security.Authentication.SslProtocols.Tls12;
             if (password != null)

@@ -3,6 +3,8 @@ using System.Data;
 using B;
 using ControlText;
 using Net2Base.Net2;
+using Bu = AcuClient.AcuManager;
+using BG = AcuClient.RowValueReader;
 
 namespace App.Settings.Controls
 {
@@ -16,7 +18,7 @@ namespace App.Settings.Controls
         /// </summary>
         public System.Collections.Generic.List<NameIdItem> GetSortedAccessLevels() {
 			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
-			foreach (System.Collections.Generic.KeyValuePair<int, string> kvp in V().AccessLevelsDictionary()) {
+			foreach (System.Collections.Generic.KeyValuePair<int, string> kvp in GetAccessLevels().AccessLevelsDictionary()) {
 				returner.Add(new NameIdItem { Id = kvp.Key, Name = kvp.Value });
 			}
 			returner.Sort((a,b) => a.Name.CompareTo(b.Name));
@@ -25,14 +27,14 @@ namespace App.Settings.Controls
 
 		public  System.Collections.Generic.List<NameIdItem> LoadNameIdItems() {
 			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
-			DataSet predefinedCardTypes = ae();
-			if (!BG.A(predefinedCardTypes, false)) {
+			DataSet predefinedCardTypes = GetCardTypeTable();
+			if (!BG.HasRows(predefinedCardTypes, false)) {
 				throw new Exception(StringTable.GetString0());
 			}
 			foreach (DataRow drCardType in predefinedCardTypes.Tables[0].Rows) {
-				int cardType = BG.A(drCardType, 0).Value;
+				int cardType = BG.GetNullableInt(drCardType, 0).Value;
 				if (cardType != 7) {
-					NameIdItem nii = new NameIdItem { Id = cardType, Name = BG.a(drCardType, 1) };
+					NameIdItem nii = new NameIdItem { Id = cardType, Name = BG.GetString(drCardType, 1) };
 					returner.Add(nii);
 				}
 			}

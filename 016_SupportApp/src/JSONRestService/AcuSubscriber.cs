@@ -5,6 +5,7 @@ using B;
 
 namespace App.ServerHost
 {
+	using AcuClient = global::AcuClient.AcuManager;
 	public class AcuSubscriber
 	{
 		private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(Config.StringTable.Text14());
@@ -21,8 +22,8 @@ namespace App.ServerHost
 		{
 			m_monitored = monitored;
 			m_client = client;
-			m_client.A(OnAcuEvent);
-			m_client.B(OnDisconnected);
+			m_client.AddAcuEventListener(OnAcuEvent);
+			m_client.RegisterStateChangedListener(OnDisconnected);
 		}
 
 		public void Resync()
@@ -50,10 +51,10 @@ namespace App.ServerHost
 					string reason = Config.StringTable.Text3();
 					try
 					{
-						subscribed = m_client.q(device);
+						subscribed = m_client.MonitorAcu(device);
 						if (!subscribed)
 						{
-							reason = m_client.m();
+							reason = m_client.BuildErrorMessage();
 						}
 					}
 					catch (Exception ex)
@@ -72,9 +73,9 @@ namespace App.ServerHost
 					if (!wanted.Contains(current))
 					{
 						Logger.DebugFormat(Config.StringTable.Text5(), current);
-						if (!m_client.R(current))
+						if (!m_client.StopMonitoringAcu(current))
 						{
-							Logger.InfoFormat(Config.StringTable.Text6(), current, m_client.m());
+							Logger.InfoFormat(Config.StringTable.Text6(), current, m_client.BuildErrorMessage());
 						}
 						removed.Add(current);
 					}

@@ -1,4 +1,6 @@
 using B;
+using CertificateLoader = AcuClient.CertificateLookup;
+using MimeTypes = AcuClient.NameResolver;
 using log4net;
 using Net2Base.WebSocket.Net;
 using Net2Base.WebSocket.Server;
@@ -12,6 +14,7 @@ using System.Security.Principal;
 
 namespace App.ServerHost
 {
+	using AcuClient = global::AcuClient.AcuManager;
 	public class HttpHost
 	{
 		private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(Config.StringTable.Text130());
@@ -53,7 +56,7 @@ namespace App.ServerHost
 			m_server = new HttpServer(address, settings.Port, settings.UseSSL);
 			if (settings.UseSSL)
 			{
-				m_server.SslConfiguration.ServerCertificate = CertificateLoader.A(settings.DocumentRoot, settings.CertPassword);
+				m_server.SslConfiguration.ServerCertificate = CertificateLoader.LoadFromFile(settings.DocumentRoot, settings.CertPassword);
 				m_server.SslConfiguration.EnabledSslProtocols = settings.SslProtocols;
 			}
 			m_credentials = new Dictionary<string, string>();
@@ -175,7 +178,7 @@ namespace App.ServerHost
 				{
 					byte[] content = m_resources.ReadEntry(path);
 					FileInfo fileInfo = new FileInfo(path);
-					e.Response.ContentType = MimeTypes.A(fileInfo.Extension);
+					e.Response.ContentType = MimeTypes.ResolveName(fileInfo.Extension);
 					e.Response.OutputStream.Write(content, 0, content.Length);
 					try
 					{

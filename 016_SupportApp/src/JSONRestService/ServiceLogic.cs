@@ -3,6 +3,7 @@ using Net2SrvBase;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using AcuClient;
 using B;
 using Net2Web.Handlers;
 
@@ -22,7 +23,7 @@ namespace App.ServerHost
 
 		private System.Threading.Thread m_eventThread;
 
-		private BlockingQueue<EventItemBase> m_eventQueue;
+		private BatchQueue<EventItemBase> m_eventQueue;
 
 		private volatile bool m_running;
 
@@ -35,7 +36,7 @@ namespace App.ServerHost
 			{
 				if (!m_settings.R())
 				{
-					global::a.EmailSender.A(Config.StringTable.Text33());
+					global::CertificateTools.Mailer.SendHtml(Config.StringTable.Text33());
 					throw new Exception(Config.StringTable.Text34());
 				}
 				Logger.Info(Config.StringTable.Text35());
@@ -104,9 +105,9 @@ namespace App.ServerHost
 				Logger.InfoFormat(Config.StringTable.Text60());
 				m_stateStore = new StateStore();
 				m_names = new List<string>();
-				if (!m_net2XS.F())
+				if (!m_net2XS.TryConnect())
 				{
-					global::a.EmailSender.A(Config.StringTable.Text61());
+					global::CertificateTools.Mailer.SendHtml(Config.StringTable.Text61());
 					throw new Exception(Config.StringTable.Text62());
 				}
 				if (m_settings.MonitoredACUs.Count > 0)
@@ -124,7 +125,7 @@ namespace App.ServerHost
 			}
 			catch (Exception ex)
 			{
-				global::a.EmailSender.A(Config.StringTable.Text63(), Config.StringTable.Text64() + ex.Message);
+				global::CertificateTools.Mailer.SendHtmlTo(Config.StringTable.Text63(), Config.StringTable.Text64() + ex.Message);
 				Logger.Fatal(Config.StringTable.Text63(), ex);
 				throw ex;
 			}
@@ -146,7 +147,7 @@ namespace App.ServerHost
 				}
 				if (m_eventQueue != null)
 				{
-					m_eventQueue.A(new StandardEventItem());
+					m_eventQueue.Enqueue(new StandardEventItem());
 				}
 				if (m_host != null)
 				{
@@ -166,7 +167,7 @@ namespace App.ServerHost
 			try
 			{
 				Logger.Debug(Config.StringTable.Text70());
-				m_eventQueue = new BlockingQueue<EventItemBase>();
+				m_eventQueue = new BatchQueue<EventItemBase>();
 				m_subscriber = new AcuSubscriber(m_net2XS, m_settings.MonitoredACUs);
 				m_subscriber.DataReceived += OnAcuEvent;
 				m_subscriber.Resync();
@@ -175,7 +176,7 @@ namespace App.ServerHost
 				{
 					try
 					{
-						EventItemBase item = m_eventQueue.B();
+						EventItemBase item = m_eventQueue.Dequeue();
 						EventItemBase.EventKind kind = item.GetEventType();
 						if (kind == 0)
 						{
@@ -190,7 +191,7 @@ namespace App.ServerHost
 					catch (Exception ex)
 					{
 						Logger.ErrorFormat(Config.StringTable.Text71(), ex);
-						global::a.EmailSender.A(Config.StringTable.Text72(), Config.StringTable.Text73() + ex.Message);
+						global::CertificateTools.Mailer.SendHtmlTo(Config.StringTable.Text72(), Config.StringTable.Text73() + ex.Message);
 					}
 				}
 			}
@@ -199,7 +200,7 @@ namespace App.ServerHost
 				string message = Config.StringTable.Text74() + ex;
 				Logger.Error(message);
 				Logger.Error(ex);
-				global::a.EmailSender.A(Config.StringTable.Text75(), message);
+				global::CertificateTools.Mailer.SendHtmlTo(Config.StringTable.Text75(), message);
 				m_running = false;
 			}
 			finally
@@ -210,7 +211,7 @@ namespace App.ServerHost
 
 		private void OnAcuEvent(DateTime eventTime, int deviceAddress, short eventType, short eventSubType, int userId, short portNumber, int eventData1, int eventData2)
 		{
-			m_eventQueue.A(new AcuEventItem(eventTime, deviceAddress, eventType, eventSubType, userId, portNumber, eventData1, eventData2));
+			m_eventQueue.Enqueue(new AcuEventItem(eventTime, deviceAddress, eventType, eventSubType, userId, portNumber, eventData1, eventData2));
 		}
 	}
 }

@@ -2,10 +2,13 @@ using System;
 using System.Data;
 using a;
 using B;
+using AppException = App.Admin.AppException;
+using DataRowReader = AcuClient.RowValueReader;
 using Net2JsonRestServer.DAOs;
 
 namespace App.ServerHost
 {
+	using AcuClient = global::AcuClient.AcuManager;
 	public class UserImageLoader
 	{
 		private AcuClient m_client;
@@ -18,7 +21,7 @@ namespace App.ServerHost
 		public byte[] GetUserImage(int userId)
 		{
 			string query = string.Format(Config.StringTable.Text15(), userId);
-			DataSet dataSet = m_client.b<QueryGetUserImage>(query);
+			DataSet dataSet = m_client.QueryDb<QueryGetUserImage>(query);
 			if (dataSet == null || dataSet.Tables.Count <= 0)
 			{
 				throw new AppException(Config.StringTable.Text16());
@@ -26,7 +29,7 @@ namespace App.ServerHost
 			DataRowCollection rows = dataSet.Tables[0].Rows;
 			if (rows.Count > 0)
 			{
-				string image = DataRowReader.A(rows[0], 0, null);
+				string image = DataRowReader.GetString(rows[0], 0, null);
 				if (!string.IsNullOrWhiteSpace(image))
 				{
 					return Convert.FromBase64String(image);

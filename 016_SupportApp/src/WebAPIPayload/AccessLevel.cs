@@ -6,6 +6,7 @@ using Net2JsonRestServer.Json;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class SetTemporaryAccessHandler : RestHandlerBase
     {
         private static readonly ILog _log = LogManager.GetLogger(StringTable.Text242());
@@ -14,7 +15,7 @@ namespace Net2Web.Handlers
             : base(e, app)
         {
             var reqObj = ReadJsonBody<SetUserTemporaryAccessReq>(e.Request, StringTable.Text241());
-            this.WriteResult(app.SetUserTemporaryAccess(reqObj.userId, reqObj.accessLevelId, Converters.ToDateOrToday(reqObj.expiryDateTime)));
+            this.WriteResult(app.SetUserTemporaryAccessUntil(reqObj.userId, reqObj.accessLevelId, Converters.ToDateOrToday(reqObj.expiryDateTime)));
         }
     }
 

@@ -5,8 +5,9 @@ using Net2Base;
 using Net2Base.DAO;
 using System.Reflection;
 using System;
-using B;
-using b;
+using BH = App.Admin.CompletionCallback;
+using ba = CertificateTools.Mailer;
+using Net2Proxy = Net2Base.Net2Proxy;
 
 namespace CounterAccess
 {
@@ -17,7 +18,7 @@ namespace CounterAccess
         private UserDirectory userDirectory;
         private int refreshIntervalSeconds = 300;
         private Thread workerThread;
-        private bq<WorkItem> workQueue;
+        private AcuClient.BatchQueue<WorkItem> workQueue;
         private volatile bool running = false;
 
         private int zeroAccessLevelId = 0;
@@ -33,13 +34,13 @@ namespace CounterAccess
 
             if (!m_settings.R())
             {
-                ba.A(ae.ah.J());
+                ba.SendHtml(ae.ah.J());
                 throw new Exception(ae.ah.j());
             }
 
-            if (!m_net2XS.F())
+            if (!m_net2XS.IsConnected)
             {
-                ba.A(ae.ah.K());
+                ba.SendHtml(ae.ah.K());
                 throw new Exception(ae.ah.k());
             }
 
@@ -69,7 +70,7 @@ namespace CounterAccess
                 throw new Exception(ae.ah.O());
             }
 
-            workQueue = new bq<WorkItem>();
+            workQueue = new AcuClient.BatchQueue<WorkItem>();
             workerThread = new Thread(this.ProcessQueue);
             workerThread.Start();
 
@@ -84,7 +85,7 @@ namespace CounterAccess
 
             if (workQueue != null)
             {
-                workQueue.A(new StopWorkItem());
+                workQueue.Enqueue(new StopWorkItem());
             }
 
             if (workerThread != null && workerThread.IsAlive)
@@ -97,7 +98,7 @@ namespace CounterAccess
         private void OnStartRequested()
         {
             log.Debug(ae.ah.P());
-            workQueue.A(new StartWorkItem());
+            workQueue.Enqueue(new StartWorkItem());
         }
 
         private void OnWorkerFinished()
@@ -121,7 +122,7 @@ namespace CounterAccess
                     {
                         while (running)
                         {
-                            WorkItem item = workQueue.B();
+                            WorkItem item = workQueue.Dequeue();
 
                             log.DebugFormat(ae.ah.S(), WorkItem.KindName(item.GetKind()));
 
@@ -162,7 +163,7 @@ namespace CounterAccess
             catch (Exception e)
             {
                 log.FatalFormat(ae.ah.t(), e.Message);
-                ba.A(ae.ah.U(), ae.ah.u() + e.Message);
+                ba.SendHtmlTo(ae.ah.U(), ae.ah.u() + e.Message);
 
             }
             finally
@@ -183,7 +184,7 @@ namespace CounterAccess
         {
             if (running)
             {
-                m_scheduler.a(refreshIntervalSeconds * 1000, OnTimer, null);
+                m_scheduler.CreateOneTimeTask(refreshIntervalSeconds * 1000, OnTimer, null);
             }
         }
 
@@ -307,11 +308,11 @@ namespace CounterAccess
                         {
                             if (direction == 1) // Entry
                             {
-                                workQueue.A(new EntryEvent(userId, doorId, eventTime));
+                                workQueue.Enqueue(new EntryEvent(userId, doorId, eventTime));
                             }
                             else if (direction == 2 && countOnExit) // Exit
                             {
-                                workQueue.A(new ExitEvent(userId, doorId, eventTime));
+                                workQueue.Enqueue(new ExitEvent(userId, doorId, eventTime));
                             }
                             else
                             {

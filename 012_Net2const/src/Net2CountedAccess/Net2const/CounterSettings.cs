@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Bootstrap;
+using CA = Net2SrvBase.Net2SettingsBase;
 
 namespace CounterAccess
 {
@@ -15,12 +16,12 @@ namespace CounterAccess
         private const string CounterFieldKey = "CounterFieldName";
         private const string DefaultCounterField = "Field14_50";
 
-        public override string GetDisplayName()
+        public override string a()
         {
             return ae.ah.a();
         }
 
-        public override string GetInternalName()
+        public override string A()
         {
             return ae.ah.B();
         }

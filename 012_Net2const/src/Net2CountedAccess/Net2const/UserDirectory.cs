@@ -4,8 +4,11 @@ using System.Data;
 using log4net;
 using Net2Base;
 using Net2Base.DAO;
-using B;
-using b;
+using Ch = AcuClient.AcuManager;
+using bo = AcuClient.RowValueReader;
+using BH = App.Admin.CompletionCallback;
+using Bi = CertificateTools.ConfigurationException;
+using Net2Proxy = Net2Base.Net2Proxy;
 using Bootstrap;
 using Net2CountedAccess.DAOs;
 
@@ -19,7 +22,7 @@ namespace CounterAccess
 
         public string GetLastError()
         {
-            return net2XS.m();
+            return net2XS.GetLastError;
         }
 
         public UserDirectory(Ch net2XS)
@@ -31,13 +34,13 @@ namespace CounterAccess
         {
             if (handler != null)
             {
-                net2XS.B(handler);
+                net2XS.RegisterReconnectedListener(handler);
             }
         }
 
         public void SubscribeAcuEvents(Net2Proxy.AcuEventHandler handler)
         {
-            net2XS.A(handler);
+            net2XS.AddAcuEventListener(handler);
         }
 
         public void ApplyDoorIds(List<int> doorIds)
@@ -51,10 +54,10 @@ namespace CounterAccess
 
                 try
                 {
-                    success = net2XS.q(item);
+                    success = net2XS.MonitorAcu(item);
                     if (!success)
                     {
-                        msg = net2XS.m();
+                        msg = net2XS.GetLastError;
                     }
                 }
                 catch (Exception ex)
@@ -75,11 +78,11 @@ namespace CounterAccess
 
             string alias = ae.ah.f() + cardId.ToString();
 
-            System.Data.DataSet ds = net2XS.b<QueryGetNet2UserInfo>(alias);
+            System.Data.DataSet ds = net2XS.QueryDb<QueryGetNet2UserInfo>(alias);
 
             if (ds == null || ds.Tables.Count < 1)
             {
-                throw new Bi(ae.ah.G() + net2XS.m());
+                throw new Bi(ae.ah.G() + net2XS.GetLastError);
             }
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -87,36 +90,36 @@ namespace CounterAccess
                 DataRow row = ds.Tables[0].Rows[0];
 
                 ui = new Net2UserInfo(cardId);
-                ui.FirstName = bo.a(row, 1);
-                ui.MiddleName = bo.a(row, 2);
-                ui.Surname = bo.a(row, 3);
-                ui.ExpiryDate = bo.A(row, 4, Ch.G(), false);
-                ui.ActivationDate = bo.A(row, 5, false);
-                ui.PinCode = bo.a(row, 6);
-                ui.AccessLevelName = bo.a(row, 7);
-                ui.DepartmentId = bo.A(row, 8, 0);
-                ui.DepartmentName = bo.a(row, 9);
-                ui.Telephone = bo.a(row, 10);
-                ui.Extension = bo.a(row, 11);
-                ui.Fax = bo.a(row, 12);
-                ui.Active = bo.a(row, 13, false);
-                ui.Field1_100 = bo.a(row, 14);
-                ui.Field2_100 = bo.a(row, 15);
-                ui.Field3_50 = bo.a(row, 16);
-                ui.Field4_50 = bo.a(row, 17);
-                ui.Field5_50 = bo.a(row, 18);
-                ui.Field6_50 = bo.a(row, 19);
-                ui.Field7_50 = bo.a(row, 20);
-                ui.Field8_50 = bo.a(row, 21);
-                ui.Field9_50 = bo.a(row, 22);
-                ui.Field10_50 = bo.a(row, 23);
-                ui.Field11_50 = bo.a(row, 24);
-                ui.Field12_50 = bo.a(row, 25);
-                ui.Field13_Memo = bo.a(row, 26);
-                ui.Field14_50 = bo.a(row, 27);
-                ui.AntiPassbackUser = bo.a(row, 28, false);
-                ui.AlarmUser = bo.a(row, 29, false);
-                ui.AccessLevelId = bo.A(row, 30, 0);
+                ui.FirstName = bo.GetString(row, 1);
+                ui.MiddleName = bo.GetString(row, 2);
+                ui.Surname = bo.GetString(row, 3);
+                ui.ExpiryDate = bo.GetDateTime(row, 4, Ch.GetFirstDate, false);
+                ui.ActivationDate = bo.GetNullableDateTime(row, 5, false);
+                ui.PinCode = bo.GetString(row, 6);
+                ui.AccessLevelName = bo.GetString(row, 7);
+                ui.DepartmentId = bo.GetInt(row, 8, 0);
+                ui.DepartmentName = bo.GetString(row, 9);
+                ui.Telephone = bo.GetString(row, 10);
+                ui.Extension = bo.GetString(row, 11);
+                ui.Fax = bo.GetString(row, 12);
+                ui.Active = bo.GetBool(row, 13, false);
+                ui.Field1_100 = bo.GetString(row, 14);
+                ui.Field2_100 = bo.GetString(row, 15);
+                ui.Field3_50 = bo.GetString(row, 16);
+                ui.Field4_50 = bo.GetString(row, 17);
+                ui.Field5_50 = bo.GetString(row, 18);
+                ui.Field6_50 = bo.GetString(row, 19);
+                ui.Field7_50 = bo.GetString(row, 20);
+                ui.Field8_50 = bo.GetString(row, 21);
+                ui.Field9_50 = bo.GetString(row, 22);
+                ui.Field10_50 = bo.GetString(row, 23);
+                ui.Field11_50 = bo.GetString(row, 24);
+                ui.Field12_50 = bo.GetString(row, 25);
+                ui.Field13_Memo = bo.GetString(row, 26);
+                ui.Field14_50 = bo.GetString(row, 27);
+                ui.AntiPassbackUser = bo.GetBool(row, 28, false);
+                ui.AlarmUser = bo.GetBool(row, 29, false);
+                ui.AccessLevelId = bo.GetInt(row, 30, 0);
             }
 
             return ui;
@@ -124,9 +127,9 @@ namespace CounterAccess
 
         public void SaveUserInfo(Net2UserInfo userInfo)
         {
-            string[] super = net2XS.A(userInfo);
+            string[] super = net2XS.GetCustomFieldValues(userInfo);
 
-            if (!net2XS.a((int)userInfo.UserId,
+            if (!net2XS.UpdateUserRecord((int)userInfo.UserId,
                     (int)userInfo.AccessLevelId,
                     (int)userInfo.DepartmentId,
                     (bool)userInfo.AntiPassbackUser,
@@ -144,7 +147,7 @@ namespace CounterAccess
                     super
                 ))
             {
-                throw new Bi(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.m()));
+                throw new Bi(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.GetLastError));
             }
         }
 
@@ -152,16 +155,16 @@ namespace CounterAccess
         {
             string alias = ae.ah.H() + accessLevelId.ToString();
 
-            System.Data.DataSet dataSet = net2XS.b<QueryGetAccessLevelNameById>(alias);
+            System.Data.DataSet dataSet = net2XS.QueryDb<QueryGetAccessLevelNameById>(alias);
 
             if (dataSet == null || dataSet.Tables.Count < 1)
             {
-                throw new Bi(ae.ah.h() + net2XS.m());
+                throw new Bi(ae.ah.h() + net2XS.GetLastError);
             }
 
             if (dataSet.Tables[0].Rows.Count > 0)
             {
-                return bo.a(dataSet.Tables[0].Rows[0], 0);
+                return bo.GetString(dataSet.Tables[0].Rows[0], 0);
             }
 
             return null;

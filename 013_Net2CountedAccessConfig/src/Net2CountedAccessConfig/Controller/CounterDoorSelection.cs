@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using B;
+using UserField = App.Admin.TextItem;
 using CounterAccess;
 using Net2CountedAccessMgr;
 using Net2CountedAccessMgr.Resources;

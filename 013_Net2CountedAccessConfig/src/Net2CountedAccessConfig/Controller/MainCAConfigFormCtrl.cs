@@ -1,4 +1,4 @@
-using C;
+using ConfigStore = CertificateTools.ConfigSourceBase;
 using CounterAccess;
 using Net2MgrBase.Controller;
 
@@ -38,7 +38,7 @@ namespace Net2CountedAccessMgr.Controller
         private void PerformNet2DependantActions()
         {
             m_counterDoorSelectionCtrl.AllDoorControllers = m_net2.GetDoorControllers();
-            m_counterDoorSelectionCtrl.AllUserFields = m_net2.GetAllUserFields(false, false);
+            m_counterDoorSelectionCtrl.AllUserFields = m_net2.GetUserFieldItems(false, false);
             m_counterDoorSelectionCtrl.AllAccessLevels = m_net2.GetAccessLevels();
         }
 

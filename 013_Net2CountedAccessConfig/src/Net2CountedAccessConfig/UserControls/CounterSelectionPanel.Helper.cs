@@ -1,4 +1,4 @@
-using B;
+using UserField = App.Admin.TextItem;
 using Net2CountedAccessMgr.Resources;
 using System;
 using System.Collections.Generic;
@@ -179,7 +179,7 @@ namespace CounterAccess
             // CounterSelectionPanel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit; // as its main form: Font scaled it 7/6 past the form under Mono
             this.Controls.Add(this.panel1);
             this.Name = "UserControlCounterDoor";
             this.Size = new System.Drawing.Size(574, 388);
@@ -297,7 +297,7 @@ namespace CounterAccess
             foreach (UserField field in m_allUserfields)
             {
                 cbUserField.Items.Add(field);
-                if (field.FieldName.Equals(m_selectedUserFieldString))
+                if (field.Key.Equals(m_selectedUserFieldString))
                 {
                     selectedField = field;
                 }

@@ -1,4 +1,4 @@
-using B;
+using UserField = App.Admin.TextItem;
 using Net2CountedAccessMgr.Resources;
 using Resources;
 using System;
@@ -80,7 +80,7 @@ namespace CounterAccess
             UserField selectedField = (UserField)cbUserField.SelectedItem;
             if (selectedField != null)
             {
-                m_selectedUserFieldString = selectedField.FieldName;
+                m_selectedUserFieldString = selectedField.Key;
             }
             return m_selectedUserFieldString;
         }

@@ -13,6 +13,7 @@ using Net2ExpoServer.DAO;
 using Net2ExpoServer.HTTP;
 using Caching;
 using App.Visitors;
+using LicenceType = CertificateTools.ChannelStatus; // V1500 / VX: the Professional / Advanced editions
 
 namespace App.Visitors
 {
@@ -62,14 +63,14 @@ namespace App.Visitors
                 if (!m_settings.R())
                 {
                     // error initializing
-                    ErrorReporter.A(StringTable.Text039());
+                    CertificateTools.Mailer.SendHtml(StringTable.Text039());
                     throw new Exception(StringTable.Text040());
                 }
 
-                if (!m_net2XS.F())
+                if (!m_net2XS.TryConnect())
                 {
                     // error initializing
-                    ErrorReporter.A(StringTable.Text041());
+                    CertificateTools.Mailer.SendHtml(StringTable.Text041());
                     throw new Exception(StringTable.Text042());
                 }
 
@@ -225,13 +226,13 @@ namespace App.Visitors
                 m_server.Start();
 
                 s_log.DebugFormat(StringTable.Text096(), FlushIntervalMs);
-                m_scheduler.A(FlushIntervalMs, OnFlushTimer, null);
+                m_scheduler.CreateOneTimeTask(FlushIntervalMs, OnFlushTimer, null);
 
                 if (m_settings.GetLimitedAccessEnabled() || m_validityDuration > 0)
                 {
                     m_logActiveVisitors = m_settings.a(2);
                     s_log.DebugFormat(StringTable.Text097(), m_settings.GetMaxVisitorsPerDay());
-                    m_scheduler.A(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
+                    m_scheduler.CreateOneTimeTask(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
                 }
 
                 s_log.DebugFormat(StringTable.Text098(), 1000);
@@ -241,7 +242,7 @@ namespace App.Visitors
             }
             catch (Exception e)
             {
-                ErrorReporter.A(StringTable.Text099(), StringTable.Text100() + e.Message);
+                CertificateTools.Mailer.SendHtmlTo(StringTable.Text099(), StringTable.Text100() + e.Message);
                 s_log.Fatal(StringTable.Text099(), e);
                 throw e; // throw e to stop server start
             }
@@ -280,7 +281,7 @@ namespace App.Visitors
 
             if (result < 0 || string.IsNullOrEmpty(code))
             {
-                throw new Exception(StringTable.Text106() + m_net2XS.m());
+                throw new Exception(StringTable.Text106() + m_net2XS.BuildErrorMessage());
             }
 
             s_log.DebugFormat(StringTable.Text107(), result, code);
@@ -302,7 +303,7 @@ namespace App.Visitors
 
             if (result < 0 || key <= 0)
             {
-                throw new Exception(StringTable.Text106() + m_net2XS.m());
+                throw new Exception(StringTable.Text106() + m_net2XS.BuildErrorMessage());
             }
 
             s_log.DebugFormat(StringTable.Text109(), result, key);
@@ -533,10 +534,10 @@ namespace App.Visitors
                 string password = m_settings.GetPrinterUserPassword();
                 string userName = m_settings.GetPrinterUserName();
                 s_log.DebugFormat(StringTable.Text130(), serverName, userName);
-                using (new ScopedContext(serverName, userName, password))
+                using (new App.Admin.UserImpersonation(serverName, userName, password))
                 {
                     BadgePrinter pd = new BadgePrinter(
-                        A.ReportFactory.A(
+                        App.Admin.PrinterPaper.CreatePageSettings(
                             m_settings.GetEmailingTextTemplate(),
                             m_settings.GetEmailingHtmlTemplate(),
                             m_settings.GetPrinterMarginTop(),
@@ -612,7 +613,7 @@ namespace App.Visitors
         {
             try
             {
-                if (!m_net2XS.F())
+                if (!m_net2XS.TryConnect())
                 {
                     return;
                 }
@@ -644,7 +645,7 @@ namespace App.Visitors
     
         private bool HasExtendedLicence()
         {
-            return m_licenceType == LicenceType.V1500 || m_licenceType == LicenceType.VX;
+            return m_licenceType == LicenceType.Paused || m_licenceType == LicenceType.Stopped;
         }
     
         private string GetAccessLevelName(Dictionary<int, string> accessLevels, int id)
@@ -735,7 +736,7 @@ namespace App.Visitors
         {
             try
             {
-                if (!m_net2XS.F())
+                if (!m_net2XS.TryConnect())
                 {
                     return;
                 }

@@ -190,7 +190,7 @@ namespace App.Settings.Controls
             this.PreferenceLink.TabIndex = 44;
             this.PreferenceLink.Text = StringTable.GetString25();
             this.AddNewVDButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.AddNewVDButton.Image = ImageResources.GetBitmapSecondary();
+            this.AddNewVDButton.Image = ImageResources.GetBitmapSecondary;
             this.AddNewVDButton.Location = new Point(492, 3);
             this.AddNewVDButton.Name = StringTable.GetString26();
             this.AddNewVDButton.Size = new Size(24, 24);

@@ -7,6 +7,7 @@ using Net2JsonRestServer.Json;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class VersionHandler
     {
         private static readonly ILog _log = LogManager.GetLogger(StringTable.Text147());
@@ -28,7 +29,7 @@ namespace App.ServerHost
 
         public ServerInfoHandler(Net2Base.WebSocket.Server.HttpRequestEventArgs webAPIHandler, AcuClient app)
         {
-            string mode = app.LastException;
+            string mode = app.GetLastError;
 
             _log.DebugFormat(StringTable.Text148(), mode);
 

@@ -149,7 +149,7 @@ namespace Net2JsonRestServerMgr.Controller
 
         protected void HandleValidation(object sender, EventArgs e)
         {
-            ((ServerSettings)m_settings).X();
+            m_settings.Save();
         }
 
         private void ConfigureFirewall(int port, BindMode extInterface)

@@ -7,6 +7,7 @@ using System;
 using log4net;
 using System.Windows.Forms;
 using System.IO;
+using ScriptEngineHelper = App.ServerHost.ExternalProcess;
 
 namespace Net2JsonRestServerMgr.Controller
 {
@@ -88,12 +89,12 @@ namespace Net2JsonRestServerMgr.Controller
 
         protected void HandleValidation(object sender, EventArgs e)
         {
-            ((ServerSettings)m_settings).X();
+            m_settings.Save();
         }
 
         private void HandleCheckScriptEngine(object sender, EventArgs e)
         {
-            String versionResponse = ScriptEngineHelper.a(m_panel.GetEngine());
+            String versionResponse = ScriptEngineHelper.ReadRuntimeVersion(m_panel.GetEngine());
 
             if (versionResponse != null)
             {
@@ -113,19 +114,19 @@ namespace Net2JsonRestServerMgr.Controller
         {
             bool isValid;
 
-            if (m_panel.GetEngine() == ScriptEngineHelper.ScriptEngineKind.Constant)
+            if (m_panel.GetEngine() == ScriptEngineHelper.ScriptEngineType.None)
             {
                 isValid = true;
             }
             else
             {
-                if (m_panel.GetEngine() == ScriptEngineHelper.ScriptEngineKind.Custom)
+                if (m_panel.GetEngine() == ScriptEngineHelper.ScriptEngineType.Custom)
                 {
                     isValid = !string.IsNullOrWhiteSpace(m_panel.GetCustomEngine());
                 }
                 else
                 {
-                    isValid = ScriptEngineHelper.a(m_panel.GetEngine()) != null;
+                    isValid = ScriptEngineHelper.ReadRuntimeVersion(m_panel.GetEngine()) != null;
                 }
                 isValid = isValid && File.Exists(m_panel.GetScriptFile()) && (string.IsNullOrWhiteSpace(m_panel.GetWorkingDir()) || Directory.Exists(m_panel.GetWorkingDir()));
             }

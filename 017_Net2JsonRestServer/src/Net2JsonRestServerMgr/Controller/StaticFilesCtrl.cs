@@ -71,7 +71,7 @@ namespace Net2JsonRestServerMgr.Controller
 
         protected void HandleValidation(object sender, EventArgs e)
         {
-            ((ServerSettings)m_settings).X();
+            m_settings.Save();
         }
 
         private bool IsValidDocumentRoot()

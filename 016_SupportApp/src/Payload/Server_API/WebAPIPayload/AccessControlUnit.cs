@@ -10,9 +10,13 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Net;
+using AccessLevelEntry = App.Admin.IntRange;
+using DataRowReader = AcuClient.RowValueReader;
+using TimeZoneSlot = CertificateTools.DateWindow;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     #region ACCESS CONTROL UNIT WEB API PAYLOADS
 
     #region CONTROL DOOR
@@ -34,7 +38,7 @@ namespace Net2Web.Handlers
                     controlDoorsResult = true;
                     foreach (int inAddress in reqObj.addresses)
                     {
-                        if (!app.ControlDoorEx(inAddress, reqObj.relais, reqObj.function, reqObj.doorOpenTime, reqObj.ledFlash))
+                        if (!app.ControlDoor(inAddress, reqObj.relais, reqObj.function, reqObj.doorOpenTime, reqObj.ledFlash))
                         {
                             _log.ErrorFormat(StringTable.Text254(), inAddress);
                             controlDoorsResult = false;
@@ -43,7 +47,7 @@ namespace Net2Web.Handlers
                 }
                 else
                 {
-                    controlDoorsResult = app.ControlDoorEx(reqObj.address, reqObj.relais, reqObj.function, reqObj.doorOpenTime, reqObj.ledFlash);
+                    controlDoorsResult = app.ControlDoor(reqObj.address, reqObj.relais, reqObj.function, reqObj.doorOpenTime, reqObj.ledFlash);
                 }
             }
             catch (Exception ex)
@@ -68,11 +72,11 @@ namespace Net2Web.Handlers
         {
             var userId = ReadJsonBody<int>(e.Request, selectUser ? StringTable.Text209() : StringTable.Text208());
 
-            DataSet dataSet = selectUser ? app.ReadUserSelectOncardType(userId) : app.GetUserTable(userId);
+            DataSet dataSet = selectUser ? app.GetUserCards(userId) : app.GetUserRecord(userId);
 
-            if (!DataRowReader.IsValid(dataSet, true))
+            if (!DataRowReader.HasRows(dataSet, true))
             {
-                _log.Error(app.LastException);
+                _log.Error(app.GetLastError);
                 throw new HttpStatusException(Net2Base.WebSocket.Net.HttpStatusCode.BadRequest, StringTable.Text263());
             }
 
@@ -101,7 +105,7 @@ namespace Net2Web.Handlers
             }
             catch (Exception ex)
             {
-                HttpStatusCode errCode = HttpStatusCode.InternalServerError;
+                Net2Base.WebSocket.Net.HttpStatusCode errCode = Net2Base.WebSocket.Net.HttpStatusCode.InternalServerError;
                 if (ex is StatusCodeException)
                 {
                     errCode = (ex as StatusCodeException).GetCode();
@@ -131,7 +135,7 @@ namespace Net2Web.Handlers
             }
             else
             {
-                users = app.GetUsersByFastQuery(userFilter);
+                users = app.GetUsersByFilter(userFilter);
             }
 
             DataSet dataSet = null;
@@ -141,9 +145,9 @@ namespace Net2Web.Handlers
                 dataSet = users.UsersDataSource;
             }
 
-            if (!DataRowReader.IsValid(dataSet, true))
+            if (!DataRowReader.HasRows(dataSet, true))
             {
-                _log.Error(app.LastException);
+                _log.Error(app.GetLastError);
                 throw new HttpStatusException(Net2Base.WebSocket.Net.HttpStatusCode.BadRequest, StringTable.Text263());
             }
 
@@ -164,7 +168,7 @@ namespace Net2Web.Handlers
         {
             var id = ReadJsonBody<int>(e.Request, StringTable.Text188());
 
-            WriteResult(app.ReadById(id));
+            WriteResult(app.DeleteDepartment(id));
         }
     }
 
@@ -177,7 +181,7 @@ namespace Net2Web.Handlers
         {
             var value = ReadJsonBody<int>(e.Request, StringTable.Text197());
 
-            WriteResult(app.IntQuery(value));
+            WriteResult(app.PurgeUser(value));
         }
     }
 
@@ -190,7 +194,7 @@ namespace Net2Web.Handlers
         {
             var value = ReadJsonBody<string>(e.Request, StringTable.Text180());
 
-            WriteResult(app.StringQuery(value));
+            WriteResult(app.AddDepartment(value));
         }
     }
 
@@ -266,10 +270,10 @@ namespace Net2Web.Handlers
                 var image = DecodeImage(reqObj.userPicture);
                 bool removePicture = reqObj.userPicture != null && string.IsNullOrWhiteSpace(reqObj.userPicture);
 
-                if (reqObj.accessLevels != null && !app.AllowUpdateUserAccesslevels)
+                if (reqObj.accessLevels != null && !app.AdvancedPermissionsEnabled())
                     _log.Warn(StringTable.Text249());
 
-                if (reqObj.accessLevels != null && app.AllowUpdateUserAccesslevels) //if accesslevel is set we also need to update them and not only the access level id
+                if (reqObj.accessLevels != null && app.AdvancedPermissionsEnabled()) //if accesslevel is set we also need to update them and not only the access level id
                 {
                     var accessLevelsSet = Converters.BuildAccessLevelsSet(app, reqObj.accessLevels);
                     updateResult = app.UpdateUserRecord(
@@ -346,13 +350,13 @@ namespace Net2Web.Handlers
             {
                 Image image = DecodeImage(reqObj.userPicture);
 
-                if (reqObj.accessLevels != null && !app.AllowUpdateUserAccesslevels)
+                if (reqObj.accessLevels != null && !app.AdvancedPermissionsEnabled())
                     _log.Warn(StringTable.Text249());
 
-                if (reqObj.accessLevels != null && app.AllowUpdateUserAccesslevels) //if accesslevel is set we also need to update them and not only the access level id
+                if (reqObj.accessLevels != null && app.AdvancedPermissionsEnabled()) //if accesslevel is set we also need to update them and not only the access level id
                 {
                     var accessLevelsSet = Converters.BuildAccessLevelsSet(app, reqObj.accessLevels);
-                    resultUserId = app.AddNewUser(
+                    resultUserId = app.AddAdvancedPermissionsUser(
                                          accessLevelsSet.AccessLevel,
                                          new IndividualReaderAreasSet().IndividualReaderAreas,
                                          reqObj.departmentId,
@@ -428,7 +432,7 @@ namespace Net2Web.Handlers
         {
             var userId = ReadJsonBody<int>(e.Request, StringTable.Text206());
 
-            Byte[] bytes = new ValueRes<bool>(app.CheckUser(userId)).GetBytes();
+            Byte[] bytes = new ValueRes<bool>(app.GetUserView(userId, false) != null).GetBytes();
             RequestEvent.Response.OutputStream.Write(bytes, 0, bytes.Length);
         }
     }
@@ -511,7 +515,7 @@ namespace Net2Web.Handlers
                 _log.Error(ex.Message);
                 throw new HttpStatusException(Net2Base.WebSocket.Net.HttpStatusCode.BadRequest, StringTable.Text245());
             }
-            var updateResult = app.UpdateTimePeriod(
+            var updateResult = app.UpdateTimezone(
                 reqObj.timezoneId,
                 reqObj.timezoneName,
                 generateTimeSlots);
@@ -541,7 +545,7 @@ namespace Net2Web.Handlers
                 throw new HttpStatusException(Net2Base.WebSocket.Net.HttpStatusCode.BadRequest, StringTable.Text245());
             }
 
-            var updateResult = app.AddTimePeriod(
+            var updateResult = app.AddTimezone(
                 reqObj.timezoneName,
                 generateTimeSlots);
             WriteResult(updateResult);

@@ -5,9 +5,12 @@ using a;
 using B;
 using Net2Base.Net2Proxy;
 using Net2JsonRestServer.Json;
+using AccessLevelEntry = App.Admin.IntRange;
+using TimeZoneSlot = CertificateTools.DateWindow;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class Converters
     {
         private static DateTime DefaultWeekEndTime = new DateTime(1999, 1, 1);
@@ -34,7 +37,7 @@ namespace App.ServerHost
         public static DateTime ToDateOrDefault(DateTime? reqTime)
         {
             if (!reqTime.HasValue)
-                return AcuClient.NullDate;
+                return AcuClient.GetFirstDate;
             return ClampToMinDate(reqTime.Value);
         }
 
@@ -45,7 +48,7 @@ namespace App.ServerHost
         /// <returns></returns>
         public static DateTime ClampToMinDate(DateTime reqTime)
         {
-            return reqTime < AcuClient.MinSqlDate ? AcuClient.MinSqlDate : reqTime;
+            return reqTime < AcuClient.GetSecondDate ? AcuClient.GetSecondDate : reqTime;
         }
 
         public static TimeZoneSlot[] ToTimeZones(TimeSlot[] reqTimes)
@@ -57,9 +60,9 @@ namespace App.ServerHost
             {
                 timeSlots[i++] = new TimeZoneSlot()
                 {
-                    day = (int)timeSlotinList.day,
-                    start = timeSlotinList.start,
-                    end = timeSlotinList.end
+                    Id = (int)timeSlotinList.day,
+                    StartDate = timeSlotinList.start,
+                    EndDate = timeSlotinList.end
                 };
             }
 
@@ -74,8 +77,8 @@ namespace App.ServerHost
             {
                 details[index++] = new AccessLevelEntry()
                 {
-                    timezoneId = detail.timezoneId,
-                    areaId = detail.areaId
+                    Start = detail.timezoneId,
+                    End = detail.areaId
                 };
             }
 
@@ -86,7 +89,7 @@ namespace App.ServerHost
         public static AccessLevelsSet BuildAccessLevelsSet(AcuClient app, int[] accessLevels)
         {
             AccessLevelsSet accessLevelsSet = new AccessLevelsSet();
-            Dictionary<int, string> accessLevelDictionary = app.GetLookUpData().AccessLevelsDictionary();
+            Dictionary<int, string> accessLevelDictionary = app.GetAccessLevels().AccessLevelsDictionary();
 
             foreach (var accessLevelId in accessLevels)
             {

@@ -9,6 +9,7 @@ using System.IO;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class RestHandlerBase
     {
         private static readonly ILog _log = LogManager.GetLogger(StringTable.Text145());
@@ -58,7 +59,7 @@ namespace App.ServerHost
         {
             if (!success)
             {
-                _log.Error(Proxy.LastException);
+                _log.Error(Proxy.GetLastError);
             }
             else
             {

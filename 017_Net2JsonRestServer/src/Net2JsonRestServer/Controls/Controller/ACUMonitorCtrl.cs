@@ -50,7 +50,7 @@ namespace Net2JsonRestServerMgr.Controller
 
         public void Init()
         {
-            m_panel.LoadAcus(m_settings.MonitoredACUs);
+            m_panel.SetCheckedIds(m_settings.MonitoredACUs);
         }
 
         public void Activate()

@@ -3,6 +3,8 @@ using A;
 using B;
 using b;
 using ConfigForms;
+using JsonRestConfig = AcuClient.AcuManager;
+using ServerSettings = CertificateTools.ConfigSourceBase;
 
 namespace Net2JsonRestServerMgr.Controller
 {
@@ -76,7 +78,7 @@ namespace Net2JsonRestServerMgr.Controller
         private void PerformNet2DependantActions()
         {
             var acus = new List<AcuInfo>();
-            Dictionary<int, string> devs = m_net2.GetAcuNames();
+            Dictionary<int, string> devs = m_net2.GetDoorNames();
             foreach (var dev in devs.Keys)
             {
                 acus.Add(new AcuInfo

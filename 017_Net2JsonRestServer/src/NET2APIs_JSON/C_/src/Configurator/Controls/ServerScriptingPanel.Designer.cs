@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Net2JsonRestServerMgr.Resources;
+using ScriptEngineHelper = App.ServerHost.ExternalProcess;
 
 namespace ConfigForms
 {
@@ -59,11 +60,11 @@ namespace ConfigForms
 
 		#region Property access methods
 
-		public ScriptEngineHelper.ScriptEngineKind GetEngine()
+		public ScriptEngineHelper.ScriptEngineType GetEngine()
 		{
-			return (ScriptEngineHelper.ScriptEngineKind)((AcuInfo)comboBoxScriptingEngine.SelectedItem).GetID();
+			return (ScriptEngineHelper.ScriptEngineType)((AcuInfo)comboBoxScriptingEngine.SelectedItem).GetID();
 		}
-		public void SetEngine(ScriptEngineHelper.ScriptEngineKind engine)
+		public void SetEngine(ScriptEngineHelper.ScriptEngineType engine)
 		{
 			int index = 0;
 			for (int i=0; i<comboBoxScriptingEngine.Items.Count; i++)
@@ -145,19 +146,19 @@ namespace ConfigForms
 			InitializeStrings(tt);
 			comboBoxScriptingEngine.Items.Clear();
 			AcuInfo itemNone = new AcuInfo();
-			itemNone.SetID((int)ScriptEngineHelper.ScriptEngineKind.None);
+			itemNone.SetID((int)ScriptEngineHelper.ScriptEngineType.None);
 			itemNone.SetName(Lang.none);
 			comboBoxScriptingEngine.Items.Add(itemNone);
 			AcuInfo itemNodeJS = new AcuInfo();
-			itemNodeJS.SetID((int)ScriptEngineHelper.ScriptEngineKind.NodeJS);
+			itemNodeJS.SetID((int)ScriptEngineHelper.ScriptEngineType.Builtin);
 			itemNodeJS.SetName(Lang.nodeJS);
 			comboBoxScriptingEngine.Items.Add(itemNodeJS);
 			AcuInfo itemPython = new AcuInfo();
-			itemPython.SetID((int)ScriptEngineHelper.ScriptEngineKind.Python);
+			itemPython.SetID((int)ScriptEngineHelper.ScriptEngineType.Alternate);
 			itemPython.SetName(Lang.python);
 			comboBoxScriptingEngine.Items.Add(itemPython);
 			AcuInfo itemCustom = new AcuInfo();
-			itemCustom.SetID((int)ScriptEngineHelper.ScriptEngineKind.Custom);
+			itemCustom.SetID((int)ScriptEngineHelper.ScriptEngineType.Custom);
 			itemCustom.SetName(Lang.custom);
 			comboBoxScriptingEngine.Items.Add(itemCustom);
       comboBoxScriptingEngine.SelectedIndex = 0;
@@ -193,8 +194,8 @@ namespace ConfigForms
 			openFileDialog.FileName = GetScriptFile();
 			switch (GetEngine())
 			{
-				case ScriptEngineHelper.ScriptEngineKind.NodeJS: openFileDialog.Filter = Lang.nodejsFiles; break;
-				case ScriptEngineHelper.ScriptEngineKind.Python: openFileDialog.Filter = Lang.pythonFiles; break;
+				case ScriptEngineHelper.ScriptEngineType.Builtin: openFileDialog.Filter = Lang.nodejsFiles; break;
+				case ScriptEngineHelper.ScriptEngineType.Alternate: openFileDialog.Filter = Lang.pythonFiles; break;
 				default: openFileDialog.Filter = Lang.scriptFiles; break;
 			}
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -205,8 +206,8 @@ namespace ConfigForms
 
 		private void HandleForm()
 		{
-			bool enable = GetEngine() != ScriptEngineHelper.ScriptEngineKind.None;
-			bool enableCustom = GetEngine() == ScriptEngineHelper.ScriptEngineKind.Custom;
+			bool enable = GetEngine() != ScriptEngineHelper.ScriptEngineType.None;
+			bool enableCustom = GetEngine() == ScriptEngineHelper.ScriptEngineType.Custom;
 			btnCheckEngine.Enabled = enable && !enableCustom;
 			btnCheckEngine.Visible = !enableCustom;
 			textBoxCustomEngine.Enabled = enableCustom;

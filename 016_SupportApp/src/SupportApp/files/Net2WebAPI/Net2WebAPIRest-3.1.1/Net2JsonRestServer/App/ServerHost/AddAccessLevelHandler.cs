@@ -6,9 +6,11 @@ using Net2JsonRestServer.Json;
 using B;
 using A;
 using App.Text;
+using AccessLevelEntry = App.Admin.IntRange;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class AddAccessLevelHandler : RestHandlerBase
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.Text213());

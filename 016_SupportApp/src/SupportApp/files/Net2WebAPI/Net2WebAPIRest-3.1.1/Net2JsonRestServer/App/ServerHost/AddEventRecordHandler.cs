@@ -8,6 +8,7 @@ using App.Text;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class AddEventRecordHandler : RestHandlerBase
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.Text214());

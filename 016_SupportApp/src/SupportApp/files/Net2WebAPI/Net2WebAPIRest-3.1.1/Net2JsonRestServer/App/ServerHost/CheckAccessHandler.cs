@@ -8,6 +8,7 @@ using App.Text;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class CheckAccessHandler : RestHandlerBase
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.Text218());
@@ -15,7 +16,7 @@ namespace App.ServerHost
         public CheckAccessHandler(HttpRequestEventArgs e, AcuClient n2api)
             : base(e, n2api)
         {
-            bool success = n2api.CheckAccess();
+            bool success = n2api.AdvancedPermissionsEnabled();
 
             WriteResult(success);
         }

@@ -8,6 +8,7 @@ using App.Text;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class IdLookupHandler : RestHandlerBase
     {
         //********************************************************************
@@ -22,7 +23,7 @@ namespace App.ServerHost
         {
             int userId = ReadJsonBody<int>(e.Request, StringTable.Text185(), false);
 
-            bool success = n2api.IdLookup(userId);
+            bool success = n2api.DeleteAccessLevel(userId);
 
             WriteResult(success);
         }

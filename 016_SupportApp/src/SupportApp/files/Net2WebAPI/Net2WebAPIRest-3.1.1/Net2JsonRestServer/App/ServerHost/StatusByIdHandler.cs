@@ -8,6 +8,7 @@ using App.Text;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class StatusByIdHandler : RestHandlerBase
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.Text217());
@@ -17,7 +18,7 @@ namespace App.ServerHost
         {
             int userId = ReadJsonBody<int>(e.Request, StringTable.Text189(), false);
 
-            bool success = n2api.StatusById(userId);
+            bool success = n2api.PurgeUserRecord(userId);
 
             WriteResult(success);
         }

@@ -8,6 +8,7 @@ using App.Text;
 
 namespace App.ServerHost
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class StringLookupHandler : RestHandlerBase
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.Text215());
@@ -17,7 +18,7 @@ namespace App.ServerHost
         {
             string sessionId = ReadJsonBody<string>(e.Request, StringTable.Text187(), false);
 
-            bool success = n2api.StringLookup(sessionId);
+            bool success = n2api.DeleteCardOrVehicle(sessionId);
 
             WriteResult(success);
         }

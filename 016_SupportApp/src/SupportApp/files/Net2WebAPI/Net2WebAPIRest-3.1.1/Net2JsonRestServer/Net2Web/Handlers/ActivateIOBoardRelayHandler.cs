@@ -10,6 +10,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     //************************************************************************
     /// <summary>
     /// Energize or de-energize a IO-Module board relay.
@@ -44,7 +45,7 @@ namespace Net2Web.Handlers
                                                         StringTable.Text177(), false);
 
             bool success =
-                n2api.ActivateIOBoardRelay(req.ioBoardId,
+                n2api.ActivateRelayForDuration(req.ioBoardId,
                         req.relayIndex,
                         req.relayOpenDuration,
                         req.isEnergized);

@@ -10,6 +10,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     //************************************************************************
     /// <summary>
     /// Delete an application setting.

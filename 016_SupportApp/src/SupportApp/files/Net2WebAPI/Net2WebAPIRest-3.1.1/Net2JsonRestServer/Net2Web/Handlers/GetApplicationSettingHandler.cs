@@ -13,6 +13,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     //************************************************************************
     /// <summary>
     /// Retrieve an application setting.

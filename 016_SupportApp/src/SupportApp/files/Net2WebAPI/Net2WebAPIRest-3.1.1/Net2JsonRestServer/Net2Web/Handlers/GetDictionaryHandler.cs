@@ -14,6 +14,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class GetDictionaryHandler : RestHandlerBase
     {
         //********************************************************************
@@ -34,7 +35,7 @@ namespace Net2Web.Handlers
         public GetDictionaryHandler(HttpRequestEventArgs e, AcuClient n2api)
             : base(e, n2api)
         {
-            Dictionary<int, string> data = n2api.GetDictionary();
+            Dictionary<int, string> data = n2api.GetDoorNames();
 
             log.DebugFormat(StringTable.Text237(), data.Count);
 

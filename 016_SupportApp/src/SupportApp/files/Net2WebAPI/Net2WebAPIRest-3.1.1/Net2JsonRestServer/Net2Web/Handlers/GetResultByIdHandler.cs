@@ -10,6 +10,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class GetResultByIdHandler : RestHandlerBase
     {
         //********************************************************************
@@ -33,7 +34,7 @@ namespace Net2Web.Handlers
             int accessLevelId =
                 ReadJsonBody<int>(e.Request, StringTable.Text219(), false);
 
-            bool success = n2api.GetResultById(accessLevelId);
+            bool success = n2api.RevokeUserTemporaryAccess(accessLevelId);
 
             WriteResult(success);
         }

@@ -10,6 +10,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     public class GetStatusHandler : RestHandlerBase
     {
         //********************************************************************
@@ -30,7 +31,7 @@ namespace Net2Web.Handlers
         public GetStatusHandler(HttpRequestEventArgs e, AcuClient n2api)
             : base(e, n2api)
         {
-            bool isLoggedIn = n2api.GetStatus();
+            bool isLoggedIn = n2api.IsConnected;
 
             WriteResult(isLoggedIn);
         }

@@ -10,9 +10,12 @@ using Net2JsonRestServer.Json;
 using Net2Base.WebSocket.Server;
 using Net2Base.WebSocket.Net;
 using App.Text;
+using EmailMessageBuilder = CertificateTools.MailBody;
+using EmailSender = CertificateTools.Mailer;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     //************************************************************************
     /// <summary>
     /// e-mail message sending.
@@ -81,7 +84,7 @@ namespace Net2Web.Handlers
                 if (requestOkay)
                 {
                     success =
-                        EmailSender.Send(recipient, req.subject, emailPiece, attachments, inlineAttachments);
+                        EmailSender.SendBodyDefaultSender(recipient, req.subject, emailPiece, attachments, inlineAttachments);
                 }
             }
             else

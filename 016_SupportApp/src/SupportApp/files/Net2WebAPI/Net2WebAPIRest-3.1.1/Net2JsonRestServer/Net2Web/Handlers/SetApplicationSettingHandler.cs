@@ -12,6 +12,7 @@ using App.Text;
 
 namespace Net2Web.Handlers
 {
+    using AcuClient = global::AcuClient.AcuManager;
     //************************************************************************
     /// <summary>
     /// Write an application setting.

@@ -1,0 +1,3 @@
+namespace Net2MgrBase.Controller {
+    public delegate void IntValueChangeHandler(object sender, int value);
+}

@@ -1,0 +1,7 @@
+namespace B
+{
+    // made by AccessCodeService at start and never used
+    internal class PageStore
+    {
+    }
+}
