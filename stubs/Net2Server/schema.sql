@@ -101,7 +101,7 @@ INSERT INTO TimeSlots (TimezoneID, Day, StartTime, EndTime) VALUES
     (2, 2, '1900-01-01 08:00:00', '1900-01-01 18:00:00'), (2, 3, '1900-01-01 08:00:00', '1900-01-01 18:00:00'),
     (2, 4, '1900-01-01 08:00:00', '1900-01-01 18:00:00'), (2, 5, '1900-01-01 08:00:00', '1900-01-01 18:00:00'),
     (2, 6, '1900-01-01 08:00:00', '1900-01-01 18:00:00');
-INSERT INTO AccessLevels VALUES (1, 'All hours, all doors'), (2, 'Working hours');
+INSERT INTO AccessLevels VALUES (0, 'No access'), (1, 'All hours, all doors'), (2, 'Working hours');
 INSERT INTO AccessLevelDetail VALUES (1, 2, 1), (1, 3, 1), (2, 2, 2);
 INSERT INTO CustomFieldNames VALUES (1, 'Address 1'), (2, 'Address 2'), (3, 'Town'), (4, 'County'), (5, 'Postcode'), (6, 'Home telephone'),
     (7, 'Home fax'), (8, 'Mobile'), (9, 'Email'), (10, 'Position'), (11, 'Start date'), (12, 'Car registration'), (13, 'Notes'),

@@ -3104,6 +3104,42 @@ namespace AcuClient
 		}
 
 		/// <summary>
+		/// User id of the card (not reported lost), -1 if none
+		/// </summary>
+		public int GetUserIdByCardNumber(string n2_card_number)
+		{
+			this.EnsureConnected();
+			long card_number;
+			long.TryParse(n2_card_number, out card_number);
+			DataSet dsUserId = this.QueryDb<Net2Base.Net2Proxy.ProxyGetUserId>(string.Format(
+				"SELECT TOP 1 UserID FROM Cards WHERE CardNumber = {0} AND LostCard = 0", card_number));
+			if (dsUserId != null && dsUserId.Tables.Count > 0 && dsUserId.Tables[0].Rows.Count > 0)
+			{
+				return (int)dsUserId.Tables[0].Rows[0][0];
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Ids of the active users with this PIN
+		/// </summary>
+		public int[] GetUserIdsByPin(int n2_pin)
+		{
+			this.EnsureConnected();
+			List<int> matching_users = new List<int>();
+			DataSet dsUserId = this.QueryDb<Net2Base.Net2Proxy.ProxyGetUserId>(string.Format(
+				"SELECT UserID FROM UsersEx WHERE PIN = '{0}' AND Active = 1", n2_pin));
+			if (dsUserId != null && dsUserId.Tables.Count > 0)
+			{
+				foreach (DataRow row in dsUserId.Tables[0].Rows)
+				{
+					matching_users.Add((int)row[0]);
+				}
+			}
+			return matching_users.ToArray();
+		}
+
+		/// <summary>
 		/// Create a new standard user record
 		/// </summary>
 		/// <param name="n2_access_level">Access Level ID</param>
@@ -4127,6 +4163,17 @@ namespace AcuClient
 			return false;
 		}
 
+		/// <summary>
+		/// Area the card was last let into (the reader's to-area of its latest access permitted event), -1 if none
+		/// </summary>
+		public int GetPassbackAreaPosition(string n2_card_number)
+		{
+			DataSet area = this.QueryDb<Dictionary<string, string>>(string.Format(
+				"SELECT TOP 1 p.ToAreaID FROM EventsEx e JOIN Peripherals p ON p.Address = e.SerialNumber AND p.SubAddress = e.SubAddress WHERE e.EventTypeID = 20 AND e.CardNumber = {0} ORDER BY e.EventID DESC",
+				ClauseBuilder.QuoteText(n2_card_number)));
+			return RowValueReader.HasRows(area, false) ? RowValueReader.GetInt(area.Tables[0].Rows[0], 0, -1) : -1;
+		}
+
 		public string CheckCardInUse(string n2_card_number_vrm, int n2_card_type)
 		{
 			this.EnsureConnected();
@@ -4416,6 +4463,20 @@ namespace AcuClient
 			}
 
 			return security_level[0];
+		}
+
+		/// <summary>
+		/// True when the server lets several users hold the same PIN (no PIN needs to be unique)
+		/// </summary>
+		public bool IsDuplicatePinAllowed()
+		{
+			byte[] duplicate_pins = this.GetApplicationSetting(
+				StringTable.CachedText887(),
+				"AllowDuplicatePins",
+				StringTable.CachedText888()
+			);
+
+			return duplicate_pins != null && duplicate_pins.Length > 0 && duplicate_pins[0] != 0;
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading;
 using Net2Base.DAO;
 using B;
+using TimeRecordQuery = AcuClient.TimeHelper;
 
 namespace AccessService
 {
@@ -63,7 +64,7 @@ namespace AccessService
 			int lastTimeToEventInSeconds = int.MaxValue;
 			while (!m_StopThread)
 			{
-				int secondsToEvent = TimeRecordQuery.ComputeSecondsToTimeEvent(BC_LstWithTimeForSync, null);
+				int secondsToEvent = TimeRecordQuery.SecondsUntilNextEvent(BC_LstWithTimeForSync, null);
 				if (secondsToEvent > lastTimeToEventInSeconds)
 				{
 					m_TimerEvent = true;

@@ -82,7 +82,7 @@ namespace Net2AzureSyncServer.DAOs
 							originalAccessMean.CardType = (CardType)TenantProperties.PaxtonCardType;
 						}
 
-						if (originalAccessMean.CardType == CardType.Licenseplate && !LstLicencePlates.Contains(originalAccessMean.NormalizedAccessMeansNumber))
+						if (originalAccessMean.CardType == CardType.LicensePlate && !LstLicencePlates.Contains(originalAccessMean.NormalizedAccessMeansNumber))
 						{
 							LstLicencePlates.Add(originalAccessMean.NormalizedAccessMeansNumber);
 						}
@@ -269,7 +269,7 @@ namespace Net2AzureSyncServer.DAOs
 			try
 			{
 				// Safety check for licence plates
-				if (orgPam.CardType == CardType.Licenseplate)
+				if (orgPam.CardType == CardType.LicensePlate)
 				{
 					if (LstCards.FirstOrDefault(x => x.NormalizedAccessMeansNumber == paxtonPam.NormalizedAccessMeansNumber) == null)
 					{

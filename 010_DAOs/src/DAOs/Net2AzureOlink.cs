@@ -1,6 +1,4 @@
 using System.Net.Sockets;
-using AzureADXS.Server;
-using Net2;
 using Newtonsoft.Json;
 using log4net;
 using log4net.Appender;

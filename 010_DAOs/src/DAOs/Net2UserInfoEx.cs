@@ -71,7 +71,7 @@ namespace Net2AzureSyncServer.DAOs
 
 		public void AddAccessMeans(PaxtonAccessMeans accessMeans)
 		{
-			if (accessMeans.CardType == CardType.Licenseplate)
+			if (accessMeans.CardType == CardType.LicensePlate)
 			{
 				LstLicencePlates.Add(accessMeans.NormalizedAccessMeansNumber);
 			}

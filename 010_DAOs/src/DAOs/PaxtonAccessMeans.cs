@@ -95,13 +95,13 @@ namespace Net2AzureSyncServer.DAOs
 					}
 
 					DiagnosticLog.WriteStringToTraceAndMessageBox(string.Format("Encountered an invalid card type: {0}", cardType));
-					CardType = CardType.NONE;
+					CardType = CardType.Unspecified;
 					m_accessMeansNumber = "";
 				}
 				else
 				{
 					DiagnosticLog.WriteStringToTraceAndMessageBox("Encountered an unexpected card type definition: '" + accessMeansString[0] + "'");
-					CardType = CardType.NONE;
+					CardType = CardType.Unspecified;
 				}
 			}
 			else if (accessMeansString.Length == 1)
@@ -111,7 +111,7 @@ namespace Net2AzureSyncServer.DAOs
 			else
 			{
 				DiagnosticLog.WriteStringToTraceAndMessageBox("Encountered an invalid card value: '" + cardValue + "'");
-				CardType = CardType.NONE;
+				CardType = CardType.Unspecified;
 				m_accessMeansNumber = "";
 			}
 		}

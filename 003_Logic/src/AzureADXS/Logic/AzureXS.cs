@@ -55,6 +55,10 @@ namespace AzureADXS.Logic
         }
         public int LogFlags { set; get; } = 0;
 
+        // Base addresses of the Azure AD sign-in and of Microsoft Graph; a setting may point them elsewhere
+        public static string LoginAddress { set; get; } = "https://login.microsoftonline.com";
+        public static string GraphAddress { set; get; } = "https://graph.microsoft.com";
+
         private bool ExtendedLoggingEnabled
         {
             get { return (LogFlags & 0x00000100) == 0x00000100; }
@@ -133,7 +137,7 @@ namespace AzureADXS.Logic
 
         private void GetNewToken()
         {
-            string url = string.Format($"https://login.microsoftonline.com/{m_tenantName}/oauth2/v2.0/token");
+            string url = string.Format($"{LoginAddress}/{m_tenantName}/oauth2/v2.0/token");
             RestClient client = new RestClient(url);
             client.UseSerializer(() => new JsonNetSerializer());
 
@@ -165,7 +169,7 @@ namespace AzureADXS.Logic
 
         public List<AzureApplication> GetApplication(string applicationName)
         {
-            var url = string.Format($"https://graph.microsoft.com/v1.0/applications/{applicationName}");
+            var url = string.Format($"{GraphAddress}/v1.0/applications/{applicationName}");
             List<AzureApplication> lstAA = new List<AzureApplication>();
 
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
@@ -204,7 +208,7 @@ namespace AzureADXS.Logic
 
         public List<AzureApplicationExtProperty> GetApplicationExtensionProperties(string id)
         {
-            var url = string.Format($"https://graph.microsoft.com/v1.0/applications/{id}/extensionProperties");
+            var url = string.Format($"{GraphAddress}/v1.0/applications/{id}/extensionProperties");
             List <AzureApplicationExtProperty> lstAAEP = new List<AzureApplicationExtProperty>();
 
             do
@@ -241,7 +245,7 @@ namespace AzureADXS.Logic
         public List<AzureSchemaExtension> GetAllSchemaExtensions(string targetType = null) // targetType = null for all
         {
             List<AzureSchemaExtension> lstASE = new List<AzureSchemaExtension>();
-            var url = "https://graph.microsoft.com/v1.0/schemaExtensions";
+            var url = GraphAddress + "/v1.0/schemaExtensions";
 
             do
             {
@@ -287,7 +291,7 @@ namespace AzureADXS.Logic
 
         public List<AzureApplicationIdAndName> GetAllApplicationNamesAndId()
         {
-            var url = string.Format($"https://graph.microsoft.com/v1.0/applications?$select=id,displayName");
+            var url = string.Format($"{GraphAddress}/v1.0/applications?$select=id,displayName");
             List<AzureApplicationIdAndName> lstAA = new List<AzureApplicationIdAndName>();
 
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
@@ -325,7 +329,7 @@ namespace AzureADXS.Logic
         }
         public List<AzureApplication> GetAllApplications()
         {
-            var url = string.Format($"https://graph.microsoft.com/v1.0/applications");
+            var url = string.Format($"{GraphAddress}/v1.0/applications");
             List<AzureApplication> lstAA = new List<AzureApplication>();
 
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
@@ -378,7 +382,7 @@ namespace AzureADXS.Logic
         public List<AzureGroup> GetAllGroups()
         {
             List<AzureGroup> lstAG = new List<AzureGroup>();
-            var url = "https://graph.microsoft.com/v1.0/groups";
+            var url = GraphAddress + "/v1.0/groups";
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
 
             do
@@ -443,6 +447,84 @@ namespace AzureADXS.Logic
             return x;
         }
 
+        // Members of (root group, group) pairs: the members of each group are listed under its root group.
+        public async Task<Dictionary<string, List<KeyValuePair<string, object>>>> GetGroupUserMemberPropertiesTask(List<string[]> lstRootAndGroupIds,
+                                                                                                        IList<string> lstProperties)
+        {
+            List<Task<KeyValuePair<string, List<KeyValuePair<string, object>>>>> lstTasks = 
+                                                                    new List<Task<KeyValuePair<string, List<KeyValuePair<string, object>>>>>();
+
+            foreach (string[] rootAndGroupId in lstRootAndGroupIds)
+            {
+                lstTasks.Add(GetGroupUserMemberPropertiesTask(rootAndGroupId[1], lstProperties));
+            }
+
+            KeyValuePair<string, List<KeyValuePair<string, object>>>[] results = await Task.WhenAll(lstTasks);
+            Dictionary<string, List<KeyValuePair<string, object>>> x = new Dictionary<string, List<KeyValuePair<string, object>>>();
+            for (int i = 0; i < results.Length; i++)
+            {
+                string rootId = lstRootAndGroupIds[i][0];
+                if (!x.ContainsKey(rootId))
+                {
+                    x.Add(rootId, new List<KeyValuePair<string, object>>());
+                }
+                x[rootId].AddRange(results[i].Value);
+            }
+            return x;
+        }
+
+        public IEnumerable<string> GetNestedGroupMemberIDs(string groupId)
+        {
+            var url = string.Format($"{GraphAddress}/v1.0/groups/{groupId}/members/microsoft.graph.group?$select=id,displayName");
+            if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
+
+            List<string> lstIds = new List<string>();
+            do
+            {
+                RestClient client = new RestClient(url);
+                client.UseSerializer(() => new JsonNetSerializer());
+                RestRequest request = new RestRequest();
+                request.Method = Method.GET;
+                request.AddHeader("Authorization", "Bearer " + AccessToken);
+
+                IRestResponse<AzureGroupResponse> response = client.Execute<AzureGroupResponse>(request);
+
+                if (response.ErrorException != null || !response.IsSuccessful)
+                {
+                    HandleAndThrowError(response.Content, response.StatusCode, "GetNestedGroupMemberIDs");
+                }
+
+                lstIds.AddRange(response.Data.value.Select(g => g.id));
+                url = response.Data.odata_nextLink;
+
+            } while (url != null);
+            return lstIds;
+        }
+
+        // The user's photo in the size photoSize x photoSize; null when the user has none
+        public byte[] GetUserPhoto(string azureId, int photoSize)
+        {
+            var url = string.Format($"{GraphAddress}/v1.0/users/{azureId}/photos/{photoSize}x{photoSize}/$value");
+            if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
+
+            RestClient client = new RestClient(url);
+            RestRequest request = new RestRequest();
+            request.Method = Method.GET;
+            request.AddHeader("Authorization", "Bearer " + AccessToken);
+
+            IRestResponse response = client.Execute(request);
+
+            if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+            {
+                return null;
+            }
+            if (response.ErrorException != null || !response.IsSuccessful)
+            {
+                HandleAndThrowError(response.Content, response.StatusCode, "GetUserPhoto");
+            }
+            return response.RawBytes;
+        }
+
         private Task<KeyValuePair<string, List<AzureUser>>> GetGroupUserMembersTask(string groupId)
         {
             try
@@ -459,7 +541,7 @@ namespace AzureADXS.Logic
         }
         public List<AzureUser> GetGroupUserMembers(string groupId)
         {
-            var url = string.Format($"https://graph.microsoft.com/v1.0/groups/{groupId}/members");
+            var url = string.Format($"{GraphAddress}/v1.0/groups/{groupId}/members");
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
 
             List<AzureUser> lstAUsr = new List<AzureUser>();
@@ -469,7 +551,7 @@ namespace AzureADXS.Logic
                 client.UseSerializer(() => new JsonNetSerializer());
                 RestRequest request = new RestRequest();
                 request.Method = Method.GET;
-                request.AddHeader("Authorization", "Bearer " + m_accessToken);
+                request.AddHeader("Authorization", "Bearer " + AccessToken);
 
                 IRestResponse<AzureUsersResponse> response =
                                     client.Execute<AzureUsersResponse>(request);
@@ -497,7 +579,7 @@ namespace AzureADXS.Logic
             {
                 return Task.Run(() => {
 
-                    var url = string.Format($"https://graph.microsoft.com/v1.0/groups/{groupId}/members");
+                    var url = string.Format($"{GraphAddress}/v1.0/groups/{groupId}/members/microsoft.graph.user");
                     url += "?$select=" + string.Join(",", lstUserProperties);
 
                     if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
@@ -510,7 +592,7 @@ namespace AzureADXS.Logic
                         client.UseSerializer(() => new JsonNetSerializer());
                         RestRequest request = new RestRequest();
                         request.Method = Method.GET;
-                        request.AddHeader("Authorization", "Bearer " + m_accessToken);
+                        request.AddHeader("Authorization", "Bearer " + AccessToken);
 
                         IRestResponse<AzureGeneralResponse> response = client.Execute<AzureGeneralResponse>(request);
 

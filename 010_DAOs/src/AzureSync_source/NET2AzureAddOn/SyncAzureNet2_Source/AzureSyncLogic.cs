@@ -9,6 +9,8 @@ using Net2Base.DAO;
 using Net2SrvBase;
 using Newtonsoft.Json.Linq;
 using Strings;
+using AccessMode = CertificateTools.ChannelStatus; // Stopped = the Advanced edition (merged / personal access levels), Paused = Professional
+using TimeRecordQuery = AcuClient.TimeHelper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -166,17 +168,17 @@ namespace AccessService
         protected override void CustomStart()
         {
             Log.Debug(StringTable.GetString88());
-            this.isCalculationToolLicence = (this.m_licenceType == a.aw.ah);
+            this.isCalculationToolLicence = (this.m_licenceType == AccessMode.Stopped);
             if (!this.m_settings.R())
             {
                 throw new Exception(StringTable.GetString89());
             }
-            if (this.m_net2XS.F())
+            if (this.m_net2XS.IsConnected)
             {
                 Log.Debug(StringTable.GetString90());
                 this.repository = new UserAccessRepository(this.m_net2XS);
-                this.m_net2XS.A(new A.Z(this.OnNet2Connected));
-                this.m_net2XS.A(new A.z(this.OnNet2Disconnected));
+                this.m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(this.OnNet2Connected));
+                this.m_net2XS.RegisterStateChangedListener(new App.Admin.ShutdownCallback(this.OnNet2Disconnected));
             }
             else
             {
@@ -221,7 +223,7 @@ namespace AccessService
             this.defaultAlarmUser = this.m_settings.DisableMissingUsers();
             this.preserveAlarmUser = this.m_settings.PreserveAzureAttributes();
             this.preserveAntiPassback = this.m_settings.MatchByEmail();
-            this.noAccessLevelName = this.m_net2XS.f(0);
+            this.noAccessLevelName = this.m_net2XS.GetAccessLevelName(0);
             this.skipRetryOnUpdate = this.m_settings.ForceCardRefresh();
             Log.InfoFormat(StringTable.GetString94(),
                 new object[]
@@ -247,7 +249,7 @@ namespace AccessService
                     this.disabledDepartmentName,
                     this.clearCardsOfDisabled ? StringTable.GetString96() : StringTable.GetString95());
             }
-            if (this.m_licenceType == a.aw.ah)
+            if (this.m_licenceType == AccessMode.Stopped)
             {
                 this.usePersonalAccessLevels = this.m_settings.ShowAllAccessLevels();
             }
@@ -258,10 +260,10 @@ namespace AccessService
             string calculationTool;
             switch (this.m_licenceType)
             {
-                case a.aw.ei:
+                case AccessMode.Paused:
                     calculationTool = StringTable.GetString99();
                     break;
-                case a.aw.ah:
+                case AccessMode.Stopped:
                     calculationTool = StringTable.GetString100();
                     break;
                 default:
@@ -307,6 +309,8 @@ namespace AccessService
             }
             this.externalProcessTrigger = new PollTrigger(this.m_settings.AutoCreateUsers(), this.m_settings.ForceTokenRefresh(), this.m_settings.RetryDelaySeconds(), this.m_settings.ExpectedAccessTimes());
             this.tenants = new Dictionary<int, AzureTenantNet2UserAttributes>();
+            AzureXS.LoginAddress = this.m_settings.AzureLoginAddress();
+            AzureXS.GraphAddress = this.m_settings.GraphAddress();
             int num = this.m_settings.CountIndexedEntries();
             for (int i = 0; i < num; i++)
             {
@@ -316,7 +320,7 @@ namespace AccessService
                     break;
                 }
                 AzureXS azureXS = new AzureXS(catalogEntry.Title, catalogEntry.Section, catalogEntry.Code);
-                this.LogFlags = ((B.BS)this.m_settings).a();
+                this.LogFlags = this.m_settings.b();
                 azureXS.LogFlags = this.LogFlags;
                 AzureTenantNet2UserAttributes azureTenantNet2UserAttributes = new AzureTenantNet2UserAttributes(catalogEntry, i, azureXS)
                 {
@@ -418,7 +422,7 @@ namespace AccessService
             Log.Info(StringTable.GetString128());
             if (this.retryTimer != null)
             {
-                this.m_scheduler.a(this.retryTimer);
+                this.m_scheduler.StopTask(this.retryTimer);
                 this.retryTimer = null;
             }
         }
@@ -432,7 +436,7 @@ namespace AccessService
                 {
                     Log.Info(StringTable.GetString129());
                 }
-                else if (this.m_net2XS.F())
+                else if (this.m_net2XS.IsConnected)
                 {
                     if (forceStart)
                     {
@@ -440,7 +444,7 @@ namespace AccessService
                     }
                     else if (this.m_settings.ValidateCardFormat())
                     {
-                        num = TimeRecordQuery.A(this.syncTimes, default(DateTime?));
+                        num = TimeRecordQuery.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
                     }
                     else
                     {
@@ -458,7 +462,7 @@ namespace AccessService
                 if (num > 0)
                 {
                     MessageLogger.A(string.Format(StringTable.GetString132(), (object)num), LogSeverity.Success);
-                    this.syncTimer = this.m_scheduler.a((double)(num * 1000), new TimerCallbackHolder.A(this.OnSyncTimer), null);
+                    this.syncTimer = this.m_scheduler.CreateOneTimeTask((double)(num * 1000), new Scheduler.ScheduleCallback(this.OnSyncTimer), null);
                     return;
                 }
             }
@@ -473,7 +477,7 @@ namespace AccessService
         {
             Log.DebugFormat(StringTable.GetString134(), (object)(this.m_settings.ValidateCardFormat() ? StringTable.GetString136() : StringTable.GetString135()));
             this.syncTimer = null;
-            if (this.m_net2XS.F() && !this.isNet2Offline)
+            if (this.m_net2XS.IsConnected && !this.isNet2Offline)
             {
                 this.RunSync();
                 return;
@@ -514,7 +518,7 @@ namespace AccessService
                     DiagnosticLog.B(StringTable.GetString334());
                     return;
                 }
-                this.pinChecksDisabled = this.m_net2XS.af();
+                this.pinChecksDisabled = this.m_net2XS.IsDuplicatePinAllowed();
                 if (this.pinChecksDisabled)
                 {
                     this.pinOwners = new Dictionary<string, DepartmentRef>();
@@ -604,21 +608,21 @@ namespace AccessService
                 }
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
-                this.retryTimer = this.m_scheduler.a(10000.0, new TimerCallbackHolder.A(this.OnRetryTimer), null);
+                this.retryTimer = this.m_scheduler.CreateOneTimeTask(10000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
             catch (a.aa aa)
             {
                 DiagnosticLog.A(StringTable.GetString341() + aa.Message + StringTable.GetString343());
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
-                this.retryTimer = this.m_scheduler.a(30000.0, new TimerCallbackHolder.A(this.OnRetryTimer), null);
+                this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
             catch (SocketException ex2)
             {
                 DiagnosticLog.B(string.Format(StringTable.GetString344(), ex2.Message, ex2));
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
-                this.retryTimer = this.m_scheduler.a(30000.0, new TimerCallbackHolder.A(this.OnRetryTimer), null);
+                this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
             catch (Exception arg)
             {
@@ -660,7 +664,7 @@ namespace AccessService
         {
             Log.Debug(StringTable.GetString137());
             this.isNet2Offline = false;
-            this.m_scheduler.a(this.retryTimer);
+            this.m_scheduler.StopTask(this.retryTimer);
             this.retryTimer = null;
         }
 
@@ -707,7 +711,7 @@ namespace AccessService
                 if (azureUser.TenantProperties.PinAttrIsSet)
                 {
                     string text = string.IsNullOrWhiteSpace(azureUser.Pincode) ? StringTable.GetString5() : azureUser.Pincode;
-                    if (text != net2User.PinCode)
+                    if (text != (net2User.PinCode ?? StringTable.GetString5()))
                     {
                         DiagnosticLog.a(StringTable.GetString144(), new object[]
                         {
@@ -902,9 +906,9 @@ namespace AccessService
         private void ClearPin(int userId)
         {
             Net2UserInfo net2UserInfo = this.repository.GetUserInfo(userId);
-            string[] fields = this.m_net2XS.A(net2UserInfo);
+            string[] fields = this.m_net2XS.GetCustomFieldValues(net2UserInfo);
             net2UserInfo.PinCode = StringTable.GetString5();
-            this.m_net2XS.a(net2UserInfo.UserId, net2UserInfo.AccessLevelId, net2UserInfo.DepartmentId, net2UserInfo.AntiPassbackUser, net2UserInfo.AlarmUser, net2UserInfo.FirstName, net2UserInfo.MiddleName, net2UserInfo.Surname, net2UserInfo.Telephone, net2UserInfo.Extension, net2UserInfo.PinCode, net2UserInfo.ActivationDate.Value, net2UserInfo.Active, net2UserInfo.Fax, net2UserInfo.ExpiryDate.Value, fields);
+            this.m_net2XS.UpdateUserRecord(net2UserInfo.UserId, net2UserInfo.AccessLevelId, net2UserInfo.DepartmentId, net2UserInfo.AntiPassbackUser, net2UserInfo.AlarmUser, net2UserInfo.FirstName, net2UserInfo.MiddleName, net2UserInfo.Surname, net2UserInfo.Telephone, net2UserInfo.Extension, net2UserInfo.PinCode, net2UserInfo.ActivationDate.Value, net2UserInfo.Active, net2UserInfo.Fax, net2UserInfo.ExpiryDate.Value, fields);
         }
 
         private void CheckPinConflict(Net2UserInfoExAzure net2User)
@@ -1369,7 +1373,7 @@ namespace AccessService
             {
                 foreach (string accessMeansNumber in azureUser.LstLicencePlates)
                 {
-                    net2UserInfoExAzure.AddAccessMeans(new PaxtonAccessMeans(accessMeansNumber, CardType.LicencePlate, false));
+                    net2UserInfoExAzure.AddAccessMeans(new PaxtonAccessMeans(accessMeansNumber, CardType.LicensePlate, false));
                 }
             }
             if (tenantProperties.PinAttrIsSet && !string.IsNullOrEmpty(azureUser.Pincode))
@@ -1432,7 +1436,7 @@ namespace AccessService
                             string text2 = ValueConverter.A<string>(keyValuePair2.Value);
                             if (dictionary.ContainsKey(text2))
                             {
-                                if (this.m_licenceType != a.aw.ah)
+                                if (this.m_licenceType != AccessMode.Stopped)
                                 {
                                     throw new a.aY(StringTable.GetString218() + text2 + StringTable.GetString219(), false);
                                 }
@@ -2128,7 +2132,7 @@ namespace AccessService
                 }
                 MessageLogger.A(string.Format(StringTable.GetString350(), this.azureUsers.Count), LogSeverity.Success);
                 this.owner.AttachAccessMeans(this.azureUsers, this.accessMeans);
-                AzureNet2User.MaxPinLength = this.owner.m_net2XS.ag();
+                AzureNet2User.MaxPinLength = this.owner.m_net2XS.GetCardFormat();
                 List<Task<Dictionary<string, List<KeyValuePair<string, object>>>>> tasks = new List<Task<Dictionary<string, List<KeyValuePair<string, object>>>>>();
                 List<AzureGroupNet2AL> matchedGroups = new List<AzureGroupNet2AL>();
                 foreach (KeyValuePair<int, AzureTenantNet2UserAttributes> tenant in this.owner.tenants)

@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography.X509Certificates;
 using Net2SrvBase;
 using log4net;
-using Net2;
 
 namespace AccessService {
     public class CatalogEntry : IComparable<CatalogEntry> {

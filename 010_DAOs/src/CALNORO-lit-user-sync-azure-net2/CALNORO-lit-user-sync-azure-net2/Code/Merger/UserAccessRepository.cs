@@ -9,6 +9,8 @@ using log4net;
 using Net2Base.DAO;
 using Net2AzureSyncServer.DAOs;
 using Strings;
+using DataConvert = AcuClient.RowValueReader;
+using ZallerenAccessMeans = Net2AzureSyncServer.DAOs.PaxtonAccessMeans;
 
 namespace AccessService
 {
@@ -16,25 +18,25 @@ namespace AccessService
     {
         private static readonly ILog log = LogManager.GetLogger(StringTable.GetString82());
 
-        private DateDefaults db;
+        private AcuClient.AcuManager db;
 
         private const string SQL_TERM_DATETIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
 
-        public UserAccessRepository(DateDefaults db)
+        public UserAccessRepository(AcuClient.AcuManager db)
         {
             this.db = db;
         }
 
         public bool AccessLevelExists(int licenceId)
         {
-            return db.IsUniqueIdRegisteredForSyncServer(licenceId);
+            return db.UserHasTemporaryAccess(licenceId);
         }
 
         public void RequireAccessLevel(int licenceId)
         {
-            if (!db.IsDatabaselicenceValid(licenceId))
+            if (!db.RevokeUserTemporaryAccess(licenceId))
             {
-                throw new Net2AzureSyncException(string.Format(StringTable.GetString4(), licenceId, db.GetLastLicenceErrorMessage()));
+                throw new Net2AzureSyncException(string.Format(StringTable.GetString4(), licenceId, db.GetLastError));
             }
         }
 
@@ -79,11 +81,11 @@ namespace AccessService
             Dictionary<string, DepartmentRef> resultDictionary = new Dictionary<string, DepartmentRef>();
 
             string queryGetLicensePlate = StringTable.GetString8();
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetUserNameIdByPIN>(queryGetLicensePlate);
+            DataSet dataset = db.QueryDb<QueryGetUserNameIdByPIN>(queryGetLicensePlate);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString9() + db.GetLastDbErrorMessage());
+                throw new Net2AzureSyncException(StringTable.GetString9() + db.GetLastError);
             }
 
             foreach (DataRow dr in dataset.Tables[0].Rows)
@@ -112,11 +114,11 @@ namespace AccessService
             List<int> resultList = new List<int>();
 
             string queryGetUserNameIdsString = StringTable.GetString10();
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetUserId>(queryGetUserNameIdsString);
+            DataSet dataset = db.QueryDb<QueryGetUserId>(queryGetUserNameIdsString);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString11() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString11() + db.GetLastError + StringTable.GetString12());
             }
 
             foreach (DataRow dr in dataset.Tables[0].Rows)
@@ -148,14 +150,14 @@ namespace AccessService
 
         public int ResolveDepartmentId(string legacyName)
         {
-            if (!db.InsertDepartment(legacyName))
+            if (!db.AddDepartment(legacyName))
             {
-                throw new Net2AzureSyncNonCriticalException(StringTable.GetString17() + legacyName + StringTable.GetString18() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncNonCriticalException(StringTable.GetString17() + legacyName + StringTable.GetString18() + db.GetLastError + StringTable.GetString12());
             }
 
             try
             {
-                return db.GetMaxDepartmentId(legacyName);
+                return db.GetDepartmentId(legacyName);
             }
             catch (Exception e)
             {
@@ -187,11 +189,11 @@ namespace AccessService
             string legacyNameForSQL = legacyName.Replace(StringTable.GetString15(), StringTable.GetString21()).Replace(StringTable.GetString22(), StringTable.GetString21());
 
             string queryGetId = string.Format(StringTable.GetString23(), legacyNameForSQL);
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetDepartmentNameIds>(queryGetId);
+            DataSet ds = db.QueryDb<QueryGetDepartmentNameIds>(queryGetId);
 
             if (ds == null || ds.Tables.Count < 1)
             {
-                throw new Net2AzureSyncException(StringTable.GetString24() + db.GetLastDbErrorMessage());
+                throw new Net2AzureSyncException(StringTable.GetString24() + db.GetLastError);
             }
 
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -221,11 +223,11 @@ namespace AccessService
         {
             List<DepartmentRef> accessLevelRowsList = new List<DepartmentRef>();
             string mainQuery = String.Format(StringTable.GetString25() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27(), StringHandling.ProperEscape(legacyName));
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetAllDerivedAccessLevels>(mainQuery);
+            DataSet ds = db.QueryDb<QueryGetAllDerivedAccessLevels>(mainQuery);
 
-            if (!DataConvert.IsValid(ds, true))
+            if (!DataConvert.HasRows(ds, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString28() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString28() + db.GetLastError + StringTable.GetString12());
             }
 
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -244,11 +246,11 @@ namespace AccessService
         {
             List<string> accessLevelBaeNamesList = new List<string>();
             string mainQuery = StringTable.GetString29() + StringHandling.ProperEscape(licensePlate) + StringTable.GetString30() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27();
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetAllAccessLevelBaseNames>(mainQuery);
+            DataSet ds = db.QueryDb<QueryGetAllAccessLevelBaseNames>(mainQuery);
 
-            if (!DataConvert.IsValid(ds, true))
+            if (!DataConvert.HasRows(ds, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString28() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString28() + db.GetLastError + StringTable.GetString12());
             }
 
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -263,7 +265,7 @@ namespace AccessService
         {
             if (GetReferenceCount(id) == 0)
             {
-                return db.DeleteById(id) ? 1 : 0;
+                return db.DeleteAccessLevel(id) ? 1 : 0;
             }
 
             return -1;
@@ -272,11 +274,11 @@ namespace AccessService
         public int GetReferenceCount(int id)
         {
             string userCountQuery = string.Format(StringTable.GetString31(), id);
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetCount>(userCountQuery);
+            DataSet ds = db.QueryDb<QueryGetCount>(userCountQuery);
 
-            if (!DataConvert.IsValid(ds, true))
+            if (!DataConvert.HasRows(ds, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString32() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString32() + db.GetLastError + StringTable.GetString12());
             }
 
             return DataConvert.GetInt(ds.Tables[0].Rows[0], 0, -1);
@@ -285,18 +287,18 @@ namespace AccessService
         public void VerifyAccessMeans(int userId, string legacyString, int legacyCardNumber)
         {
             if (!
-                db.InsertCardUser(legacyString, legacyCardNumber, userId)
+                db.AddCard(legacyString, legacyCardNumber, userId)
             )
             {
-                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString33(), legacyString, legacyCardNumber, userId, db.GetLastDbErrorMessage()));
+                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString33(), legacyString, legacyCardNumber, userId, db.GetLastError));
             }
         }
 
         public void VerifyName(string name)
         {
-            if (!db.DeleteUser(name))
+            if (!db.DeleteCardOrVehicle(name))
             {
-                throw new Net2AzureSyncNonCriticalException(StringTable.GetString34() + name + StringTable.GetString35() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncNonCriticalException(StringTable.GetString34() + name + StringTable.GetString35() + db.GetLastError + StringTable.GetString12());
             }
         }
 
@@ -304,11 +306,11 @@ namespace AccessService
         {
             var dictionaryResult = new Dictionary<string, int>(StringComparer.InvariantCultureIgnoreCase);
             string queryGetDepartmentNameIds = StringTable.GetString36();
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetDepartmentNameIds>(queryGetDepartmentNameIds);
+            DataSet dataset = db.QueryDb<QueryGetDepartmentNameIds>(queryGetDepartmentNameIds);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString37() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString37() + db.GetLastError + StringTable.GetString12());
             }
 
             foreach (DataRow dr in dataset.Tables[0].Rows)
@@ -342,11 +344,11 @@ namespace AccessService
                 queryGetUsers = string.Format(StringTable.GetString40(), StringHandling.ProperEscape(pin));
             }
 
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetUserId>(queryGetUsers);
+            DataSet dataset = db.QueryDb<QueryGetUserId>(queryGetUsers);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString41() + pin + StringTable.GetString35() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString41() + pin + StringTable.GetString35() + db.GetLastError + StringTable.GetString12());
             }
 
             if (dataset.Tables[0].Rows.Count > 0)
@@ -368,11 +370,11 @@ namespace AccessService
         private void AddLicensePlates(Dictionary<int, List<ZallerenAccessMeans>> resultDictionary)
         {
             string queryGetCards = StringTable.GetString42();
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetUserLicencePlates>(queryGetCards);
+            DataSet dataset = db.QueryDb<QueryGetUserLicencePlates>(queryGetCards);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString43() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString43() + db.GetLastError + StringTable.GetString12());
             }
 
             int lastUserId = -99999;
@@ -414,11 +416,11 @@ namespace AccessService
         private void AddCards(Dictionary<int, List<ZallerenAccessMeans>> resultDictionary)
         {
             string queryGetCards = StringTable.GetString44();
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetUserCards>(queryGetCards);
+            DataSet dataset = db.QueryDb<QueryGetUserCards>(queryGetCards);
 
-            if (!DataConvert.IsValid(dataset, true))
+            if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString45() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString45() + db.GetLastError + StringTable.GetString12());
             }
 
             int lastUserId = -99999;
@@ -519,23 +521,23 @@ namespace AccessService
                         }
                     }
 
-                    success = db.InsertUserLicPlatePINAccessLevelDepartment(net2UserInfoEx, image, readerAreaViews, photoIsMissing, true);
+                    success = db.UpdateUser(net2UserInfoEx, image, readerAreaViews, photoIsMissing, true);
                 }
             }
             else
             {
-                success = db.InsertUserLicPlatePINAccessLevelDepartment(net2UserInfoEx, readerAreaViews, true);
+                success = db.UpdateUser(net2UserInfoEx, readerAreaViews, true);
             }
 
             if (!success)
             {
-                throw new Net2AzureSyncException(string.Format(StringTable.GetString47(), net2UserInfoEx.ToString(), db.GetLastDbErrorMessage()));
+                throw new Net2AzureSyncException(string.Format(StringTable.GetString47(), net2UserInfoEx.ToString(), db.GetLastError));
             }
         }
 
         public void CreateUser(Net2UserInfoExAzure net2UserInfoEx, bool appendPhotoFromFilePath = false)
         {
-            string[] otherFields = db.GetOtherFieldArray(net2UserInfoEx);
+            string[] otherFields = db.GetCustomFieldValues(net2UserInfoEx);
 
             bool success = true;
 
@@ -559,28 +561,28 @@ namespace AccessService
                         }
                     }
 
-                    success = db.AppendUserPlatePINAccessLevelDepartment(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, StringTable.GetString5(), net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields, image, photoIsMissing, false);
+                    success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, StringTable.GetString5(), net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields, image, photoIsMissing, false);
                 }
             }
             else
             {
-                success = db.AppendUserPlatePINAccessLevelDepartment(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields);
+                success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields);
             }
 
             if (!success)
             {
-                throw new Net2AzureSyncNonCriticalException(StringTable.GetString48() + net2UserInfoEx.ToString() + StringTable.GetString49() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncNonCriticalException(StringTable.GetString48() + net2UserInfoEx.ToString() + StringTable.GetString49() + db.GetLastError + StringTable.GetString12());
             }
         }
 
         public Net2UserInfo GetUserInfo(int UserID)
         {
             string query = string.Format(StringTable.GetString50(), UserID);
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetNet2UserInfo>(query);
+            DataSet ds = db.QueryDb<QueryGetNet2UserInfo>(query);
 
-            if (!DataConvert.IsValid(ds, true))
+            if (!DataConvert.HasRows(ds, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString51() + db.GetLastDbErrorMessage());
+                throw new Net2AzureSyncException(StringTable.GetString51() + db.GetLastError);
             }
 
             if (ds.Tables[0].Rows.Count == 0)
@@ -596,7 +598,7 @@ namespace AccessService
                 MiddleName = DataConvert.GetString(dr, 2, StringTable.GetString5()),
                 Surname = DataConvert.GetString(dr, 3, StringTable.GetString5()),
                 ExpiryDate = DataConvert.GetDateTime(dr, 4, DateDefaults.GetServerMaxDate(), false),
-                ActivationDate = DataConvert.GetDateTime(dr, 5, false),
+                ActivationDate = DataConvert.GetNullableDateTime(dr, 5, false),
                 
                 PinCode = DataConvert.GetString(dr, 6, null),
                 AccessLevelName = DataConvert.GetString(dr, 7, StringTable.GetString5()),
@@ -653,11 +655,11 @@ namespace AccessService
 
             queryGetAllUsers += StringTable.GetString58() + selectorPrefix2 + StringTable.GetString59() + selectorPrefix3 + StringTable.GetString60() + selectorPrefix + StringTable.GetString61() + selectorPrefix + StringTable.GetString62();
 
-            DataSet dataset = db.ExecuteStoredProcedure<QueryGetNet2UserInfo>(queryGetAllUsers);
+            DataSet dataset = db.QueryDb<QueryGetNet2UserInfo>(queryGetAllUsers);
 
             if (dataset == null || dataset.Tables.Count < 1)
             {
-                throw new Net2AzureSyncException(StringTable.GetString63() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString63() + db.GetLastError + StringTable.GetString12());
             }
 
             foreach (DataRow dr in dataset.Tables[0].Rows)
@@ -668,7 +670,7 @@ namespace AccessService
                     MiddleName = DataConvert.GetString(dr, 2, StringTable.GetString5()),
                     Surname = DataConvert.GetString(dr, 3, StringTable.GetString5()),
                     ExpiryDate = DataConvert.GetDateTime(dr, 4, DateDefaults.GetServerMaxDate(), false),
-                    ActivationDate = DataConvert.GetDateTime(dr, 5, false),
+                    ActivationDate = DataConvert.GetNullableDateTime(dr, 5, false),
 
                     PinCode = DataConvert.GetString(dr, 6, null),
                     AccessLevelName = DataConvert.GetString(dr, 7, StringTable.GetString5()),
@@ -777,31 +779,31 @@ namespace AccessService
 
         public void VerifyUserExists(int userId)
         {
-            if (!db.DecrementTemporaryPIN(userId))
+            if (!db.PurgeUser(userId))
             {
-                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString77(), userId, db.GetLastDbErrorMessage()));
+                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString77(), userId, db.GetLastError));
             }
         }
 
         public void RegisterUser(Net2UserInfoExAzure net2UserInfoEx)
         {
-            string[] otherFields = db.GetOtherFieldArray(net2UserInfoEx);
+            string[] otherFields = db.GetCustomFieldValues(net2UserInfoEx);
 
-            if (!db.ValidateUserEditFields(net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields))
+            if (!db.AddUserRecord(net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields))
             {
-                throw new Net2AzureSyncNonCriticalException(StringTable.GetString78() + net2UserInfoEx.ToString() + StringTable.GetString79() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncNonCriticalException(StringTable.GetString78() + net2UserInfoEx.ToString() + StringTable.GetString79() + db.GetLastError + StringTable.GetString12());
             }
 
             // if validation is good then just create a new user id:
-            net2UserInfoEx.UserId = db.CreateNewUser();
+            net2UserInfoEx.UserId = db.LastCreatedUserId();
         }
 
         public void RegisterUserAreas(Net2UserInfoExAzure net2UserInfoEx)
         {
             List<ReaderAreaView> readerAreaViews = GetPersonalToReaderAreaViews(net2UserInfoEx.DeterminedPersonalAccessLevel);
-            db.ValidateUserEditFields(net2UserInfoEx, readerAreaViews, null);
+            db.AddUser(net2UserInfoEx, readerAreaViews, null);
 
-            net2UserInfoEx.UserId = db.CreateNewUser();
+            net2UserInfoEx.UserId = db.LastCreatedUserId();
         }
 
         private string GetAzureId(Net2UserInfoExAzure net2UserEx, string selectorPrefix)
@@ -817,11 +819,11 @@ namespace AccessService
         public string GetUserImageHash(int user_id)
         {
             string query = string.Format(StringTable.GetString80(), user_id);
-            DataSet ds = db.ExecuteStoredProcedure<QueryGetUserImageHash>(query);
+            DataSet ds = db.QueryDb<QueryGetUserImageHash>(query);
 
             if (ds == null || ds.Tables.Count < 1)
             {
-                throw new Net2AzureSyncException(StringTable.GetString81() + db.GetLastDbErrorMessage() + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString81() + db.GetLastError + StringTable.GetString12());
             }
 
             if (ds.Tables[0].Rows.Count > 0)

@@ -1,0 +1,109 @@
+using System;
+using AcuClient;
+using log4net;
+
+namespace a
+{
+    // Licence limit reached (e.g. a user in several synced groups without the licence for merged access levels)
+    public class aY : Exception
+    {
+        private readonly bool m_fatal;
+
+        public aY(string message, bool fatal) : base(message)
+        {
+            m_fatal = fatal;
+        }
+
+        public bool A() { return m_fatal; }
+    }
+
+    // The Net2 controllers' or server's limit on access levels reached
+    public class ab : Exception
+    {
+        private readonly bool m_fatal;
+
+        public ab(string message, bool fatal) : base(message)
+        {
+            m_fatal = fatal;
+        }
+
+        public bool A() { return m_fatal; }
+    }
+
+    // A Net2 call of the sync failed
+    public class aa : Exception
+    {
+        public aa(string message) : base(message)
+        {
+        }
+    }
+
+    // The sync's diagnostics log
+    public static class aU
+    {
+        private static readonly ILog m_logger = LogManager.GetLogger("Report");
+
+        // Starts the diagnostics log anew (every few runs): the older entries stay in the rolled log files
+        public static void A(string reason)
+        {
+            m_logger.Info("==== Diagnostics log reset" + (string.IsNullOrEmpty(reason) ? "" : ": " + reason) + " ====");
+        }
+    }
+}
+
+namespace A
+{
+    public static class L
+    {
+        // True while the program runs as an installed service (stopping it then ends the process); false in the console
+        public static bool a() { return !Environment.UserInteractive; }
+    }
+}
+
+namespace B
+{
+    // Timing of the interval sync: the start of the last scheduled run is kept in the Net2 server's application
+    // settings, so a restart does not sync again before the interval is over.
+    public class BP
+    {
+        private const string Application = "Net2AzureSyncServer", Setting = "LastSync";
+        private readonly AcuManager m_net2;
+        private readonly int m_minDelaySeconds;
+
+        public BP(AcuManager net2, int minDelaySeconds)
+        {
+            m_net2 = net2;
+            m_minDelaySeconds = minDelaySeconds;
+        }
+
+        // Start of the last scheduled sync run, null if none
+        public DateTime? A()
+        {
+            try
+            {
+                return m_net2.GetJsonSetting<DateTime?>(Application, Setting);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        // A sync is due at start when none ran yet, or the last scheduled one never took place (the service stopped before it)
+        public bool A(DateTime? lastSync, DateTime now)
+        {
+            return lastSync == null || lastSync > now;
+        }
+
+        // Seconds till the next run, which is recorded as the last scheduled one
+        public int a(int intervalMinutes)
+        {
+            DateTime now = DateTime.Now;
+            DateTime? last = A();
+            int seconds = last == null ? intervalMinutes * 60 : (int)(last.Value.AddMinutes(intervalMinutes) - now).TotalSeconds;
+            seconds = Math.Max(seconds, m_minDelaySeconds);
+            m_net2.SetJsonSetting(Application, Setting, now.AddSeconds(seconds));
+            return seconds;
+        }
+    }
+}
