@@ -21,11 +21,16 @@ namespace Net2Suite.Tests
             return root;
         }
 
-        // Starts the stand-in; extra schema files (stubs/Net2Server/schema-*.sql) are loaded by the stand-in itself
-        public static Process StartNet2Server(int port)
+        // Starts the stand-in with its schema (and stubs/Net2Server/schema-*.sql), then the given seed files of stubs/Net2Server
+        public static Process StartNet2Server(int port, params string[] seedFiles)
         {
-            string dll = Path.Combine(RepoRoot(), "stubs", "Net2Server", "bin", "Debug", "net10.0", "Net2Server.dll");
-            Process server = Start("dotnet", "\"" + dll + "\" " + port);
+            string stub = Path.Combine(RepoRoot(), "stubs", "Net2Server");
+            string args = "\"" + Path.Combine(stub, "bin", "Debug", "net10.0", "Net2Server.dll") + "\" " + port;
+            foreach (string seed in seedFiles)
+            {
+                args += " \"" + Path.Combine(stub, seed) + "\"";
+            }
+            Process server = Start("dotnet", args);
             WaitForPort(port);
             return server;
         }

@@ -22,6 +22,11 @@ namespace a
 
 		public void A(string value) { text = value; }
 
+		public void SetBoardName(string value) { text = value; }
+
+		/// <summary>The id as text (an IO board's address).</summary>
+		public string B() { return id.ToString(); }
+
 		public override string ToString()
 		{
 			return text;

@@ -59,6 +59,10 @@ namespace App.Grid
 
         }
 
+        public ControllerDevice()
+        {
+        }
+
         public int SlotFor( int iSubAddress)
         {
             if (iSubAddress == 1) {
@@ -69,25 +73,7 @@ namespace App.Grid
 
         public static ControllerDevice FromRecord(DeviceRecord iDevice)
         {
-            return new ControllerDevice(
-           iDevice.SerialNumber
-            , iDevice.DoorName)
-            {
-                m_toAreaId = iDevice.ToAreaId,
-                m_toAreaName = iDevice.ToAreaName,
-                m_toOutsideWorld = iDevice.ToOutsideWorld,
-                m_toReaderId = iDevice.ToReaderId,
-                m_toReaderName = iDevice.ToReaderName,
-                ToAreaControllerType = iDevice.ToAreaControllerType,
-                ToDirectionIsUsed = iDevice.ToDirectionIsUsed,
-                m_fromAreaId = iDevice.FromAreaId,
-                m_fromAreaName = iDevice.FromAreaName,
-                m_fromOutsideWorld = iDevice.FromOutsideWorld,
-                m_fromReaderId = iDevice.FromReaderId,
-                m_fromReaderName = iDevice.FromReaderName,
-                FromAreaControllerType = iDevice.FromAreaControllerType,
-                FromDirectionIsUsed = iDevice.FromDirectionIsUsed
-            };
+            return iDevice.GetClone<ControllerDevice>();
         }
     }
 

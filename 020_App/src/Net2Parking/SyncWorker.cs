@@ -5,9 +5,10 @@ using App.Callbacks;
 using B;
 using a;
 using Net2Base.DAO;
-using Paxton.Net2.OemClientLibrary.EventViewEnums;
+using Net2EventTypes = Net2Base.Net2Proxy.EventViewEnums.Net2EventTypes;
 using Strings;
 using log4net;
+using EventLogger = CertificateTools.Mailer;
 
 namespace App.Grid
 {
@@ -24,7 +25,7 @@ namespace App.Grid
             private Thread m_WarningsPublishThread;
             private volatile bool m_Stop;
             private DeviceSyncClient m_DataMgr;
-            private EventQueue<ItemState> m_Queue;
+            private AcuClient.BatchQueue<ItemState> m_Queue;
             private AccessSnapshot m_Snapshot;
             private Dictionary <string,CacheEntry> m_AccessLevelControls;
             private ServiceContext m_Cfg;
@@ -38,7 +39,7 @@ namespace App.Grid
             private object lockObject = new object();
             public SyncWorker(
               DeviceSyncClient iDataMgr,
-              EventQueue<ItemState> iQueue,
+              AcuClient.BatchQueue<ItemState> iQueue,
               ServiceContext iTSettings ,
               Dictionary <string,CacheEntry> iAccessLevelConfig,
               RecordCallback iCallback)
@@ -72,7 +73,7 @@ namespace App.Grid
                 if (m_WarningsPublishThread != null)
                 {
                     m_Stop = true;
-                    m_Queue.A(new UnknownEntry());
+                    m_Queue.Enqueue(new UnknownEntry());
                     m_WarningsPublishThread.Join();
                     log.Debug(StringTable.CachedString163());
                 }
@@ -83,7 +84,7 @@ namespace App.Grid
                 log.Debug(StringTable.CachedString164());
                 while (!m_Stop)
                 {
-                    ItemState aWorkItem = m_Queue.a();
+                    ItemState aWorkItem = m_Queue.Dequeue();
                     try
                     {
                         switch (aWorkItem.GetStatus())
@@ -505,7 +506,7 @@ namespace App.Grid
                 {
                     string aError = StringTable.CachedString191() + LError;
                     log.Error(aError) ;
-                    EventLogger.A(StringTable.CachedString192(), aError);
+                    EventLogger.SendHtmlTo(StringTable.CachedString192(), aError);
                 }
 
                 RecalculateFullCountTime();
@@ -551,7 +552,7 @@ namespace App.Grid
                         log.WarnFormat(StringTable.CachedString195() ,  lhm_Item);  
                         lhm_Lines.Add(String.Format(StringTable.CachedString196() , lhm_Item));
                     }
-                    EventLogger.A(StringTable.CachedString197(), String.Join(StringTable.CachedString198() , lhm_Lines.ToArray()));
+                    EventLogger.SendHtmlTo(StringTable.CachedString197(), String.Join(StringTable.CachedString198() , lhm_Lines.ToArray()));
                 }
             }
         }
@@ -805,7 +806,6 @@ namespace App.Grid
             lhm_FilterReaderEvents.Add(20);
             lhm_FilterReaderEvents.Add(26);
 
-            CH aEvent = null;
             EntryBase aLastEvent = m_DataMgr.A(aAccessAttempt.GetItemId(), lhm_SUSEQs , lhm_FilterReaderEvents);
             if (aLastEvent == null)
             {
@@ -837,7 +837,7 @@ namespace App.Grid
             if (hasParkingTimedOut == hasOppositeTimedOut && m_Cfg.Y())
             {
                 string lstrType = hasParkingTimedOut ? StringTable.CachedString224() : StringTable.CachedString223();
-                EventLogger.A(StringTable.CachedString225(), StringTable.CachedString226() + lhm_User + StringTable.CachedString227() + lstrType + StringTable.CachedString228());
+                EventLogger.SendHtmlTo(StringTable.CachedString225(), StringTable.CachedString226() + lhm_User + StringTable.CachedString227() + lstrType + StringTable.CachedString228());
             }
             return tailgating;
         }

@@ -126,9 +126,11 @@ namespace Net2MgrBase.Controller {
                 ShowPage(FindPage(1));
         }
 
+        // Every page writes its settings; the service starts only once all pages were valid at a save (R())
         public void Save() {
             foreach (I_Controller controller in m_controllers)
                 controller.WriteSettings();
+            m_settings.A(ConfigSourceBase.Configured, m_controllers.TrueForAll(c => c.IsValid()));
             OnAfterSave();
             m_logger.Info("Settings saved");
         }

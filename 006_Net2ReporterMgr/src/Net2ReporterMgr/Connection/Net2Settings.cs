@@ -1,5 +1,5 @@
 namespace Net2ReporterMgr.Dialogs {
-    using B;
+    using BV = AcuClient.AcuManager;
     public class Net2Settings : BV {
 
         public Net2Settings() : base() {

@@ -1,6 +1,7 @@
 namespace Net2ReporterMgr.Controller {
     using System.Windows.Forms;
     using Net2ReporterMgr.Dialogs;
+    using ReporterConfig = Net2Reporter.Host.ReportSettings;
 
     class MainNet2ReporterSettingsController : Net2MgrBase.Controller.MainConfigFormCtrl<ReporterConfig, Net2Settings> {
         #region Controller Fields

@@ -6,6 +6,7 @@ namespace Net2ReporterMgr.Controller {
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
+    using ReporterConfig = Net2Reporter.Host.ReportSettings;
 
     class ReporterSettingsController : Net2MgrBase.Controller.I_Controller {
 
@@ -75,7 +76,7 @@ namespace Net2ReporterMgr.Controller {
         private void OnValidateQuery(string query) {
             string validationQuery = QueryExecutor.PrepareValidationQuery(query);
             try {
-                m_net2.I().A<Dictionary<string, string>>(validationQuery);
+                m_net2.GetWebApiClient.Query<Dictionary<string, string>>(validationQuery);
             } catch (Exception) {
                 throw;
             }
@@ -83,7 +84,7 @@ namespace Net2ReporterMgr.Controller {
 
         private void SaveQueryDefinitions() {
             try {
-                string path = m_settings.aa();
+                string path = m_settings.GetQueryConfigPath();
                 string parsed = Newtonsoft.Json.JsonConvert.SerializeObject(m_queryDefinitions, Newtonsoft.Json.Formatting.Indented);
                 System.IO.File.WriteAllText(path, parsed);
 
@@ -95,7 +96,7 @@ namespace Net2ReporterMgr.Controller {
         private List<QueryDefinition> GetQueryDefenitions() {
             List<QueryDefinition> retVal = new List<QueryDefinition>();
             try {
-                string path = m_settings.aa();
+                string path = m_settings.GetQueryConfigPath();
                 if (!System.IO.File.Exists(path))
                     return retVal;
                 retVal = Newtonsoft.Json.JsonConvert.DeserializeObject<List<QueryDefinition>>(System.IO.File.ReadAllText(path));

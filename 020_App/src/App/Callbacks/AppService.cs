@@ -4,6 +4,6 @@ using Strings;
 using App.Grid;
 
 namespace App.Callbacks { 
-    public class AppService : ServiceBase<App.Grid.ServiceContext> {
+    public class AppService : ServiceHostBase<App.Grid.ServiceContext> {
     }
 }

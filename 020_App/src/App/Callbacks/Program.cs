@@ -11,13 +11,13 @@ namespace App.Callbacks {
 
         public static void Main(string[] args)
         {
-            B.EventLogger.A(StringTable.CachedString0());
+            CertificateTools.Mailer.SendHtml(StringTable.CachedString0());
 
             SetService(Assembly.GetExecutingAssembly(), StringTable.CachedString1(), StringTable.CachedString2(), StringTable.CachedString3());
             SetLogic(new ParkingSyncLogic());
             HandleMain(args);
 
-            B.EventLogger.A(StringTable.CachedString4());
+            CertificateTools.Mailer.SendHtml(StringTable.CachedString4());
         }
     }
 }

@@ -1,13 +1,14 @@
 using Net2MgrBase.Controller;
-using Net2MgrBase.Validators;
 using Net2ParkingMgr.Resources;
-using Net2Protocol;
+using Net2Com.Net2Protocol;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Net2Base.DAO;
 using NetworkUtils;
 using ParkingControls;
+using ComboItem = a.ComboItem;
+using Net2Session = CertificateTools.ConfigSourceBase;
 
 namespace Net2ParkingMgr.Controller
 {
@@ -158,15 +159,15 @@ namespace Net2ParkingMgr.Controller
         {
             foreach (var devDictElement in devDict)
             {
-                devDictElement.Value.FromDirectionIsUsed = false;
-                devDictElement.Value.ToDirectionIsUsed = false;
+                devDictElement.Value.FromAreaControllerType = DeviceRecord.ControllerType.NoDevice;
+                devDictElement.Value.ToAreaControllerType = DeviceRecord.ControllerType.NoDevice;
 
                 foreach (var depElement in depDevDict)
                 {
                     if (depElement.Value.ContainsKey(devDictElement.Key))
                     {
-                        devDictElement.Value.ToDirectionIsUsed = depElement.Value[devDictElement.Key].ToDirectionIsUsed;
-                        devDictElement.Value.FromDirectionIsUsed = depElement.Value[devDictElement.Key].FromDirectionIsUsed;
+                        devDictElement.Value.ToAreaControllerType = depElement.Value[devDictElement.Key].ToAreaControllerType;
+                        devDictElement.Value.FromAreaControllerType = depElement.Value[devDictElement.Key].FromAreaControllerType;
                     }
                 }
             }

@@ -1,5 +1,5 @@
 using Net2MgrBase.Controller;
-using Net2Protocol;
+using Net2Com.Net2Protocol;
 using ParkingControls;
 using System;
 using System.Drawing;
@@ -12,6 +12,8 @@ namespace Net2ParkingMgr.Controller
         private ParkingConfigSettings m_settings;
         private ParkingOptionsPanel m_panel;
         
+        public bool MustBeConcealed { get; set; }
+
         public bool HideCounterUsers
         {
             get { return m_panel.HideCounterUsersChecked; }

@@ -8,6 +8,7 @@ using Net2SrvBase;
 using B;
 using App.Grid;
 using Strings;
+using EventLogger = CertificateTools.Mailer;
 
 namespace App.Callbacks
 {
@@ -17,12 +18,12 @@ namespace App.Callbacks
 		private List<DoorSlotSet> currentDevices;
 		private List<DoorSlotSet> lastDevices;
 		private DeviceSyncClient syncClient;
-		private EventQueue<ItemState> eventQueue;
+		private AcuClient.BatchQueue<ItemState> eventQueue;
 		private Thread workerThread;
 		private volatile bool running;
 		private int errorCount;
 
-		public ChangeDetector(List<DoorSlotSet> parkingDevices, DeviceSyncClient sdk4, EventQueue<ItemState> eventQueue)
+		public ChangeDetector(List<DoorSlotSet> parkingDevices, DeviceSyncClient sdk4, AcuClient.BatchQueue<ItemState> eventQueue)
 		{
 			currentDevices = CopyDevices(parkingDevices);
 			lastDevices = CopyDevices(parkingDevices);
@@ -97,7 +98,7 @@ namespace App.Callbacks
 			msg.Append(StringTable.CachedString115());
 			msg.Append(StringTable.CachedString116()).Append(DateTime.Now.ToString(StringTable.CachedString117())).Append(StringTable.CachedString118());
 			msg.Append(reason);
-			EventLogger.A(msg.ToString());
+			EventLogger.SendHtml(msg.ToString());
 		}
 
 		private void Poll()
@@ -124,7 +125,7 @@ namespace App.Callbacks
 						{
 							log.DebugFormat(StringTable.CachedString119(), parkingDevice.B(), parkingDevice.b(j), parkingDevice.GetPosition(j), parkingDevice.GetMode(j));
 							CompletedEntry writablejamatic = new CompletedEntry(parkingDevice.A(), parkingDevice.B(j), parkingDevice.GetPosition(j), k, parkingDevice.GetMode(j));
-							eventQueue.A(writablejamatic);
+							eventQueue.Enqueue(writablejamatic);
 						}
 						else if (k > 0)
 						{

@@ -8,6 +8,8 @@ using B;
 using App.Grid;
 using Net2Base;
 using Strings;
+using EventLogger = CertificateTools.Mailer;
+using PollCallback = Net2Base.Net2Proxy.AcuEventHandler;
 
 namespace App.Callbacks
 {
@@ -15,13 +17,13 @@ namespace App.Callbacks
 	{
 		private static readonly ILog log = LogManager.GetLogger(StringTable.CachedString142());
 		private DeviceSyncClient syncClient;
-		private EventQueue<ItemState> eventQueue;
+		private AcuClient.BatchQueue<ItemState> eventQueue;
 		private SessionKeeper sessionKeeper;
 		private SyncWorker syncWorker;
 		private ChangeDetector changeDetector;
 		private int tickCount;
 
-		public EventQueue<ItemState> Events
+		public AcuClient.BatchQueue<ItemState> Events
 		{
 			get
 			{
@@ -45,13 +47,13 @@ namespace App.Callbacks
 					log4net.Repository.Hierarchy.Logger obj = (log4net.Repository.Hierarchy.Logger)((ILoggerWrapper)LogManager.GetLogger(StringTable.CachedString127())).Logger;
 					obj.Level = Level.Info;
 				}
-				if (!m_net2XS.e())
+				if (!m_net2XS.IsConnected)
 				{
 					throw new Exception(StringTable.CachedString128());
 				}
 				log.Info(StringTable.CachedString129());
 				syncClient = new DeviceSyncClient(m_net2XS, new PollCallback(OnControllerEvent), new EventHandler(OnConnectionEvent));
-				eventQueue = new EventQueue<ItemState>();
+				eventQueue = new AcuClient.BatchQueue<ItemState>();
 				ScheduleTick();
 				sessionKeeper = new SessionKeeper(2);
 				sessionKeeper.A();
@@ -60,7 +62,7 @@ namespace App.Callbacks
 			}
 			catch (Exception ex)
 			{
-				EventLogger.A(StringTable.CachedString130(), StringTable.CachedString131() + ex.Message);
+				EventLogger.SendHtmlTo(StringTable.CachedString130(), StringTable.CachedString131() + ex.Message);
 				log.Fatal(StringTable.CachedString130(), ex);
 				throw ex;
 			}
@@ -196,22 +198,22 @@ namespace App.Callbacks
 				case -3:
 				case 24:
 					controllerEvent = new CancelledEntry(state, userId, cardNo, address, subAddress, eventId, eventDate, details);
-					eventQueue.A(controllerEvent);
+					eventQueue.Enqueue(controllerEvent);
 					break;
 				case -2:
 				case 140:
 					controllerEvent = new FailedEntry(state, 0, cardNo, address, subAddress, eventId, eventDate, details);
-					eventQueue.A(controllerEvent);
+					eventQueue.Enqueue(controllerEvent);
 					break;
 				case 23:
 				case 31:
 					controllerEvent = new IdleEntry(state, userId, cardNo, address, subAddress, eventId, eventDate, details);
-					eventQueue.A(controllerEvent);
+					eventQueue.Enqueue(controllerEvent);
 					break;
 				case 28:
 				case 46:
 					controllerEvent = new RunningEntry(state, userId, cardNo, address, subAddress, eventId, eventDate, details);
-					eventQueue.A(controllerEvent);
+					eventQueue.Enqueue(controllerEvent);
 					break;
 			}
 			if (state != null && controllerEvent != null)
@@ -222,7 +224,7 @@ namespace App.Callbacks
 
 		private void OnConnectionEvent(object sender, EventArgs e)
 		{
-			eventQueue.A(new PausedEntry());
+			eventQueue.Enqueue(new PausedEntry());
 		}
 
 		private void OnTick(object state)
@@ -233,12 +235,12 @@ namespace App.Callbacks
 				sessionKeeper.A();
 				tickCount = 0;
 			}
-			eventQueue.A(new WaitingEntry());
+			eventQueue.Enqueue(new WaitingEntry());
 		}
 
 		private void ScheduleTick()
 		{
-			base.m_scheduler.A(1000.0, new Scheduler.TickHandler(OnTick), null);
+			base.m_scheduler.CreateOneTimeTask(1000.0, new Scheduler.ScheduleCallback(OnTick), null).AutoReset = true;
 		}
 
 		private void OnControllerEvent(DateTime eventDate, int eventId, short eventType, short eventSubType, int address, short subAddress, int userId, int cardNo)

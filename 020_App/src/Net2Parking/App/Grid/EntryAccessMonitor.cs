@@ -8,6 +8,7 @@ using Net2Base;
 using Net2Com.Net2Entry;
 using App.Callbacks;
 using Strings;
+using ControllerRepository = AcuClient.AcuManager;
 
 namespace App.Grid
 {
@@ -47,7 +48,7 @@ namespace App.Grid
 
 		private void LoadPinLength()
 		{
-			byte[] data = repository.A(StringTable.CachedString154(), StringTable.CachedString155(), StringTable.CachedString156());
+			byte[] data = repository.GetApplicationSetting(StringTable.CachedString154(), StringTable.CachedString155(), StringTable.CachedString156());
 			int pinLength = 4;
 			if (data != null && data.Length != 0)
 			{
@@ -107,7 +108,7 @@ namespace App.Grid
 				try
 				{
 					log.Debug(StringTable.CachedString144());
-					int userToken = repository.E(cardNo.ToString());
+					int userToken = repository.GetUserIdByCardNumber(cardNo.ToString());
 					Net2Parking.Config.MappingElement mapping = Net2Parking.Config.Net2EntryMappingInfo.FindByNet2Entry(readerId);
 					if (userToken < 0 || mapping == null)
 					{
@@ -134,7 +135,7 @@ namespace App.Grid
 				try
 				{
 					log.Debug(StringTable.CachedString147());
-					int[] userTokens = repository.k(pinInt);
+					int[] userTokens = repository.GetUserIdsByPin(pinInt);
 					int userToken = (userTokens.Length == 0) ? -1 : userTokens[0];
 					Net2Parking.Config.MappingElement mapping = Net2Parking.Config.Net2EntryMappingInfo.FindByNet2Entry(readerId);
 					if (userToken < 0 || mapping == null)
@@ -220,7 +221,7 @@ namespace App.Grid
 				throw new Exception(StringTable.CachedString157());
 			}
 			List<int> stubInfo = new List<int>();
-			foreach (System.Data.DataRow data in repository.aC().Tables[0].Rows)
+			foreach (System.Data.DataRow data in repository.GetControllers().Tables[0].Rows)
 			{
 				stubInfo.Add((int)data[StringTable.CachedString158()]);
 			}
