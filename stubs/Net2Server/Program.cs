@@ -1,7 +1,7 @@
 // Stand-in for the Net2 server (the server that commands the door controllers): its Local Web API routes that
 // Net2WebAPI.ApiClient calls, over an SQLite database made at start from schema.sql. Not the product: no controllers,
-// door/relay commands only become rows (events, door status). Usage: Net2Server <port> [more.sql ...]  (listens on
-// 127.0.0.1 only; the products' schema-*.sql beside schema.sql, then the given files, add tables and rows).
+// door/relay commands only become rows (events, door status). Usage: Net2Server [address:]<port> [more.sql ...]
+// (listens on 127.0.0.1, or the given loopback address, only; the products' schema-*.sql beside schema.sql, then the given files, add tables and rows).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,7 +30,9 @@ namespace Net2Server
 
         public static void Main(string[] args)
         {
-            int port = int.Parse(args[0]);
+            string[] hostPort = args[0].Split(':');
+            string address = hostPort.Length > 1 ? hostPort[0] : "127.0.0.1";
+            int port = int.Parse(hostPort[hostPort.Length - 1]);
             db = new SqliteConnection("Data Source=:memory:");
             db.Open();
             Exec(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "schema.sql")));
@@ -38,9 +40,9 @@ namespace Net2Server
                 Exec(File.ReadAllText(file));
             AddRoutes();
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Prefixes.Add($"http://{address}:{port}/");
             listener.Start();
-            Console.WriteLine($"Net2Server stand-in listening on http://127.0.0.1:{port}/api/v1/");
+            Console.WriteLine($"Net2Server stand-in listening on http://{address}:{port}/api/v1/");
             while (true)
                 Handle(listener.GetContext());
         }
@@ -108,7 +110,7 @@ namespace Net2Server
             Route("DELETE", @"users/(\d+)", (m, r, b) => DeleteUser(Id(m), r.QueryString["purge"] == "true"));
             Route("PUT", @"users/(\d+)/department", (m, r, b) => Change(Exec("UPDATE Users SET DepartmentID = @p0, LastUpdated = " + Now + " WHERE UserID = @p1", I(b, "id") ?? 0, Id(m))));
             Route("POST", @"users/(\d+)/image", (m, r, b) => Change(Exec("INSERT OR REPLACE INTO UserImages SELECT UserID, @p1 FROM Users WHERE UserID = @p0", Id(m), S(b, "base64Data"))));
-            Route("DELETE", @"users/(\d+)/image", (m, r, b) => Change(Exec("DELETE FROM UserImages WHERE UserID = @p0", Id(m))));
+            Route("DELETE", @"users/(\d+)/image", (m, r, b) => { Exec("DELETE FROM UserImages WHERE UserID = @p0", Id(m)); return null; });
             Route("GET", @"users/(\d+)/tokens", (m, r, b) => Rows(TokenSql + " WHERE UserID = @p0", Id(m)));
             Route("POST", @"users/(\d+)/tokens", (m, r, b) => SaveToken(Id(m), null, b));
             Route("PUT", @"users/(\d+)/tokens/(\d+)", (m, r, b) => SaveToken(Id(m), Id(m, 2), b));

@@ -7,6 +7,10 @@ using System.Threading.Tasks;
 using log4net;
 using Net2MultiSyncServer.Configuration;
 using Net2Sync;
+using a;
+using AcuClient;
+using Net2Connection = AcuClient.AcuManager;
+using ChildConnectionArgs = App.Admin.FileRecord;
 
 namespace Net2MultiSyncServer.Logic
 {
@@ -37,7 +41,7 @@ namespace Net2MultiSyncServer.Logic
 
         //EventSynchronization
         private SyncWorker m_eventSynchronization;
-        public EventQueue<SyncEvent> _eventQueue;
+        public BatchQueue<SyncEvent> _eventQueue;
         public EventDispatcher _eventSyncProcessor;
         private Task _schedulerEventSyncProcessor;
 
@@ -55,7 +59,7 @@ namespace Net2MultiSyncServer.Logic
             m_dictHostsWithProblem = new Dictionary<String, int>();
 
             //EventSynchronization
-            _eventQueue = new EventQueue<SyncEvent>(200, 0, false);
+            _eventQueue = new BatchQueue<SyncEvent>(200, 0, false);
             _eventSyncProcessor = new EventDispatcher(_eventQueue);
         }
 
@@ -520,7 +524,7 @@ namespace Net2MultiSyncServer.Logic
 
         private async Task SynchronizeAllAsync(CancellationToken token, bool clearBlacklist)
         {
-            Translator.LoadTranslations(m_net2XS.GetTranslations(false, false));
+            Translator.LoadTranslations(m_net2XS.GetUserFieldItems(false, false));
 
             // made a call to get master info (all users, access levels, departments etc.)
             m_logger.Info("Get Master data.");
@@ -629,9 +633,9 @@ namespace Net2MultiSyncServer.Logic
                             continue; // server is intentionally disabled, so we skip it.
                         }
 
-                        Net2Connection.SetConnectionArgs(new ChildConnectionArgs(connection.Host, connection.AllowSelfSignedCert, connection.Port, connection.OperatorName, connection.OperatorPassword));
+                        Net2Connection.SetSettingsSource = new ChildConnectionArgs(connection.Host, connection.AllowSelfSignedCert, connection.Port, connection.OperatorName, connection.OperatorPassword);
                         Net2Connection net2Host = new Net2Connection();
-                        if (net2Host.IsLogedIn())
+                        if (net2Host.TryConnect())
                         {
                             m_net2XSChilds.Add(net2Host);
                         }
@@ -873,8 +877,8 @@ namespace Net2MultiSyncServer.Logic
         private void SetMissingDepartmentsForChildServer(ChildServerDAO child)
         {
             
-            string[] departmentsAtMaster = m_master.Departments.Select(d => d.GetName()).Distinct().ToArray();
-            string[] departmentsAtChild = child.Departments.Select(d => d.GetName()).ToArray();
+            string[] departmentsAtMaster = m_master.Departments.Select(d => d.a()).Distinct().ToArray();
+            string[] departmentsAtChild = child.Departments.Select(d => d.a()).ToArray();
             child.MissingDepartments = GetMissingEntries(departmentsAtMaster, departmentsAtChild);
         }
 
@@ -924,19 +928,19 @@ namespace Net2MultiSyncServer.Logic
             m_net2Childs.Clear();
             foreach (var net2 in m_net2XSChilds)
             {
-                if (m_blackListedServers.Count <= 0 || !m_blackListedServers.ContainsKey(net2.GetHost()))
+                if (m_blackListedServers.Count <= 0 || !m_blackListedServers.ContainsKey(net2.ServerAddress))
                 {
-                    if (net2.IsConnected())
+                    if (net2.IsConnected)
                     {
-                        if (m_serversThatLostConnection.Contains(net2.GetHost()))
-                            m_serversThatLostConnection.Remove(net2.GetHost());
+                        if (m_serversThatLostConnection.Contains(net2.ServerAddress))
+                            m_serversThatLostConnection.Remove(net2.ServerAddress);
                     }
                     else
                     {
                         // if the server still lost the connection we create a record for checking again
-                        if (m_serversThatLostConnection.Contains(net2.GetHost()))
+                        if (m_serversThatLostConnection.Contains(net2.ServerAddress))
                             continue;
-                        m_serversThatLostConnection.Add(net2.GetHost());
+                        m_serversThatLostConnection.Add(net2.ServerAddress);
                         continue;
                     }
 

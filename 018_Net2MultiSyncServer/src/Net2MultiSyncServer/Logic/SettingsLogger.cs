@@ -73,7 +73,7 @@ namespace Net2MultiSyncServer.Logic
       }
       else
       {
-        this.Log(string.Format("Service API enabled, listening on port {0}, ", this.m_settings.GetServiceApiPort()) + (this.m_settings.GetServiceApiInterface() == ServiceAPIInterfaceType.Internal ? "on local interface only." : "all interfaces."));
+        this.Log(string.Format("Service API enabled, listening on port {0}, ", this.m_settings.GetServiceApiPort()) + (this.m_settings.GetServiceApiInterface() == ServiceAPIInterfaceType.Local ? "on local interface only." : "all interfaces."));
         this.Log("  - Certificate file: " + this.m_settings.GetServiceApiCertFile());
         this.Log("  - API user: " + this.m_settings.GetServiceApiUser());
       }

@@ -1,7 +1,7 @@
 using System.Data;
 using Net2MultiSyncServer.DAO;
 using Net2MultiSyncServer.Configuration;
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using Strings;
 
 namespace Net2Sync {
@@ -15,7 +15,7 @@ public class EventQueryService {
 
   public DataSet QueryNewEvents(int count, int lastEventId) {
     string sql = string.Format(StringPool.GetString41(), count, lastEventId);
-    return connection.b<QueryGetNewEvents>(sql);
+    return connection.QueryDb<QueryGetNewEvents>(sql);
   }
 }
 }

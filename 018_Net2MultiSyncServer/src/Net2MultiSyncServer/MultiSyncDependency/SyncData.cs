@@ -4,7 +4,8 @@ using System.Data;
 using System.Linq;
 using Strings;
 using A;
-using B;
+using Net2Connection = AcuClient.AcuManager;
+using DataSetValidator = AcuClient.RowValueReader;
 using Net2Base.Net2Proxy;
 
 namespace Net2Sync {
@@ -48,7 +49,7 @@ internal class AccessLevelLoader {
   }
 
   internal string[] GetAccessLevelNames(int userId) {
-    Dictionary<int, string> dictionary = connection.E(userId).AccessLevelsDictionary();
+    Dictionary<int, string> dictionary = connection.GetUserAccessLevels(userId).AccessLevelsDictionary();
     List<string> list = new List<string>();
     foreach (string current in dictionary.Values) {
       list.Add(current.ToLower());
@@ -57,24 +58,24 @@ internal class AccessLevelLoader {
   }
 
   private HashSet<Department> LoadAccessLevels(bool keepCase = false) {
-    DataSet dataSet = connection.v();
-    if (!DataSetValidator.A(dataSet, true)) {
+    DataSet dataSet = connection.GetAccessLevelsData();
+    if (!DataSetValidator.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString60());
     }
     HashSet<Department> hashSet = new HashSet<Department>();
     foreach (DataRow dataRow in dataSet.Tables[0].Rows) {
-      int? num = DataSetValidator.A(dataRow, 0);
+      int? num = DataSetValidator.GetNullableInt(dataRow, 0);
       if (!num.HasValue) {
         throw new Exception(StringPool.GetString61());
       }
-      string text = DataSetValidator.a(dataRow, 1);
+      string text = DataSetValidator.GetString(dataRow, 1);
       hashSet.Add(new Department(num.Value, keepCase ? text : text.ToLower()));
     }
     return hashSet;
   }
 
   public AccessLevelsSet BuildAccessLevelsSet(int userId) {
-    int[] ids = connection.E(userId).AccessLevelsDictionary().Select(pair => pair.Key).ToArray();
+    int[] ids = connection.GetUserAccessLevels(userId).AccessLevelsDictionary().Select(pair => pair.Key).ToArray();
     AccessLevelsSet accessLevelsSet = new AccessLevelsSet();
     foreach (int id in ids) {
       accessLevelsSet.AccessLevel.AddAccessLevelRow(id, StringPool.GetString23());
@@ -83,7 +84,7 @@ internal class AccessLevelLoader {
   }
 
   public IIndividualReaderAreas GetReaderAreas(int userId) {
-    return connection.D(userId);
+    return connection.GetUserAdvancedAreas(userId);
   }
 }
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using Strings;
 using A;
-using B;
+using Net2Connection = AcuClient.AcuManager;
+using DataSetValidator = AcuClient.RowValueReader;
 
 namespace Net2Sync {
 internal class AccessLevelRecordReader {
@@ -13,17 +14,17 @@ internal class AccessLevelRecordReader {
   }
 
   internal HashSet<Department> GetAccessLevelRecords() {
-    DataSet dataSet = connection.Y();
-    if (!DataSetValidator.A(dataSet, true)) {
+    DataSet dataSet = connection.GetDepartments();
+    if (!DataSetValidator.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString62());
     }
     HashSet<Department> hashSet = new HashSet<Department>();
     foreach (DataRow dataRow in dataSet.Tables[0].Rows) {
-      int? num = DataSetValidator.A(dataRow, 0);
+      int? num = DataSetValidator.GetNullableInt(dataRow, 0);
       if (!num.HasValue) {
         throw new Exception(StringPool.GetString63());
       }
-      string text = DataSetValidator.a(dataRow, 1);
+      string text = DataSetValidator.GetString(dataRow, 1);
       hashSet.Add(new Department(num.Value, text));
     }
     return hashSet;

@@ -5,7 +5,9 @@ using System.Linq;
 using Strings;
 using Net2MultiSyncServer.DAO;
 using Net2Base.DAO;
-using B;
+using Net2Connection = AcuClient.AcuManager;
+using DataSetValidator = AcuClient.RowValueReader;
+using ZallerenCardMultiSync = Net2MultiSyncServer.DAO.PaxtonCardMultiSync;
 
 namespace Net2Sync {
 internal class ZallerenCardLoader {
@@ -17,11 +19,11 @@ internal class ZallerenCardLoader {
   internal Dictionary<int, List<ZallerenCardMultiSync>> LoadZallerenCards(int userId = -1) {
     DataSet dataSet;
     if (userId > 0) {
-      dataSet = connection.V(userId);
+      dataSet = connection.GetUserCards(userId);
     } else {
-      dataSet = connection.aF();
+      dataSet = connection.GetAllCards();
     }
-    if (!DataSetValidator.A(dataSet, true)) {
+    if (!DataSetValidator.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString64());
     }
     Dictionary<int, List<ZallerenCardMultiSync>> dictionary = new Dictionary<int, List<ZallerenCardMultiSync>>();
@@ -45,18 +47,18 @@ internal class ZallerenCardLoader {
   }
 
   private KeyValuePair<int, ZallerenCardMultiSync> ReadCard(DataRow row) {
-    int? num = DataSetValidator.A(row, 0);
+    int? num = DataSetValidator.GetNullableInt(row, 0);
     if (!num.HasValue) {
       throw new Exception(StringPool.GetString65());
     }
     ZallerenCardMultiSync zallerenCardMultiSync = new ZallerenCardMultiSync();
-    zallerenCardMultiSync.CardNumber = DataSetValidator.a(row, 1);
-    bool? flag = DataSetValidator.C(row, 2);
+    zallerenCardMultiSync.CardNumber = DataSetValidator.GetString(row, 1);
+    bool? flag = DataSetValidator.GetNullableBool(row, 2);
     if (!flag.HasValue) {
       throw new Exception(StringPool.GetString66());
     }
     zallerenCardMultiSync.IsLost = flag.Value;
-    int? num2 = DataSetValidator.A(row, 3);
+    int? num2 = DataSetValidator.GetNullableInt(row, 3);
     if (!num2.HasValue) {
       throw new Exception(StringPool.GetString67());
     }

@@ -1,5 +1,5 @@
 using Strings;
-using B;
+using Net2Connection = AcuClient.AcuManager;
 
 namespace Net2Sync {
 internal class CachedSettings {
@@ -16,21 +16,21 @@ internal class CachedSettings {
 
   internal bool IsEnabled() {
     if (!isEnabled.HasValue) {
-      isEnabled = new bool?(connection.P());
+      isEnabled = new bool?(connection.AdvancedPermissionsEnabled());
     }
     return isEnabled.Value;
   }
 
   internal int GetCount() {
     if (this.count < 0) {
-      this.count = connection.ag();
+      this.count = connection.GetCardFormat();
     }
     return this.count;
   }
 
   internal bool IsFlagOneSet() {
     if (!flagOne.HasValue) {
-      byte[] array = connection.A(StringPool.GetString69(), StringPool.GetString70(), StringPool.GetString71());
+      byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString70(), StringPool.GetString71());
       if (array == null) {
         flagOne = new bool?(false);
       } else {
@@ -42,7 +42,7 @@ internal class CachedSettings {
 
   internal bool IsFlagTwoSet() {
     if (!flagTwo.HasValue) {
-      byte[] array = connection.A(StringPool.GetString69(), StringPool.GetString72(), StringPool.GetString71());
+      byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString72(), StringPool.GetString71());
       if (array == null) {
         flagTwo = new bool?(false);
       } else {
@@ -54,7 +54,7 @@ internal class CachedSettings {
 
   internal bool IsFlagThreeSet() {
     if (!flagThree.HasValue) {
-      byte[] array = connection.A(StringPool.GetString69(), StringPool.GetString73(), StringPool.GetString71());
+      byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString73(), StringPool.GetString71());
       if (array == null) {
         flagThree = new bool?(false);
       } else {

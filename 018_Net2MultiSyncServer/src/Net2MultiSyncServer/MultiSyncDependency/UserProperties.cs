@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using A;
+using y = App.Admin.TextItem;
 using Strings;
 
 namespace Net2Sync {
@@ -9,8 +9,8 @@ public class Translator {
   public static void LoadTranslations(List<y> entries) {
     translations = new Dictionary<string, string>();
     foreach (y current in entries) {
-      if (!translations.ContainsKey(current.A())) {
-        translations.Add(current.A(), current.a());
+      if (!translations.ContainsKey(current.Key)) {
+        translations.Add(current.Key, current.Value);
       }
     }
     if (!translations.ContainsKey(StringPool.GetString42())) {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using Net2MultiSyncServer.Configuration;
 using Net2Sync;
-using static Net2Base.Net2Proxy;
+using Net2Base.Net2Proxy;
 
 namespace Net2MultiSyncServer.DAO
 {

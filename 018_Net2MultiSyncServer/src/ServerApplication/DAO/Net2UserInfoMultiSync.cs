@@ -2,7 +2,7 @@ using Net2Sync;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Net2Base.Net2Proxy;
+using Net2Base.Net2Proxy;
 
 namespace Net2MultiSyncServer.DAO
 {

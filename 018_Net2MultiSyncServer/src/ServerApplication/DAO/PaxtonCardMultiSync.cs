@@ -1,6 +1,6 @@
 using Net2Sync;
 using System.Collections.Generic;
-using static Net2Base.Net2Proxy;
+using Net2Base.Net2Proxy;
 
 namespace Net2MultiSyncServer.DAO
 {

@@ -35,5 +35,6 @@ namespace Net2MultiSyncServer.DAO
         public string Field14_50 { get; set; }
         public bool? AntiPassbackUser { get; set; }
         public bool? AlarmUser { get; set; }
+        public bool? LockDownExempt { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using log4net;
 using Net2MultiSyncServer.DAO;
 using Strings;
@@ -18,7 +18,7 @@ namespace Net2Sync
             this.mBeaver = b;
         }
 
-        internal Boolean Synchronise(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, int AccessLevelId, string Description)
+        internal Boolean Synchronise(Net2MultiSyncServer.DAO.PaxtonCardMultiSync card, int AccessLevelId, string Description)
         {
             int attempts = 0;
 
@@ -41,20 +41,20 @@ namespace Net2Sync
 
         }
 
-        private bool Net2CardOpsSingle(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, int AccessLevelId, string Description)
+        private bool Net2CardOpsSingle(Net2MultiSyncServer.DAO.PaxtonCardMultiSync card, int AccessLevelId, string Description)
         {
             Boolean result = false;
 
             switch (card.SyncAction)
             {
                 case Stage.Second:
-                    result = this.mBeaver.AddCardThroughAccessLevelId(card.CardNumber, (int)card.CardType, AccessLevelId);
+                    result = this.mBeaver.AddCard(card.CardNumber, (int)card.CardType, AccessLevelId);
                     break;
                 case Stage.Third:
-                    result = this.mBeaver.UpdateCardThroughAccessLevelId(card.CardNumber, AccessLevelId, (int)card.CardType, card.IsLost);
+                    result = this.mBeaver.UpdateCard(card.CardNumber, AccessLevelId, (int)card.CardType, card.IsLost);
                     break;
                 case Stage.Fourth:
-                    result = this.mBeaver.DeleteCard(card.CardNumber);
+                    result = this.mBeaver.DeleteCardOrVehicle(card.CardNumber);
                     break;
                 case Stage.First:
                     result = true;
@@ -63,7 +63,7 @@ namespace Net2Sync
 
             if (result == false)
             {
-                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(card.SyncAction) + StringPool.GetString8() + card.ToString() + StringPool.GetString9() + Description + StringPool.GetString10() + this.mBeaver.GetLastError());
+                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(card.SyncAction) + StringPool.GetString8() + card.ToString() + StringPool.GetString9() + Description + StringPool.GetString10() + this.mBeaver.GetLastError);
             }
             else
             {
@@ -73,7 +73,7 @@ namespace Net2Sync
             return result;
         }
 
-        private void LogSuccessfulSyncIfNecessary(Net2MultiSyncServer.DAO.ZallerenCardMultiSync card, string Description)
+        private void LogSuccessfulSyncIfNecessary(Net2MultiSyncServer.DAO.PaxtonCardMultiSync card, string Description)
         {
             if (card.SyncAction == Stage.First)
             {

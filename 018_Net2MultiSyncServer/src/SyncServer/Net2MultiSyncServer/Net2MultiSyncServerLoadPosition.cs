@@ -1,5 +1,5 @@
 using A;
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using log4net;
 using Strings;
 using System.Collections.Generic;
@@ -26,7 +26,7 @@ namespace Net2Sync
             {
                 Department toAdd = new Department(-1, u);
 
-                if (this.mBeaver.CardExists(u))
+                if (this.mBeaver.IsCardAssigned(u, 0))
                 {
                     log.InfoFormat(StringPool.GetString17(), u);
                     toAdd.Set(this.mBeaver.GetPassbackAreaPosition(u));

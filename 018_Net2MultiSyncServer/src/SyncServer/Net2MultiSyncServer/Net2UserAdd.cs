@@ -1,4 +1,4 @@
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using Net2Base.DAO;
 using Net2Base.Net2Proxy;
 using Net2MultiSyncServer.DAO;
@@ -30,7 +30,7 @@ namespace Net2Sync
         {
             if (this.mFullTable == true)
             {
-                n2ui.UserId = this.mBeaver.AddUserDetailedUserInformationIndividualReaderAreas(
+                n2ui.UserId = this.mBeaver.AddAdvancedPermissionsUser(
                     n2ui.AccessLevelSet.AccessLevel,
                     this.mIndividualReaderAreasTable,
                     n2ui.DepartmentId,
@@ -49,14 +49,14 @@ namespace Net2Sync
                     n2ui.Active,
                     n2ui.Fax,
                     n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                    this.mBeaver.GenerateDisplayStringForNet2UserInfoClass(n2ui),
+                    this.mBeaver.GetCustomFieldValues(n2ui),
                     n2ui.LockDownExempt,
                     null
                 );
             }
             else
             {
-                n2ui.UserId = this.mBeaver.AddUser3(n2ui.AccessLevelId,
+                n2ui.UserId = this.mBeaver.AddNewUser(n2ui.AccessLevelId,
                     n2ui.DepartmentId,
                     n2ui.AntiPassbackUser,
                     n2ui.AlarmUser,
@@ -71,7 +71,7 @@ namespace Net2Sync
                     n2ui.Active,
                     n2ui.Fax,
                     n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                    this.mBeaver.GenerateDisplayStringForNet2UserInfoClass(n2ui),
+                    this.mBeaver.GetCustomFieldValues(n2ui),
                     null,
                     n2ui.LockDownExempt
                 );

@@ -1,4 +1,4 @@
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using log4net;
 using Net2MultiSyncServer.DAO;
 using Strings;
@@ -85,7 +85,7 @@ namespace Net2Sync
             }
             if (result == false)
             {
-                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(n2ui.SyncAction) + StringPool.GetString14() + n2ui.ToString() + StringPool.GetString10() + this.mBeaver.GetLastError());
+                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(n2ui.SyncAction) + StringPool.GetString14() + n2ui.ToString() + StringPool.GetString10() + this.mBeaver.GetLastError);
             }
             else
             {

@@ -1,4 +1,4 @@
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using Net2Base.DAO;
 using Net2MultiSyncServer.DAO;
 using System;
@@ -25,7 +25,7 @@ namespace Net2Sync
 
             if (this.mFullTable == true)
             {
-                result = this.mBeaver.UpdateUserDetailedUserInformationIndividualReaderAreas(
+                result = this.mBeaver.UpdateUserRecord(
                         n2ui.UserId,
                         n2ui.AccessLevelSet.AccessLevel,
                         n2ui.IndividualReaderAreas.IndividualReaderAreasDataSource.IndividualReaderAreas,
@@ -43,13 +43,13 @@ namespace Net2Sync
                         n2ui.Active,
                         n2ui.Fax,
                         n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                        this.mBeaver.GenerateDisplayStringForNet2UserInfoClass(n2ui),
+                        this.mBeaver.GetCustomFieldValues(n2ui),
                         n2ui.LockDownExempt
                         );
             }
             else
             {
-                result = this.mBeaver.UpdateUser2(n2ui.UserId,
+                result = this.mBeaver.UpdateUserRecord(n2ui.UserId,
                         n2ui.AccessLevelId,
                         n2ui.DepartmentId,
                         n2ui.AntiPassbackUser,
@@ -65,7 +65,7 @@ namespace Net2Sync
                         n2ui.Active,
                         n2ui.Fax,
                         n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : DateTime.MaxValue,
-                        this.mBeaver.GenerateDisplayStringForNet2UserInfoClass(n2ui),
+                        this.mBeaver.GetCustomFieldValues(n2ui),
                         null,
                         n2ui.Image == null,
                         false

@@ -1,4 +1,4 @@
-using B;
+using Net2Connection = AcuClient.AcuManager;
 
 namespace Net2Sync
 {
@@ -14,7 +14,7 @@ namespace Net2Sync
 
         internal bool Delete(int UserId, string Description)
         {
-            return this.mBeaver.DeleteUser(UserId);
+            return this.mBeaver.PurgeUser(UserId);
         }
     }
 }

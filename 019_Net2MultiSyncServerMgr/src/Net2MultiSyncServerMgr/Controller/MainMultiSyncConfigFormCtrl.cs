@@ -1,12 +1,9 @@
-using A;
-using B;
+using FieldOption = App.Admin.TextItem;
+using Net2Settings = CertificateTools.ConfigSourceBase;
 using SyncSettings;
 using log4net;
 using Net2MgrBase.Controller;
-using Net2MgrBase.DAO.Exceptions;
 using Net2MultiSyncServer.DAO;
-using Net2MultiSyncServer.Exceptions;
-using Net2MultiSyncServer.HID.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -59,9 +56,9 @@ namespace Net2MultiSyncServerMgr.Controller
 
         private void PerformNet2DependantActions()
         {
-            m_allNet2UserFieldNames = m_net2.GetUserFields(false, false);
+            m_allNet2UserFieldNames = m_net2.GetUserFieldItems(false, false);
             m_userMarkerSelectionCtrl.Net2UserFields = m_allNet2UserFieldNames;
-            m_syncTimingController.Timezones = m_net2.GetTimezones(null);
+            m_syncTimingController.Timezones = m_net2.GetTimezoneIdNames(null);
 
             m_userMarkerSelectionCtrl.Init();
             m_syncTimingController.Init();

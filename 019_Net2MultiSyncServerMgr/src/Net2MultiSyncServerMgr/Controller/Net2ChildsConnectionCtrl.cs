@@ -1,8 +1,5 @@
-using A;
-using B;
 using SyncSettings;
 using Net2MgrBase.Controller;
-using Net2MgrBase.DAO.Exceptions;
 using Net2MgrBase.UI;
 using Net2MultiSyncServer.DAO;
 using Net2MultiSyncServerMgr.Resources;

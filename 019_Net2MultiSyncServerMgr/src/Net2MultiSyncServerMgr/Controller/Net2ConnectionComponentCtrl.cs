@@ -1,4 +1,4 @@
-using A;
+using Net2Client = AcuClient.AcuManager;
 using SyncSettings;
 using Net2MgrBase.Resources;
 using Net2MultiSyncServer.DAO;
@@ -57,9 +57,9 @@ namespace Net2MultiSyncServerMgr.Controller
         {
             try
             {
-                m_net2Client.SetConnection(connection.OperatorName, connection.OperatorPassword, connection.Host, connection.Port, connection.AllowSelfSignedCert);
+                m_net2Client.Configure(connection.OperatorName, connection.OperatorPassword, connection.Host, connection.Port, connection.AllowSelfSignedCert);
 
-                int operatorLevel = m_net2Client.GetOperatorLevel();
+                int operatorLevel = m_net2Client.GetCount();
 
                 if (!IsNet2VersionCompatible(connection.Host))
                 {
@@ -100,7 +100,7 @@ namespace Net2MultiSyncServerMgr.Controller
                 {
 
                     var connection = (Net2ChildConnection)e.Argument;
-                    if (!m_net2Client.CheckHostAndSetConnection(connection.Host, connection.Port, connection.AllowSelfSignedCert))
+                    if (!m_net2Client.Connect(connection.Host, connection.Port, connection.AllowSelfSignedCert))
                     {
                         e.Result = Generic_lang.net2ConnectionFailed;
                     }

@@ -1,7 +1,6 @@
-using A;
+using FieldOption = App.Admin.TextItem;
 using log4net;
 using Net2MgrBase.Controller;
-using Net2MgrBase.DAO.Exceptions;
 using Net2MgrBase.UI;
 using Net2MultiSyncServerMgr.Resources;
 using SyncSettings;
@@ -71,7 +70,7 @@ namespace Net2MultiSyncServerMgr.Controller
         public bool IsChanged()
         {
             return !string.Equals(m_net2FieldForUserId, m_settings.GetUserIdField()) ||
-                !m_net2FieldForSyncMarker.Equals(m_settings.GetSyncMarkerField()) ||
+                !string.Equals(m_net2FieldForSyncMarker, m_settings.GetSyncMarkerField()) ||
                 m_panel.GetSyncEnabled() != m_settings.GetSyncEnabled() ||
                 m_panel.GetCreateMissingAccessLevels() != m_settings.GetCreateMissingAccessLevels() ||
                 m_panel.GetConcurrentTaskCount() != m_settings.GetConcurrentTaskCount() ||
@@ -106,14 +105,14 @@ namespace Net2MultiSyncServerMgr.Controller
             {
                 m_net2FieldForUserId = userIdField; // update the memory of the current selected value
                 m_panel.LoadSyncMarkerFields(Net2UserFields
-                    .Where(f => !f.GetFieldName().Equals(userIdField))
+                    .Where(f => !f.Key.Equals(userIdField))
                     .ToList());
             }
             else
             {
                 m_net2FieldForSyncMarker = syncMarkerField; // update the memory of the current selected value
                 m_panel.LoadUserIdFields(Net2UserFields
-                    .Where(f => !f.GetFieldName().Equals(syncMarkerField))
+                    .Where(f => !f.Key.Equals(syncMarkerField))
                     .ToList());
             }
         }
@@ -130,8 +129,8 @@ namespace Net2MultiSyncServerMgr.Controller
                 throw new Exception(string.Format("There are just {0} user Net2 user fields, which is not enough.", Net2UserFields.Count));
             }
 
-            m_safeUserIdField = Net2UserFields.Select(f => f.GetFieldName()).FirstOrDefault();
-            m_safeSyncMarkerField = Net2UserFields.Select(f => f.GetFieldName()).LastOrDefault();
+            m_safeUserIdField = Net2UserFields.Select(f => f.Key).FirstOrDefault();
+            m_safeSyncMarkerField = Net2UserFields.Select(f => f.Key).LastOrDefault();
 
             if (m_safeUserIdField.Equals(m_safeSyncMarkerField))
             {
@@ -150,20 +149,20 @@ namespace Net2MultiSyncServerMgr.Controller
             m_panel.LoadUserIdFields(userIdFields);
             m_panel.LoadSyncMarkerFields(syncMarkerFields);
 
-            FieldOption selectedUserIdField = userIdFields.First(f => f.GetFieldName() == setings.UserIdField);
-            FieldOption selectedSyncMarkerField = syncMarkerFields.First(f => f.GetFieldName() == setings.SyncMarkerField);
+            FieldOption selectedUserIdField = userIdFields.First(f => f.Key == setings.UserIdField);
+            FieldOption selectedSyncMarkerField = syncMarkerFields.First(f => f.Key == setings.SyncMarkerField);
 
             m_panel.SelectUserIdField(selectedUserIdField);
             m_panel.SelectSyncMarkerField(selectedSyncMarkerField);
 
-            m_net2FieldForUserId = selectedUserIdField.GetFieldName();
-            m_net2FieldForSyncMarker = selectedSyncMarkerField.GetFieldName();
+            m_net2FieldForUserId = selectedUserIdField.Key;
+            m_net2FieldForSyncMarker = selectedSyncMarkerField.Key;
         }
 
         private List<FieldOption> GetNet2FieldsWithout(string fieldName)
         {
             return Net2UserFields
-                .Where(f => !f.GetFieldName().Equals(fieldName))
+                .Where(f => !f.Key.Equals(fieldName))
                 .ToList();
         }
 
@@ -197,7 +196,7 @@ namespace Net2MultiSyncServerMgr.Controller
 
         private bool IsExistingNet2Field(string fieldName)
         {
-            return Net2UserFields.Select(f => f.GetFieldName()).Contains(fieldName);
+            return Net2UserFields.Select(f => f.Key).Contains(fieldName);
         }
 
         private bool AreUserFieldsEqual(UserMarkerSelection selection)

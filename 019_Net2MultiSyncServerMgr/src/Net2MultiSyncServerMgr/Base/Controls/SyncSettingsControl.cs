@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using A;
+using FieldOption = App.Admin.TextItem;
 using Net2MultiSyncServerMgr.Controller;
 using Net2MultiSyncServerMgr.Resources;
 
@@ -26,7 +26,7 @@ namespace SyncSettings
             foreach (FieldOption succ in pUserIdFields)
             {
                 int currIndex = cbxSyncUserId.Items.Add(succ);
-                if (succ.A().Equals(SyncUserIdField))
+                if (succ.Key.Equals(SyncUserIdField))
                 {
                     selectedIndex = currIndex;
                 }
@@ -41,7 +41,7 @@ namespace SyncSettings
             foreach (FieldOption succ in pSyncMarkerFields)
             {
                 int currIndex = cbxSyncMarker.Items.Add(succ);
-                if (succ.A().Equals(SyncMarkerField))
+                if (succ.Key.Equals(SyncMarkerField))
                 {
                     selectedIndex = currIndex;
                 }
@@ -58,10 +58,10 @@ namespace SyncSettings
         {
             foreach (FieldOption succ in cbxSyncUserId.Items)
             {
-                if (succ.A().Equals(pUserIdField.A()))
+                if (succ.Key.Equals(pUserIdField.Key))
                 {
                     cbxSyncUserId.SelectedItem = succ;
-                    SyncUserIdField = succ.A();
+                    SyncUserIdField = succ.Key;
                 }
             }
         }
@@ -75,10 +75,10 @@ namespace SyncSettings
         {
             foreach (FieldOption succ in cbxSyncMarker.Items)
             {
-                if (succ.A().Equals(pSyncMarkerField.A()))
+                if (succ.Key.Equals(pSyncMarkerField.Key))
                 {
                     cbxSyncMarker.SelectedItem = succ;
-                    SyncMarkerField = succ.A();
+                    SyncMarkerField = succ.Key;
                 }
             }
         }
@@ -178,18 +178,18 @@ namespace SyncSettings
 
         private void cbxSyncUserId_DropDownClosed(object sender, EventArgs e)
         {
-            if(SyncUserIdField != this.SelectedUserIdField().A())
+            if(SyncUserIdField != this.SelectedUserIdField().Key)
             {
-                SyncUserIdField = this.SelectedUserIdField().A();
+                SyncUserIdField = this.SelectedUserIdField().Key;
                 MarkerFieldChanged?.Invoke(SyncUserIdField, SyncMarkerField);
             }
         }
 
         private void cbxSyncMarker_DropDownClosed(object sender, EventArgs e)
         {
-            if (SyncMarkerField != SelectedSyncMarkerField().A())
+            if (SyncMarkerField != SelectedSyncMarkerField().Key)
             {
-                SyncMarkerField = SelectedSyncMarkerField().A();
+                SyncMarkerField = SelectedSyncMarkerField().Key;
                 MarkerFieldChanged?.Invoke(SyncUserIdField, SyncMarkerField);
             }
         }

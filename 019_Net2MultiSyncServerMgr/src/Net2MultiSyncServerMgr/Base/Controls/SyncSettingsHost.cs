@@ -1,5 +1,5 @@
 namespace SyncSettings {
-    public class SyncSettingsHost : B.BV {
+    public class SyncSettingsHost : AcuClient.AcuManager {
         public SyncSettingsHost() {
         }
     }

@@ -7,8 +7,7 @@ using Net2MultiSyncServer.Logic;
 using System.Threading;
 using System.Data;
 using Net2MultiSyncServer.Common;
-using Net2MultiSyncServer.Properties;
-using B;
+using Net2Connection = AcuClient.AcuManager;
 using Net2Base.WebSocket.Server;
 using Net2MultiSyncServer.Configuration;
 using Strings;
@@ -83,7 +82,7 @@ namespace Net2Sync
         public async Task RunEventLoop(CancellationToken token, bool skipDelay)
         {
             token.ThrowIfCancellationRequested();
-            Translator.LoadTranslations(_connection.A(false, false));
+            Translator.LoadTranslations(_connection.GetUserFieldItems(false, false));
             int intervalSeconds = 5;
             DateTime nextCheck = DateTime.Now;
 
@@ -134,7 +133,7 @@ namespace Net2Sync
                         else if (dataSet.Tables[0].Rows.Count > 1)
                         {
                             Log.Warn(StringPool.GetString165() + rfId + StringPool.GetString166());
-                            global::a.ErrorNotifier.A(StringPool.GetString167(), StringPool.GetString168() + rfId + StringPool.GetString169());
+                            global::a.ErrorNotifier.SendEmail(StringPool.GetString167(), StringPool.GetString168() + rfId + StringPool.GetString169());
                         }
                         else
                         {
@@ -225,7 +224,7 @@ namespace Net2Sync
                                     foreach (DataRow item in dataSet.Tables[0].Rows)
                                     {
                                         string text = item.Field<string>(StringPool.GetString174()) ?? string.Empty;
-                                        int eventType = item.Field<short>(StringPool.GetString175());
+                                        int eventType = item.Field<int>(StringPool.GetString175());
                                         if (eventType == 590 || eventType == 591 || eventType == 592)
                                         {
                                             if (_pendingEvents.Add(new KeyValuePair<int, string>(eventType, text)))
@@ -252,7 +251,7 @@ namespace Net2Sync
                 catch (Exception ex)
                 {
                     token.ThrowIfCancellationRequested();
-                    if (_connection.F())
+                    if (_connection.IsConnected)
                     {
                         Log.Error(StringPool.GetString178() + ex.Message);
                     }

@@ -5,7 +5,6 @@ using log4net;
 using Net2Base.DAO;
 using Net2Base.WebSocket.Server;
 using Net2MultiSyncServer.Logic;
-using B;
 using Net2SrvBase;
 using Net2MultiSyncServer.Common;
 using Net2MultiSyncServer.Configuration;
@@ -69,7 +68,7 @@ namespace Net2Sync
             }
             catch (Exception ex)
             {
-                global::a.ErrorNotifier.A(StringPool.GetString27(), ex.Message);
+                global::a.ErrorNotifier.SendEmail(StringPool.GetString27(), ex.Message);
                 CustomStop();
             }
         }
@@ -86,13 +85,13 @@ namespace Net2Sync
         {
             try
             {
-                Guard.Require(m_net2XS.F(), m_settings.R());
+                Guard.Require(m_net2XS.IsConnected, m_settings.R());
                 Log.Debug(StringPool.GetString28());
                 return true;
             }
             catch (Exception ex)
             {
-                global::a.ErrorNotifier.A(StringPool.GetString29(), ex.Message);
+                global::a.ErrorNotifier.SendEmail(StringPool.GetString29(), ex.Message);
                 return false;
             }
         }

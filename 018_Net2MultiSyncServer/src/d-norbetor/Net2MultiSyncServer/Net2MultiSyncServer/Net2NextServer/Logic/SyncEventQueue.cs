@@ -8,16 +8,16 @@ namespace Net2Sync
 {
     public class EventDispatcher
     {
-        private readonly B.EventQueue<SyncEvent> _queue;
+        private readonly AcuClient.BatchQueue<SyncEvent> _queue;
 
-        public EventDispatcher(B.EventQueue<SyncEvent> queue)
+        public EventDispatcher(AcuClient.BatchQueue<SyncEvent> queue)
         {
             _queue = queue;
         }
 
         public bool Enqueue(SyncEvent syncEvent)
         {
-            return _queue.A(syncEvent);
+            return _queue.Enqueue(syncEvent);
         }
 
         public async Task DispatchAsync(CancellationToken token = default(CancellationToken))
@@ -27,9 +27,9 @@ namespace Net2Sync
                 SyncEvent syncEvent = null;
                 try
                 {
-                    syncEvent = _queue.B();
+                    syncEvent = _queue.Dequeue();
                 }
-                catch (B.QueueEmptyException)
+                catch (AcuClient.QueueClosedException)
                 {
                     continue;
                 }

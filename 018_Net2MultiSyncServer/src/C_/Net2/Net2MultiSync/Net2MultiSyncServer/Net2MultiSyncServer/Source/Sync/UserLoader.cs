@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using B;
+using Net2Connection = AcuClient.AcuManager;
+using DataSetValidator = AcuClient.RowValueReader;
 using Net2MultiSyncServer.Configuration;
 using DateTime = System.DateTime;
 
@@ -47,12 +48,12 @@ namespace Net2Sync
         public System.Collections.Generic.Dictionary<int, Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> LoadUsers(
             bool isFullRefresh)
         {
-            Log.InfoFormat(Strings.StringPool.GetString80(), (object)connection.GetDescription());
+            Log.InfoFormat(Strings.StringPool.GetString80(), (object)connection.ServerAddress);
 
             //Get users
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users = QueryUsers(isFullRefresh);
 
-            Dictionary<int, List<Net2MultiSyncServer.DAO.ZallerenCardMultiSync>> cards = LoadCards(-1);
+            Dictionary<int, List<Net2MultiSyncServer.DAO.PaxtonCardMultiSync>> cards = LoadCards(-1);
 
             zallerenUserIdFieldName = Translator.Translate(zallerenUserIdField);
             net2UserIdFieldName = Translator.Translate(net2UserIdField);
@@ -121,7 +122,7 @@ namespace Net2Sync
                     throw new Exception(
                         String.Format(Strings.StringPool.GetString82(), r.GetFullName(true), zallerenID, zallerenUserIdFieldName) +
                         String.Format(Strings.StringPool.GetString83(), resultUsers[zallerenID].GetFullName(true), zallerenID, zallerenUserIdFieldName) +
-                        Strings.StringPool.GetString84() + connection.GetDescription()
+                        Strings.StringPool.GetString84() + connection.ServerAddress
                     );
             }
 
@@ -138,7 +139,7 @@ namespace Net2Sync
 
                 // Process only duplicates at high level
                 var duplicates = originalUsers.Values
-                    .GroupBy(u => new Pair<string, string>(u.FirstName, u.Surname))
+                    .GroupBy(u => new Tuple<string, string>(u.FirstName, u.Surname))
                     .Where(g => g.Count() > 1)
                     .SelectMany(g => g)
                     .ToList();
@@ -193,9 +194,9 @@ namespace Net2Sync
             if (!isFullRefresh)
                 query = Strings.StringPool.GetString88() + net2UserIdField + Strings.StringPool.GetString89() + ServerSettings.ServerIdentifier + Strings.StringPool.GetString90();
 
-            DataSet data = connection.ExecuteQuery(query);
+            DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.IsValid(data, true))
+            if (!DataSetValidator.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -254,9 +255,9 @@ namespace Net2Sync
                 query = Strings.StringPool.GetString114() + zallerenID.ToString() + Strings.StringPool.GetString115() + net2UserIdField + Strings.StringPool.GetString89() + ServerSettings.ServerIdentifier +
                         Strings.StringPool.GetString90();
 
-            DataSet data = connection.ExecuteQuery(query);
+            DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.IsValid(data, true))
+            if (!DataSetValidator.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -305,7 +306,7 @@ namespace Net2Sync
 
             foreach (Net2MultiSyncServer.DAO.Net2UserInfoMultiSync user in users)
             {
-                Dictionary<int, List<Net2MultiSyncServer.DAO.ZallerenCardMultiSync>> cards = LoadCards(user.UserId);
+                Dictionary<int, List<Net2MultiSyncServer.DAO.PaxtonCardMultiSync>> cards = LoadCards(user.UserId);
 
                 if (cards.ContainsKey(user.UserId)) user.Cards = cards[user.UserId].ToArray();
 
@@ -334,9 +335,9 @@ namespace Net2Sync
         {
             string query = Strings.StringPool.GetString116() + zallerenUserIdField + Strings.StringPool.GetString89() + zallerenID.ToString() + Strings.StringPool.GetString90();
 
-            DataSet data = connection.ExecuteQuery(query);
+            DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.IsValid(data, true))
+            if (!DataSetValidator.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -385,7 +386,7 @@ namespace Net2Sync
 
             foreach (Net2MultiSyncServer.DAO.Net2UserInfoMultiSync user in users)
             {
-                Dictionary<int, List<Net2MultiSyncServer.DAO.ZallerenCardMultiSync>> cards = LoadCards(user.UserId);
+                Dictionary<int, List<Net2MultiSyncServer.DAO.PaxtonCardMultiSync>> cards = LoadCards(user.UserId);
 
                 if (cards.ContainsKey(user.UserId)) user.Cards = cards[user.UserId].ToArray();
 
@@ -405,7 +406,7 @@ namespace Net2Sync
         {
             DataSet data = QueryUserIds(connection, net2UserID);
 
-            if (!DataSetValidator.IsValid(data, true))
+            if (!DataSetValidator.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             List<int> ids = new List<int>();
@@ -429,7 +430,7 @@ namespace Net2Sync
             return users;
         }
 
-        private Dictionary<int, List<Net2MultiSyncServer.DAO.ZallerenCardMultiSync>> LoadCards(int zallerenID = -1)
+        private Dictionary<int, List<Net2MultiSyncServer.DAO.PaxtonCardMultiSync>> LoadCards(int zallerenID = -1)
         {
             return cardLoader.LoadZallerenCards(zallerenID);
         }
@@ -445,7 +446,7 @@ namespace Net2Sync
                     query = string.Format(Strings.StringPool.GetString121() + net2UserID);
                 }
 
-                return datalayer.ExecuteTypedQuery<Net2MultiSyncServer.DAO.QueryGetNet2UserId>(query);
+                return datalayer.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2UserId>(query);
             }
             catch (Exception e)
             {
@@ -469,7 +470,7 @@ namespace Net2Sync
                     query = string.Format(Strings.StringPool.GetString119() + net2UserID);
                 }
 
-                return datalayer.ExecuteTypedQuery<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
+                return datalayer.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
             }
             catch (Exception e)
             {

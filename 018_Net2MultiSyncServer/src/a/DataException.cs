@@ -1,0 +1,11 @@
+using System;
+
+namespace a
+{
+    public class DataException : Exception
+    {
+        public DataException(string message) : base(message)
+        {
+        }
+    }
+}
