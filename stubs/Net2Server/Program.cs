@@ -32,6 +32,8 @@ namespace Net2Server
         {
             string[] hostPort = args[0].Split(':');
             string address = hostPort.Length > 1 ? hostPort[0] : "127.0.0.1";
+            if (!IPAddress.IsLoopback(IPAddress.Parse(address)))
+                throw new ArgumentException("loopback addresses only: " + address);
             int port = int.Parse(hostPort[hostPort.Length - 1]);
             db = new SqliteConnection("Data Source=:memory:");
             db.Open();

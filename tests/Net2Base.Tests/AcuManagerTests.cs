@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using AcuClient;
 using CertificateTools;
@@ -13,39 +9,15 @@ using Xunit;
 
 namespace Net2Base.Tests
 {
-    // Starts stubs/Net2Server (the Net2 server stand-in) on a free local port.
-    public sealed class Net2ServerFixture : IDisposable
+    public class AcuManagerTests : IClassFixture<Net2ServerStub>, IDisposable
     {
-        public readonly int Port = TestRig.FreePort();
-        private readonly Process m_server;
+        private readonly Net2ServerStub m_server;
+        private readonly AcuManager m_net2 = new AcuManager();
 
-        public Net2ServerFixture()
-        {
-            m_server = TestRig.StartNet2Server(Port);
-        }
-
-        public AcuManager Connect()
-        {
-            AcuManager net2 = new AcuManager();
-            net2.Configure("System engineer", "net2", "127.0.0.1", Port, false);
-            return net2;
-        }
-
-        public void Dispose()
-        {
-            TestRig.Stop(m_server);
-        }
-    }
-
-    public class AcuManagerTests : IClassFixture<Net2ServerFixture>, IDisposable
-    {
-        private readonly Net2ServerFixture m_server;
-        private readonly AcuManager m_net2;
-
-        public AcuManagerTests(Net2ServerFixture server)
+        public AcuManagerTests(Net2ServerStub server)
         {
             m_server = server;
-            m_net2 = server.Connect();
+            m_net2.Configure("System engineer", "net2", "127.0.0.1", server.Port, false);
         }
 
         public void Dispose()

@@ -2,12 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using Net2Base.WebSocket.Server;
+using Net2Suite.Tests;
 using Xunit;
 using Credential = Net2Base.WebSocket.Net.NetworkCredential;
 using Schemes = Net2Base.WebSocket.Net.AuthenticationSchemes;
@@ -28,10 +28,7 @@ namespace Net2Base.Tests
             string key = Path.Combine(m_dir, "key.pem"), crt = Path.Combine(m_dir, "crt.pem"), pfx = Path.Combine(m_dir, "srv.pfx");
             Openssl("req -x509 -newkey rsa:2048 -nodes -subj /CN=127.0.0.1 -days 1 -keyout " + key + " -out " + crt);
             Openssl("pkcs12 -export -passout pass:pw -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -inkey " + key + " -in " + crt + " -out " + pfx);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = TestRig.FreePort();
             Server = new HttpServer(IPAddress.Loopback, Port, true);
             Server.SslConfiguration.ServerCertificate = new X509Certificate2(pfx, "pw");
             Server.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12;
@@ -88,24 +85,7 @@ namespace Net2Base.Tests
 
         private string Call(string method, string path, string password, string body, out int status)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://127.0.0.1:" + m_fx.Port + path);
-            request.Method = method;
-            request.ServerCertificateValidationCallback = (a, b, c, d) => true;
-            request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("api:" + password));
-            if (body != null)
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
-                using (Stream s = request.GetRequestStream())
-                    s.Write(bytes, 0, bytes.Length);
-            }
-            HttpWebResponse response;
-            try { response = (HttpWebResponse)request.GetResponse(); }
-            catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
-            using (response)
-            {
-                status = (int)response.StatusCode;
-                return new StreamReader(response.GetResponseStream()).ReadToEnd();
-            }
+            return TestRig.HttpsCall(m_fx.Port, method, path, "api", password, body, out status);
         }
 
         [Fact]

@@ -2,13 +2,12 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using AcuClient;
 using CertificateTools;
 using MySql.Data.MySqlClient;
+using Net2Suite.Tests;
 using Xunit;
 
 namespace Net2Base.Tests
@@ -172,10 +171,7 @@ namespace Net2Base.Tests
         {
             Directory.CreateDirectory(m_dir);
             Run("/usr/bin/mariadb-install-db", "--no-defaults --datadir=" + m_dir + "/data --auth-root-authentication-method=normal --skip-test-db --user=root");
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestRig.FreePort();
             m_server = Process.Start(new ProcessStartInfo("/usr/sbin/mariadbd", "--no-defaults --datadir=" + m_dir + "/data --port=" + port
                 + " --bind-address=127.0.0.1 --socket=" + m_dir + "/mysqld.sock --pid-file=" + m_dir + "/mysqld.pid --user=root")
                 { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });

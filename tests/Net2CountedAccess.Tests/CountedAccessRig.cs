@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AcuClient;
 using CertificateTools;
 using CounterAccess;
@@ -80,14 +78,7 @@ namespace Net2CountedAccess.Tests
 
         public static bool WaitFor(Func<bool> done, int seconds = 20)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                if (watch.Elapsed.TotalSeconds > seconds)
-                    return false;
-                Thread.Sleep(200);
-            }
-            return true;
+            return TestRig.WaitFor(done, seconds);
         }
 
         public void Dispose()
@@ -99,28 +90,10 @@ namespace Net2CountedAccess.Tests
     }
 
     // Net2CountedAccess as its Main starts it (CounterLogic on the service base), running until disposed
-    public sealed class CountedAccessRun : IDisposable
+    public sealed class CountedAccessRun : LogicRun
     {
-        public readonly CounterLogic Logic = new CounterLogic();
+        public CountedAccessRun() : this(new CounterLogic()) { }
 
-        public CountedAccessRun()
-        {
-            try
-            {
-                Logic.Start();
-            }
-            catch
-            {
-                Logic.Stop();
-                throw;
-            }
-            // the first poll of the Net2 events only takes the newest event id
-            Thread.Sleep(1500);
-        }
-
-        public void Dispose()
-        {
-            Logic.Stop();
-        }
+        private CountedAccessRun(CounterLogic logic) : base(logic.Start, logic.Stop) { }
     }
 }

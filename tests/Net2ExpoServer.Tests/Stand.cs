@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using CertificateTools;
 using log4net.Appender;
@@ -89,24 +86,7 @@ namespace Net2ExpoServer.Tests
 
         public string Call(string method, string path, string secret, string body, out int status)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://127.0.0.1:" + ClientPort + path);
-            request.Method = method;
-            request.ServerCertificateValidationCallback = (a, b, c, d) => true;
-            request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("Net2ExpoClient:" + secret));
-            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
-            if (method == "POST")
-            {
-                using (Stream s = request.GetRequestStream())
-                    s.Write(bytes, 0, bytes.Length);
-            }
-            HttpWebResponse response;
-            try { response = (HttpWebResponse)request.GetResponse(); }
-            catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
-            using (response)
-            {
-                status = (int)response.StatusCode;
-                return new StreamReader(response.GetResponseStream()).ReadToEnd();
-            }
+            return TestRig.HttpsCall(ClientPort, method, path, "Net2ExpoClient", secret, body, out status);
         }
 
         private static string Run(string file, string args)

@@ -116,29 +116,11 @@ namespace Net2Parking.Tests
     }
 
     // Net2Parking as its Main starts it (ParkingSyncLogic on the service base), running until disposed
-    public sealed class ParkingRun : IDisposable
+    public sealed class ParkingRun : LogicRun
     {
-        public readonly ParkingSyncLogic Logic = new ParkingSyncLogic();
+        public ParkingRun() : this(new ParkingSyncLogic()) { }
 
-        public ParkingRun()
-        {
-            try
-            {
-                Logic.Start();
-            }
-            catch
-            {
-                Logic.Stop();
-                throw;
-            }
-            // the first poll of the Net2 events only takes the newest event id
-            Thread.Sleep(1500);
-        }
-
-        public void Dispose()
-        {
-            Logic.Stop();
-        }
+        private ParkingRun(ParkingSyncLogic logic) : base(logic.Start, logic.Stop) { }
     }
 
     // A Net2 Entry panel at an address, connected to the service's port 9997; keeps the payloads the service sends

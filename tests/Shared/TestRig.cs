@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 
 namespace Net2Suite.Tests
@@ -84,6 +85,56 @@ namespace Net2Suite.Tests
         internal static Process Start(string file, string args)
         {
             return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+        }
+
+        // An HTTPS call to 127.0.0.1 (any certificate) with Basic authentication: the answer's body and status, errors included
+        public static string HttpsCall(int port, string method, string path, string user, string password, string body, out int status)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://127.0.0.1:" + port + path);
+            request.Method = method;
+            request.ServerCertificateValidationCallback = (a, b, c, d) => true;
+            request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password));
+            if (body != null)
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream s = request.GetRequestStream())
+                    s.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
+            using (response)
+            {
+                status = (int)response.StatusCode;
+                return new StreamReader(response.GetResponseStream()).ReadToEnd();
+            }
+        }
+    }
+
+    // A service's logic as its Main starts it, running until disposed (stopped again if the start fails); the first poll
+    // of the Net2 events only takes the newest event id, hence the pause after the start.
+    public class LogicRun : IDisposable
+    {
+        private readonly Action m_stop;
+
+        public LogicRun(Action start, Action stop)
+        {
+            m_stop = stop;
+            try
+            {
+                start();
+            }
+            catch
+            {
+                stop();
+                throw;
+            }
+            Thread.Sleep(1500);
+        }
+
+        public void Dispose()
+        {
+            m_stop();
         }
     }
 

@@ -13,6 +13,7 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Threading;
 using System.DirectoryServices.ActiveDirectory;
+using Impersonation = App.Admin.UserImpersonation;
 
 namespace ADXS
 {
@@ -532,7 +533,7 @@ namespace ADXS
                             // Define a task for the search result of the current search result item
                             searchResultTasks.Add(Task.Factory.StartNew(() =>
                             {
-                                using (DirectoryEntry resultDirEntry = searchResult.GetDirectoryEntry())
+                                using (DirectoryEntry resultDirEntry = GetResultEntry(searchResult))
                                 {
                                     if (resultDirEntry != null)
                                     {
@@ -577,7 +578,7 @@ namespace ADXS
                             string searchPath = searchResult.Path;
                             try
                             {
-                                using (DirectoryEntry resultDirEntry = searchResult.GetDirectoryEntry())
+                                using (DirectoryEntry resultDirEntry = GetResultEntry(searchResult))
                                 {
                                     if (resultDirEntry != null && resultDirEntry.SchemaClassName.Equals("user"))
                                     {
@@ -643,7 +644,7 @@ namespace ADXS
                                         if (HasLFx80Set)
                                             m_logger.DebugFormat("searchPath: '{0}'.", searchPath);
 
-                                        using (DirectoryEntry resultDirEntry = searchResult.GetDirectoryEntry())
+                                        using (DirectoryEntry resultDirEntry = GetResultEntry(searchResult))
                                         {   // Throws a DirectoryServicesCOMException when the search result item's path is invalid, i.e. points to nowhere meaningful.
                                             if (resultDirEntry != null)
                                             {

@@ -325,7 +325,7 @@ namespace AdSync
                     };
                 }
             }
-            else if (inactiveUserAction == MergeStatus.None)
+            else if (inactiveUserAction == MergeStatus.Unset)
             {
                 return true;
             }
@@ -346,7 +346,7 @@ namespace AdSync
             Dictionary<string, int> dictionary = new Dictionary<string, int>();
             foreach (string[] linkedNet2ToAdField in Net2UserInfoEx.LinkedNet2ToAdFields)
                 dictionary.Add(linkedNet2ToAdField[1], 0);
-            directoryConnector.ApplyAttributeTypes(dictionary);
+            directoryConnector.GetADFieldLengths(dictionary);
             return dictionary;
         }
 
@@ -676,7 +676,7 @@ namespace AdSync
         private bool ApplyInactiveRules(Net2UserInfoEx net2UserInfoEx, Net2UserInfoEx net2User)
         {
             bool userRemoved = false;
-            if (inactiveUserAction == MergeStatus.None)
+            if (inactiveUserAction == MergeStatus.Unset)
             {
                 ErrorReporter.Info(StringCache.GetString430(), new object[] { net2UserInfoEx.GetFullName(true) });
                 userRepository.ValidateDeviceId(net2UserInfoEx.UserId);
@@ -786,7 +786,7 @@ namespace AdSync
             string str = string.Empty;
             if (normalizeCardNumbers && card.CardType != LicencePlateCardType && card.CardType != PrefixedCardType)
             {
-                str = CardNumberFormatter.Normalize(card.CardNumber, DatabaseClient.CardFormat);
+                str = CardNumberFormatter.Normalize(card.CardNumber, CardNumberFormatter.PaxtonDigits);
             }
             else
             {

@@ -8,6 +8,11 @@ namespace AdSync
 	{
 		private static readonly log4net.ILog _Log = log4net.LogManager.GetLogger(Constants._programName);
 
+		static void Main(string[] args)
+		{
+			Start(args);
+		}
+
 		public static void Start(string[] args)
 		{
 			string mutexExt     = GetExtensionArgument(Constants._mutexArgument, args);
@@ -22,7 +27,7 @@ namespace AdSync
 		}
 	}
 
-	public class DefaultHandler : BaseHandler<AdSyncSettings>
+	public class DefaultHandler : ServiceHostBase<AdSyncSettings>
 	{
 	}
 }

@@ -14,6 +14,7 @@ using App.Admin;
 using log4net;
 using Net2WebAPI;
 using Net2WebAPI.DAOs;
+using ApiIndividualPermission = Net2WebAPI.DAOs.ApiAccessLevelDetail;
 
 namespace Net2Base.Net2Proxy
 {

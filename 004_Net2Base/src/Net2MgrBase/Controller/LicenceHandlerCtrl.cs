@@ -5,19 +5,14 @@ namespace Net2MgrBase.Controller {
     using System.Windows.Forms;
     using CertificateTools;
     using Net2MgrBase.Resources;
-    using Net2MgrBase.UI;
 
     // Page of the licence: its state and expiry as the licence validator sees them; loads a licence file into place.
-    public class LicenceHandlerCtrl<TSettings> : I_Controller where TSettings : ConfigSourceBase {
+    public class LicenceHandlerCtrl<TSettings> : PageCtrl<TSettings> where TSettings : ConfigSourceBase {
         public event IntValueChangeHandler OnLicenceTypeChanged;
 
-        private readonly TSettings m_settings;
-        private readonly PagePanel m_panel;
         private readonly Label m_status, m_required, m_expiry;
 
-        public LicenceHandlerCtrl(Form baseForm, TSettings settings, ToolTip tooltip) {
-            m_settings = settings;
-            m_panel = new PagePanel(baseForm, Generic_lang.licenceTitle);
+        public LicenceHandlerCtrl(Form baseForm, TSettings settings, ToolTip tooltip) : base(baseForm, settings, Generic_lang.licenceTitle) {
             m_status = m_panel.AddRow(Generic_lang.licenceStatus, new Label { Name = "lblLicence", Size = new Size(340, 40) }, 40);
             m_required = m_panel.AddRow(Generic_lang.licenceRequired, new Label { Name = "lblRequired", AutoSize = true });
             m_expiry = m_panel.AddRow(Generic_lang.licenceExpiry, new Label { Name = "lblExpiry", AutoSize = true });
@@ -30,34 +25,12 @@ namespace Net2MgrBase.Controller {
             };
         }
 
-        public bool MustBeConcealed { get; set; }
-
         public string LicenceState {
             get { return m_status.Text; }
         }
 
-        public void Init() {
+        protected override void Refresh() {
             ShowLicence();
-        }
-
-        public void Activate() {
-            ShowLicence();
-            m_panel.Visible = true;
-        }
-
-        public void DeActivate() {
-            m_panel.Visible = false;
-        }
-
-        public bool IsValid() {
-            return true;
-        }
-
-        public bool IsChanged() {
-            return false;
-        }
-
-        public void WriteSettings() {
         }
 
         // Puts the file where the validator reads the licence and shows what the validator makes of it

@@ -5,26 +5,19 @@ namespace Net2MgrBase.Controller {
     using System.Windows.Forms;
     using CertificateTools;
     using Net2MgrBase.Resources;
-    using Net2MgrBase.UI;
 
     // Page of the service's log file (<product>.log beside the programs), its latest part.
-    public class LogViewerCtrl<TSettings> : I_Controller where TSettings : ConfigSourceBase {
+    public class LogViewerCtrl<TSettings> : PageCtrl<TSettings> where TSettings : ConfigSourceBase {
         private const int MaxShown = 100000;
 
-        private readonly TSettings m_settings;
-        private readonly PagePanel m_panel;
         private readonly TextBox m_log;
 
-        public LogViewerCtrl(Form baseForm, TSettings settings, ToolTip tooltip) {
-            m_settings = settings;
-            m_panel = new PagePanel(baseForm, Generic_lang.logTitle);
+        public LogViewerCtrl(Form baseForm, TSettings settings, ToolTip tooltip) : base(baseForm, settings, Generic_lang.logTitle) {
             m_panel.AddRow(Generic_lang.logFile, new Label { Text = LogPath, Size = new Size(340, 20) });
             Button refresh = m_panel.AddRow(null, new Button { Name = "btnRefresh", Text = Generic_lang.refresh, Width = 120 });
             m_log = m_panel.AddRow(null, new TextBox { Name = "txtLog", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Width = 555, Font = new Font(FontFamily.GenericMonospace, 8F) }, 250);
             refresh.Click += (s, e) => ShowLog();
         }
-
-        public bool MustBeConcealed { get; set; }
 
         public string LogPath {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, m_settings.A() + ".log"); }
@@ -34,27 +27,11 @@ namespace Net2MgrBase.Controller {
             get { return m_log.Text; }
         }
 
-        public void Init() {
+        public override void Init() {
         }
 
-        public void Activate() {
+        protected override void Refresh() {
             ShowLog();
-            m_panel.Visible = true;
-        }
-
-        public void DeActivate() {
-            m_panel.Visible = false;
-        }
-
-        public bool IsValid() {
-            return true;
-        }
-
-        public bool IsChanged() {
-            return false;
-        }
-
-        public void WriteSettings() {
         }
 
         private void ShowLog() {

@@ -4,22 +4,17 @@ namespace Net2MgrBase.Controller {
     using System.Windows.Forms;
     using CertificateTools;
     using Net2MgrBase.Resources;
-    using Net2MgrBase.UI;
 
     // Page of the mail settings the service sends with: SMTP server, port, account, sender, recipients; a test mail.
-    public class MailSettingsCtrl<TSettings> : I_Controller where TSettings : ConfigSourceBase {
+    public class MailSettingsCtrl<TSettings> : PageCtrl<TSettings> where TSettings : ConfigSourceBase {
         public event BoolValueChangeHandler OnMailHandlingEnabledChanged;
         public event BoolValueChangeHandler OnActivityStartStop;
 
-        private readonly TSettings m_settings;
-        private readonly PagePanel m_panel;
         private readonly CheckBox m_enabled;
         private readonly TextBox m_server, m_port, m_user, m_password, m_sender, m_recipients;
         private readonly Label m_status;
 
-        public MailSettingsCtrl(Form baseForm, TSettings settings, ToolTip tooltip) {
-            m_settings = settings;
-            m_panel = new PagePanel(baseForm, Generic_lang.mailTitle);
+        public MailSettingsCtrl(Form baseForm, TSettings settings, ToolTip tooltip) : base(baseForm, settings, Generic_lang.mailTitle) {
             m_enabled = m_panel.AddRow(Generic_lang.mailEnabled, new CheckBox { Name = "chkMailEnabled" });
             m_server = m_panel.AddRow(Generic_lang.smtpServer, new TextBox { Name = "txtServer" });
             m_port = m_panel.AddRow(Generic_lang.smtpPort, new TextBox { Name = "txtPort" });
@@ -33,13 +28,11 @@ namespace Net2MgrBase.Controller {
             m_enabled.CheckedChanged += (s, e) => OnMailHandlingEnabledChanged?.Invoke(this, m_enabled.Checked);
         }
 
-        public bool MustBeConcealed { get; set; }
-
         public bool IsMailEnabled() {
             return m_enabled.Checked;
         }
 
-        public void Init() {
+        public override void Init() {
             m_enabled.Checked = m_settings.G();
             m_server.Text = m_settings.i();
             m_port.Text = m_settings.L().ToString();
@@ -49,24 +42,12 @@ namespace Net2MgrBase.Controller {
             m_recipients.Text = m_settings.j();
         }
 
-        public void Activate() {
-            m_panel.Visible = true;
-        }
-
-        public void DeActivate() {
-            m_panel.Visible = false;
-        }
-
-        public bool IsValid() {
-            return true;
-        }
-
-        public bool IsChanged() {
+        public override bool IsChanged() {
             return m_enabled.Checked != m_settings.G() || m_server.Text != m_settings.i() || m_port.Text != m_settings.L().ToString()
                 || m_user.Text != m_settings.p() || m_password.Text != m_settings.P() || m_sender.Text != m_settings.J() || m_recipients.Text != m_settings.j();
         }
 
-        public void WriteSettings() {
+        public override void WriteSettings() {
             m_settings.A(ConfigSourceBase.MailEnabled, m_enabled.Checked);
             m_settings.A(ConfigSourceBase.MailServer, m_server.Text.Trim());
             m_settings.A(ConfigSourceBase.MailPort, Port());

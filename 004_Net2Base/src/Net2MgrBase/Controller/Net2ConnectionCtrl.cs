@@ -5,27 +5,22 @@ namespace Net2MgrBase.Controller {
     using AcuClient;
     using CertificateTools;
     using Net2MgrBase.Resources;
-    using Net2MgrBase.UI;
 
     // Page of the Net2 server connection: host, port, operator and password; valid once signed in with an allowed operator.
-    public class Net2ConnectionCtrl<T> : I_Controller where T : ConfigSourceBase {
+    public class Net2ConnectionCtrl<T> : PageCtrl<T> where T : ConfigSourceBase {
         public event BoolValueChangeHandler OnValidityChanged;
         public event BoolValueChangeHandler OnActivityStartStop;
 
-        private readonly T m_settings;
         private readonly AcuManager m_net2;
         private readonly Func<object, object, bool> m_checkOperator;
-        private readonly PagePanel m_panel;
         private readonly TextBox m_host, m_port, m_operator, m_password;
         private readonly CheckBox m_selfSigned;
         private readonly Label m_status;
         private bool m_valid;
 
-        public Net2ConnectionCtrl(Form baseForm, T settings, AcuManager net2, ToolTip tooltip, Func<object, object, bool> checkOperator) {
-            m_settings = settings;
+        public Net2ConnectionCtrl(Form baseForm, T settings, AcuManager net2, ToolTip tooltip, Func<object, object, bool> checkOperator) : base(baseForm, settings, Generic_lang.net2Title) {
             m_net2 = net2;
             m_checkOperator = checkOperator;
-            m_panel = new PagePanel(baseForm, Generic_lang.net2Title);
             m_host = m_panel.AddRow(Generic_lang.net2Host, new TextBox { Name = "txtHost" });
             m_port = m_panel.AddRow(Generic_lang.net2Port, new TextBox { Name = "txtPort" });
             m_selfSigned = m_panel.AddRow(Generic_lang.allowSelfSigned, new CheckBox { Name = "chkSelfSigned" });
@@ -39,13 +34,11 @@ namespace Net2MgrBase.Controller {
             m_selfSigned.CheckedChanged += (s, e) => SetValid(false);
         }
 
-        public bool MustBeConcealed { get; set; }
-
         public string Net2Host {
             get { return m_host.Text.Trim(); }
         }
 
-        public void Init() {
+        public override void Init() {
             m_host.Text = m_settings.M();
             m_port.Text = m_settings.N().ToString();
             m_selfSigned.Checked = m_settings.m();
@@ -53,24 +46,16 @@ namespace Net2MgrBase.Controller {
             m_password.Text = m_settings.o();
         }
 
-        public void Activate() {
-            m_panel.Visible = true;
-        }
-
-        public void DeActivate() {
-            m_panel.Visible = false;
-        }
-
-        public bool IsValid() {
+        public override bool IsValid() {
             return m_valid;
         }
 
-        public bool IsChanged() {
+        public override bool IsChanged() {
             return Net2Host != m_settings.M() || m_port.Text != m_settings.N().ToString() || m_selfSigned.Checked != m_settings.m()
                 || m_operator.Text != m_settings.O() || m_password.Text != m_settings.o();
         }
 
-        public void WriteSettings() {
+        public override void WriteSettings() {
             int port;
             m_settings.A(ConfigSourceBase.Net2Host, Net2Host);
             m_settings.A(ConfigSourceBase.Net2Port, int.TryParse(m_port.Text, out port) ? port : m_settings.N());

@@ -5,20 +5,15 @@ namespace Net2MgrBase.Controller {
     using System.Windows.Forms;
     using CertificateTools;
     using Net2MgrBase.Resources;
-    using Net2MgrBase.UI;
 
     // Page of the service: its state, start and stop through the Windows service controller; elsewhere it says there is none.
-    public class ServiceHandlingCtrl<TSettings> : I_Controller where TSettings : ConfigSourceBase {
-        private readonly TSettings m_settings;
-        private readonly PagePanel m_panel;
+    public class ServiceHandlingCtrl<TSettings> : PageCtrl<TSettings> where TSettings : ConfigSourceBase {
         private readonly Label m_state;
         private readonly Button m_start, m_stop;
         private readonly LinkLabel m_webApp;
         private readonly PictureBox m_webAppImage;
 
-        public ServiceHandlingCtrl(Form baseForm, TSettings settings, ToolTip tooltip, bool showWebApp) {
-            m_settings = settings;
-            m_panel = new PagePanel(baseForm, Generic_lang.serviceTitle);
+        public ServiceHandlingCtrl(Form baseForm, TSettings settings, ToolTip tooltip, bool showWebApp) : base(baseForm, settings, Generic_lang.serviceTitle) {
             m_panel.AddRow(Generic_lang.serviceName, new Label { Text = settings.A(), AutoSize = true });
             m_state = m_panel.AddRow(Generic_lang.serviceState, new Label { Name = "lblState", Size = new Size(340, 60) }, 60);
             m_start = m_panel.AddRow(null, new Button { Name = "btnStart", Text = Generic_lang.start, Width = 120 });
@@ -29,8 +24,6 @@ namespace Net2MgrBase.Controller {
             m_stop.Click += (s, e) => StartStop(false);
             m_webApp.LinkClicked += (s, e) => System.Diagnostics.Process.Start(m_webApp.Text);
         }
-
-        public bool MustBeConcealed { get; set; }
 
         public string WebAppURL {
             set { m_webApp.Text = value ?? ""; }
@@ -52,28 +45,8 @@ namespace Net2MgrBase.Controller {
             }
         }
 
-        public void Init() {
+        protected override void Refresh() {
             ShowState();
-        }
-
-        public void Activate() {
-            ShowState();
-            m_panel.Visible = true;
-        }
-
-        public void DeActivate() {
-            m_panel.Visible = false;
-        }
-
-        public bool IsValid() {
-            return true;
-        }
-
-        public bool IsChanged() {
-            return false;
-        }
-
-        public void WriteSettings() {
         }
 
         private void ShowState() {

@@ -7,6 +7,9 @@ using log4net;
 using B;
 using a;
 using StringTables;
+using DatabaseClient = AcuClient.AcuManager;
+using RowValues = AcuClient.RowValueReader;
+using ZallerenCard = Net2Base.DAO.PaxtonCard;
 
 namespace AdSync {
     public class UserCardLoader {
@@ -25,14 +28,14 @@ namespace AdSync {
         ///<param name="wiegandHexRetained">true to create wiegand cards which include the first 8 HEX digits of the card</param>
         public Dictionary<int, List<ZallerenCard>> GetCardsByNumber(bool wiegandHexRetained, bool includeVirtualCards) {
             Dictionary<int, List<ZallerenCard>> dictUsercards=new Dictionary<int, List<ZallerenCard>>();
-            string sql = StringCache.Bp() + String.Format(StringCache.BQ(), (int)CardType.CarRegId) + StringCache.Bq();
+            string sql = StringCache.Bp() + String.Format(StringCache.BQ(), (int)CardType.LicensePlate) + StringCache.Bq();
             if (includeVirtualCards) {
                 sql += StringCache.BR();
             }
             sql += StringCache.Br();
-            DataSet dsResult = database.b<QueryProvideUserCards>(sql);
+            DataSet dsResult = database.QueryDb<QueryProvideUserCards>(sql);
             if(dsResult==null || dsResult.Tables.Count<1){
-                throw new SyncException(String.Format(StringCache.BS(),database.m()));                
+                throw new SyncException(String.Format(StringCache.BS(),database.BuildErrorMessage()));                
             }
             int nCardholderId = -99999;
             List<ZallerenCard> lCurrentCardlist=null;
@@ -40,16 +43,16 @@ namespace AdSync {
             int countCards=0;
             int countEmptyCards=0;
             foreach (DataRow row in dsResult.Tables[0].Rows) {
-                int holderId = RowValues.A(row, 2, -1);
+                int holderId = RowValues.GetInt(row, 2, -1);
                 if (holderId > 0) {
-                    string currentCardNumber = RowValues.A(row, 0, StringCache.M());
+                    string currentCardNumber = RowValues.GetString(row, 0, StringCache.M());
                     if (!String.IsNullOrWhiteSpace(currentCardNumber)) {
                         countCards++;
                         currentCard = new ZallerenCard(); 
                         currentCard.CardNumber = currentCardNumber;
-                        currentCard.CardType = (CardType)RowValues.A(row,1, 0);
-                        if (wiegandHexRetained && currentCard.CardType!=CardType.VirtualCard) {
-                            currentCard.CardNumber = Bo.A(currentCard.CardNumber, DatabaseClient.Ex);
+                        currentCard.CardType = (CardType)RowValues.GetInt(row,1, 0);
+                        if (wiegandHexRetained && currentCard.CardType!=CardType.TelephoneNumber) {
+                            currentCard.CardNumber = CardNumberFormatter.Normalize(currentCard.CardNumber, CardNumberFormatter.PaxtonDigits);
                         }
                     } else {
                         countEmptyCards++;
@@ -77,15 +80,15 @@ namespace AdSync {
         public Dictionary<int, List<ZallerenCard>> GetLicensePlateCards() {
             Dictionary<int, List<ZallerenCard>> dictUsercards=new Dictionary<int, List<ZallerenCard>>();
             string sql = StringCache.BT();
-            DataSet dsResult = database.b<QueryProvideUserLicensePlates>(sql);
+            DataSet dsResult = database.QueryDb<QueryProvideUserLicensePlates>(sql);
             if(dsResult==null || dsResult.Tables.Count<1){
-                throw new SyncException(String.Format(StringCache.Bt(), database.m()));                
+                throw new SyncException(String.Format(StringCache.Bt(), database.BuildErrorMessage()));                
             }
             foreach (DataRow row in dsResult.Tables[0].Rows) {
                 ZallerenCard currentCard = new ZallerenCard();
-                int holderId = RowValues.A(row, 0, -1);
-                currentCard.CardNumber = RowValues.A(row, 1, StringCache.M());
-                currentCard.CardType = CardType.CarRegId;
+                int holderId = RowValues.GetInt(row, 0, -1);
+                currentCard.CardNumber = RowValues.GetString(row, 1, StringCache.M());
+                currentCard.CardType = CardType.LicensePlate;
                 if (!dictUsercards.ContainsKey(holderId)) {
                     dictUsercards.Add(holderId, new List<ZallerenCard>());
                 }

@@ -13,6 +13,7 @@ using AL_MergeHandling.DAOs;
 using B;
 using a;
 using StringTables;
+using DatabaseClient = AcuClient.AcuManager;
 
 namespace AdSync {
     public class ADDirectoryConnector {
@@ -118,7 +119,7 @@ namespace AdSync {
                 string ldapBase = StringCache.BX() +
                                   ldapPath.GetDomainComponent();
                 Dictionary<string, ADClient.ADDataType> adPropsToGet = new Dictionary<string, ADClient.ADDataType>();
-                adPropsToGet.Add(StringCache.Bx(), ADClient.ADDataType.INT);
+                adPropsToGet.Add(StringCache.Bx(), ADClient.ADDataType.INTEGER);
                 List<string> lToBeFixed = new List<string>();
                 lToBeFixed.AddRange(dictADFields.Keys);
                 foreach (string adFieldNameToGetSizeOf in lToBeFixed) {
@@ -178,7 +179,7 @@ namespace AdSync {
                 bool queryAborted = false;
                 List<ADUserInfo> adUsers = new List<ADUserInfo>();
                 inactiveCount = 0;
-                adClient.Query<ADUserInfo>(adUsers, objectFilter, new ObjectValidator<ADUserInfo>(AcceptUser), nMaxAttempts, PollDelayCalculator.A(nDelay), ref queryAborted, searchBase);
+                adClient.Query<ADUserInfo>(adUsers, objectFilter, new ObjectValidator<ADUserInfo>(AcceptUser), nMaxAttempts, PollDelayCalculator.A(nDelay), out queryAborted, searchBase);
                 if (queryAborted) {
                     Log.Warn(StringCache.bb());
                     return null;
@@ -404,8 +405,8 @@ namespace AdSync {
         
         public Net2UserInfoEx MapToNet2User(ADUserInfo adUser) {
             Net2UserInfoEx newNet2UserInfo = CreateNet2UserInfo();
-            newNet2UserInfo.ActivationDate = adUser.ActivateDate == null || adUser.ActivateDate < DatabaseClient.g() ? DatabaseClient.g() : adUser.ActivateDate;
-            newNet2UserInfo.ExpiryDate = adUser.ExpiryDate == null ? DatabaseClient.G() : adUser.ExpiryDate;
+            newNet2UserInfo.ActivationDate = adUser.ActivateDate == null || adUser.ActivateDate < DatabaseClient.GetFirstDate ? DatabaseClient.GetFirstDate : adUser.ActivateDate;
+            newNet2UserInfo.ExpiryDate = adUser.ExpiryDate == null ? DatabaseClient.GetFirstDate : adUser.ExpiryDate;
             newNet2UserInfo.Active = adUser.Active;
             newNet2UserInfo.ADSyncValue =adUser.sAMAccountName;
             newNet2UserInfo.IsSynced = true;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Net2Base.DAO;
 using AL_MergeHandling.DAOs;
+using CardNumberConverter = App.Admin.CodeConverter;
 
 namespace Net2ADSyncServer.DAO
 {
@@ -318,7 +319,7 @@ namespace Net2ADSyncServer.DAO
                 callerID = callerIDInt.ToString();
 
                 // Create a card
-                PaxtonCard card = new PaxtonCard(callerID, CardType.CallerID);
+                PaxtonCard card = new PaxtonCard(callerID, CardType.TelephoneNumber);
                 
                 // Add card
                 this.AddCard(card);
@@ -379,22 +380,22 @@ namespace Net2ADSyncServer.DAO
                 // It is hex
                 if (this.m_hasSwappedBytes)
                 {
-                    newCardNr = (CardNumberConverter.HexSwapInputToDecOutput(cardNr)).ToString();
+                    newCardNr = (CardNumberConverter.ParseHexCodeExtended(cardNr)).ToString();
                 }
                 else
                 {
-                    newCardNr = (CardNumberConverter.HexInputToDecOutput(cardNr)).ToString();
+                    newCardNr = (CardNumberConverter.ParseHexCode(cardNr)).ToString();
                 }
                             
             } else {
                 // It is Dec
                 if (this.m_hasSwappedBytes)
                 {
-                    newCardNr = (CardNumberConverter.DecSwapInputToDecOutput(cardNr)).ToString();
+                    newCardNr = (CardNumberConverter.ParseDecimalCodeExtended(cardNr)).ToString();
                 }
                 else
                 {
-                    newCardNr = (CardNumberConverter.DecInputToDecOutput(cardNr)).ToString();
+                    newCardNr = (CardNumberConverter.ParseDecimalCode(cardNr)).ToString();
                 }
             }
 
@@ -429,9 +430,9 @@ namespace Net2ADSyncServer.DAO
             if (this.m_hasSwappedBytes)
             {
                 // It is decimal and has swapped bytes
-                if (CardNumberConverter.DecSwapCheckRange(cardNr))
+                if (CardNumberConverter.IsValidDecimalCode(cardNr))
                 {
-                    returnStr = (CardNumberConverter.DecSwapInputToDecOutput(cardNr)).ToString();
+                    returnStr = (CardNumberConverter.ParseDecimalCodeExtended(cardNr)).ToString();
                 }
                 else
                 {
@@ -442,14 +443,14 @@ namespace Net2ADSyncServer.DAO
             else
             {
                 // It is decimal with not swapped bytes
-                if (CardNumberConverter.DecCheckRange(cardNr))
+                if (CardNumberConverter.IsValidDecimalCodeWide(cardNr))
                 {
                     if (this.m_syncCardsToAD)
                     {
                         returnStr = cardNr;
                     } else
                     {
-                        returnStr = (CardNumberConverter.DecInputToDecOutput(cardNr)).ToString();
+                        returnStr = (CardNumberConverter.ParseDecimalCode(cardNr)).ToString();
                     }
                 }
                 else
@@ -470,9 +471,9 @@ namespace Net2ADSyncServer.DAO
             if (this.m_hasSwappedBytes)
             {
                 // It is hex and has swapped bytes
-                if (CardNumberConverter.HexSwapCheckRange(cardNr))
+                if (CardNumberConverter.IsValidHexCode(cardNr))
                 {
-                    returnStr = (CardNumberConverter.HexSwapInputToDecOutput(cardNr)).ToString();
+                    returnStr = (CardNumberConverter.ParseHexCodeExtended(cardNr)).ToString();
                 }
                 else
                 {
@@ -483,9 +484,9 @@ namespace Net2ADSyncServer.DAO
             else
             {
                 // It is hex with not swapped bytes
-                if (CardNumberConverter.HexCheckRange(cardNr))
+                if (CardNumberConverter.IsValidHexCodeWide(cardNr))
                 {
-                    returnStr = (CardNumberConverter.HexInputToDecOutput(cardNr)).ToString();
+                    returnStr = (CardNumberConverter.ParseHexCode(cardNr)).ToString();
                 }
                 else
                 {

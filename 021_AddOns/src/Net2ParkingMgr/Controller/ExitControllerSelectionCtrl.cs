@@ -4,26 +4,21 @@ using System.Windows.Forms;
 using a;
 using Net2Base.DAO;
 using Net2MgrBase.Controller;
-using Net2MgrBase.UI;
 using Net2ParkingMgr.Resources;
 using ParkingControls;
 
 namespace Net2ParkingMgr.Controller
 {
     // Page of the readers that lead out of the car park (to the outside world): passing them counts an exit
-    public class ExitControllerSelectionCtrl : I_Controller
+    public class ExitControllerSelectionCtrl : PageCtrl<ParkingConfigSettings>
     {
         public event BoolValueChangeHandler OnValidityChanged;
         public Dictionary<int, DeviceRecord> DevDict;
         public Dictionary<Department, Dictionary<int, DeviceRecord>> DepDevDict;
-        private readonly ParkingConfigSettings m_settings;
-        private readonly PagePanel m_panel;
         private readonly CheckedListBox m_readers;
 
-        public ExitControllerSelectionCtrl(Form baseForm, ParkingConfigSettings settings, ToolTip tooltip)
+        public ExitControllerSelectionCtrl(Form baseForm, ParkingConfigSettings settings, ToolTip tooltip) : base(baseForm, settings, Lang.exitHdr)
         {
-            m_settings = settings;
-            m_panel = new PagePanel(baseForm, Lang.exitHdr);
             m_readers = m_panel.AddRow(Lang.exitReaders, new CheckedListBox { Name = "chkExitReaders", CheckOnClick = true, Width = 340 }, 260);
             tooltip.SetToolTip(m_readers, Lang.ttExitReaders);
             m_readers.ItemCheck += (s, e) =>
@@ -35,10 +30,8 @@ namespace Net2ParkingMgr.Controller
             };
         }
 
-        public bool MustBeConcealed { get; set; }
-
         // Lists the readers that may lead outside (not into a Net2 area of the outside world already) and marks the saved exits
-        public void Init()
+        public override void Init()
         {
             List<int> exits = m_settings.GetExitReaders();
             m_readers.Items.Clear();
@@ -55,15 +48,9 @@ namespace Net2ParkingMgr.Controller
             if (OnValidityChanged != null) OnValidityChanged(this, true);
         }
 
-        public void Activate() { m_panel.Visible = true; }
+        public override bool IsChanged() { return DevDict != null && !Selected().OrderBy(r => r).SequenceEqual(m_settings.GetExitReaders().OrderBy(r => r)); }
 
-        public void DeActivate() { m_panel.Visible = false; }
-
-        public bool IsValid() { return true; }
-
-        public bool IsChanged() { return DevDict != null && !Selected().OrderBy(r => r).SequenceEqual(m_settings.GetExitReaders().OrderBy(r => r)); }
-
-        public void WriteSettings()
+        public override void WriteSettings()
         {
             if (DevDict != null) m_settings.SetExitReaders(Selected());
         }

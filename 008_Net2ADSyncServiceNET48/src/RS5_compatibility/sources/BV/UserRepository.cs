@@ -13,6 +13,9 @@ using B;
 using Net2Base.DAO;
 using System.Globalization;
 using System.Reflection;
+using DatabaseClient = AcuClient.AcuManager;
+using RowValues = AcuClient.RowValueReader;
+using ZallerenCard = Net2Base.DAO.PaxtonCard;
 
 namespace AdSync
 {
@@ -35,26 +38,26 @@ namespace AdSync
 
     public bool IsDatabaseAvailable()
     {
-      return this.database.af();
+      return this.database.IsDuplicatePinAllowed();
     }
 
     public bool IsDeviceValid(int deviceId)
     {
-      return this.database.w(deviceId);
+      return this.database.UserHasTemporaryAccess(deviceId);
     }
 
     public void RequireDeviceExists(int deviceId)
     {
-      if (!this.database.W(deviceId))
+      if (!this.database.RevokeUserTemporaryAccess(deviceId))
       {
-        throw new SyncException(string.Format(StringCache.c(), deviceId, this.database.N()));
+        throw new SyncException(string.Format(StringCache.c(), deviceId, this.database.ServerAddress));
       }
     }
 
     public void LoadQueuedMessages(List<DeviceMessage> messages)
     {
       string command_text = StringCache.D();
-      DataSet data_set = this.database.b<QueryGetQueuedMessagesPerACU>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetQueuedMessagesPerACU>(command_text);
       string[] names = new string[]
           {
                           StringCache.d(),
@@ -78,7 +81,7 @@ namespace AdSync
       try
       {
         string some_sql_formated = string.Format(StringCache.e(), filter);
-        DataSet data_set = this.database.b<QueryGetNet2ADTimeZones>(some_sql_formated);
+        DataSet data_set = this.database.QueryDb<QueryGetNet2ADTimeZones>(some_sql_formated);
         string[] names = new[]
           {
             StringCache.F(),
@@ -149,21 +152,21 @@ namespace AdSync
             UserRepository.log.ErrorFormat(StringCache.I(), user.FullUserString);
             photo = null;
           }
-          this.database.A(user, list, photo);
+          this.database.AddUser(user, list, photo);
         }
       }
       else
       {
-        this.database.A(user, list, null);
+        this.database.AddUser(user, list, null);
       }
-      user.UserId = this.database.z();
+      user.UserId = this.database.LastCreatedUserId();
     }
 
     public void AddCard(int userId, ZallerenCard card)
     {
-      if (!this.database.A(card.CardNumber, (int)card.CardType, userId))
+      if (!this.database.AddCard(card.CardNumber, (int)card.CardType, userId))
       {
-        throw new SyncException(string.Format(StringCache.i(), card.CardNumber, card.CardType, userId, this.database.m()));
+        throw new SyncException(string.Format(StringCache.i(), card.CardNumber, card.CardType, userId, this.database.BuildErrorMessage()));
       }
     }
 
@@ -183,18 +186,18 @@ namespace AdSync
           catch (Exception)
           {
           }
-          flag = this.database.A(user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, null, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, array, photo);
+          flag = this.database.AddUserRecord(user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, null, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, array, photo);
         }
       }
       else
       {
-        flag = this.database.A(user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, array);
+        flag = this.database.AddUserRecord(user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, array);
       }
       if (!flag)
       {
-        throw new SyncException(string.Format(StringCache.J(), user, this.database.m()));
+        throw new SyncException(string.Format(StringCache.J(), user, this.database.BuildErrorMessage()));
       }
-      user.UserId = this.database.z();
+      user.UserId = this.database.LastCreatedUserId();
     }
 
     public void AddUser(Net2UserInfoEx user, bool includePhoto)
@@ -221,7 +224,7 @@ namespace AdSync
               UserRepository.log.WarnFormat(StringCache.j(), user, ex.Message);
             }
           }
-          success = this.database.A(user, newImage, accessRights, isPhotoSame, false);
+          success = this.database.UpdateUser(user, newImage, accessRights, isPhotoSame, false);
         }
         finally
         {
@@ -233,15 +236,15 @@ namespace AdSync
       }
       else
       {
-        success = this.database.A(user, accessRights, false);
+        success = this.database.UpdateUser(user, accessRights, false);
       }
       if (!success)
       {
-        if (this.database.m().Contains(StringCache.K()))
+        if (this.database.BuildErrorMessage().Contains(StringCache.K()))
         {
-          throw new FatalSyncException(StringCache.k() + user + StringCache.L() + this.database.m() + StringCache.l());
+          throw new FatalSyncException(StringCache.k() + user + StringCache.L() + this.database.BuildErrorMessage() + StringCache.l());
         }
-        throw new SyncException(StringCache.k() + user + StringCache.L() + this.database.m() + StringCache.l());
+        throw new SyncException(StringCache.k() + user + StringCache.L() + this.database.BuildErrorMessage() + StringCache.l());
       }
     }
 
@@ -268,7 +271,7 @@ namespace AdSync
               UserRepository.log.WarnFormat(StringCache.j(), user, ex.Message);
             }
           }
-          isSuccessful = this.database.a(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, StringCache.M(), user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields, imageData, photoCorrupt, false);
+          isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, StringCache.M(), user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields, imageData, photoCorrupt, false);
         }
         finally
         {
@@ -280,15 +283,15 @@ namespace AdSync
       }
       else
       {
-        isSuccessful = this.database.a(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields);
+        isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields);
       }
       if (!isSuccessful)
       {
-        if (this.database.m().Contains(StringCache.K()))
+        if (this.database.BuildErrorMessage().Contains(StringCache.K()))
         {
-          throw new FatalSyncException(StringCache.m() + user + StringCache.L() + this.database.m() + StringCache.l());
+          throw new FatalSyncException(StringCache.m() + user + StringCache.L() + this.database.BuildErrorMessage() + StringCache.l());
         }
-        throw new SyncException(StringCache.m() + user + StringCache.L() + this.database.m() + StringCache.l());
+        throw new SyncException(StringCache.m() + user + StringCache.L() + this.database.BuildErrorMessage() + StringCache.l());
       }
     }
 
@@ -296,15 +299,15 @@ namespace AdSync
     {
       Dictionary<string, string> result = new Dictionary<string, string>();
       string command_text = string.Format(StringCache.N(), imageField, licenceField, licencePlate);
-      DataSet data_set = this.database.b<QueryGetUserImageHashes>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetUserImageHashes>(command_text);
       if (data_set == null || data_set.Tables.Count < 1)
       {
-        throw new SyncException(StringCache.n() + this.database.m());
+        throw new SyncException(StringCache.n() + this.database.BuildErrorMessage());
       }
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
-        string value = RowValues.A(dataRow, 0, StringCache.M());
-        string text = RowValues.A(dataRow, 1, StringCache.M());
+        string value = RowValues.GetString(dataRow, 0, StringCache.M());
+        string text = RowValues.GetString(dataRow, 1, StringCache.M());
         if (!string.IsNullOrEmpty(text) && !result.ContainsKey(text))
         {
           result.Add(text, value);
@@ -316,36 +319,36 @@ namespace AdSync
     public int CountUsers()
     {
       string command_text = StringCache.O() + userTableClause;
-      DataSet data_set = this.database.b<QueryGetCount>(command_text);
-      if (!RowValues.A(data_set, false))
+      DataSet data_set = this.database.QueryDb<QueryGetCount>(command_text);
+      if (!RowValues.HasRows(data_set, false))
       {
-        throw new SyncException(StringCache.o() + this.database.m());
+        throw new SyncException(StringCache.o() + this.database.BuildErrorMessage());
       }
-      return RowValues.A(data_set.Tables[0].Rows[0], 0, 0);
+      return RowValues.GetInt(data_set.Tables[0].Rows[0], 0, 0);
     }
 
     public int GetRecordCount()
     {
       string queryGetCountKeyCards = StringCache.P();
-      DataSet qGCKCResultsSet = this.database.b<QueryGetCount>(queryGetCountKeyCards);
-      if (!RowValues.A(qGCKCResultsSet, false))
+      DataSet qGCKCResultsSet = this.database.QueryDb<QueryGetCount>(queryGetCountKeyCards);
+      if (!RowValues.HasRows(qGCKCResultsSet, false))
       {
-        throw new SyncException(StringCache.p() + this.database.m());
+        throw new SyncException(StringCache.p() + this.database.BuildErrorMessage());
       }
-      return RowValues.A(qGCKCResultsSet.Tables[0].Rows[0], 0, 0);
+      return RowValues.GetInt(qGCKCResultsSet.Tables[0].Rows[0], 0, 0);
     }
 
     public string GetUserImageHash(int userId)
     {
       string command_text = string.Format(StringCache.Q(), userId);
-      DataSet data_set = this.database.b<QueryGetUserImageHash>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetUserImageHash>(command_text);
       if (data_set == null || data_set.Tables.Count < 1)
       {
-        throw new SyncException(StringCache.q() + this.database.m());
+        throw new SyncException(StringCache.q() + this.database.BuildErrorMessage());
       }
       if (data_set.Tables[0].Rows.Count > 0)
       {
-        return RowValues.A(data_set.Tables[0].Rows[0], 0, StringCache.M());
+        return RowValues.GetString(data_set.Tables[0].Rows[0], 0, StringCache.M());
       }
       return StringCache.M();
     }
@@ -450,15 +453,15 @@ namespace AdSync
       });
       List<string[]> list2 = list;
       string text = StringCache.ah();
-      DataSet data_set = this.database.b<QueryGetNet2UserFieldTranslations>(text);
-      if (RowValues.A(data_set, false))
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserFieldTranslations>(text);
+      if (RowValues.HasRows(data_set, false))
       {
         foreach (DataRow dataRow in data_set.Tables[0].Rows)
         {
-          int num = RowValues.A(dataRow, 0, 0);
+          int num = RowValues.GetInt(dataRow, 0, 0);
           if (num > 0 && num < 15)
           {
-            list2[num + 4][1] = RowValues.A(dataRow, 1, StringCache.M());
+            list2[num + 4][1] = RowValues.GetString(dataRow, 1, StringCache.M());
           }
         }
       }
@@ -472,58 +475,58 @@ namespace AdSync
 
     public void ValidateDeviceId(int id)
     {
-      if (!this.database.n(id))
+      if (!this.database.PurgeUser(id))
       {
-        throw new SyncException(string.Format(StringCache.aI(), id, this.database.m()));
+        throw new SyncException(string.Format(StringCache.aI(), id, this.database.BuildErrorMessage()));
       }
     }
 
     public void ValidateAreaId(int areaId)
     {
-      if (!this.database.p(areaId))
+      if (!this.database.DeleteTimezone(areaId))
       {
-        throw new SyncException(string.Format(StringCache.ai(), areaId, this.database.m()));
+        throw new SyncException(string.Format(StringCache.ai(), areaId, this.database.BuildErrorMessage()));
       }
     }
 
     public string GetCardNumber(int id)
     {
-      return this.database.f(id);
+      return this.database.GetAccessLevelName(id);
     }
 
     public void ValidateSearchText(string text)
     {
-      if (!this.database.h(text))
+      if (!this.database.DeleteCardOrVehicle(text))
       {
-        throw new SyncException(string.Format(StringCache.aJ(), text, this.database.m()));
+        throw new SyncException(string.Format(StringCache.aJ(), text, this.database.BuildErrorMessage()));
       }
     }
 
-    public void ValidateCardNumber(string cardNumber, int userId, CardType cardType = CardType.Normal)
+    public void ValidateCardNumber(string cardNumber, int userId, CardType cardType = CardType.Unspecified)
     {
-      if (!this.database.A(cardNumber, userId, (int)cardType, true))
+      if (!this.database.UpdateCard(cardNumber, userId, (int)cardType, true))
       {
-        throw new SyncException(string.Format(StringCache.aj(), cardNumber, this.database.m()));
+        throw new SyncException(string.Format(StringCache.aj(), cardNumber, this.database.BuildErrorMessage()));
       }
     }
 
     public void ValidateCardOwner(int userId, string cardNumber)
     {
-      if (!this.database.A(cardNumber, 0, userId))
+      if (!this.database.AddCard(cardNumber, 0, userId))
       {
-        throw new SyncException(string.Format(StringCache.aK(), cardNumber, userId, this.database.m()));
+        throw new SyncException(string.Format(StringCache.aK(), cardNumber, userId, this.database.BuildErrorMessage()));
       }
     }
 
     public int ResolveUserId(string name)
     {
-      if (!this.database.d(name))
+      if (!this.database.AddDepartment(name))
       {
-        throw new SyncException(string.Format(StringCache.ak(), name, this.database.m()));
+        throw new SyncException(string.Format(StringCache.ak(), name, this.database.BuildErrorMessage()));
       }
       try
       {
-        return this.database.E(name);
+        return this.database.GetDepartmentId(name);
       }
       catch (Exception ex)
       {
@@ -571,24 +574,24 @@ namespace AdSync
       {
         string correctedDepartment = departmentName.Replace(StringCache.l(), StringCache.an()).Replace(StringCache.aO(), StringCache.an());
         string command_text = string.Format(StringCache.ao(), correctedDepartment);
-        DataSet data_set = this.database.b<QueryGetDepartmentIds>(command_text);
+        DataSet data_set = this.database.QueryDb<QueryGetDepartmentIds>(command_text);
         if (data_set == null || data_set.Tables.Count < 1)
         {
-          throw new SyncException(StringCache.aP() + this.database.m());
+          throw new SyncException(StringCache.aP() + this.database.BuildErrorMessage());
         }
         foreach (DataRow dataRow in data_set.Tables[0].Rows)
         {
-          if (RowValues.a(dataRow, 1) == departmentName)
+          if (RowValues.GetString(dataRow, 1) == departmentName)
           {
-            return RowValues.A(dataRow, 0, -1);
+            return RowValues.GetInt(dataRow, 0, -1);
           }
         }
         string text = departmentName.Replace('\'', '|').Replace('`', '|');
         foreach (DataRow dataRow2 in data_set.Tables[0].Rows)
         {
-          if (RowValues.a(dataRow2, 1).Replace('\'', '|').Replace('`', '|') == text)
+          if (RowValues.GetString(dataRow2, 1).Replace('\'', '|').Replace('`', '|') == text)
           {
-            return RowValues.A(dataRow2, 0, -1);
+            return RowValues.GetInt(dataRow2, 0, -1);
           }
         }
       }
@@ -599,15 +602,15 @@ namespace AdSync
     {
       Dictionary<string, int> dictionary = new Dictionary<string, int>(StringComparer.InvariantCultureIgnoreCase);
       string command_text = StringCache.ap();
-      DataSet data_set = this.database.b<QueryGetDepartmentIds>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetDepartmentIds>(command_text);
       if (data_set == null || data_set.Tables.Count < 1)
       {
-        throw new SyncException(StringCache.aQ() + this.database.m());
+        throw new SyncException(StringCache.aQ() + this.database.BuildErrorMessage());
       }
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
-        int num = RowValues.A(dataRow, 0, -1);
-        string text = RowValues.A(dataRow, 1, StringCache.M()).Trim();
+        int num = RowValues.GetInt(dataRow, 0, -1);
+        string text = RowValues.GetString(dataRow, 1, StringCache.M()).Trim();
         if (num < 0 || string.IsNullOrEmpty(text))
         {
           throw new SyncException(StringCache.aq());
@@ -624,16 +627,16 @@ namespace AdSync
     {
       List<AccessLevelEntry> list = new List<AccessLevelEntry>();
       string command_text = string.Format(StringCache.aR() + UserRepository.userTableClause + StringCache.ar(), filter);
-      DataSet data_set = this.database.b<QueryGetAccessLevelIds>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetAccessLevelIds>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(StringCache.aS() + this.database.m() + StringCache.@as());
+        throw new SyncException(StringCache.aS() + this.database.BuildErrorMessage() + StringCache.@as());
       }
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
         AccessLevelEntry item = new AccessLevelEntry();
-        item.A(RowValues.A(dataRow, 0, 0));
-        item.A(RowValues.A(dataRow, 1, StringCache.M()));
+        item.A(RowValues.GetInt(dataRow, 0, 0));
+        item.A(RowValues.GetString(dataRow, 1, StringCache.M()));
         list.Add(item);
       }
       return list;
@@ -642,26 +645,26 @@ namespace AdSync
     public int CountAccessLevelMembers(int accessLevelId)
     {
       string command_text = string.Format(StringCache.aT(), accessLevelId);
-      DataSet data_set = this.database.b<QueryGetCount>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetCount>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(StringCache.at() + this.database.m() + StringCache.@as());
+        throw new SyncException(StringCache.at() + this.database.BuildErrorMessage() + StringCache.@as());
       }
-      return RowValues.A(data_set.Tables[0].Rows[0], 0, -1);
+      return RowValues.GetInt(data_set.Tables[0].Rows[0], 0, -1);
     }
 
     public List<string> LoadAccessLevelNames()
     {
       List<string> list2 = new List<string>();
       string command_text = StringCache.aU() + UserRepository.userTableClause + StringCache.au();
-      DataSet data_set = this.database.b<QueryGetAccessLevels>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetAccessLevels>(command_text);
       if (data_set == null || data_set.Tables.Count < 1)
       {
-        throw new SyncException(StringCache.aV() + this.database.m());
+        throw new SyncException(StringCache.aV() + this.database.BuildErrorMessage());
       }
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
-        string text = RowValues.A(dataRow, 0, StringCache.M()).Trim();
+        string text = RowValues.GetString(dataRow, 0, StringCache.M()).Trim();
         if (string.IsNullOrEmpty(text))
         {
           throw new SyncException(StringCache.av());
@@ -673,36 +676,36 @@ namespace AdSync
 
     private Net2UserInfoEx ReadUser(DataRow row)
     {
-      Net2UserInfoEx net2UserInfoEx = new Net2UserInfoEx(RowValues.A(row, 0, -1));
-      net2UserInfoEx.FirstName = RowValues.A(row, 1, StringCache.M());
-      net2UserInfoEx.MiddleName = RowValues.A(row, 2, StringCache.M());
-      net2UserInfoEx.Surname = RowValues.A(row, 3, StringCache.M());
-      net2UserInfoEx.ExpiryDate = new DateTime?(RowValues.A(row, 4, DatabaseClient.G(), false));
-      net2UserInfoEx.ActivationDate = RowValues.A(row, 5, false);
-      net2UserInfoEx.PinCode = RowValues.A(row, 6, (string)null);
-      net2UserInfoEx.AccessLevelName = RowValues.A(row, 7, StringCache.M());
-      net2UserInfoEx.DepartmentId = RowValues.A(row, 8, 0);
-      net2UserInfoEx.DepartmentName = RowValues.A(row, 9, StringCache.M());
-      net2UserInfoEx.Telephone = RowValues.A(row, 10, StringCache.M());
-      net2UserInfoEx.Extension = RowValues.A(row, 11, StringCache.M());
-      net2UserInfoEx.Fax = RowValues.A(row, 12, StringCache.M());
-      net2UserInfoEx.Active = RowValues.a(row, 13, false);
-      net2UserInfoEx.Field1_100 = RowValues.A(row, 14, StringCache.M());
-      net2UserInfoEx.Field2_100 = RowValues.A(row, 15, StringCache.M());
-      net2UserInfoEx.Field3_50 = RowValues.A(row, 16, StringCache.M());
-      net2UserInfoEx.Field4_50 = RowValues.A(row, 17, StringCache.M());
-      net2UserInfoEx.Field5_50 = RowValues.A(row, 18, StringCache.M());
-      net2UserInfoEx.Field6_50 = RowValues.A(row, 19, StringCache.M());
-      net2UserInfoEx.Field7_50 = RowValues.A(row, 20, StringCache.M());
-      net2UserInfoEx.Field8_50 = RowValues.A(row, 21, StringCache.M());
-      net2UserInfoEx.Field9_50 = RowValues.A(row, 22, StringCache.M());
-      net2UserInfoEx.Field10_50 = RowValues.A(row, 23, StringCache.M());
-      net2UserInfoEx.Field11_50 = RowValues.A(row, 24, StringCache.M());
-      net2UserInfoEx.Field12_50 = RowValues.A(row, 25, StringCache.M());
-      net2UserInfoEx.Field13_Memo = RowValues.A(row, 26, StringCache.M());
-      net2UserInfoEx.Field14_50 = RowValues.A(row, 27, StringCache.M());
-      net2UserInfoEx.AntiPassbackUser = RowValues.a(row, 28, false);
-      net2UserInfoEx.AlarmUser = RowValues.a(row, 29, false);
+      Net2UserInfoEx net2UserInfoEx = new Net2UserInfoEx(RowValues.GetInt(row, 0, -1));
+      net2UserInfoEx.FirstName = RowValues.GetString(row, 1, StringCache.M());
+      net2UserInfoEx.MiddleName = RowValues.GetString(row, 2, StringCache.M());
+      net2UserInfoEx.Surname = RowValues.GetString(row, 3, StringCache.M());
+      net2UserInfoEx.ExpiryDate = new DateTime?(RowValues.GetDateTime(row, 4, DatabaseClient.GetFirstDate, false));
+      net2UserInfoEx.ActivationDate = RowValues.GetNullableDateTime(row, 5, false);
+      net2UserInfoEx.PinCode = RowValues.GetString(row, 6, (string)null);
+      net2UserInfoEx.AccessLevelName = RowValues.GetString(row, 7, StringCache.M());
+      net2UserInfoEx.DepartmentId = RowValues.GetInt(row, 8, 0);
+      net2UserInfoEx.DepartmentName = RowValues.GetString(row, 9, StringCache.M());
+      net2UserInfoEx.Telephone = RowValues.GetString(row, 10, StringCache.M());
+      net2UserInfoEx.Extension = RowValues.GetString(row, 11, StringCache.M());
+      net2UserInfoEx.Fax = RowValues.GetString(row, 12, StringCache.M());
+      net2UserInfoEx.Active = RowValues.GetBool(row, 13, false);
+      net2UserInfoEx.Field1_100 = RowValues.GetString(row, 14, StringCache.M());
+      net2UserInfoEx.Field2_100 = RowValues.GetString(row, 15, StringCache.M());
+      net2UserInfoEx.Field3_50 = RowValues.GetString(row, 16, StringCache.M());
+      net2UserInfoEx.Field4_50 = RowValues.GetString(row, 17, StringCache.M());
+      net2UserInfoEx.Field5_50 = RowValues.GetString(row, 18, StringCache.M());
+      net2UserInfoEx.Field6_50 = RowValues.GetString(row, 19, StringCache.M());
+      net2UserInfoEx.Field7_50 = RowValues.GetString(row, 20, StringCache.M());
+      net2UserInfoEx.Field8_50 = RowValues.GetString(row, 21, StringCache.M());
+      net2UserInfoEx.Field9_50 = RowValues.GetString(row, 22, StringCache.M());
+      net2UserInfoEx.Field10_50 = RowValues.GetString(row, 23, StringCache.M());
+      net2UserInfoEx.Field11_50 = RowValues.GetString(row, 24, StringCache.M());
+      net2UserInfoEx.Field12_50 = RowValues.GetString(row, 25, StringCache.M());
+      net2UserInfoEx.Field13_Memo = RowValues.GetString(row, 26, StringCache.M());
+      net2UserInfoEx.Field14_50 = RowValues.GetString(row, 27, StringCache.M());
+      net2UserInfoEx.AntiPassbackUser = RowValues.GetBool(row, 28, false);
+      net2UserInfoEx.AlarmUser = RowValues.GetBool(row, 29, false);
       net2UserInfoEx.AccessLevelId = -1;
       return net2UserInfoEx;
     }
@@ -710,10 +713,10 @@ namespace AdSync
     public Net2UserInfo FindUserByCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.aW(), card.NormalizedCardNumber);
-      DataSet data_set = this.database.b<QueryGetOwner>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(StringCache.aw() + card.NormalizedCardNumber + StringCache.aX() + this.database.m() + StringCache.@as());
+        throw new SyncException(StringCache.aw() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());
       }
       if (data_set.Tables[0].Rows.Count == 0)
       {
@@ -726,10 +729,10 @@ namespace AdSync
     public Net2UserInfo FindUserByRawCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.ax(), card.CardNumber);
-      DataSet data_set = this.database.b<QueryGetOwner>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(StringCache.aY() + card.NormalizedCardNumber + StringCache.aX() + this.database.m() + StringCache.@as());
+        throw new SyncException(StringCache.aY() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());
       }
       if (data_set.Tables[0].Rows.Count == 0)
       {
@@ -742,10 +745,10 @@ namespace AdSync
     public Net2UserInfo GetUserInfo(int userId)
     {
       string command_text = string.Format(StringCache.ay(), userId);
-      DataSet data_set = this.database.b<QueryGetNet2UserInfo>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(string.Format(StringCache.aZ(), userId, this.database.m()));
+        throw new SyncException(string.Format(StringCache.aZ(), userId, this.database.BuildErrorMessage()));
       }
       if (data_set.Tables[0].Rows.Count == 0)
       {
@@ -753,26 +756,26 @@ namespace AdSync
       }
       DataRow row = data_set.Tables[0].Rows[0];
       Net2UserInfoEx net2UserInfoEx1 = this.ReadUser(row);
-      net2UserInfoEx1.AccessLevelId = RowValues.A(row, 30, 0);
+      net2UserInfoEx1.AccessLevelId = RowValues.GetInt(row, 30, 0);
       return net2UserInfoEx1;
     }
 
     private bool HasAccessLevelMembers(int id)
     {
       string command_text = string.Format(StringCache.aT(), id);
-      DataSet data_set = this.database.b<QueryGetCount>(command_text);
-      if (!RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetCount>(command_text);
+      if (!RowValues.HasRows(data_set, true))
       {
-        throw new SyncException(StringCache.az() + this.database.m());
+        throw new SyncException(StringCache.az() + this.database.BuildErrorMessage());
       }
-      return RowValues.A(data_set.Tables[0].Rows[0], 0, -1) > 0;
+      return RowValues.GetInt(data_set.Tables[0].Rows[0], 0, -1) > 0;
     }
 
     public int GetUserSyncState(int id)
     {
       if (!this.HasAccessLevelMembers(id))
       {
-        return (this.database.g(id) ? 1 : 0);
+        return (this.database.DeleteAccessLevel(id) ? 1 : 0);
       }
       return -1;
     }
@@ -788,18 +791,18 @@ namespace AdSync
       }
       command_text = command_text + StringCache.BB() + hashField + StringCache.Bb() + currentHash + StringCache.BC() + keyField + StringCache.Bc() + keyField + StringCache.BD();
 
-      DataSet data_set = this.database.b<QueryGetNet2UserInfo>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
 
       if (data_set == null || data_set.Tables.Count < 1)
       {
-        throw new SyncException(StringCache.Bd() + this.database.m());
+        throw new SyncException(StringCache.Bd() + this.database.BuildErrorMessage());
       }
 
       foreach (DataRow row in data_set.Tables[0].Rows)
       {
-        RowValues.A(row, 0, -1);
+        RowValues.GetInt(row, 0, -1);
         Net2UserInfoEx net2UserInfoEx = this.ReadUser(row);
-        net2UserInfoEx.AccessLevelId = RowValues.A(row, 30, 0);
+        net2UserInfoEx.AccessLevelId = RowValues.GetInt(row, 30, 0);
 
         // get key value
         string key = this.GetPropertyValue(net2UserInfoEx, keyField);
@@ -892,7 +895,7 @@ namespace AdSync
         {
           foreach (ZallerenCard item in cardsByUser[user.UserId])
           {
-            if (item.CardType == CardType.Licence)
+            if (item.CardType == CardType.LicensePlate)
             {
               user.AddLicencePlate(item.CardNumber);
             }
@@ -909,13 +912,13 @@ namespace AdSync
     {
       Dictionary<string, int> result = new Dictionary<string, int>();
       string text = StringCache.BH();
-      DataSet data_set = this.database.b<QueryGetAllUserPincodes>(text);
-      if (RowValues.A(data_set, true))
+      DataSet data_set = this.database.QueryDb<QueryGetAllUserPincodes>(text);
+      if (RowValues.HasRows(data_set, true))
       {
         foreach (DataRow row in data_set.Tables[0].Rows)
         {
-          string text2 = RowValues.a(row, 1);
-          int num = RowValues.A(row, 0, 0);
+          string text2 = RowValues.GetString(row, 1);
+          int num = RowValues.GetInt(row, 0, 0);
           if (!result.ContainsKey(text2))
           {
             result.Add(text2, num);
@@ -928,7 +931,7 @@ namespace AdSync
       }
       else
       {
-        UserRepository.log.WarnFormat(StringCache.BI(), this.database.m());
+        UserRepository.log.WarnFormat(StringCache.BI(), this.database.BuildErrorMessage());
       }
       return result;
     }
@@ -954,28 +957,28 @@ namespace AdSync
 
     public string GetConnectionString()
     {
-      return this.database.N();
+      return this.database.ServerAddress;
     }
 
     public string GetFirstDepartmentName()
     {
       string command_text = StringCache.Bi();
-      DataSet data_set = this.database.b<QueryGetDepartments>(command_text);
-      if (!RowValues.A(data_set, false))
+      DataSet data_set = this.database.QueryDb<QueryGetDepartments>(command_text);
+      if (!RowValues.HasRows(data_set, false))
       {
-        throw new SyncException(StringCache.BJ() + this.database.m());
+        throw new SyncException(StringCache.BJ() + this.database.BuildErrorMessage());
       }
-      return RowValues.A(data_set.Tables[0].Rows[0], 0, StringCache.M());
+      return RowValues.GetString(data_set.Tables[0].Rows[0], 0, StringCache.M());
     }
 
     public int CountDepartments()
     {
       string command_text = StringCache.Bj();
-      DataSet data_set = this.database.b<QueryGetCount>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetCount>(command_text);
       int result;
-      if (RowValues.A(data_set, false))
+      if (RowValues.HasRows(data_set, false))
       {
-        result = RowValues.A(data_set.Tables[0].Rows[0], 0, -1);
+        result = RowValues.GetInt(data_set.Tables[0].Rows[0], 0, -1);
       }
       else
       {

@@ -12,6 +12,7 @@ using Net2Base.DAO;
 using Net2SrvBase;
 using StringTables;
 using a;
+using ControllerEventDelegate = App.Admin.CompletionCallback;
 
 namespace AdSync
 {
@@ -488,7 +489,7 @@ namespace AdSync
 		protected override void CustomStart()
 		{
 			m_log.Debug(StringCache.GetString297());
-			if (m_net2XS.AreSettingsInitialized())
+			if (m_net2XS.IsConnected)
 			{
 				m_log.Debug(StringCache.GetString298());
 				if (!m_settings.AreSettingsValid())
@@ -496,7 +497,7 @@ namespace AdSync
 					throw new Exception(StringCache.GetString299());
 				}
 				m_userRepository = new UserRepository(m_net2XS);
-				m_net2XS.RegisterControllerEvent(new ControllerEventDelegate(StopLastExceptionTryTimer));
+				m_net2XS.RegisterReconnectedListener(new ControllerEventDelegate(StopLastExceptionTryTimer));
 
 				LoggingContext context = new LoggingContext(m_net2XS);
 				LoggingContext.SourceName = StringCache.GetString300();
@@ -540,7 +541,7 @@ namespace AdSync
 				}
 
 				m_expiryChecker = new LicenceExpiryChecker(m_net2XS, m_settings.ReadTimeoutSetting());
-				m_siteCode = m_net2XS.GetSiteCode();
+				m_siteCode = m_net2XS.GetCardFormat();
 				Start(!m_useFixedTimes && m_expiryChecker.IsSyncDue(m_expiryChecker.GetLastSyncTime(), DateTime.Now));
 				AppLog.Initialize(5);
 				m_firstDepartmentName = m_userRepository.GetFirstDepartmentName();
@@ -586,7 +587,7 @@ namespace AdSync
 				{
 					m_log.Info(StringCache.GetString306());
 				}
-				else if (m_net2XS.AreSettingsInitialized())
+				else if (m_net2XS.IsConnected)
 				{
 					if (useMinWaitTime)
 					{
@@ -635,7 +636,7 @@ namespace AdSync
 		private void Run(object o)
 		{
 			m_log.DebugFormat(StringCache.GetString312(), m_useFixedTimes ? StringCache.GetString314() : StringCache.GetString313());
-			if (m_net2XS.AreSettingsInitialized() && !m_waitingOnLastExceptionTry)
+			if (m_net2XS.IsConnected && !m_waitingOnLastExceptionTry)
 			{
 				bool switchedServer = SyncUsers();
 				m_log.Debug(StringCache.GetString315());
@@ -998,15 +999,15 @@ namespace AdSync
 				m_cntSyncRunErrors++;
 				if (ex is COMException)
 				{
-					string curServer = m_adConnector.CurrentServer();
+					string curServer = m_adConnector.CurrentServer;
 					if (m_adConnector.SwitchToNextServer())
 					{
-						ErrorReporter.ReportWarning(StringCache.GetString354() + curServer + StringCache.GetString355() + ex.Message + StringCache.GetString356() + m_adConnector.CurrentServer() + StringCache.GetString357());
+						ErrorReporter.ReportWarning(StringCache.GetString354() + curServer + StringCache.GetString355() + ex.Message + StringCache.GetString356() + m_adConnector.CurrentServer + StringCache.GetString357());
 						switchedServer = true;
 					}
 					else
 					{
-						ErrorReporter.ReportError(StringCache.GetString354() + m_adConnector.CurrentServer() + StringCache.GetString355() + ex.Message + StringCache.GetString357());
+						ErrorReporter.ReportError(StringCache.GetString354() + m_adConnector.CurrentServer + StringCache.GetString355() + ex.Message + StringCache.GetString357());
 					}
 				}
 				else

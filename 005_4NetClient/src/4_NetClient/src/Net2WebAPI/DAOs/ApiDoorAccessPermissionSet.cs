@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using ApiIndividualPermission = Net2WebAPI.DAOs.ApiAccessLevelDetail;
 
 namespace Net2WebAPI.DAOs
 {

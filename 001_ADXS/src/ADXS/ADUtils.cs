@@ -1,0 +1,161 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace ADXS
+{
+    public static class ADUtils
+    {
+        private static readonly string[] TrueStrings = { "true", "1", "yes", "y", "on" };
+        private static readonly string[] FalseStrings = { "false", "0", "no", "n", "off" };
+
+        /// <summary>
+        /// A directory date: a DateTime, a GeneralizedTime string ("20240101120000.0Z"), or a FILETIME (large integer, as COM object,
+        /// number or string); 0 and Int64.MaxValue (never) give null.
+        /// </summary>
+        public static DateTime? GetDateTime(object value, Type type)
+        {
+            if (value is DateTime)
+            {
+                return (DateTime)value;
+            }
+            long fileTime;
+            if (value is ActiveDs.IADsLargeInteger)
+            {
+                ActiveDs.IADsLargeInteger li = (ActiveDs.IADsLargeInteger)value;
+                fileTime = ((long)li.HighPart << 32) | (uint)li.LowPart;
+            }
+            else if (type == typeof(string) && ((string)value).EndsWith("Z"))
+            {
+                return DateTime.ParseExact(((string)value).Split('.', 'Z')[0], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal);
+            }
+            else
+            {
+                fileTime = Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            }
+            if (fileTime <= 0 || fileTime == long.MaxValue)
+            {
+                return null;
+            }
+            return DateTime.FromFileTimeUtc(fileTime);
+        }
+
+        public static bool StringToBool(object value)
+        {
+            return StringToBool(value as string);
+        }
+
+        public static bool StringToBool(string value)
+        {
+            return value != null && TrueStrings.Contains(value.Trim().ToLowerInvariant());
+        }
+
+        public static bool IsValidBoolString(object value)
+        {
+            return IsValidBoolString(value as string);
+        }
+
+        public static bool IsValidBoolString(string value)
+        {
+            return value != null && (TrueStrings.Contains(value.Trim().ToLowerInvariant()) || FalseStrings.Contains(value.Trim().ToLowerInvariant()));
+        }
+
+        /// <summary>LDAP boolean syntax.</summary>
+        public static string BoolToString(bool value)
+        {
+            return value ? "TRUE" : "FALSE";
+        }
+
+        public static string ByteArrayToHexString(byte[] bytes)
+        {
+            StringBuilder sb = new StringBuilder(bytes.Length * 2);
+            foreach (byte b in bytes)
+            {
+                sb.Append(b.ToString("X2"));
+            }
+            return sb.ToString();
+        }
+
+        public static byte[] HexStringToByteArray(string hex)
+        {
+            byte[] bytes = new byte[hex.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+            }
+            return bytes;
+        }
+    }
+
+    /// <summary>Valid values for the AD query settings.</summary>
+    public static class ADClientHelper
+    {
+        public const int DEFAULT_AD_SYNC_TIME_OUT = 10 * 60 * 1000;
+        public const short MAXIMUM_AD_SYNC_THREADS = 64;
+
+        /// <param name="timeout">milliseconds</param>
+        public static int GetValidADSyncTimeOutOrDefault(int? timeout)
+        {
+            return timeout == null || timeout <= 0 ? DEFAULT_AD_SYNC_TIME_OUT : timeout.Value;
+        }
+
+        public static short GetValidMaximumADSyncThreads(short maximumADSyncThreads)
+        {
+            return Math.Max((short)1, Math.Min(maximumADSyncThreads, MAXIMUM_AD_SYNC_THREADS));
+        }
+    }
+
+    public partial class ADClient
+    {
+        private static readonly bool s_onMono = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
+        /// The entry of a search result. Mono's entries from SearchResult.GetDirectoryEntry share the search's connection and
+        /// close it when disposed, so there each result gets an entry of its own.
+        /// </summary>
+        private System.DirectoryServices.DirectoryEntry GetResultEntry(System.DirectoryServices.SearchResult searchResult)
+        {
+            if (!s_onMono)
+            {
+                return searchResult.GetDirectoryEntry();
+            }
+            return string.IsNullOrEmpty(m_UserName) ? new System.DirectoryServices.DirectoryEntry(searchResult.Path)
+                : new System.DirectoryServices.DirectoryEntry(searchResult.Path, m_UserName, m_Password, SecureConnection ? System.DirectoryServices.AuthenticationTypes.Encryption : System.DirectoryServices.AuthenticationTypes.Secure);
+        }
+
+        /// <summary>
+        /// Escapes the characters that have a meaning in an LDAP search filter (RFC 4515); the asterisk too when escapeWildcard is set.
+        /// </summary>
+        public static string EscapeIllegalSearchFilterCharacters(string value, bool escapeWildcard)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '\\': sb.Append("\\5c"); break;
+                    case '(': sb.Append("\\28"); break;
+                    case ')': sb.Append("\\29"); break;
+                    case '\0': sb.Append("\\00"); break;
+                    case '*': sb.Append(escapeWildcard ? "\\2a" : "*"); break;
+                    default: sb.Append(c); break;
+                }
+            }
+            return sb.ToString();
+        }
+    }
+}
+
+namespace ActiveDs
+{
+    /// <summary>The COM interface of AD's large-integer values (Active DS Type Library; Windows only).</summary>
+    [ComImport, Guid("9068270b-0939-11d1-8be1-00c04fd8d503"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IADsLargeInteger
+    {
+        int HighPart { get; set; }
+
+        int LowPart { get; set; }
+    }
+}
