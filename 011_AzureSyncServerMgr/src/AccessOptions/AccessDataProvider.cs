@@ -3,6 +3,9 @@ using System.Data;
 using A;
 using a;
 using B;
+using DataServiceBase = AcuClient.AcuManager;
+using DataRowReader = AcuClient.RowValueReader;
+using LookupException = CertificateTools.DatabaseException;
 using UiAssets;
 using Net2Base.DAO;
 using Net2AzureSyncServerMgr.DAOs;
@@ -14,9 +17,9 @@ namespace AccessOptions
         public List<ZallerenCardType> GetZallerenCardTypes(bool excludeStarterCard = false)
         {
             List<ZallerenCardType> cardTypes = new List<ZallerenCardType>();
-            foreach(KeyValuePair<CardType, string> entry in DataServiceBase.h())
+            foreach(KeyValuePair<CardType, string> entry in DataServiceBase.GetCardTypeNames)
             {
-                if(excludeStarterCard && entry.Key == CardType.PrecardedCardColossusStarterCardNotation)
+                if(excludeStarterCard && entry.Key == CardType.Unspecified)
                 {
                     continue;
                 }
@@ -29,14 +32,14 @@ namespace AccessOptions
         {
             List<string> names = new List<string>();
             string query = UiStrings.EN();
-            DataSet dataSet = base.b<QueryGetAllAccessLevelNames>(query);
-            if (!DataRowReader.A(dataSet, false))
+            DataSet dataSet = base.QueryDb<QueryGetAllAccessLevelNames>(query);
+            if (!DataRowReader.HasRows(dataSet, false))
             {
                 throw new LookupException(string.Format(UiStrings.En()));
             }
             foreach(DataRow row in dataSet.Tables[0].Rows)
             {
-                names.Add(DataRowReader.a(row, 0));
+                names.Add(DataRowReader.GetString(row, 0));
             }
             return names;
         }
@@ -45,18 +48,18 @@ namespace AccessOptions
         {
             List<SyncTimezone> timezones = new List<SyncTimezone>();
             string query = UiStrings.EO();
-            DataSet dataSet = base.b<QueryGetAllTimezones>(query);
-            if (!DataRowReader.A(dataSet, false))
+            DataSet dataSet = base.QueryDb<QueryGetAllTimezones>(query);
+            if (!DataRowReader.HasRows(dataSet, false))
             {
                 throw new LookupException(UiStrings.Eo()
-                                 + m());
+                                 + BuildErrorMessage());
             }
             foreach(DataRow row in dataSet.Tables[0].Rows)
             {
-                int id = DataRowReader.A(row, 0, 0);
+                int id = DataRowReader.GetInt(row, 0, 0);
                 if (id != 0)
                 {
-                    string name = DataRowReader.A(row, 1, UiStrings.af()).Trim();
+                    string name = DataRowReader.GetString(row, 1, UiStrings.af()).Trim();
                     timezones.Add(new SyncTimezone(id, name));
                 }
             }
@@ -65,18 +68,18 @@ namespace AccessOptions
 
         public List<string> GetSortedCardTypeNames()
         {
-            DataSet dataSet = Y();
-            if (!DataRowReader.A(dataSet, true))
+            DataSet dataSet = GetDepartments();
+            if (!DataRowReader.HasRows(dataSet, true))
             {
                 throw new LookupException(UiStrings.EP()
-                                 + m());
+                                 + BuildErrorMessage());
             }
             List<string> names = new List<string>();
             foreach(DataRow row in dataSet.Tables[0].Rows)
             {
-                if (DataRowReader.A(row, 0, 0) != 0)
+                if (DataRowReader.GetInt(row, 0, 0) != 0)
                 {
-                    string name = DataRowReader.A(row, 1, UiStrings.af()).Trim();
+                    string name = DataRowReader.GetString(row, 1, UiStrings.af()).Trim();
                     if (string.IsNullOrEmpty(name))
                     {
                         throw new LookupException(UiStrings.Ep());

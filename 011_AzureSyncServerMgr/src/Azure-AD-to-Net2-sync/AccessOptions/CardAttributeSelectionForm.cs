@@ -496,7 +496,7 @@ namespace AccessOptions
 
         private void FillApplicationCombo() {
             combo_Application.Items.Clear();
-            AzureADXS.AzureDAOs.AzureApplicationIdAndName notUsed = new AzureADXS.AzureDAOs.AzureApplicationIdAndName(Net2AzureSyncServerMgr.Resources.Generic_lang.notUsed, Net2AzureSyncServerMgr.Resources.Generic_lang.notUsedSquared);
+            AzureADXS.AzureDAOs.AzureApplicationIdAndName notUsed = new AzureADXS.AzureDAOs.AzureApplicationIdAndName { displayName = Net2AzureSyncServerMgr.Resources.Generic_lang.notUsed, id = Net2AzureSyncServerMgr.Resources.Generic_lang.notUsedSquared };
             combo_Application.Items.Add(notUsed);
             combo_Application.Items.AddRange(Applications.ToArray());
             combo_Application.SelectedIndex = 0;
@@ -1505,6 +1505,7 @@ namespace AccessOptions
             combo_Application.Location = new Point(6, 46);
             combo_Application.Margin = new Padding(4);
             combo_Application.Name = UiStrings.Bc();
+            combo_Application.DisplayMember = "displayName";
             combo_Application.Size = new Size(288, 27);
             combo_Application.TabIndex = 62;
             combo_Application.SelectedIndexChanged += new EventHandler(combo_Application_SelectedIndexChanged);

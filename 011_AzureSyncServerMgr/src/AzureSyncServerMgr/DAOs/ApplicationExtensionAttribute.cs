@@ -60,7 +60,7 @@ namespace Net2AzureSyncServerMgr.DAOs
             ApplicationExtensionAttribute newAttr = new ApplicationExtensionAttribute(FullAttributeName, ID, null);
             if (ApplicationNameIdAndName != null)
             {
-                newAttr.ApplicationNameIdAndName = ApplicationNameIdAndName.Clone();
+                newAttr.ApplicationNameIdAndName = new AzureApplicationIdAndName { id = ApplicationNameIdAndName.id, displayName = ApplicationNameIdAndName.displayName };
             }
 
             return newAttr;

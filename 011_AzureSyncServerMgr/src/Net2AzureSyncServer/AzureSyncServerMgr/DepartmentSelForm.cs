@@ -7,13 +7,14 @@ using System.Windows.Forms;
 using AzureADXS.AzureDAOs;
 using Net2AzureSyncServerMgr.Resources;
 using AzureSyncGui;
+using DepartmentSourceType = AccessService.SyncState;
 
 namespace AccessOptions
 {
 
     public class DepartmentSelectionForm : Form
     {
-        private DepartmentSourceType _selectedDepartmentSourceType = DepartmentSourceType.AccessLevelName;
+        private DepartmentSourceType _selectedDepartmentSourceType = DepartmentSourceType.Running;
         private AttrPropertyExtension _selDepAttribute = null;
         private bool _formIsReady = false;
         private List<ApplicationExtensionAttribute> _departmentAppExtAttributes = null;
@@ -129,16 +130,16 @@ namespace AccessOptions
             bool alreadyChecked = false;
             switch (sourceType)
             {
-                case DepartmentSourceType.None:
-                case DepartmentSourceType.AccessLevelName:
+                case DepartmentSourceType.Idle:
+                case DepartmentSourceType.Running:
                     alreadyChecked = rbtnUseAccessLevel.Checked;
                     rbtnUseAccessLevel.Checked = true;
                     break;
-                case DepartmentSourceType.FixedDepartment:
+                case DepartmentSourceType.Completed:
                     alreadyChecked = rbtnUseFixedDeprtName.Checked;
                     rbtnUseFixedDeprtName.Checked = true;
                     break;
-                case DepartmentSourceType.AttributeDepartment:
+                case DepartmentSourceType.Faulted:
                     alreadyChecked = rbtnUseAzureUserAttribute.Checked;
                     rbtnUseAzureUserAttribute.Checked = true;
                     break;
@@ -157,17 +158,17 @@ namespace AccessOptions
                 gbxAzureAttributes.Enabled = false;
                 switch (_selectedDepartmentSourceType)
                 {
-                    case DepartmentSourceType.None:
-                    case DepartmentSourceType.AccessLevelName:
+                    case DepartmentSourceType.Idle:
+                    case DepartmentSourceType.Running:
                         SelectDepartmentAttributeInGui(null);
                         btnOK.Enabled = true;
                         break;
-                    case DepartmentSourceType.FixedDepartment:
+                    case DepartmentSourceType.Completed:
                         gbxDepartmentName.Enabled = true;
                         SelectDepartmentAttributeInGui(null);
                         btnOK.Enabled = cbxFixedDepartmentName.SelectedIndex > 0;
                         break;
-                    case DepartmentSourceType.AttributeDepartment:
+                    case DepartmentSourceType.Faulted:
                         gbxAzureAttributes.Enabled = true;
                         gbxSelectedDepartmentAttr.Enabled = true;
                         SelectDepartmentAttributeInGui(_selDepAttribute);
@@ -346,7 +347,7 @@ namespace AccessOptions
         private void LoadApplicationIdentifierCb()
         {
             cbxApplication.Items.Clear();
-            AzureApplicationIdAndName notUsedApplication = new AzureApplicationIdAndName(Generic_lang.notUsed, Generic_lang.notUsedSquared);
+            AzureApplicationIdAndName notUsedApplication = new AzureApplicationIdAndName { displayName = Generic_lang.notUsed, id = Generic_lang.notUsedSquared };
             cbxApplication.Items.Add(notUsedApplication);
             cbxApplication.Items.AddRange(_applicationsAndIds.ToArray());
             cbxApplication.SelectedIndex = 0;
@@ -535,15 +536,15 @@ namespace AccessOptions
             {
                 if (sender == rbtnUseFixedDeprtName)
                 {
-                    _selectedDepartmentSourceType = DepartmentSourceType.FixedDepartment;
+                    _selectedDepartmentSourceType = DepartmentSourceType.Completed;
                 }
                 else if (sender == rbtnUseAccessLevel)
                 {
-                    _selectedDepartmentSourceType = DepartmentSourceType.AccessLevelName;
+                    _selectedDepartmentSourceType = DepartmentSourceType.Running;
                 }
                 else if (sender == rbtnUseAzureUserAttribute)
                 {
-                    _selectedDepartmentSourceType = DepartmentSourceType.AttributeDepartment;
+                    _selectedDepartmentSourceType = DepartmentSourceType.Faulted;
                 }
                 EnableAppliButton();
             }
@@ -1161,6 +1162,7 @@ namespace AccessOptions
             this.cbxApplication.Location = new Point(6, 46);
             this.cbxApplication.Margin = new Padding(4);
             this.cbxApplication.Name = "cbxApplication";
+            this.cbxApplication.DisplayMember = "displayName";
             this.cbxApplication.Size = new Size(227, 27);
             this.cbxApplication.TabIndex = 62;
             this.cbxApplication.SelectedIndexChanged += new EventHandler(this.cbxApplication_SelectedIndexChanged);

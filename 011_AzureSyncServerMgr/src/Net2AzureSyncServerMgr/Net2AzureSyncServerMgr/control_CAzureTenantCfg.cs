@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using AzureSyncGui;
+using AzureTenant = AccessService.CatalogEntry;
 
 namespace AccessOptions
 {
@@ -148,10 +149,10 @@ namespace AccessOptions
 				{
 					CaptionBar bar = control as CaptionBar;
 					AzureTenant tenant = new AzureTenant();
-					tenant.ClientId = bar.StoredValue;
-					tenant.ClientSecret = bar.StoredNote;
-					tenant.TenantName = bar.Caption;
-					tenant.Enabled = bar.StoredFlag;
+					tenant.Section = bar.StoredValue;
+					tenant.Code = bar.StoredNote;
+					tenant.Title = bar.Caption;
+					tenant.IsEnabled = bar.StoredFlag;
 					AzureTenant item = tenant;
 					list.Add(item);
 				}
@@ -163,10 +164,10 @@ namespace AccessOptions
 		{
 			foreach (AzureTenant tenant in tenants)
 			{
-				bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, tenant.TenantName, tenant.ClientId, tenant.ClientSecret)) : null;
+				bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, tenant.Title, tenant.Section, tenant.Code)) : null;
 				if (flag != null && flag.GetValueOrDefault())
 				{
-					this.AddConnectionBar(tenant.TenantName, tenant.ClientId, tenant.ClientSecret, tenant.Enabled);
+					this.AddConnectionBar(tenant.Title, tenant.Section, tenant.Code, tenant.IsEnabled);
 				}
 			}
 		}

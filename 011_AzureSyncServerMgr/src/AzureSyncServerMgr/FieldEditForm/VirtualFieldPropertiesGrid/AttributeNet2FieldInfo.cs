@@ -1,5 +1,6 @@
 using System;
 using AzureADXS.AzureDAOs;
+using AttributeInfo = App.Admin.TextItem;
 
 namespace Net2AzureSyncServerMgr.DAOs
 {

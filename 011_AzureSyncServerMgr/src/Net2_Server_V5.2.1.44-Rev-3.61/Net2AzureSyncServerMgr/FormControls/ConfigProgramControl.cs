@@ -232,7 +232,7 @@ namespace AccessOptions
 
         private void TimeEditor_Validate(object sender, EventArgs e)
         {
-            AddTimeRow((sender as TimeEditorDialog).A());
+            SetTimes((sender as TimeEditorDialog).A());
         }
 
         private void txtEXEPath_TextChanged(object sender, EventArgs e)

@@ -36,7 +36,7 @@ namespace Net2AzureSyncServerMgr.Controller
       m_settings = settings;
 
       m_panel = new TimeSettingsControl(tooltip);
-      m_panel.AddChanged(HandleSomeChanged);
+      m_panel.Changed += HandleSomeChanged;
 
       baseForm.Controls.Add(m_panel);
       m_panel.Location = new Point(38, 68);
@@ -52,15 +52,15 @@ namespace Net2AzureSyncServerMgr.Controller
 
     public void Init()
     {
-      m_panel.ThirdPartyEnabled(m_settings.ProgramStartEnabled());
-      m_panel.Executable(m_settings.GetProgramStartName());
-      m_panel.Parameters(m_settings.GetProgramStartParameter());
-      m_panel.UserName(m_settings.GetProgramStartUsername());
-      m_panel.Password(m_settings.GetProgramStartPassword());
-      m_panel.Domain(m_settings.GetProgramStartDomainname());
-      m_panel.UseTimes(m_settings.UseProgramStartTimes());
-      m_panel.Interval(m_settings.GetProgramStartInterval());
-      m_panel.Times(m_settings.GetProgramStartTimes());
+      m_panel.ThirdPartyEnabled = m_settings.ProgramStartEnabled();
+      m_panel.Executable = m_settings.GetProgramStartName();
+      m_panel.Parameters = m_settings.GetProgramStartParameter();
+      m_panel.UserName = m_settings.GetProgramStartUsername();
+      m_panel.Password = m_settings.GetProgramStartPassword();
+      m_panel.Domain = m_settings.GetProgramStartDomainname();
+      m_panel.UseTimes = m_settings.UseProgramStartTimes();
+      m_panel.Interval = m_settings.GetProgramStartInterval();
+      m_panel.Times = m_settings.GetProgramStartTimes();
 
       m_valid = IsValid();
     }
@@ -82,15 +82,15 @@ namespace Net2AzureSyncServerMgr.Controller
     {
       bool isValid = true;
 
-      if (m_panel.ThirdPartyEnabled())
+      if (m_panel.ThirdPartyEnabled)
       {
-        if (!File.Exists(m_panel.Executable()))
+        if (!File.Exists(m_panel.Executable))
         {
           isValid = false;
         }
-        else if (m_panel.UseTimes())
+        else if (m_panel.UseTimes)
         {
-          isValid = m_panel.Times().Count > 0;
+          isValid = m_panel.Times.Count > 0;
         }
       }
 
@@ -101,7 +101,7 @@ namespace Net2AzureSyncServerMgr.Controller
 
     public bool IsChanged()
     {
-      bool isChanged = m_settings.ProgramStartEnabled() != m_panel.ThirdPartyEnabled() || m_settings.GetProgramStartName() != m_panel.Executable() || m_settings.GetProgramStartParameter() != m_panel.Parameters() || m_settings.GetProgramStartUsername() != m_panel.UserName() || m_settings.GetProgramStartPassword() != m_panel.Password() || m_settings.GetProgramStartDomainname() != m_panel.Domain() || m_settings.UseProgramStartTimes() != m_panel.UseTimes() || TimesChanged(m_settings.GetProgramStartTimes(), m_panel.Times()) || m_settings.GetProgramStartInterval() != m_panel.Interval();
+      bool isChanged = m_settings.ProgramStartEnabled() != m_panel.ThirdPartyEnabled || m_settings.GetProgramStartName() != m_panel.Executable || m_settings.GetProgramStartParameter() != m_panel.Parameters || m_settings.GetProgramStartUsername() != m_panel.UserName || m_settings.GetProgramStartPassword() != m_panel.Password || m_settings.GetProgramStartDomainname() != m_panel.Domain || m_settings.UseProgramStartTimes() != m_panel.UseTimes || TimesChanged(m_settings.GetProgramStartTimes(), m_panel.Times) || m_settings.GetProgramStartInterval() != m_panel.Interval;
 
       m_logger.DebugFormat("IsChanged(): {0}.", isChanged);
       return isChanged;
@@ -142,17 +142,17 @@ namespace Net2AzureSyncServerMgr.Controller
 
     public void WriteSettings()
     {
-      m_settings.SetProgramStartEnabled(m_panel.ThirdPartyEnabled());
-      m_settings.SetProgramStartName(m_panel.Executable());
-      m_settings.SetProgramStartParameter(m_panel.Parameters());
-      m_settings.SetProgramStartUsername(m_panel.UserName());
-      m_settings.SetProgramStartPassword(m_panel.Password());
-      m_settings.SetProgramStartDomainname(m_panel.Domain());
-      m_settings.SetUseProgramStartTimes(m_panel.UseTimes());
-      m_settings.SetProgramStartTimes(m_panel.Times());
-      m_settings.SetProgramStartInterval(m_panel.Interval());
+      m_settings.SetProgramStartEnabled(m_panel.ThirdPartyEnabled);
+      m_settings.SetProgramStartName(m_panel.Executable);
+      m_settings.SetProgramStartParameter(m_panel.Parameters);
+      m_settings.SetProgramStartUsername(m_panel.UserName);
+      m_settings.SetProgramStartPassword(m_panel.Password);
+      m_settings.SetProgramStartDomainname(m_panel.Domain);
+      m_settings.SetUseProgramStartTimes(m_panel.UseTimes);
+      m_settings.SetProgramStartTimes(m_panel.Times);
+      m_settings.SetProgramStartInterval(m_panel.Interval);
 
-      if (m_panel.ThirdPartyEnabled())
+      if (m_panel.ThirdPartyEnabled)
       {
         m_logger.DebugFormat("WriteSettings(): third party enabled: {0}, third party executable: {1}, third party parameters: {2}, third party user: {3}, third party password: {4}, third party domain: {5}, third party use times: {6}, third party times: {7}, third party interval: {8}", m_settings.ProgramStartEnabled(), m_settings.GetProgramStartName(), m_settings.GetProgramStartParameter(), m_settings.GetProgramStartUsername(), "<undisclosed>", m_settings.GetProgramStartDomainname(), m_settings.UseProgramStartTimes(), string.Join(",", (from x in m_settings.GetProgramStartTimes() select x.ToHourMinStr())), m_settings.GetProgramStartInterval());
       }

@@ -1,7 +1,10 @@
 using Net2MgrBase.Controller;
 using AzureADXS;
 using Net2Base.Generic;
-using Net2MgrBase.DAO;
+using AttributeInfo = App.Admin.TextItem;
+using AzureTenant = AccessService.CatalogEntry;
+using LicenceKind = CertificateTools.ChannelStatus; // Stopped = the Ultimate edition (individual access levels)
+using LicenceSettings = CertificateTools.ConfigSourceBase;
 using Net2AzureSyncServerMgr.DAOs;
 using System.Collections.Generic;
 using a;
@@ -65,8 +68,8 @@ namespace Net2AzureSyncServerMgr.Controller
     private I_Controller GetAccessLevelTypeSelectionController()
     {
       m_accessLevelTypeSelectionController = new AccessLevelTypeSelectionCtrl(m_mainForm, m_settings, m_tooltip);
-      m_accessLevelTypeSelectionController.MustBeConcealed = !(m_settings.GetNet2LicType() == LicenceKind.Ultimate);
-      m_accessLevelTypeSelectionController.IsUltimate = m_settings.GetNet2LicType() == LicenceKind.Ultimate;
+      m_accessLevelTypeSelectionController.MustBeConcealed = !(m_settings.GetNet2LicType() == LicenceKind.Stopped);
+      m_accessLevelTypeSelectionController.IsUltimate = m_settings.GetNet2LicType() == LicenceKind.Stopped;
       m_accessLevelTypeSelectionController.Init();
       return m_accessLevelTypeSelectionController;
     }
@@ -216,8 +219,8 @@ namespace Net2AzureSyncServerMgr.Controller
     protected override void HandleLicenceTypeChanged(object sender, int licenceTypeAsInt)
     {
       LicenceKind lt = (LicenceKind)licenceTypeAsInt;
-      m_accessLevelTypeSelectionController.IsUltimate = lt == LicenceKind.Ultimate;
-      m_accessLevelTypeSelectionController.MustBeConcealed = !(lt == LicenceKind.Ultimate);
+      m_accessLevelTypeSelectionController.IsUltimate = lt == LicenceKind.Stopped;
+      m_accessLevelTypeSelectionController.MustBeConcealed = !(lt == LicenceKind.Stopped);
     }
 
     protected override void OnButtonNextClicked(object sender, EventArgs e)
@@ -239,7 +242,7 @@ namespace Net2AzureSyncServerMgr.Controller
       string markerFldName = m_settings.GetMarkerUserFieldName();
       string azureIdFldName = m_settings.GetAzureIdFieldName();
 
-      int markerFldIdx = lstFlds.FindIndex(x => x.GetName().Equals(markerFldName));
+      int markerFldIdx = lstFlds.FindIndex(x => x.Key.Equals(markerFldName));
 
       if (markerFldIdx >= 0)
       {
@@ -249,7 +252,7 @@ namespace Net2AzureSyncServerMgr.Controller
       {
         m_logger.WarnFormat("Can't find marker field: '{0}'", markerFldName);
       }
-      int azureIdFldIdx = lstFlds.FindIndex(x => x.GetName().Equals(azureIdFldName));
+      int azureIdFldIdx = lstFlds.FindIndex(x => x.Key.Equals(azureIdFldName));
       if (azureIdFldIdx >= 0)
       {
         lstFlds.RemoveAt(azureIdFldIdx);
@@ -270,23 +273,23 @@ namespace Net2AzureSyncServerMgr.Controller
 
         if (isNowValid)
         {
-          m_lstNet2UserFieldNames = m_net2.GetUserFields(false, false);
+          m_lstNet2UserFieldNames = m_net2.GetUserFieldItems(false, false);
 
           AttributeInfo alarmUserField = new AttributeInfo();
-          alarmUserField.SetName("AlarmUser");
-          alarmUserField.SetFieldDescription("Alarm user");
+          alarmUserField.Key = "AlarmUser";
+          alarmUserField.Value = "Alarm user";
           m_lstNet2UserFieldNames.Add(alarmUserField);
 
           AttributeInfo antiPassbackUserField = new AttributeInfo();
-          antiPassbackUserField.SetName("AntiPassbackUser");
-          antiPassbackUserField.SetFieldDescription("Anti passback user");
+          antiPassbackUserField.Key = "AntiPassbackUser";
+          antiPassbackUserField.Value = "Anti passback user";
           m_lstNet2UserFieldNames.Add(antiPassbackUserField);
 
           FilterMetaFields(m_lstNet2UserFieldNames);
 
           m_lstNet2UserFieldNames.Sort(delegate (AttributeInfo x, AttributeInfo y)
           {
-            return x.GetFieldDescription().CompareTo(y.GetFieldDescription());
+            return x.Value.CompareTo(y.Value);
           });
 
           m_lstCardTypes = m_net2.GetZallerenCardTypes(false);

@@ -9,6 +9,8 @@ namespace AccessOptions
     using AzureSyncGui;
     using B;
     using Net2AzureSyncServerMgr.DAOs;
+    using AttributeInfo = App.Admin.TextItem;
+    using DepartmentSourceType = AccessService.SyncState;
     using Resources = Net2AzureSyncServerMgr.Resources;
 
     public partial class AttributeRelationsControl : UserControl
@@ -18,7 +20,7 @@ namespace AccessOptions
 
         private List<AttributeRow> _fieldItemRows = new List<AttributeRow>();
 
-        private DepartmentSourceType _depType = DepartmentSourceType.None;
+        private DepartmentSourceType _depType = DepartmentSourceType.Idle;
         private string _depOriginalValue;
         private AttrPropertyExtension _depAttrPropExt;
         private AttrPropertyExtension _cardAttrPropExt;
@@ -347,19 +349,19 @@ namespace AccessOptions
             {
                 switch (originType)
                 {
-                    case DepartmentSourceType.None:
-                    case DepartmentSourceType.Standard:
+                    case DepartmentSourceType.Idle:
+                    case DepartmentSourceType.Running:
                         this.lblDepOriginType.Text = Resources.Generic_lang.lblDepOriginType2;
                         this.lblDepSource.Text = Resources.Generic_lang.lblDepSource2;
-                        this._depType = DepartmentSourceType.Standard;
+                        this._depType = DepartmentSourceType.Running;
                         break;
-                    case DepartmentSourceType.Custom:
+                    case DepartmentSourceType.Completed:
                         if (!String.IsNullOrWhiteSpace(this._depOriginalValue))
                             this.lblDepSource.Text = this._depOriginalValue;
                         this.lblDepOriginType.Text = Resources.Generic_lang.fixedName;
                         this._depType = originType;
                         break;
-                    case DepartmentSourceType.AttributeProperty:
+                    case DepartmentSourceType.Faulted:
                         if(_depAttrPropExt != null)
                         {
                             string str = this._depAttrPropExt.FullString;
@@ -378,9 +380,9 @@ namespace AccessOptions
 
         private void UpdateCustom(string customValue)
         {
-            if (this._depType == DepartmentSourceType.None || this._depType == DepartmentSourceType.Custom)
+            if (this._depType == DepartmentSourceType.Idle || this._depType == DepartmentSourceType.Completed)
             {
-                this._depType = DepartmentSourceType.Custom;
+                this._depType = DepartmentSourceType.Completed;
                 this.lblDepSource.Text = customValue;
             }
 
@@ -389,9 +391,9 @@ namespace AccessOptions
 
         private void UpdateAttrPropertyExt(AttrPropertyExtension attrPropExt)
         {
-            if (this._depType == DepartmentSourceType.None || this._depType == DepartmentSourceType.AttributeProperty)
+            if (this._depType == DepartmentSourceType.Idle || this._depType == DepartmentSourceType.Faulted)
             {
-                this._depType = DepartmentSourceType.AttributeProperty;
+                this._depType = DepartmentSourceType.Faulted;
                 string str = attrPropExt == null ? null : attrPropExt.ToString();
                 if(String.IsNullOrEmpty(str))
                     this.lblDepSource.Text = Resources.Generic_lang.notUsed;
@@ -416,7 +418,7 @@ namespace AccessOptions
             lblWmsAttr.Location = new System.Drawing.Point(4, row_height);
 
             Label lblAzureAttr = new Label();
-            lblAzureAttr.Text = fieldItem.DescrToDisplay();
+            lblAzureAttr.Text = fieldItem.Value;
             lblAzureAttr.AutoSize = true;
             lblAzureAttr.Location = new System.Drawing.Point(4, row_height);
 
@@ -527,7 +529,7 @@ namespace AccessOptions
 
             this.DeleteFieldItem(fipr);
 
-            this._attributeDeleted?.Invoke(this, ape, fia);
+            this._attributeEdited?.Invoke(this, ape, fia);
         }
 
         private void DeleteFieldItem(object sender, EventArgs args)
@@ -543,7 +545,7 @@ namespace AccessOptions
 
             this.DeleteFieldItem(fipr);
 
-            this._attributeEdited?.Invoke(this, ape, fia);
+            this._attributeDeleted?.Invoke(this, ape, fia);
         }
 
         private void DeleteCardNumberAttr(object sender, EventArgs args)
