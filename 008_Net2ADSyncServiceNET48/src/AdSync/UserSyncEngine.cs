@@ -11,6 +11,7 @@ using log4net;
 using Net2ADSyncServer.DAO;
 using Net2Base.DAO;
 using StringTables;
+using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
 {

@@ -20,24 +20,6 @@ namespace A
         public string GetName() { return m_name; }
     }
 
-    public class LicenceLimitException : Exception
-    {
-        private readonly bool m_fatal;
-
-        public LicenceLimitException(string message, bool fatal) : base(message) { m_fatal = fatal; }
-
-        public bool IsFatal() { return m_fatal; }
-    }
-
-    public class ControllerLimitException : Exception
-    {
-        private readonly bool m_fatal;
-
-        public ControllerLimitException(string message, bool fatal) : base(message) { m_fatal = fatal; }
-
-        public bool IsFatal() { return m_fatal; }
-    }
-
     // The sync time window: the Net2 timezone in which syncs may run (timezone 1, "Any time", by default)
     public class LicenceExpiryChecker
     {
@@ -115,24 +97,9 @@ namespace B
         public const string _oppositeMutex = "Global\\" + AdSyncSettings.ServerProductName + "Mgr";
     }
 
-    // Sync timing: fixed times of day, and the AD query time-out
+    // The AD query time-out
     public static class PollDelayCalculator
     {
-        // Seconds from now to the next of the given times of day
-        public static int GetSecondsTillNext(List<Time> times, object now)
-        {
-            DateTime from = now as DateTime? ?? DateTime.Now;
-            int best = -1;
-            foreach (Time time in times)
-            {
-                DateTime at = from.Date.AddHours(time.Hour).AddMinutes(time.Min);
-                if (at <= from) at = at.AddDays(1);
-                int seconds = (int)Math.Ceiling((at - from).TotalSeconds);
-                if (best < 0 || seconds < best) best = seconds;
-            }
-            return best;
-        }
-
         // AD query time-out setting (minutes) → milliseconds; none when not set
         public static int? A(short minutes)
         {

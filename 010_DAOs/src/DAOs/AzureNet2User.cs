@@ -8,6 +8,10 @@ using B;
 using System;
 using System.Linq;
 using System.Globalization;
+using DiagnosticLog = a.ErrorReporter;
+using MessageLogger = a.AppLog;
+using LogSeverity = a.LogLevel;
+using CardNumberConverter = App.Admin.CodeConverter;
 
 namespace Net2AzureSyncServer.DAOs
 {
@@ -316,20 +320,20 @@ namespace Net2AzureSyncServer.DAOs
 			{
 				if (TenantProperties.UseSwappedBytes)
 				{
-					decimalCardNumber = CardNumberConverter.MifareHexSwappedToPaxtonDecimalCard(mifarePam.AccessMeansNumber).ToString();
+					decimalCardNumber = CardNumberConverter.ParseHexCodeExtended(mifarePam.AccessMeansNumber).ToString();
 				}
 				else
 				{
-					decimalCardNumber = CardNumberConverter.MifareHexToPaxtonDecimalCard(mifarePam.AccessMeansNumber).ToString();
+					decimalCardNumber = CardNumberConverter.ParseHexCode(mifarePam.AccessMeansNumber).ToString();
 				}
 			}
 			else if (TenantProperties.UseSwappedBytes)
 			{
-				decimalCardNumber = CardNumberConverter.MifareDecSwappedToPaxtonDecimalCard(mifarePam.AccessMeansNumber).ToString();
+				decimalCardNumber = CardNumberConverter.ParseDecimalCodeExtended(mifarePam.AccessMeansNumber).ToString();
 			}
 			else
 			{
-				decimalCardNumber = CardNumberConverter.MifareDecToPaxtonDecimalCard(mifarePam.AccessMeansNumber).ToString();
+				decimalCardNumber = CardNumberConverter.ParseDecimalCode(mifarePam.AccessMeansNumber).ToString();
 			}
 
 			return new PaxtonAccessMeans(RemoveLeadingZeros(decimalCardNumber), mifarePam.CardType, mifarePam.CardTypeIsForced);

@@ -1,5 +1,6 @@
 using Net2Base.DAO;
 using B;
+using DiagnosticLog = a.ErrorReporter;
 
 namespace Net2AzureSyncServer.DAOs
 {

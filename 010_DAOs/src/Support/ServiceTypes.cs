@@ -4,40 +4,6 @@ using log4net;
 
 namespace a
 {
-    // Licence limit reached (e.g. a user in several synced groups without the licence for merged access levels)
-    public class aY : Exception
-    {
-        private readonly bool m_fatal;
-
-        public aY(string message, bool fatal) : base(message)
-        {
-            m_fatal = fatal;
-        }
-
-        public bool A() { return m_fatal; }
-    }
-
-    // The Net2 controllers' or server's limit on access levels reached
-    public class ab : Exception
-    {
-        private readonly bool m_fatal;
-
-        public ab(string message, bool fatal) : base(message)
-        {
-            m_fatal = fatal;
-        }
-
-        public bool A() { return m_fatal; }
-    }
-
-    // A Net2 call of the sync failed
-    public class aa : Exception
-    {
-        public aa(string message) : base(message)
-        {
-        }
-    }
-
     // The sync's diagnostics log
     public static class aU
     {
@@ -96,11 +62,11 @@ namespace B
         }
 
         // Seconds till the next run, which is recorded as the last scheduled one
-        public int a(int intervalMinutes)
+        public int a(int intervalSeconds)
         {
             DateTime now = DateTime.Now;
             DateTime? last = A();
-            int seconds = last == null ? intervalMinutes * 60 : (int)(last.Value.AddMinutes(intervalMinutes) - now).TotalSeconds;
+            int seconds = last == null ? intervalSeconds : (int)(last.Value.AddSeconds(intervalSeconds) - now).TotalSeconds;
             seconds = Math.Max(seconds, m_minDelaySeconds);
             m_net2.SetJsonSetting(Application, Setting, now.AddSeconds(seconds));
             return seconds;

@@ -81,7 +81,7 @@ namespace AccessService
         // Sync timing: at fixed times (else every n minutes), the times, n, and the least seconds between two runs
         public bool ValidateCardFormat() { return Bool("SyncUseTimes", false); }
         public List<Time> DailyAccessTimes() { return Times("SyncTimes"); }
-        public int SyncIntervalMinutes() { return GetInt("SyncIntervalMinutes", 60); }
+        public int SyncIntervalSeconds() { return GetInt("SyncIntervalSeconds", 3600); }
         public int MaxRetryCount() { return GetInt("SyncMinDelaySeconds", 5); }
 
         // Net2 user fields holding the Azure object id and the sync marker ("AzureSync[;photo hash]")

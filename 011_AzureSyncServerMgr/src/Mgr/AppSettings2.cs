@@ -91,7 +91,7 @@ namespace a
         // Sync timing; the timezone is kept for the page only, the service reads none
         public void SetSyncUseTimes(bool value) { A("SyncUseTimes", value); }
         public void SetSyncTimes(List<Time> value) { SetTimes("SyncTimes", value); }
-        public void SetSyncInterval(int value) { A("SyncIntervalMinutes", value); }
+        public void SetSyncInterval(int value) { A("SyncIntervalSeconds", value); }
         public int GetSyncTimezone() { return GetInt("SyncTimezone", 1); }
         public void SetSyncTimezone(int value) { A("SyncTimezone", value); }
 

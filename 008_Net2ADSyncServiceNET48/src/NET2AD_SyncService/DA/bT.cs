@@ -10,6 +10,7 @@ using StringTables;
 using DatabaseClient = AcuClient.AcuManager;
 using RowValues = AcuClient.RowValueReader;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
+using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync {
     public class UserCardLoader {

@@ -500,7 +500,7 @@ namespace AdSync {
             }
             if (str.Equals(StringCache.M()) == false) {
                 //input string was longer than sum of field lengths
-                ErrorReporter.A(StringCache.bN(), value);
+                ErrorReporter.Warn(StringCache.bN(), value);
             }
             return sRet;
         }

@@ -50,7 +50,7 @@ namespace Net2AzureSyncServerMgr.Controller
         public void Init()
         {
             m_panel.UseFixedInterval = !m_settings.ValidateCardFormat();
-            m_panel.Interval = m_settings.SyncIntervalMinutes();
+            m_panel.Interval = m_settings.SyncIntervalSeconds();
             m_panel.FixedTimes = m_settings.DailyAccessTimes();
             m_valid = IsValid();
         }
@@ -72,7 +72,7 @@ namespace Net2AzureSyncServerMgr.Controller
 
         public bool IsChanged()
         {
-            return m_panel.UseFixedInterval == m_settings.ValidateCardFormat() || m_panel.Interval != m_settings.SyncIntervalMinutes()
+            return m_panel.UseFixedInterval == m_settings.ValidateCardFormat() || m_panel.Interval != m_settings.SyncIntervalSeconds()
                 || Times(m_panel.FixedTimes) != Times(m_settings.DailyAccessTimes()) || (m_timezonesLoaded && m_panel.TimezoneId != m_settings.GetSyncTimezone());
         }
 

@@ -16,6 +16,8 @@ using System.Reflection;
 using DatabaseClient = AcuClient.AcuManager;
 using RowValues = AcuClient.RowValueReader;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
+using QueryGetOwner = Net2Base.DAO.QueryGetNet2UserInfo;
+using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
 {

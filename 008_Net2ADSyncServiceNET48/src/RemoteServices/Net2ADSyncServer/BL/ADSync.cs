@@ -13,6 +13,7 @@ using Net2SrvBase;
 using StringTables;
 using a;
 using ControllerEventDelegate = App.Admin.CompletionCallback;
+using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
 {
@@ -595,7 +596,7 @@ namespace AdSync
 					}
 					else if (m_useFixedTimes)
 					{
-						waitTimeSeconds = PollDelayCalculator.GetSecondsTillNext(m_fixedExecutionTimes, null);
+						waitTimeSeconds = AcuClient.TimeHelper.SecondsUntilNextEvent(m_fixedExecutionTimes, null);
 					}
 					else
 					{

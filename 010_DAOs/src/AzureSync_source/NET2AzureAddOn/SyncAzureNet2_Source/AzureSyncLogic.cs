@@ -11,6 +11,13 @@ using Newtonsoft.Json.Linq;
 using Strings;
 using AccessMode = CertificateTools.ChannelStatus; // Stopped = the Advanced edition (merged / personal access levels), Paused = Professional
 using TimeRecordQuery = AcuClient.TimeHelper;
+using SyncStore = B.LoggingContext;
+using IAccessLevelProvider = B.IAccessTarget;
+using AccessLevelManager = B.CardSyncTarget;
+using PersonalAccessLevelManager = B.PersonalAccessManager;
+using DiagnosticLog = a.ErrorReporter;
+using MessageLogger = a.AppLog;
+using LogSeverity = a.LogLevel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -370,7 +377,7 @@ namespace AccessService
                 this.tenants.Add(i, azureTenantNet2UserAttributes);
             }
             SyncStore syncStore = new SyncStore(this.m_net2XS);
-            SyncStore.iy = StringTable.GetString122();
+            SyncStore.SourceName = StringTable.GetString122();
             if (this.usePersonalAccessLevels)
             {
                 this.personalAccessLevelManager = new PersonalAccessLevelManager(syncStore);
@@ -448,7 +455,7 @@ namespace AccessService
                     }
                     else
                     {
-                        num = this.scheduleCalculator.a(this.m_settings.SyncIntervalMinutes());
+                        num = this.scheduleCalculator.a(this.m_settings.SyncIntervalSeconds());
                     }
                     if (num < 0)
                     {
@@ -533,11 +540,11 @@ namespace AccessService
                     AzureNet2User value = keyValuePair.Value;
                     if (this.usePersonalAccessLevels)
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.personalAccessLevelManager).A(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = ((IAccessLevelProvider)this.personalAccessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     else
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.accessLevelManager).A(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = ((IAccessLevelProvider)this.accessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     if (context.azureUsers.ContainsKey(keyValuePair.Key))
                     {
@@ -573,10 +580,10 @@ namespace AccessService
                     context.ApplyChanges();
                 }
             }
-            catch (a.aY ex)
+            catch (A.LicenceLimitException ex)
             {
                 this.syncFailureCount++;
-                if (this.syncFailureCount > 2 || ex.A())
+                if (this.syncFailureCount > 2 || ex.IsFatal())
                 {
                     DiagnosticLog.A(StringTable.GetString336() + ex.Message + StringTable.GetString15(), StringTable.GetString87());
                     this.isStopping = true;
@@ -591,9 +598,9 @@ namespace AccessService
                 DiagnosticLog.A(StringTable.GetString338() + ex.Message + StringTable.GetString12());
                 this.azureFailureCount++;
             }
-            catch (a.ab ab)
+            catch (A.ControllerLimitException ab)
             {
-                if (ab.A())
+                if (ab.IsFatal())
                 {
                     if (!context.CheckGroups())
                     {
@@ -610,7 +617,7 @@ namespace AccessService
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(10000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
-            catch (a.aa aa)
+            catch (App.Callbacks.SyncException aa)
             {
                 DiagnosticLog.A(StringTable.GetString341() + aa.Message + StringTable.GetString343());
                 this.net2FailureCount++;
@@ -755,7 +762,7 @@ namespace AccessService
                 if (this.usePersonalAccessLevels)
                 {
                     net2User.DeterminedPersonalAccessLevel = azureUser.Net2AccessLevel;
-                    if (!this.personalAccessLevelManager.a(net2User.UserId, net2User.DeterminedPersonalAccessLevel))
+                    if (!this.personalAccessLevelManager.CanApplyAccessLevel(net2User.UserId, net2User.DeterminedPersonalAccessLevel))
                     {
                         DiagnosticLog.a(StringTable.GetString146() + net2User.FullUserString + StringTable.GetString147());
                         net2User.AccessLevelId = azureUser.Net2AccessLevel.AccessLevelId;
@@ -970,7 +977,7 @@ namespace AccessService
             {
                 net2UserInfoExAzure.DeterminedPersonalAccessLevel = azureUser.Net2AccessLevel;
                 this.repository.RegisterUserAreas(net2UserInfoExAzure);
-                this.personalAccessLevelManager.A(net2UserInfoExAzure.UserId, net2UserInfoExAzure.DeterminedPersonalAccessLevel);
+                this.personalAccessLevelManager.WriteAccessLevel(net2UserInfoExAzure.UserId, net2UserInfoExAzure.DeterminedPersonalAccessLevel);
                 arg = StringTable.GetString175();
             }
             else
@@ -1438,7 +1445,7 @@ namespace AccessService
                             {
                                 if (this.m_licenceType != AccessMode.Stopped)
                                 {
-                                    throw new a.aY(StringTable.GetString218() + text2 + StringTable.GetString219(), false);
+                                    throw new A.LicenceLimitException(StringTable.GetString218() + text2 + StringTable.GetString219(), false);
                                 }
                             }
                             else
@@ -2124,11 +2131,11 @@ namespace AccessService
                 if (this.owner.usePersonalAccessLevels)
                 {
                     bool useDefaults = this.owner.m_settings.IncludeInactiveUsers();
-                    this.owner.personalAccessLevelManager.A(useDefaults);
+                    this.owner.personalAccessLevelManager.Prepare(!useDefaults);
                 }
                 else
                 {
-                    this.owner.accessLevelManager.A(this.owner.isCalculationToolLicence);
+                    this.owner.accessLevelManager.Prepare(this.owner.isCalculationToolLicence);
                 }
                 MessageLogger.A(string.Format(StringTable.GetString350(), this.azureUsers.Count), LogSeverity.Success);
                 this.owner.AttachAccessMeans(this.azureUsers, this.accessMeans);
@@ -2197,11 +2204,11 @@ namespace AccessService
                 this.owner.HandleUnmatchedUsers(this.azureUsers);
                 if (this.owner.usePersonalAccessLevels)
                 {
-                    ((IAccessLevelProvider)this.owner.personalAccessLevelManager).A();
+                    ((IAccessLevelProvider)this.owner.personalAccessLevelManager).Commit();
                 }
                 else if (this.owner.isCalculationToolLicence)
                 {
-                    ((IAccessLevelProvider)this.owner.accessLevelManager).A();
+                    ((IAccessLevelProvider)this.owner.accessLevelManager).Commit();
                 }
                 this.owner.PurgeReleasedCards();
                 this.owner.SyncPhotos(this.users);

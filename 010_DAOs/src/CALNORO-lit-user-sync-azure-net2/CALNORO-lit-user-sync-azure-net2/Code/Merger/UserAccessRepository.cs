@@ -11,6 +11,10 @@ using Net2AzureSyncServer.DAOs;
 using Strings;
 using DataConvert = AcuClient.RowValueReader;
 using ZallerenAccessMeans = Net2AzureSyncServer.DAOs.PaxtonAccessMeans;
+using DiagnosticLog = a.ErrorReporter;
+using MessageLogger = a.AppLog;
+using LogSeverity = a.LogLevel;
+using QueryGetDepartmentNameIds = Net2ADSyncServer.DAO.QueryGetDepartmentIds;
 
 namespace AccessService
 {

@@ -1,6 +1,6 @@
-namespace Net2CountedAccess.DAOs
+namespace Net2Base.DAO
 {
-    class QueryGetNet2UserInfo
+    public class QueryGetNet2UserInfo
     {
         public int? UserID { get; set; }
         public string FirstName { get; set; }
@@ -33,5 +33,6 @@ namespace Net2CountedAccess.DAOs
         public bool? AntiPassbackUser { get; set; }
         public bool? AlarmUser { get; set; }
         public int? AccessLevelID { get; set; }
+        public string ImageDataHash { get; set; }
     }
 }
