@@ -54,7 +54,7 @@ namespace Net2ADSyncServerMgr.Controller
                         | AnchorStyles.Right );
 
             this.m_panel.Visible = false;
-            this.m_panel.AddChangeHandler(HandleUseGlobalALsChanged);
+            this.m_panel.ChangeHandler += HandleUseGlobalALsChanged;
         }
 
         public void Activate()
@@ -69,7 +69,7 @@ namespace Net2ADSyncServerMgr.Controller
 
         public void Init()
         {
-            this.m_isUltimate = ((B.BaseSettings)m_settings).G() == a.LicenceLevel.Ultimate;
+            this.m_isUltimate = m_settings.LicType == LicenceLevel.Ultimate;
             this.m_panel.IndividualAllowed = this.m_isUltimate;
             this.m_panel.IndividualAccess = this.m_settings.z();
             this.m_panel.HashCheck = this.m_settings.aA();

@@ -92,7 +92,7 @@ namespace Net2ADSyncServerMgr.Controller
         public void Init()
         {
             this.m_panel.SyncToAd = this.m_settings.aM();
-            this.m_panel.LoadCardTypes(B.AdAttributeNames.h(), this.m_settings.ai());
+            this.m_panel.LoadCardTypes(AcuClient.AcuManager.GetCardTypeNames, this.m_settings.ai());
             this.m_panel.SelectedCardAttribute = this.m_settings.aW();
             this.m_panel.SelectedPinAttribute = this.m_settings.aw();
             this.m_panel.SelectedLicensePlate = this.m_settings.aX();
@@ -187,14 +187,14 @@ namespace Net2ADSyncServerMgr.Controller
         {
             CardMetaInfo cardMetaInfo = new CardMetaInfo();
             cardMetaInfo.SetHexCards(m_panel.CardsInHex);
-            cardMetaInfo.SetBytesSwapped(m_panel.MifareChecked);
-            cardMetaInfo.SetHasMifare(m_panel.SwapBytes);
+            cardMetaInfo.SetBytesSwapped(m_panel.SwapBytes);
+            cardMetaInfo.SetHasMifare(m_panel.MifareChecked);
             cardMetaInfo.SetSkipAdSync(!m_panel.SyncToAd);
             cardMetaInfo.SetPinLength(PinLength);
             cardMetaInfo.SetAdCardAttribute(m_panel.SelectedCardAttribute);
-            cardMetaInfo.SetAdLicensePlateAttribute(m_panel.SelectedPinAttribute);
-            cardMetaInfo.SetAdCallerIdAttribute(m_panel.SelectedLicensePlate);
-            cardMetaInfo.SetAdPinAttribute(m_panel.SelectedCardType);
+            cardMetaInfo.SetAdLicensePlateAttribute(m_panel.SelectedLicensePlate);
+            cardMetaInfo.SetAdCallerIdAttribute(m_panel.SelectedCardType);
+            cardMetaInfo.SetAdPinAttribute(m_panel.SelectedPinAttribute);
             return cardMetaInfo;
         }
 

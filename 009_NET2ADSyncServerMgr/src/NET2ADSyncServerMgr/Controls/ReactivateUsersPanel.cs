@@ -7,6 +7,7 @@ using System.Data;
 using Net2Base.Generic;
 using Net2ADSyncServerMgr.Resources;
 using StringTables;
+using CardRecord = a.ComboItem;
 
 namespace ADSync.Config
 {
@@ -50,11 +51,11 @@ namespace ADSync.Config
         public void LoadDepartments(List<CardRecord> departments)
         {
             _cbxMoveToDepartment.Items.Clear();
-            departments = departments.OrderBy(department => department.GetName()).ToList();
+            departments = departments.OrderBy(department => department.ToString()).ToList();
 
             CardRecord keepCurrent = new CardRecord();
-            keepCurrent.SetId(-1);
-            keepCurrent.SetName(ADGeneric_lang.keepCurrentDepartment);
+            keepCurrent.A(-1);
+            keepCurrent.A(ADGeneric_lang.keepCurrentDepartment);
             departments.Insert(0, keepCurrent);
             _cbxMoveToDepartment.Items.AddRange(departments.ToArray());
             _cbxMoveToDepartment.SelectedIndex = 0;

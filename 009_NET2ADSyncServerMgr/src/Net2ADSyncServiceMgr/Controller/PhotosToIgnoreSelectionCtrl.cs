@@ -10,6 +10,7 @@ using ADSync.Config;
 using log4net;
 using ADXS;
 using System.Linq;
+using ADQueryHandler = AdSync.ADDirectoryConnector;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -81,7 +82,7 @@ namespace Net2ADSyncServerMgr.Controller
                 if (m_rootOU == null || !m_rootOU.Equals(value))
                 {
                     if (m_adHandler != null)
-                        m_adHandler.RootOU = value;
+                        m_adHandler.SetSearchBase(value);
                     m_rootOU = value;
                 }
             }
@@ -93,7 +94,7 @@ namespace Net2ADSyncServerMgr.Controller
                 if (m_userFilter == null || !m_userFilter.Equals(value))
                 {
                     if (m_adHandler != null)
-                        m_adHandler.UserFilter = value;
+                        m_adHandler.SetUserFilter(value);
                     m_userFilter = value;
                 }
             }
@@ -105,9 +106,9 @@ namespace Net2ADSyncServerMgr.Controller
             {
                 m_adHandler = new ADQueryHandler(value, true);
                 if (!String.IsNullOrWhiteSpace(m_userFilter))
-                    m_adHandler.UserFilter = m_userFilter;
+                    m_adHandler.SetUserFilter(m_userFilter);
                 if (!String.IsNullOrWhiteSpace(m_rootOU))
-                    m_adHandler.RootOU = m_rootOU;
+                    m_adHandler.SetSearchBase(m_rootOU);
             }
         }
 
@@ -223,8 +224,8 @@ namespace Net2ADSyncServerMgr.Controller
                 var lstCheckedALs = GetBaseAccessLevels();
                 
                 List<string> lstSelectedMd5Sums = m_settings.PhotosToIgnore;
-                m_adHandler.ADPropertiesToLoad(lstCheckedALs, m_useNestedGroups);
-                List<ADUserInfo> lstADUI = m_adHandler.GetADUserInfoList(m_settings.MaximumADCallThreads, m_settings.BaseADCallTimeOut);
+                m_adHandler.BuildGroupMap(lstCheckedALs, m_useNestedGroups);
+                List<ADUserInfo> lstADUI = m_adHandler.FetchUsers(m_settings.MaximumADCallThreads, m_settings.BaseADCallTimeOut);
                 if (lstADUI == null) //AD-Query failed
                     e.Result = Net2ADSyncServerMgr.Resources.ADGeneric_lang.adQueryFailed;
                 else

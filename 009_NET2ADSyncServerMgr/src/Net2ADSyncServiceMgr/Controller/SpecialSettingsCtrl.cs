@@ -97,7 +97,7 @@ namespace Net2ADSyncServerMgr.Controller {
     {
         m_panel.Visible = true;
         m_logger.Debug("Activated");
-        m_panel.SetStatusOptionsEnabled(m_barredDepEnabled);
+        m_panel.SetStatusOptionsEnabled = m_barredDepEnabled;
     }
 
     public void DeActivate()

@@ -2,8 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using A;
-using b;
 using B;
+using Net2ADSyncServer.DAO;
+using Net2ADSyncServerMgr.DAO;
+using AdAttributeNames = AcuClient.AcuManager;
+using DataRowReader = AcuClient.RowValueReader;
+using CardGrouper = AdSync.UserCardLoader;
+using CardRecord = a.ComboItem;
+using ZallerenCard = Net2Base.DAO.PaxtonCard;
 using Net2Base.DAO;
 using StringTables;
 
@@ -39,6 +45,8 @@ namespace ADSync.Config
 
     public class UserRepository : AdAttributeNames
     {
+        private static readonly log4net.ILog EJ = log4net.LogManager.GetLogger("UserRepository");
+        private readonly object Ev = new object();
         private static readonly string GroupSection = StringPool.GetString607();
         private static readonly string GroupKey = StringPool.GetString608();
 
@@ -58,16 +66,16 @@ namespace ADSync.Config
 
             lock (Ev)
             {
-                dataSet = B(query);
+                dataSet = QueryDb<Dictionary<string, string>>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
                 {
-                    throw new DataAccessException(StringPool.GetString572() + l());
+                    throw new DataAccessException(StringPool.GetString572() + GetLastError);
                 }
             }
 
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
-                string name = DataRowReader.A(row, 0, StringPool.GetString5()).Trim();
+                string name = DataRowReader.GetString(row, 0, StringPool.GetString5()).Trim();
                 if (string.IsNullOrEmpty(name) == true)
                 {
                     throw new DataAccessException(StringPool.GetString573());
@@ -83,7 +91,7 @@ namespace ADSync.Config
         /// </summary>
         public Dictionary<string, List<string>> GetGroupedNames()
         {
-            Dictionary<int, List<int>> groups = B<Dictionary<int, List<int>>>(UserRepository.GroupSection, UserRepository.GroupKey);
+            Dictionary<int, List<int>> groups = GetJsonSetting<Dictionary<int, List<int>>>(UserRepository.GroupSection, UserRepository.GroupKey);
             if (groups == null)
             {
                 return null;
@@ -95,24 +103,24 @@ namespace ADSync.Config
             {
                 string joined = string.Join(StringPool.GetString574(), pair.Value);
                 query = string.Format(StringPool.GetString575(), pair.Key) + StringPool.GetString576() + joined + StringPool.GetString577();
-                System.Data.DataSet dataSet = B(query);
+                System.Data.DataSet dataSet = QueryDb<QueryGetBaseAcessLevelsByDerivedAccessLevels>(query);
 
                 List<string> list = new List<string>();
                 string groupName = StringPool.GetString5();
-                if (DataRowReader.A(dataSet, false) == true)
+                if (DataRowReader.HasRows(dataSet, false) == true)
                 {
                     foreach (DataRow row in dataSet.Tables[0].Rows)
                     {
                         if (groupName == StringPool.GetString5())
                         {
-                            string name = DataRowReader.A(row, 0, StringPool.GetString5());
+                            string name = DataRowReader.GetString(row, 0, StringPool.GetString5());
                             if (name == StringPool.GetString5())
                             {
                                 continue;
                             }
                             groupName = name;
                         }
-                        string value = DataRowReader.A(row, 1, StringPool.GetString5());
+                        string value = DataRowReader.GetString(row, 1, StringPool.GetString5());
                         if (value != StringPool.GetString5() && !list.Contains(value))
                         {
                             list.Add(value);
@@ -135,17 +143,17 @@ namespace ADSync.Config
         {
             Dictionary<string, int> result = new Dictionary<string, int>();
             string query = StringPool.GetString578();
-            System.Data.DataSet dataSet = B(query);
-            if (DataRowReader.A(dataSet, true))
+            System.Data.DataSet dataSet = QueryDb<Dictionary<string, string>>(query);
+            if (DataRowReader.HasRows(dataSet, true))
             {
                 foreach (DataRow row in dataSet.Tables[0].Rows)
                 {
-                    result.Add(DataRowReader.a(row, 1), DataRowReader.A(row, 0, 0));
+                    result.Add(DataRowReader.GetString(row, 1), DataRowReader.GetInt(row, 0, 0));
                 }
             }
             else
             {
-                AdAttributeNames.EJ.WarnFormat (StringPool.GetString579(), l());
+                EJ.WarnFormat (StringPool.GetString579(), GetLastError);
             }
             return result;
         }
@@ -156,8 +164,8 @@ namespace ADSync.Config
         public Dictionary<int, List<ZallerenCard>> GetZallerenCards(bool refresh = false)
         {
             CardGrouper grouper = new CardGrouper (this);
-            Dictionary<int, List<ZallerenCard>> result = grouper.A(refresh);
-            foreach (KeyValuePair<int, List<ZallerenCard>> pair in grouper.A())
+            Dictionary<int, List<ZallerenCard>> result = grouper.GetCardsByNumber(refresh, false);
+            foreach (KeyValuePair<int, List<ZallerenCard>> pair in grouper.GetLicensePlateCards())
             {
                 if (result.ContainsKey(pair.Key))
                 {
@@ -178,15 +186,15 @@ namespace ADSync.Config
         {
             List<CardRecord> list = new List<CardRecord>();
             string query = StringPool.GetString580();
-            System.Data.DataSet dataSet = B(query);
-            if (DataRowReader.A(dataSet, true) == false)
+            System.Data.DataSet dataSet = QueryDb<QueryGetValidTimezones>(query);
+            if (DataRowReader.HasRows(dataSet, true) == false)
             {
-                throw new DataAccessException(StringPool.GetString581() + l());
+                throw new DataAccessException(StringPool.GetString581() + GetLastError);
             }
             foreach( DataRow row in dataSet.Tables[0].Rows)
             {
-                int? id = DataRowReader.A(row, 0);
-                string name = DataRowReader.A(row, 1, StringPool.GetString5());
+                int? id = DataRowReader.GetNullableInt(row, 0);
+                string name = DataRowReader.GetString(row, 1, StringPool.GetString5());
                 if (id.HasValue == false || String.IsNullOrEmpty(name) == true)
                 {
                     throw new Exception(StringPool.GetString582());
@@ -204,17 +212,17 @@ namespace ADSync.Config
         /// </summary>
         public List<string> GetActiveNames()
         {
-            System.Data.DataSet dataSet = X();
-            if (DataRowReader.A(dataSet, true) == false)
+            System.Data.DataSet dataSet = GetDepartments();
+            if (DataRowReader.HasRows(dataSet, true) == false)
             {
-                throw new DataAccessException(StringPool.GetString583() + l());
+                throw new DataAccessException(StringPool.GetString583() + GetLastError);
             }
             List<string> list = new List<string>();
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
-                if (DataRowReader.A(row, 0, 0) != 0)
+                if (DataRowReader.GetInt(row, 0, 0) != 0)
                 {
-                    string name = DataRowReader.A(row, 1, StringPool.GetString5()).Trim();
+                    string name = DataRowReader.GetString(row, 1, StringPool.GetString5()).Trim();
                     if (String.IsNullOrEmpty(name) == true)
                     {
                         throw new DataAccessException(StringPool.GetString584());
@@ -230,16 +238,16 @@ namespace ADSync.Config
         /// </summary>
         public List<CardRecord> GetCardEntriesAll()
         {
-            System.Data.DataSet dataSet = X();
-            if (DataRowReader.A(dataSet, true) == false)
+            System.Data.DataSet dataSet = GetDepartments();
+            if (DataRowReader.HasRows(dataSet, true) == false)
             {
-                throw new DataAccessException(StringPool.GetString583() + l());
+                throw new DataAccessException(StringPool.GetString583() + GetLastError);
             }
             List<CardRecord> list = new List<CardRecord>();
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
-                int id = DataRowReader.A(row, 0, 0);
-                string name = DataRowReader.A(row, 1, StringPool.GetString5()).Trim();
+                int id = DataRowReader.GetInt(row, 0, 0);
+                string name = DataRowReader.GetString(row, 1, StringPool.GetString5()).Trim();
                 if (String.IsNullOrEmpty(name) == true)
                 {
                     throw new DataAccessException(StringPool.GetString585());
@@ -267,46 +275,46 @@ namespace ADSync.Config
 
             lock (Ev)
             {
-                System.Data.DataSet dataSet = B(query);
-                if (DataRowReader.A(dataSet, true) == false)
+                System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
+                if (DataRowReader.HasRows(dataSet, true) == false)
                 {
-                    throw new DataAccessException(StringPool.GetString587() + l());
+                    throw new DataAccessException(StringPool.GetString587() + GetLastError);
                 }
 
                 foreach (DataRow row in dataSet.Tables[0].Rows)
                 {
-                    Net2UserInfo user = new Net2UserInfo(DataRowReader.A(row, 0, -1))
+                    Net2UserInfo user = new Net2UserInfo(DataRowReader.GetInt(row, 0, -1))
                     {
-                        FirstName = DataRowReader.A(row, 1, StringPool.GetString5()),
-                        MiddleName = DataRowReader.A(row, 2, StringPool.GetString5()),
-                        Surname = DataRowReader.A(row, 3, StringPool.GetString5()),
-                        ExpiryDate = DataRowReader.A(row, 4, G(), false),
-                        ActivationDate = DataRowReader.A(row, 5, false),
-                        PinCode = DataRowReader.A(row, 6, (string)null),
-                        AccessLevelName = DataRowReader.A(row, 7, StringPool.GetString5()),
-                        DepartmentId = DataRowReader.A(row, 8, 0),
-                        DepartmentName = DataRowReader.A(row, 9, StringPool.GetString5()),
-                        Telephone = DataRowReader.A(row, 10, StringPool.GetString5()),
-                        Extension = DataRowReader.A(row, 11, StringPool.GetString5()),
-                        Fax = DataRowReader.A(row, 12, StringPool.GetString5()),
-                        Active = DataRowReader.a(row, 13, false),
-                        Field1_100 = DataRowReader.A(row, 14, StringPool.GetString5()),
-                        Field2_100 = DataRowReader.A(row, 15, StringPool.GetString5()),
-                        Field3_50 = DataRowReader.A(row, 16, StringPool.GetString5()),
-                        Field4_50 = DataRowReader.A(row, 17, StringPool.GetString5()),
-                        Field5_50 = DataRowReader.A(row, 18, StringPool.GetString5()),
-                        Field6_50 = DataRowReader.A(row, 19, StringPool.GetString5()),
-                        Field7_50 = DataRowReader.A(row, 20, StringPool.GetString5()),
-                        Field8_50 = DataRowReader.A(row, 21, StringPool.GetString5()),
-                        Field9_50 = DataRowReader.A(row, 22, StringPool.GetString5()),
-                        Field10_50 = DataRowReader.A(row, 23, StringPool.GetString5()),
-                        Field11_50 = DataRowReader.A(row, 24, StringPool.GetString5()),
-                        Field12_50 = DataRowReader.A(row, 25, StringPool.GetString5()),
-                        Field13_Memo = DataRowReader.A(row, 26, StringPool.GetString5()),
-                        Field14_50 = DataRowReader.A(row, 27, StringPool.GetString5()),
-                        AntiPassbackUser = DataRowReader.a(row, 28, false),
-                        AlarmUser = DataRowReader.a(row, 29, false),
-                        AccessLevelId = DataRowReader.A(row, 30, 0)
+                        FirstName = DataRowReader.GetString(row, 1, StringPool.GetString5()),
+                        MiddleName = DataRowReader.GetString(row, 2, StringPool.GetString5()),
+                        Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
+                        ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
+                        ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
+                        PinCode = DataRowReader.GetString(row, 6, (string)null),
+                        AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
+                        DepartmentId = DataRowReader.GetInt(row, 8, 0),
+                        DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
+                        Telephone = DataRowReader.GetString(row, 10, StringPool.GetString5()),
+                        Extension = DataRowReader.GetString(row, 11, StringPool.GetString5()),
+                        Fax = DataRowReader.GetString(row, 12, StringPool.GetString5()),
+                        Active = DataRowReader.GetBool(row, 13, false),
+                        Field1_100 = DataRowReader.GetString(row, 14, StringPool.GetString5()),
+                        Field2_100 = DataRowReader.GetString(row, 15, StringPool.GetString5()),
+                        Field3_50 = DataRowReader.GetString(row, 16, StringPool.GetString5()),
+                        Field4_50 = DataRowReader.GetString(row, 17, StringPool.GetString5()),
+                        Field5_50 = DataRowReader.GetString(row, 18, StringPool.GetString5()),
+                        Field6_50 = DataRowReader.GetString(row, 19, StringPool.GetString5()),
+                        Field7_50 = DataRowReader.GetString(row, 20, StringPool.GetString5()),
+                        Field8_50 = DataRowReader.GetString(row, 21, StringPool.GetString5()),
+                        Field9_50 = DataRowReader.GetString(row, 22, StringPool.GetString5()),
+                        Field10_50 = DataRowReader.GetString(row, 23, StringPool.GetString5()),
+                        Field11_50 = DataRowReader.GetString(row, 24, StringPool.GetString5()),
+                        Field12_50 = DataRowReader.GetString(row, 25, StringPool.GetString5()),
+                        Field13_Memo = DataRowReader.GetString(row, 26, StringPool.GetString5()),
+                        Field14_50 = DataRowReader.GetString(row, 27, StringPool.GetString5()),
+                        AntiPassbackUser = DataRowReader.GetBool(row, 28, false),
+                        AlarmUser = DataRowReader.GetBool(row, 29, false),
+                        AccessLevelId = DataRowReader.GetInt(row, 30, 0)
                     };
                     list.Add(user);
                 }
@@ -321,18 +329,18 @@ namespace ADSync.Config
         /// <param name="info">Cardholder information.</param>
         public bool SaveUser(Net2UserInfo info)
         {
-            string[] attributes = A(info);
+            string[] attributes = GetCustomFieldValues(info);
 
-            info.ActivationDate = info.ActivationDate ?? g();
-            info.ExpiryDate = info.ExpiryDate ?? G();
+            info.ActivationDate = info.ActivationDate ?? GetSecondDate;
+            info.ExpiryDate = info.ExpiryDate ?? GetFirstDate;
 
             // call the add user function and fail if it returns false
-            bool success = a (info.UserId, info.AccessLevelId, info.DepartmentId, info.AntiPassbackUser,
+            bool success = UpdateUserRecord(info.UserId, info.AccessLevelId, info.DepartmentId, info.AntiPassbackUser,
                 info.AlarmUser, info.FirstName, info.MiddleName, info.Surname, info.Telephone, info.Extension, info.PinCode, info.ActivationDate.Value, info.Active,
                 info.Fax, info.ExpiryDate.Value, attributes);
             if (success == false)
             {
-                AdAttributeNames.EJ.ErrorFormat (StringPool.GetString588(), info.ToString(), l());
+                EJ.ErrorFormat (StringPool.GetString588(), info.ToString(), GetLastError);
             }
 
             return success;
@@ -344,10 +352,10 @@ namespace ADSync.Config
         public Net2UserInfo GetUser(int userId)
         {
             string query = string.Format(StringPool.GetString589(), userId);
-            System.Data.DataSet dataSet = B(query);
-            if (DataRowReader.A(dataSet, true) == false)
+            System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
+            if (DataRowReader.HasRows(dataSet, true) == false)
             {
-                throw new DataAccessException(StringPool.GetString590() + l());
+                throw new DataAccessException(StringPool.GetString590() + GetLastError);
             }
 
             if (dataSet.Tables[0].Rows.Count == 0)
@@ -358,36 +366,36 @@ namespace ADSync.Config
             DataRow row = dataSet.Tables[0].Rows[0];
             return new Net2UserInfo(userId)
             {
-                FirstName = DataRowReader.A(row, 1, StringPool.GetString5()),
-                MiddleName = DataRowReader.A(row, 2, StringPool.GetString5()),
-                Surname = DataRowReader.A(row, 3, StringPool.GetString5()),
-                ExpiryDate = DataRowReader.A(row, 4, G(), false),
-                ActivationDate = DataRowReader.A(row, 5, false),
-                PinCode = DataRowReader.A(row, 6, (string)null),
-                AccessLevelName = DataRowReader.A(row, 7, StringPool.GetString5()),
-                DepartmentId = DataRowReader.A(row, 8, 0),
-                DepartmentName = DataRowReader.A(row, 9, StringPool.GetString5()),
-                Telephone = DataRowReader.A(row, 10, StringPool.GetString5()),
-                Extension = DataRowReader.A(row, 11, StringPool.GetString5()),
-                Fax = DataRowReader.A(row, 12, StringPool.GetString5()),
-                Active = DataRowReader.a(row, 13, false),
-                Field1_100 = DataRowReader.A(row, 14, StringPool.GetString5()),
-                Field2_100 = DataRowReader.A(row, 15, StringPool.GetString5()),
-                Field3_50 = DataRowReader.A(row, 16, StringPool.GetString5()),
-                Field4_50 = DataRowReader.A(row, 17, StringPool.GetString5()),
-                Field5_50 = DataRowReader.A(row, 18, StringPool.GetString5()),
-                Field6_50 = DataRowReader.A(row, 19, StringPool.GetString5()),
-                Field7_50 = DataRowReader.A(row, 20, StringPool.GetString5()),
-                Field8_50 = DataRowReader.A(row, 21, StringPool.GetString5()),
-                Field9_50 = DataRowReader.A(row, 22, StringPool.GetString5()),
-                Field10_50 = DataRowReader.A(row, 23, StringPool.GetString5()),
-                Field11_50 = DataRowReader.A(row, 24, StringPool.GetString5()),
-                Field12_50 = DataRowReader.A(row, 25, StringPool.GetString5()),
-                Field13_Memo = DataRowReader.A(row, 26, StringPool.GetString5()),
-                Field14_50 = DataRowReader.A(row, 27, StringPool.GetString5()),
-                AntiPassbackUser = DataRowReader.a(row, 28, false),
-                AlarmUser = DataRowReader.a(row, 29, false),
-                AccessLevelId = DataRowReader.A(row, 30, 0)
+                FirstName = DataRowReader.GetString(row, 1, StringPool.GetString5()),
+                MiddleName = DataRowReader.GetString(row, 2, StringPool.GetString5()),
+                Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
+                ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
+                ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
+                PinCode = DataRowReader.GetString(row, 6, (string)null),
+                AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
+                DepartmentId = DataRowReader.GetInt(row, 8, 0),
+                DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
+                Telephone = DataRowReader.GetString(row, 10, StringPool.GetString5()),
+                Extension = DataRowReader.GetString(row, 11, StringPool.GetString5()),
+                Fax = DataRowReader.GetString(row, 12, StringPool.GetString5()),
+                Active = DataRowReader.GetBool(row, 13, false),
+                Field1_100 = DataRowReader.GetString(row, 14, StringPool.GetString5()),
+                Field2_100 = DataRowReader.GetString(row, 15, StringPool.GetString5()),
+                Field3_50 = DataRowReader.GetString(row, 16, StringPool.GetString5()),
+                Field4_50 = DataRowReader.GetString(row, 17, StringPool.GetString5()),
+                Field5_50 = DataRowReader.GetString(row, 18, StringPool.GetString5()),
+                Field6_50 = DataRowReader.GetString(row, 19, StringPool.GetString5()),
+                Field7_50 = DataRowReader.GetString(row, 20, StringPool.GetString5()),
+                Field8_50 = DataRowReader.GetString(row, 21, StringPool.GetString5()),
+                Field9_50 = DataRowReader.GetString(row, 22, StringPool.GetString5()),
+                Field10_50 = DataRowReader.GetString(row, 23, StringPool.GetString5()),
+                Field11_50 = DataRowReader.GetString(row, 24, StringPool.GetString5()),
+                Field12_50 = DataRowReader.GetString(row, 25, StringPool.GetString5()),
+                Field13_Memo = DataRowReader.GetString(row, 26, StringPool.GetString5()),
+                Field14_50 = DataRowReader.GetString(row, 27, StringPool.GetString5()),
+                AntiPassbackUser = DataRowReader.GetBool(row, 28, false),
+                AlarmUser = DataRowReader.GetBool(row, 29, false),
+                AccessLevelId = DataRowReader.GetInt(row, 30, 0)
             };
         }
 
@@ -400,14 +408,14 @@ namespace ADSync.Config
             System.Data.DataSet dataSet = null;
             lock (Ev)
             {
-                dataSet = B(query);
+                dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
                 {
-                    throw new DataAccessException(StringPool.GetString587() + l());
+                    throw new DataAccessException(StringPool.GetString587() + GetLastError);
                 }
             }
 
-            return DataRowReader.A(dataSet.Tables[0].Rows[0], 0, -1);
+            return DataRowReader.GetInt(dataSet.Tables[0].Rows[0], 0, -1);
         }
 
         /// <summary>
@@ -419,14 +427,14 @@ namespace ADSync.Config
             System.Data.DataSet dataSet = null;
             lock (Ev)
             {
-                dataSet = B(query);
-                if (DataRowReader.A(dataSet, false) == false)
+                dataSet = QueryDb<QueryGetCount>(query);
+                if (DataRowReader.HasRows(dataSet, false) == false)
                 {
-                    throw new DataAccessException(StringPool.GetString596() + l());
+                    throw new DataAccessException(StringPool.GetString596() + GetLastError);
                 }
             }
 
-            return DataRowReader.A(dataSet.Tables[0].Rows[0], 0, -1);
+            return DataRowReader.GetInt(dataSet.Tables[0].Rows[0], 0, -1);
         }
 
         /// <summary>
@@ -438,14 +446,14 @@ namespace ADSync.Config
             System.Data.DataSet dataSet = null;
             lock (Ev)
             {
-                dataSet = B(query);
-                if (DataRowReader.A(dataSet, false) == false)
+                dataSet = QueryDb<QueryGetCount>(query);
+                if (DataRowReader.HasRows(dataSet, false) == false)
                 {
-                    throw new DataAccessException(StringPool.GetString598() + l());
+                    throw new DataAccessException(StringPool.GetString598() + GetLastError);
                 }
             }
 
-            return DataRowReader.A(dataSet.Tables[0].Rows[0], 0, -1);
+            return DataRowReader.GetInt(dataSet.Tables[0].Rows[0], 0, -1);
         }
 
         /// <summary>
@@ -456,19 +464,19 @@ namespace ADSync.Config
             HashSet<string> result = new HashSet<string>();
 
             string query = string.Format(StringPool.GetString599(), EscapeSql(Name), EscapeSql(Site), EscapeSql(Number));
-            System.Data.DataSet dataSet = B(query);
-            if (DataRowReader.A(dataSet, true) == true)
+            System.Data.DataSet dataSet = QueryDb<Dictionary<string, string>>(query);
+            if (DataRowReader.HasRows(dataSet, true) == true)
             {
                 foreach( DataRow row in dataSet.Tables[0].Rows)
                 {
-                    string value = DataRowReader.a(row, 0);
+                    string value = DataRowReader.GetString(row, 0);
                     if (result.Contains(value) == false)
                     {
                         result.Add(value);
                     }
                     else
                     {
-                        AdAttributeNames.EJ.InfoFormat (StringPool.GetString600(), value);
+                        EJ.InfoFormat (StringPool.GetString600(), value);
                     }
                 }
             }
@@ -484,47 +492,47 @@ namespace ADSync.Config
             Dictionary<int, AccessLevelUser> result = new Dictionary<int, AccessLevelUser>();
 
             string query = string.Format(StringPool.GetString601(), EscapeSql(First), EscapeSql(Last));
-            System.Data.DataSet dataSet = B(query);
+            System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
             if (dataSet == null || dataSet.Tables.Count < 1)
             {
-                throw new DataAccessException(StringPool.GetString587() + l());
+                throw new DataAccessException(StringPool.GetString587() + GetLastError);
             }
 
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
-                int userId = DataRowReader.A(row, 0, -1);
+                int userId = DataRowReader.GetInt(row, 0, -1);
                 AccessLevelUser user = new AccessLevelUser(userId)
                 {
-                    FirstName = DataRowReader.A(row, 1, StringPool.GetString5()),
-                    MiddleName = DataRowReader.A(row, 2, StringPool.GetString5()),
-                    Surname = DataRowReader.A(row, 3, StringPool.GetString5()),
-                    ExpiryDate = DataRowReader.A(row, 4, G(), false),
-                    ActivationDate = DataRowReader.A(row, 5, false),
-                    PinCode = DataRowReader.A(row, 6, (string)null),
-                    AccessLevelName = DataRowReader.A(row, 7, StringPool.GetString5()),
-                    DepartmentId = DataRowReader.A(row, 8, 0),
-                    DepartmentName = DataRowReader.A(row, 9, StringPool.GetString5()),
-                    Telephone = DataRowReader.A(row, 10, StringPool.GetString5()),
-                    Extension = DataRowReader.A(row, 11, StringPool.GetString5()),
-                    Fax = DataRowReader.A(row, 12, StringPool.GetString5()),
-                    Active = DataRowReader.a(row, 13, false),
-                    Field1_100 = DataRowReader.A(row, 14, StringPool.GetString5()),
-                    Field2_100 = DataRowReader.A(row, 15, StringPool.GetString5()),
-                    Field3_50 = DataRowReader.A(row, 16, StringPool.GetString5()),
-                    Field4_50 = DataRowReader.A(row, 17, StringPool.GetString5()),
-                    Field5_50 = DataRowReader.A(row, 18, StringPool.GetString5()),
-                    Field6_50 = DataRowReader.A(row, 19, StringPool.GetString5()),
-                    Field7_50 = DataRowReader.A(row, 20, StringPool.GetString5()),
-                    Field8_50 = DataRowReader.A(row, 21, StringPool.GetString5()),
-                    Field9_50 = DataRowReader.A(row, 22, StringPool.GetString5()),
-                    Field10_50 = DataRowReader.A(row, 23, StringPool.GetString5()),
-                    Field11_50 = DataRowReader.A(row, 24, StringPool.GetString5()),
-                    Field12_50 = DataRowReader.A(row, 25, StringPool.GetString5()),
-                    Field13_Memo = DataRowReader.A(row, 26, StringPool.GetString5()),
-                    Field14_50 = DataRowReader.A(row, 27, StringPool.GetString5()),
-                    AntiPassbackUser = DataRowReader.a(row, 28, false),
-                    AlarmUser = DataRowReader.a(row, 29, false),
-                    AccessLevelId = DataRowReader.A(row, 30, 0),
+                    FirstName = DataRowReader.GetString(row, 1, StringPool.GetString5()),
+                    MiddleName = DataRowReader.GetString(row, 2, StringPool.GetString5()),
+                    Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
+                    ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
+                    ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
+                    PinCode = DataRowReader.GetString(row, 6, (string)null),
+                    AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
+                    DepartmentId = DataRowReader.GetInt(row, 8, 0),
+                    DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
+                    Telephone = DataRowReader.GetString(row, 10, StringPool.GetString5()),
+                    Extension = DataRowReader.GetString(row, 11, StringPool.GetString5()),
+                    Fax = DataRowReader.GetString(row, 12, StringPool.GetString5()),
+                    Active = DataRowReader.GetBool(row, 13, false),
+                    Field1_100 = DataRowReader.GetString(row, 14, StringPool.GetString5()),
+                    Field2_100 = DataRowReader.GetString(row, 15, StringPool.GetString5()),
+                    Field3_50 = DataRowReader.GetString(row, 16, StringPool.GetString5()),
+                    Field4_50 = DataRowReader.GetString(row, 17, StringPool.GetString5()),
+                    Field5_50 = DataRowReader.GetString(row, 18, StringPool.GetString5()),
+                    Field6_50 = DataRowReader.GetString(row, 19, StringPool.GetString5()),
+                    Field7_50 = DataRowReader.GetString(row, 20, StringPool.GetString5()),
+                    Field8_50 = DataRowReader.GetString(row, 21, StringPool.GetString5()),
+                    Field9_50 = DataRowReader.GetString(row, 22, StringPool.GetString5()),
+                    Field10_50 = DataRowReader.GetString(row, 23, StringPool.GetString5()),
+                    Field11_50 = DataRowReader.GetString(row, 24, StringPool.GetString5()),
+                    Field12_50 = DataRowReader.GetString(row, 25, StringPool.GetString5()),
+                    Field13_Memo = DataRowReader.GetString(row, 26, StringPool.GetString5()),
+                    Field14_50 = DataRowReader.GetString(row, 27, StringPool.GetString5()),
+                    AntiPassbackUser = DataRowReader.GetBool(row, 28, false),
+                    AlarmUser = DataRowReader.GetBool(row, 29, false),
+                    AccessLevelId = DataRowReader.GetInt(row, 30, 0),
                     IsHandled = false
                 };
                 result.Add(userId, user);
@@ -542,14 +550,14 @@ namespace ADSync.Config
             System.Data.DataSet dataSet = null;
             lock (Ev)
             {
-                dataSet = B(query);
+                dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
                 {
-                    throw new DataAccessException(StringPool.GetString587() + l());
+                    throw new DataAccessException(StringPool.GetString587() + GetLastError);
                 }
             }
 
-            return DataRowReader.A(dataSet.Tables[0].Rows[0], 0, -1);
+            return DataRowReader.GetInt(dataSet.Tables[0].Rows[0], 0, -1);
         }
 
         /// <summary>
@@ -561,14 +569,14 @@ namespace ADSync.Config
             System.Data.DataSet dataSet = null;
             lock (Ev)
             {
-                dataSet = B(query);
+                dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
                 {
-                    throw new DataAccessException(StringPool.GetString587() + l());
+                    throw new DataAccessException(StringPool.GetString587() + GetLastError);
                 }
             }
 
-            return DataRowReader.A(dataSet.Tables[0].Rows[0], 0, -1);
+            return DataRowReader.GetInt(dataSet.Tables[0].Rows[0], 0, -1);
         }
 
         /// <summary>
@@ -581,10 +589,10 @@ namespace ADSync.Config
             string query = string.Format (StringPool.GetString606());
             lock (Ev)
             {
-                System.Data.DataSet dataSet = B(query);
-                if (DataRowReader.A(dataSet, true) == false)
+                System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
+                if (DataRowReader.HasRows(dataSet, true) == false)
                 {
-                    throw new DataAccessException(StringPool.GetString587() + l());
+                    throw new DataAccessException(StringPool.GetString587() + GetLastError);
                 }
 
                 if (dataSet.Tables[0].Rows.Count == 0)
@@ -594,38 +602,38 @@ namespace ADSync.Config
 
                 foreach (DataRow row in dataSet.Tables[0].Rows)
                 {
-                    FlaggedUserInfo PendingVisitor = new FlaggedUserInfo (DataRowReader.A(row, 0, -1))
+                    FlaggedUserInfo PendingVisitor = new FlaggedUserInfo (DataRowReader.GetInt(row, 0, -1))
                     {
-                        FirstName = DataRowReader.A(row, 1, StringPool.GetString5()),
-                        MiddleName = DataRowReader.A(row, 2, StringPool.GetString5()),
-                        Surname = DataRowReader.A(row, 3, StringPool.GetString5()),
-                        ExpiryDate = DataRowReader.A(row, 4, G(), false),
-                        ActivationDate = DataRowReader.A(row, 5, false),
-                        PinCode = DataRowReader.A(row, 6, (string)null),
-                        AccessLevelName = DataRowReader.A(row, 7, StringPool.GetString5()),
-                        DepartmentId = DataRowReader.A(row, 8, 0),
-                        DepartmentName = DataRowReader.A(row, 9, StringPool.GetString5()),
-                        Telephone = DataRowReader.A(row, 10, StringPool.GetString5()),
-                        Extension = DataRowReader.A(row, 11, StringPool.GetString5()),
-                        Fax = DataRowReader.A(row, 12, StringPool.GetString5()),
-                        Active = DataRowReader.a(row, 13, false),
-                        Field1_100 = DataRowReader.A(row, 14, StringPool.GetString5()),
-                        Field2_100 = DataRowReader.A(row, 15, StringPool.GetString5()),
-                        Field3_50 = DataRowReader.A(row, 16, StringPool.GetString5()),
-                        Field4_50 = DataRowReader.A(row, 17, StringPool.GetString5()),
-                        Field5_50 = DataRowReader.A(row, 18, StringPool.GetString5()),
-                        Field6_50 = DataRowReader.A(row, 19, StringPool.GetString5()),
-                        Field7_50 = DataRowReader.A(row, 20, StringPool.GetString5()),
-                        Field8_50 = DataRowReader.A(row, 21, StringPool.GetString5()),
-                        Field9_50 = DataRowReader.A(row, 22, StringPool.GetString5()),
-                        Field10_50 = DataRowReader.A(row, 23, StringPool.GetString5()),
-                        Field11_50 = DataRowReader.A(row, 24, StringPool.GetString5()),
-                        Field12_50 = DataRowReader.A(row, 25, StringPool.GetString5()),
-                        Field13_Memo = DataRowReader.A(row, 26, StringPool.GetString5()),
-                        Field14_50 = DataRowReader.A(row, 27, StringPool.GetString5()),
-                        AntiPassbackUser = DataRowReader.a(row, 28, false),
-                        AlarmUser = DataRowReader.a(row, 29, false),
-                        AccessLevelId = DataRowReader.A(row, 30, 0)
+                        FirstName = DataRowReader.GetString(row, 1, StringPool.GetString5()),
+                        MiddleName = DataRowReader.GetString(row, 2, StringPool.GetString5()),
+                        Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
+                        ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
+                        ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
+                        PinCode = DataRowReader.GetString(row, 6, (string)null),
+                        AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
+                        DepartmentId = DataRowReader.GetInt(row, 8, 0),
+                        DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
+                        Telephone = DataRowReader.GetString(row, 10, StringPool.GetString5()),
+                        Extension = DataRowReader.GetString(row, 11, StringPool.GetString5()),
+                        Fax = DataRowReader.GetString(row, 12, StringPool.GetString5()),
+                        Active = DataRowReader.GetBool(row, 13, false),
+                        Field1_100 = DataRowReader.GetString(row, 14, StringPool.GetString5()),
+                        Field2_100 = DataRowReader.GetString(row, 15, StringPool.GetString5()),
+                        Field3_50 = DataRowReader.GetString(row, 16, StringPool.GetString5()),
+                        Field4_50 = DataRowReader.GetString(row, 17, StringPool.GetString5()),
+                        Field5_50 = DataRowReader.GetString(row, 18, StringPool.GetString5()),
+                        Field6_50 = DataRowReader.GetString(row, 19, StringPool.GetString5()),
+                        Field7_50 = DataRowReader.GetString(row, 20, StringPool.GetString5()),
+                        Field8_50 = DataRowReader.GetString(row, 21, StringPool.GetString5()),
+                        Field9_50 = DataRowReader.GetString(row, 22, StringPool.GetString5()),
+                        Field10_50 = DataRowReader.GetString(row, 23, StringPool.GetString5()),
+                        Field11_50 = DataRowReader.GetString(row, 24, StringPool.GetString5()),
+                        Field12_50 = DataRowReader.GetString(row, 25, StringPool.GetString5()),
+                        Field13_Memo = DataRowReader.GetString(row, 26, StringPool.GetString5()),
+                        Field14_50 = DataRowReader.GetString(row, 27, StringPool.GetString5()),
+                        AntiPassbackUser = DataRowReader.GetBool(row, 28, false),
+                        AlarmUser = DataRowReader.GetBool(row, 29, false),
+                        AccessLevelId = DataRowReader.GetInt(row, 30, 0)
                     };
                     list.Add(PendingVisitor);
                 }

@@ -196,7 +196,7 @@ namespace Net2ADSyncServerMgr.Controller
             ActivityStartStop(true);
 
             // Set ADXS parameters and launch the check
-            m_adClient.SetParams(m_panel.GetHost(), m_panel.GetUserName(), m_panel.GetPassword(), m_panel.GetUseSecureLdap(), Net2Base.Generic.AuthenticationTypes.Secure);
+            m_adClient.SetParams(m_panel.GetHost(), m_panel.GetUserName(), m_panel.GetPassword(), m_panel.GetUseSecureLdap());
 
             // Create background worker to asynchronously authenticate against AD
             BackgroundWorker backgroundProcessor = new BackgroundWorker();

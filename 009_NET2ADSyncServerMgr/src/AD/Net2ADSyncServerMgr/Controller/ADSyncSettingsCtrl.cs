@@ -4,6 +4,7 @@ using ADSync.Config;
 using A;
 using log4net;
 using Net2MgrBase.Controller;
+using FieldChoice = App.Admin.TextItem;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -30,7 +31,7 @@ namespace Net2ADSyncServerMgr.Controller
 
         public List<string> ADPhotoAttributes
         {
-            set { m_panel.SetADPhotoAttributes(value); }
+            set { m_panel.PhotoAttributeOptions = value; }
         }
 
         public bool SyncADPhotos
@@ -74,7 +75,7 @@ namespace Net2ADSyncServerMgr.Controller
             m_settings = settings;
 
             m_panel = new SyncSettingsControl(tooltip);
-            m_panel.AddSettingsChanged(HandlePanelChanged);
+            m_panel.SettingsChanged += HandlePanelChanged;
 
             baseForm.Controls.Add(m_panel);
 
@@ -110,7 +111,7 @@ namespace Net2ADSyncServerMgr.Controller
         {
             string selected = m_panel.Department;
             lstADAttr.Insert(0, "** Not Used **");
-            m_panel.ADDepartmentAttributes = lstADAttr;
+            m_panel.DepartmentOptions = lstADAttr;
             if (string.IsNullOrWhiteSpace(selected))
             {
                 m_panel.Department = "** Not Used **";
@@ -204,7 +205,7 @@ namespace Net2ADSyncServerMgr.Controller
             foreach (FieldChoice fieldName in lstFieldNames)
             {
                 lstNetSync.Add(fieldName);
-                if (!fieldName.Name.Equals("Surname"))
+                if (!fieldName.Value.Equals("Surname"))
                     lstNetMarker.Add(fieldName);
             }
 

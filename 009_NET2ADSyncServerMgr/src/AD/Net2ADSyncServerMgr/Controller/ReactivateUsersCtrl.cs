@@ -6,6 +6,7 @@ using Net2MgrBase.Controller;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using CardRecord = a.ComboItem;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -21,7 +22,7 @@ namespace Net2ADSyncServerMgr.Controller
         public System.Collections.Generic.List<FlaggedUserInfo> InactiveUsers
         {
             get { return m_panel.GetUsers(); }
-            set { m_panel.SetInactiveUser(value); }
+            set { m_panel.SetUsers(value); }
         }
 
         public System.Collections.Generic.List<CardRecord> Departments
@@ -93,18 +94,18 @@ namespace Net2ADSyncServerMgr.Controller
         {
             String[] custFields = GetCustomFields(net2User);
             net2User.Active = true;
-            if (m_panel.GetSelectedDepartment().Id != -1)
-                net2User.DepartmentId = m_panel.GetSelectedDepartment().Id;
+            if (m_panel.GetSelectedDepartment().B() != "-1")
+                net2User.DepartmentId = int.Parse(m_panel.GetSelectedDepartment().B());
 
-            if(!m_net2Client.ModifyUser(net2User.UserId, net2User.AccessLevelId, net2User.DepartmentId, net2User.AntiPassbackUser,
+            if(!m_net2Client.UpdateUserRecord(net2User.UserId, net2User.AccessLevelId, net2User.DepartmentId, net2User.AntiPassbackUser,
                                     net2User.AlarmUser, net2User.FirstName, net2User.MiddleName, net2User.Surname,
                                     net2User.Telephone, net2User.Extension, net2User.PinCode, net2User.ActivationDate.Value,
                                     net2User.Active, net2User.Fax, net2User.ExpiryDate.Value, custFields))
             {
-                if(m_net2Client.LastErrorMessage.Contains("deadlocked"))
-                    throw new DeadlockException("Failed to modify [User: " + net2User.ToString() + "]. ErrorMessage: '" + m_net2Client.LastErrorMessage + "'");
+                if(m_net2Client.GetLastError.Contains("deadlocked"))
+                    throw new DeadlockException("Failed to modify [User: " + net2User.ToString() + "]. ErrorMessage: '" + m_net2Client.GetLastError + "'");
 
-                throw new DataAccessException("Failed to modify [User: " + net2User.ToString() + "]. ErrorMessage: '" + m_net2Client.LastErrorMessage + "'");
+                throw new DataAccessException("Failed to modify [User: " + net2User.ToString() + "]. ErrorMessage: '" + m_net2Client.GetLastError + "'");
             }
         }
 

@@ -6,6 +6,7 @@ using log4net;
 using Net2Base.DAO;
 using A;
 using Net2MgrBase.Controller;
+using CardRecord = a.ComboItem;
 
 namespace Net2ADSyncServerMgr.Controller
 {

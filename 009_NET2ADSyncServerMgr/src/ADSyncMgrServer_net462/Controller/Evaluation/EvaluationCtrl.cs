@@ -14,6 +14,8 @@ using Net2Base.Generic;
 using Net2Base.DAO;
 using Net2ADSyncServerMgr.Resources;
 using Net2MgrBase.Controller;
+using ADQueryHandler = AdSync.ADDirectoryConnector;
+using MainForm = Net2MgrBase.UI.MainForm;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -176,7 +178,7 @@ namespace Net2ADSyncServerMgr.Controller
             {
                // Make sure the ADHelper uses the same value.
                if (this.m_adHandler != null)
-                  this.m_adHandler.SetRootOU(value);
+                  this.m_adHandler.SetSearchBase(value);
 
                this.m_panel.SetFlowImageByIndex(EvaluationPanel.FlowCanvasImageEnum.NotEvaluated);
                this.m_rootOU = value;
@@ -192,7 +194,7 @@ namespace Net2ADSyncServerMgr.Controller
             if (this.m_userFilter == null || !this.m_userFilter.Equals(value))
             {
                if (this.m_adHandler != null)
-                  this.m_adHandler.SetLdapFilter(value);
+                  this.m_adHandler.SetUserFilter(value);
 
                this.m_panel.SetFlowImageByIndex(EvaluationPanel.FlowCanvasImageEnum.NotEvaluated);
                this.m_userFilter = value;
@@ -215,9 +217,9 @@ namespace Net2ADSyncServerMgr.Controller
             this.m_adHandler = new ADQueryHandler(value, true);
 
             if (!string.IsNullOrWhiteSpace(this.m_userFilter))
-               this.m_adHandler.SetLdapFilter(this.m_userFilter);
+               this.m_adHandler.SetUserFilter(this.m_userFilter);
             if (!string.IsNullOrWhiteSpace(this.m_rootOU))
-               this.m_adHandler.SetRootOU(this.m_rootOU);
+               this.m_adHandler.SetSearchBase(this.m_rootOU);
          }
       }
 
@@ -320,7 +322,7 @@ namespace Net2ADSyncServerMgr.Controller
       {
          m_logger.DebugFormat("Activated. Is validated: {0}, warninglevel: {1}.", m_validated, m_warningLevel);
 
-         this.m_adCardMetaInfo.SetPinLength(this.m_net2Client.GetPinLength());
+         this.m_adCardMetaInfo.SetPinLength(this.m_net2Client.GetCardFormat());
          this.m_mainForm.EnableNextButton(true);
 
          if (this.m_validated)
@@ -612,14 +614,14 @@ namespace Net2ADSyncServerMgr.Controller
 
          AccessMeans res = new AccessMeans(
             cardField, 
+            pinField, 
             lpField, 
             calIdField, 
-            pinField, 
-            m_adCardMetaInfo.GetBytesSwapped(), 
+            m_adCardMetaInfo.GetHasMifare(), 
             m_adCardMetaInfo.GetHexCards(),
-            m_adCardMetaInfo.GetHasMifare(),
+            m_adCardMetaInfo.GetBytesSwapped(),
             m_adCardMetaInfo.GetPinLength(),
-            Net2Base.DAO.CardType.UNKNOWN, 
+            Net2Base.DAO.CardType.Unspecified, 
             false,
             false);
 
@@ -717,8 +719,8 @@ namespace Net2ADSyncServerMgr.Controller
             int totalNrOfUsers = this.m_net2Client.GetDefaultId();
            
             List<string> baseLevels = this.GetBaseAccessLevels();
-            m_adHandler.SetBaseLevels(baseLevels, this.m_useNestedGroups);
-            List<ADUserInfo> lstADUI = m_adHandler.GetADDataFromLdap(this.m_maximumADSyncThreads, this.m_adSyncTimeOut);
+            m_adHandler.BuildGroupMap(baseLevels, this.m_useNestedGroups);
+            List<ADUserInfo> lstADUI = m_adHandler.FetchUsers(this.m_maximumADSyncThreads, this.m_adSyncTimeOut);
 
             // We need to check if the query has failed. 
             if (lstADUI == null)
@@ -1296,7 +1298,7 @@ namespace Net2ADSyncServerMgr.Controller
          StringBuilder sb = new StringBuilder();
          bool flag = false;
          int cnt = 0;
-         foreach (string str in this.m_adHandler.GetSecurityGroups())
+         foreach (string str in this.m_adHandler.CollectedGroupNames)
          {
             if (flag) { sb.Append(", "); } else { flag = true; }
             sb.Append('\'').Append(str).Append('\'');

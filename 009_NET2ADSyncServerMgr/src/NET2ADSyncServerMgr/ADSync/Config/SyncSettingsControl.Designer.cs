@@ -1,4 +1,4 @@
-using Net2ADSyncService.Data.TableItems;
+using FieldChoice = App.Admin.TextItem;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,3 +1,5 @@
+using FieldChoice = App.Admin.TextItem;
+
 namespace ADSync.Config
 {
     /// <summary>

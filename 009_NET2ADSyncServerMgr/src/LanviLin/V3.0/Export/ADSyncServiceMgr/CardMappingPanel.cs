@@ -59,7 +59,7 @@ namespace ADSync.Config {
       var i = 0;
       foreach (var kvp in cardTypes) {
         // CardTypes licenceplate and activedirectory are to be ignored.
-        if (kvp.Key == CardType.licencePlateMobi || kvp.Key == CardType.activeDirectory) {
+        if (kvp.Key == CardType.LicensePlate) {
           ++i;
           continue;
         }
@@ -94,14 +94,14 @@ namespace ADSync.Config {
       if (rbSyncToAd.Checked) {
         currentValues = syncToAdValues;
         if (firstEntry != null) {
-          firstEntry.Name = ADGeneric_lang.syncAllCardTypes;
+          firstEntry.SetName(ADGeneric_lang.syncAllCardTypes);
           mainToolTip.SetToolTip(cmbNetCardType, ADGeneric_lang.selectCardTypeToAD);
           mainToolTip.SetToolTip(lblNetCardType, ADGeneric_lang.selectCardTypeToAD);
         }
       } else {
         currentValues = syncToNet2Values;
         if (firstEntry != null) {
-          firstEntry.Name = ADGeneric_lang.unspecified;
+          firstEntry.SetName(ADGeneric_lang.unspecified);
           mainToolTip.SetToolTip(cmbNetCardType, ADGeneric_lang.selectCardTypeToNet2);
           mainToolTip.SetToolTip(lblNetCardType, ADGeneric_lang.selectCardTypeToNet2);
         }
@@ -319,7 +319,7 @@ namespace ADSync.Config {
     public int SelectedNetCardType {
       get {
         var entry = cmbNetCardType.SelectedItem as CardTypeEntry;
-        return entry == null ? 0 : (int)entry.CardType;
+        return entry == null ? 0 : (int)entry.CardType();
       }
     }
 

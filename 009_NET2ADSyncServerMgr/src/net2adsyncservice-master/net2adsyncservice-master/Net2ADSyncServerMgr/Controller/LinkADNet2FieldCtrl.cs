@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ADSync.Config;
 using Net2MgrBase.Controller;
 using log4net;
+using FieldChoice = App.Admin.TextItem;
 
 #endregion
 
