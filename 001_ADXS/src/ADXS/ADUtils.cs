@@ -113,16 +113,25 @@ namespace ADXS
 
         /// <summary>
         /// The entry of a search result. Mono's entries from SearchResult.GetDirectoryEntry share the search's connection and
-        /// close it when disposed, so there each result gets an entry of its own.
+        /// close it when disposed, so there each result gets an entry on that connection that leaves it to the searcher to close.
         /// </summary>
         private System.DirectoryServices.DirectoryEntry GetResultEntry(System.DirectoryServices.SearchResult searchResult)
         {
-            if (!s_onMono)
+            return s_onMono ? new SharedConnectionEntry(searchResult.GetDirectoryEntry()) : searchResult.GetDirectoryEntry();
+        }
+
+        private sealed class SharedConnectionEntry : System.DirectoryServices.DirectoryEntry
+        {
+            private static readonly System.Reflection.FieldInfo s_conn = typeof(System.DirectoryServices.DirectoryEntry).GetField("_conn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+            public SharedConnectionEntry(System.DirectoryServices.DirectoryEntry entry) : base(entry.Path)
             {
-                return searchResult.GetDirectoryEntry();
+                s_conn.SetValue(this, s_conn.GetValue(entry));
             }
-            return string.IsNullOrEmpty(m_UserName) ? new System.DirectoryServices.DirectoryEntry(searchResult.Path)
-                : new System.DirectoryServices.DirectoryEntry(searchResult.Path, m_UserName, m_Password, SecureConnection ? System.DirectoryServices.AuthenticationTypes.Encryption : System.DirectoryServices.AuthenticationTypes.Secure);
+
+            protected override void Dispose(bool disposing)
+            {
+            }
         }
 
         /// <summary>
