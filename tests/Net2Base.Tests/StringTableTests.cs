@@ -5,6 +5,13 @@ using Xunit;
 
 namespace Net2Base.Tests
 {
+    [CollectionDefinition("StringTable", DisableParallelization = true)]
+    public class StringTableCollection
+    {
+    }
+
+    // Clears the table's shared cache, so it runs when no other test reads the table
+    [Collection("StringTable")]
     public class StringTableTests
     {
         [Fact]

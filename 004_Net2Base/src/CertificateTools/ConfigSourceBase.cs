@@ -26,6 +26,8 @@ namespace CertificateTools
 		/// <summary>Product (service) name of this process; set once at start by the service or its manager.</summary>
 		public static string Product;
 
+		private static readonly object s_fileLock = new object();
+
 		private Dictionary<string, string> values;
 
 		/// <summary>Product / instance id (also the licence salt).</summary>
@@ -78,7 +80,10 @@ namespace CertificateTools
 			Values()[key] = value ?? "";
 			string path = SettingsFile();
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			new XDocument(new XElement("settings", Values().Select(kv => new XElement("setting", new XAttribute("key", kv.Key), new XAttribute("value", kv.Value))))).Save(path);
+			lock (s_fileLock)
+			{
+				new XDocument(new XElement("settings", Values().Select(kv => new XElement("setting", new XAttribute("key", kv.Key), new XAttribute("value", kv.Value))))).Save(path);
+			}
 		}
 
 		public void A(string key, int value) { A(key, value.ToString()); }
@@ -105,11 +110,14 @@ namespace CertificateTools
 			{
 				values = new Dictionary<string, string>();
 				string path = SettingsFile();
-				if (File.Exists(path))
+				lock (s_fileLock)
 				{
-					foreach (XElement e in XDocument.Load(path).Root.Elements("setting"))
+					if (File.Exists(path))
 					{
-						values[(string)e.Attribute("key")] = (string)e.Attribute("value");
+						foreach (XElement e in XDocument.Load(path).Root.Elements("setting"))
+						{
+							values[(string)e.Attribute("key")] = (string)e.Attribute("value");
+						}
 					}
 				}
 			}
