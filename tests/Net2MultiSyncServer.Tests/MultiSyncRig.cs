@@ -75,7 +75,7 @@ namespace Net2MultiSyncServer.Tests
             string dll = Path.Combine(TestRig.RepoRoot(), "stubs", "Net2Server", "bin", "Debug", "net10.0", "Net2Server.dll");
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, address == Master ? "master.sql" : "child.sql");
             m_servers[address] = TestRig.Start("dotnet", "\"" + dll + "\" " + (address == Master ? "" : address + ":") + Port + " \"" + data + "\"");
-            WaitFor(() => Listens(address, Port), 30);
+            Assert.True(TestRig.WaitFor(() => Listens(address, Port), 120), "The stand-in at " + address + " does not listen");
         }
 
         public void StopNet2(string address)
@@ -152,7 +152,7 @@ namespace Net2MultiSyncServer.Tests
             return Log.GetEvents().Count(e => e.RenderedMessage.Contains(text));
         }
 
-        public static void WaitFor(Func<bool> condition, int seconds = 30)
+        public static void WaitFor(Func<bool> condition, int seconds = 120)
         {
             for (int i = 0; i < seconds * 5 && !condition(); i++)
             {

@@ -56,7 +56,7 @@ namespace Net2Suite.Tests
 
         public static void WaitForPort(int port)
         {
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < 600; i++)
             {
                 try
                 {

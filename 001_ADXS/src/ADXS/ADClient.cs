@@ -161,7 +161,7 @@ namespace ADXS
                                 // Check if user exists
                                 foreach (var item in resulColl)
                                 {
-                                    using (DirectoryEntry de = ((SearchResult)item).GetDirectoryEntry())
+                                    using (DirectoryEntry de = GetResultEntry((SearchResult)item))
                                     {
                                         System.DirectoryServices.PropertyCollection pc = de.Properties;
                                         foreach (string propName in pc.PropertyNames)
@@ -399,7 +399,7 @@ namespace ADXS
                             search.PropertiesToLoad.Add(item.Key);
                         }
                         search.PageSize = m_PageSize;
-                        using (DirectoryEntry entry = search.FindOne().GetDirectoryEntry())
+                        using (DirectoryEntry entry = GetResultEntry(search.FindOne()))
                         {
                             if (entry != null)
                             {
@@ -863,7 +863,7 @@ namespace ADXS
                 {
                     foreach (var item in resulColl)
                     {
-                        using (DirectoryEntry de = ((SearchResult)item).GetDirectoryEntry())
+                        using (DirectoryEntry de = GetResultEntry((SearchResult)item))
                         {
                             if (de != null)
                             {

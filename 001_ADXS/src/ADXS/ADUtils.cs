@@ -135,6 +135,57 @@ namespace ADXS
         }
 
         /// <summary>
+        /// The searcher of this class. Mono's LDAP connection aborts its reader thread when it disconnects, which races with
+        /// the reader ending by itself (a NullReferenceException, or a crash of the process); so on Mono the searcher first
+        /// shuts the sockets of its connection and of its search root's, and lets their readers end before it disconnects.
+        /// </summary>
+        private sealed class DirectorySearcher : System.DirectoryServices.DirectorySearcher
+        {
+            private const System.Reflection.BindingFlags Members = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+            public DirectorySearcher(System.DirectoryServices.DirectoryEntry searchRoot) : base(searchRoot)
+            {
+            }
+
+            public DirectorySearcher(System.DirectoryServices.DirectoryEntry searchRoot, string filter) : base(searchRoot, filter)
+            {
+            }
+
+            public DirectorySearcher(System.DirectoryServices.DirectoryEntry searchRoot, string filter, string[] propertiesToLoad) : base(searchRoot, filter, propertiesToLoad)
+            {
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing && s_onMono)
+                {
+                    EndReader(typeof(System.DirectoryServices.DirectorySearcher).GetField("_conn", Members).GetValue(this));
+                    EndReader(typeof(System.DirectoryServices.DirectoryEntry).GetField("_conn", Members).GetValue(SearchRoot));
+                }
+                base.Dispose(disposing);
+            }
+
+            private static void EndReader(object ldapConnection)
+            {
+                object connection = ldapConnection?.GetType().GetField("conn", Members).GetValue(ldapConnection);
+                if (connection == null)
+                    return;
+                System.Net.Sockets.TcpClient socket = (System.Net.Sockets.TcpClient)connection.GetType().GetField("socket", Members).GetValue(connection);
+                System.Threading.Thread reader = (System.Threading.Thread)connection.GetType().GetField("reader", Members).GetValue(connection);
+                if (socket == null || reader == null)
+                    return;
+                try
+                {
+                    socket.Client.Shutdown(System.Net.Sockets.SocketShutdown.Both);
+                }
+                catch (Exception)
+                {
+                }
+                reader.Join(5000);
+            }
+        }
+
+        /// <summary>
         /// Escapes the characters that have a meaning in an LDAP search filter (RFC 4515); the asterisk too when escapeWildcard is set.
         /// </summary>
         public static string EscapeIllegalSearchFilterCharacters(string value, bool escapeWildcard)
