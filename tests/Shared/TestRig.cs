@@ -12,6 +12,8 @@ namespace Net2Suite.Tests
     // aiosmtpd writing a Maildir) on 127.0.0.1:25, the port on which the suite's Mailer sends without TLS.
     public static class TestRig
     {
+        private static readonly Random s_random = new Random(Guid.NewGuid().GetHashCode());
+
         public static string RepoRoot()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -36,13 +38,26 @@ namespace Net2Suite.Tests
             return server;
         }
 
+        // A free port below the ephemeral range (32768 and up on Linux): a client's own port can't take it before its server
+        // listens, nor can a connection to it before then meet itself
         public static int FreePort()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                int candidate;
+                lock (s_random) candidate = s_random.Next(20000, 32000);
+                TcpListener listener = new TcpListener(IPAddress.Loopback, candidate);
+                try
+                {
+                    listener.Start();
+                    int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                    listener.Stop();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
         }
 
         public static bool WaitFor(Func<bool> condition, int seconds = 30)
