@@ -69,7 +69,6 @@ namespace Net2ADSyncServerMgr.Tests
             Set("net2_userfield_0", "FirstName");
             Set("AD_param_1", "sn");
             Set("net2_userfield_1", "Surname");
-            // one AD query thread: Mono's LDAP client fails when several threads dispose directory entries at once
             Set("ad_sync_threads", "1");
         }
 

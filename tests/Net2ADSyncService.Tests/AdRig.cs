@@ -100,7 +100,6 @@ namespace Net2ADSyncService.Tests
             Set("ad_user_name", "cn=admin,dc=example,dc=local");
             Set("ad_password", TextCodec.A("secret", true));
             Set("ad_users_root_OU", "OU=People,DC=example,DC=local");
-            Set("ad_sync_threads", "1");   // Mono's LDAP client does not bear parallel queries
             Set("ad_cardno_attr", "extensionAttribute1");
             Set("ad_pin_attr", "extensionAttribute2");
             Set("ad_license_plate_attr", "carLicense");
