@@ -154,10 +154,7 @@ namespace Net2MultiSyncServer.Tests
 
         public static void WaitFor(Func<bool> condition, int seconds = 120)
         {
-            for (int i = 0; i < seconds * 5 && !condition(); i++)
-            {
-                Thread.Sleep(200);
-            }
+            TestRig.WaitFor(condition, seconds);
         }
 
         private static bool Listens(string address, int port)
