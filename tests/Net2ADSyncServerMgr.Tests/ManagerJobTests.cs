@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AdSync;
 using ADSync.Config;
 using Net2ADSyncServerMgr.Controller;
 using Net2Base.DAO;
+using Net2MgrBase.Controller;
+using Net2Suite.Tests;
 using Xunit;
 using FieldChoice = App.Admin.TextItem;
 
@@ -333,6 +337,26 @@ namespace Net2ADSyncServerMgr.Tests
                 Assert.Equal("asmith", alice["Field11_50"]);
                 Assert.Equal("AD_SYNCED", alice["Field10_50"]);
                 Assert.Equal("Sales", alice["DepartmentName"]);
+            }
+        }
+
+        [Fact]
+        public void LogPage_ShowsTheLogOfTheServiceStartedBesideIt()
+        {
+            using (ManagerRig rig = new ManagerRig())
+            using (ManagerUnderTest mgr = new ManagerUnderTest())
+            {
+                LogViewerCtrl<SyncSettings> page = mgr.Pages.OfType<LogViewerCtrl<SyncSettings>>().Single();
+                File.Delete(page.LogPath);
+                Process service = TestRig.Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Net2ADSyncService.exe") + "\" -console");
+                try
+                {
+                    Assert.True(mgr.Pump(() => { page.Activate(); return page.LogText.Contains("Net2ADSyncService"); }));
+                }
+                finally
+                {
+                    TestRig.Stop(service);
+                }
             }
         }
     }

@@ -58,10 +58,13 @@ namespace Net2JsonRestServer.Tests
         [Fact]
         public void UsersAreAddedUpdatedReadAndFound()
         {
-            int id = int.Parse(m_rig.Post("addNewUser", "{\"accessLevelId\":1,\"departmentId\":1,\"firstName\":\"Carol\",\"surname\":\"Clark\",\"cardNumber\":20000004,\"cardTypeId\":1,\"active\":true,\"pinCode\":\"4321\"}"));
+            int id = int.Parse(m_rig.Post("addNewUser", "{\"accessLevelId\":1,\"departmentId\":1,\"firstName\":\"Carol\",\"surname\":\"Clark\",\"cardNumber\":20000004,\"cardTypeId\":1,\"active\":true,\"pinCode\":\"4321\",\"expiryDate\":\"2031-01-01T00:00:00\"}"));
             Assert.True(id > 3);
-            Assert.Equal("true", m_rig.Post("updateUserRecord", "{\"userId\":" + id + ",\"accessLevelId\":2,\"departmentId\":2,\"firstName\":\"Carol\",\"surname\":\"Clarke\",\"activeInd\":true}"));
+            Assert.Equal(new DateTime(2031, 1, 1), (DateTime)JArray.Parse(m_rig.Post("getUserRecord", id.ToString()))[0]["ExpiryDate"]);
+            Assert.Equal("true", m_rig.Post("updateUserRecord", "{\"userId\":" + id + ",\"accessLevelId\":2,\"departmentId\":2,\"firstName\":\"Carol\",\"surname\":\"Clarke\",\"activeInd\":true,\"activationDate\":\"1990-05-01T00:00:00\",\"expiryDate\":\"2032-02-02T00:00:00\"}"));
             JObject user = (JObject)JArray.Parse(m_rig.Post("getUserRecord", id.ToString()))[0];
+            // a date before the minimum is raised to it
+            Assert.Equal(new[] { new DateTime(1999, 1, 1), new DateTime(2032, 2, 2) }, new[] { (DateTime)user["ActivateDate"], (DateTime)user["ExpiryDate"] });
             Assert.Equal("Clarke", (string)user["Surname"]);
             Assert.Equal(2, (int)user["AccessLevelID"]);
             Assert.Equal("true", m_rig.Post("userExists", id.ToString()));
@@ -139,7 +142,7 @@ namespace Net2JsonRestServer.Tests
         public void TemporaryAccessIsGrantedAndRevoked()
         {
             Assert.Equal("true", m_rig.Post("setUserTemporaryAccess", "{\"userId\":3,\"accessLevelId\":1,\"expiryDateTime\":\"2030-01-01T00:00:00\"}"));
-            Assert.Single(Query("SELECT * FROM TemporaryAccess WHERE UserID = 3"));
+            Assert.Equal(new DateTime(2030, 1, 1), (DateTime)Assert.Single(Query("SELECT * FROM TemporaryAccess WHERE UserID = 3"))["ExpiryDateTime"]);
             Assert.Equal("true", m_rig.Post("revokeTemporaryAccess", "3"));
             Assert.Empty(Query("SELECT * FROM TemporaryAccess WHERE UserID = 3"));
         }

@@ -33,6 +33,9 @@ namespace CertificateTools
 		/// <summary>Product / instance id (also the licence salt).</summary>
 		public virtual string A() { return Product ?? StringTable.GetString286(); }
 
+		/// <summary>Log file of the product's service, beside the programs: the service writes it, its manager shows it.</summary>
+		public string LogFile() { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, A() + ".log"); }
+
 		/// <summary>Licence file of the product.</summary>
 		public static string W() { return Path.Combine(DataFolder, Product ?? StringTable.GetString286(), "licence.lic"); }
 

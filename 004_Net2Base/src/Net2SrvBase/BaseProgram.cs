@@ -28,10 +28,9 @@ namespace Net2SrvBase
         {
             if (!LogManager.GetRepository().Configured)
             {
-                string name = (Assembly.GetEntryAssembly() ?? typeof(BaseProgram<TSettings>).Assembly).GetName().Name;
                 PatternLayout layout = new PatternLayout("%date [%thread] %-5level %logger - %message%newline");
                 layout.ActivateOptions();
-                RollingFileAppender file = new RollingFileAppender { File = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name + ".log"), AppendToFile = true, MaximumFileSize = "10MB", MaxSizeRollBackups = 5, Layout = layout };
+                RollingFileAppender file = new RollingFileAppender { File = new TSettings().LogFile(), AppendToFile = true, MaximumFileSize = "10MB", MaxSizeRollBackups = 5, Layout = layout };
                 file.ActivateOptions();
                 ConsoleAppender console = new ConsoleAppender { Layout = layout };
                 console.ActivateOptions();

@@ -93,7 +93,7 @@ namespace App.Strings
             /*835*/ "Monitored only",
             /*836*/ "SELECT AreaID, OutsideWorld FROM [Areas]",
             /*837*/ "1753-01-01 00:00:00",
-            /*838*/ "9999-12-31 23:59:59",
+            /*838*/ "1999-01-01 00:00:00",
             /*839*/ "Undefined card type",
             /*840*/ "Proximity badge",
             /*841*/ "Proximity ISO badge",

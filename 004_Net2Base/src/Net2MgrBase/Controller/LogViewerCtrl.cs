@@ -20,7 +20,7 @@ namespace Net2MgrBase.Controller {
         }
 
         public string LogPath {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, m_settings.A() + ".log"); }
+            get { return m_settings.LogFile(); }
         }
 
         public string LogText {
