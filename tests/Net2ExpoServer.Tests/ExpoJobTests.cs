@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using App.Visitors;
@@ -95,7 +96,8 @@ namespace Net2ExpoServer.Tests
             Assert.Equal("guest@example.org", visitor["Field9_50"].ToString());
             Assert.Contains("Subject: Your visitor code", mail);
             Assert.Contains("image/png", mail);
-            Assert.Contains("until " + DateTime.Today.ToString("yyyy-MM-dd") + " ", mail); // one-day code: with its times
+            DateTime created = DateTime.ParseExact(visitor["Surname"].ToString(), "[yyyy-MM-dd HH:mm]", CultureInfo.InvariantCulture);
+            Assert.Contains("until " + created.AddMinutes(60).ToString("yyyy-MM-dd") + " ", mail); // one-day code: its 60 minutes from its creation
         }
 
         [Fact]

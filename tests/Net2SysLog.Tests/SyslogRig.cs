@@ -87,11 +87,11 @@ namespace Net2SysLog.Tests
             catch (Exception) { }
         }
 
-        // Waits until at least count messages arrived, then for quietMs more; returns all that arrived.
+        // Waits until at least count messages arrived (slower under a full test run's load), then for quietMs more; returns
+        // all that arrived.
         public List<string> Collect(int count, int quietMs = 1500)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (Snapshot().Count < count && DateTime.Now < end) Thread.Sleep(50);
+            TestRig.WaitFor(() => Snapshot().Count >= count, 120);
             Thread.Sleep(quietMs);
             return Snapshot();
         }
