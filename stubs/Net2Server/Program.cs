@@ -369,7 +369,9 @@ namespace Net2Server
 
         #region SQL
 
-        // T-SQL as the suite writes it → SQLite: TOP n → LIMIT n, getdate(), [names], dbo., ISNULL/LEN, N'..', and the sdk_AddNewEvent procedure.
+        // T-SQL as the suite writes it → SQLite: TOP n → LIMIT n, getdate(), [names], dbo., ISNULL/LEN, N'..', a 'yyyy-MM-dd'
+        // compared with a date column (…Date, …Time, LastUpdated: SQL Server takes it as that day's midnight) → 'yyyy-MM-dd 00:00:00' as dates are
+        // stored here, and the sdk_AddNewEvent procedure.
         public static string Translate(string sql)
         {
             sql = sql.Trim().TrimEnd(';').Trim();
@@ -382,6 +384,7 @@ namespace Net2Server
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "LENGTH(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bN'", "'");
+            sql = Regex.Replace(sql, @"(?<=(?:date|time|updated)""?\s*(?:[<>!]?=|<>|<|>|between|between\s*'[^']*'\s*and)\s*')\d{4}-\d{2}-\d{2}(?=')", "$0 00:00:00", RegexOptions.IgnoreCase);
             Match top = Regex.Match(sql, @"^select\s+(distinct\s+)?top\s*\(?\s*(\d+)\s*\)?\s+", RegexOptions.IgnoreCase);
             if (top.Success)
                 sql = "SELECT " + top.Groups[1].Value + sql.Substring(top.Length) + " LIMIT " + top.Groups[2].Value;

@@ -57,6 +57,9 @@ CREATE TABLE EventSubTypes (EventSubTypeID INTEGER PRIMARY KEY, EventSubTypeDesc
 CREATE TABLE Events (EventID INTEGER PRIMARY KEY, EventTime TEXT NOT NULL, EventTypeID INTEGER NOT NULL, EventSubTypeID INTEGER DEFAULT 0,
     SerialNumber INTEGER DEFAULT 0, SubAddress INTEGER DEFAULT 0, UserID INTEGER, CardNumber INTEGER, EventDetails TEXT,
     LinkedEventID INTEGER, IOBoardID INTEGER, InputID INTEGER, OutputID INTEGER, Priority INTEGER DEFAULT 0);
+-- as Net2: an access-permitted event of a user (types 15, 20, 22, 26, 27, 30, 110) becomes the user's LastAccessTime
+CREATE TRIGGER EventsLastAccess AFTER INSERT ON Events WHEN NEW.UserID IS NOT NULL AND NEW.EventTypeID IN (15, 20, 22, 26, 27, 30, 110)
+BEGIN UPDATE Users SET LastAccessTime = NEW.EventTime WHERE UserID = NEW.UserID; END;
 CREATE TABLE DoorStatusEvents (ID INTEGER PRIMARY KEY, DoorID INTEGER NOT NULL, StatusFlag INTEGER NOT NULL);
 
 CREATE TABLE Languages (LanguageID INTEGER PRIMARY KEY, Name TEXT, Active INTEGER DEFAULT 0);

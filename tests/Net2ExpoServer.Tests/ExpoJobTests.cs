@@ -31,6 +31,7 @@ namespace Net2ExpoServer.Tests
             Assert.Equal(new[] { 1, 2 }, s.GetVisitorAccessLevelIds());
             Assert.Equal("Short visit=30", string.Join(",", s.GetValidityDurations().Select(d => d.Name + "=" + d.Id)));
             Assert.Equal(60, s.GetValidityDuration());
+            Assert.True(s.GetLimitedAccessEnabled()); // one-time access
             Assert.False(s.GetCodeUsePin());
             Assert.True(s.GetClipboardAllowed()); // e-mailing
             Assert.Equal("expo@example.org", s.J());
@@ -137,6 +138,23 @@ namespace Net2ExpoServer.Tests
             typeof(AccessCodeService).GetMethod("OnFlushTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(m_run.Logic, new object[] { null });
             Assert.True(Stand.WaitFor(() => m_run.User(m_run.ExpiredId) == null), "expired visitor not purged");
             Assert.NotNull(m_run.User(m_run.AgedOutId));
+        }
+
+        // one-time access: the check runs every interval (2 s), so each visitor whose code is used after the start, while
+        // earlier checks have run, loses the access level within two intervals; a visitor who hasn't used the code keeps it
+        [Fact]
+        public void OneTimeAccessIsTakenAtEachCheckAfterTheCodeIsUsed()
+        {
+            Assert.True(Stand.WaitFor(() => Stand.Logged("Disable further access of user #" + m_run.AgedOutId)), "the check never ran");
+            int unused = m_run.AddVisitor();
+            for (int round = 0; round < 2; round++)
+            {
+                int visitor = m_run.AddVisitor();
+                Assert.True(m_run.Net2.AddEventRecord(20, 0, 1001, 1, visitor.ToString(), 0, "", 0, 0, 0, 0)); // access permitted at the front door
+                Assert.True(Stand.WaitFor(() => m_run.User(visitor)["AccessLevelID"].ToString() == "0", 10), "visitor " + round + " keeps access after using the code");
+                Assert.True(Stand.Logged("Disable further access of user #" + visitor + " because of one time access"));
+            }
+            Assert.Equal("1", m_run.User(unused)["AccessLevelID"].ToString());
         }
 
         // rules the jobs rest on

@@ -132,6 +132,7 @@ namespace Net2ExpoServer.Tests
             rig.Field<TextBox>(basic, "txtDepartment").Text = "Expo visitors";
             ManagerRig.Select(rig.Field<ComboBox>(basic, "cmbAccessLevel"), "All hours, all doors");
             ManagerRig.Select(rig.Field<ComboBox>(basic, "cmbCardType"), "Proximity card");
+            rig.Field<CheckBox>(basic, "chkOneTimeAccess").Checked = true;
             rig.Field<NumericUpDown>(basic, "numValidity").Value = 60;
             rig.Field<CheckBox>(basic, "chkPin").Checked = false;
             rig.Field<NumericUpDown>(basic, "numRangeBegin").Value = 30000000;
@@ -168,6 +169,12 @@ namespace Net2ExpoServer.Tests
         {
             DataSet ds = Net2.QueryDb<Dictionary<string, string>>("select UserID, AccessLevelID, Surname, Fax, Field9_50 from UsersEx where UserID = " + id);
             return ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0] : null;
+        }
+
+        // a visitor as the service adds one: issued now, valid from today until tomorrow, with the basic level
+        public int AddVisitor()
+        {
+            return Net2.AddNewUser(1, 0, false, false, "Visitor", "Net2ExpoServer", DateTime.Now.ToString("[yyyy-MM-dd HH:mm]"), "", "", "", DateTime.Today, true, "0", DateTime.Today.AddDays(1));
         }
 
         public DataRow NewestVisitor()

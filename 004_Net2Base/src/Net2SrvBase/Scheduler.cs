@@ -9,7 +9,18 @@ namespace Net2SrvBase
         // Runs the callback once after the given delay
         public Timer CreateOneTimeTask(double milliseconds, ScheduleCallback callback, object state)
         {
-            Timer timer = new Timer(milliseconds) { AutoReset = false };
+            return Start(milliseconds, callback, state, false);
+        }
+
+        // Runs the callback every given interval, the first time one interval after the start
+        public Timer CreateRepeatingTask(double milliseconds, ScheduleCallback callback, object state)
+        {
+            return Start(milliseconds, callback, state, true);
+        }
+
+        private static Timer Start(double milliseconds, ScheduleCallback callback, object state, bool repeat)
+        {
+            Timer timer = new Timer(milliseconds) { AutoReset = repeat };
             timer.Elapsed += (sender, e) => callback(state);
             timer.Start();
             return timer;

@@ -226,13 +226,13 @@ namespace App.Visitors
                 m_server.Start();
 
                 s_log.DebugFormat(StringTable.Text096(), FlushIntervalMs);
-                m_scheduler.CreateOneTimeTask(FlushIntervalMs, OnFlushTimer, null);
+                m_scheduler.CreateRepeatingTask(FlushIntervalMs, OnFlushTimer, null);
 
                 if (m_settings.GetLimitedAccessEnabled() || m_validityDuration > 0)
                 {
                     m_logActiveVisitors = m_settings.a(2);
                     s_log.DebugFormat(StringTable.Text097(), m_settings.GetMaxVisitorsPerDay());
-                    m_scheduler.CreateOneTimeTask(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
+                    m_scheduler.CreateRepeatingTask(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
                 }
 
                 s_log.DebugFormat(StringTable.Text098(), 1000);

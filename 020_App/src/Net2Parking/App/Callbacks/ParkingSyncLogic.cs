@@ -240,7 +240,7 @@ namespace App.Callbacks
 
 		private void ScheduleTick()
 		{
-			base.m_scheduler.CreateOneTimeTask(1000.0, new Scheduler.ScheduleCallback(OnTick), null).AutoReset = true;
+			base.m_scheduler.CreateRepeatingTask(1000.0, new Scheduler.ScheduleCallback(OnTick), null);
 		}
 
 		private void OnControllerEvent(DateTime eventDate, int eventId, short eventType, short eventSubType, int address, short subAddress, int userId, int cardNo)
