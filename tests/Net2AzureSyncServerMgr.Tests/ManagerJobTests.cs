@@ -80,6 +80,8 @@ namespace Net2AzureSyncServerMgr.Tests
                 AzureConnectionCtrl azure = mgr.Page<AzureConnectionCtrl>();
                 Assert.False(azure.IsValid());
                 TenantConnectionsControl panel = ManagerUnderTest.Field<TenantConnectionsControl>(azure, "m_panel");
+                Button add = ManagerUnderTest.Field<Button>(panel, "addButton");    // the page scales up with Mono's wider font; the window with it
+                Assert.True(mgr.Form.ClientRectangle.Contains(mgr.Form.RectangleToClient(add.RectangleToScreen(add.ClientRectangle))));
                 foreach (string secret in new[] { "wrong", ManagerRig.Secret })
                 {
                     ManagerUnderTest.Field<TextBox>(panel, "tenantNameTextBox").Text = ManagerRig.Tenant;

@@ -19,6 +19,8 @@ namespace Net2MgrBase.UI {
             CloseButton.Click += (s, e) => Close();
             m_progress = new ProgressBar { Location = new Point(38, 503), Size = new Size(190, 20), Anchor = AnchorStyles.Bottom | AnchorStyles.Left, Visible = false };
             Controls.Add(m_progress);
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;    // grows with a wider font as the pages (designer controls) do
         }
 
         private Button AddButton(string text, int x) {
