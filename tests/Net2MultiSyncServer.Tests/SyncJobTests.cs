@@ -99,7 +99,7 @@ namespace Net2MultiSyncServer.Tests
     {
         public EventRun()
         {
-            Rig.Execute(MultiSyncRig.Master, "INSERT INTO Users (UserID, FirstName, Surname, AccessLevelID, DepartmentID, LastUpdated) VALUES (5, 'Erin', 'Evans', 2, 2, '2024-06-02 09:00:00'); INSERT INTO Tokens (UserID, TokenType, TokenValue, CardTypeID) VALUES (5, 'Card', '10000005', 1)");
+            Rig.Execute(MultiSyncRig.Master, "INSERT INTO Users (UserID, FirstName, Surname, ActivateDate, AccessLevelID, DepartmentID, LastUpdated) VALUES (5, 'Erin', 'Evans', '2024-07-15 00:00:00', 2, 2, '2024-06-02 09:00:00'); INSERT INTO Tokens (UserID, TokenType, TokenValue, CardTypeID) VALUES (5, 'Card', '10000005', 1)");
             Rig.UserEvent(590, "Erin Evans");
             Rig.Execute(MultiSyncRig.Master, "UPDATE Users SET Surname = 'Clarke', Telephone = '555-9999' WHERE UserID = 4");
             Rig.UserEvent(591, "Carol Clarke");
@@ -123,6 +123,7 @@ namespace Net2MultiSyncServer.Tests
         {
             Assert.Contains("Erin Evans|Warehouse|Working hours|5|" + ServerSettings.ServerIdentifier, m_rig.Users(MultiSyncRig.Child));
             Assert.Single(m_rig.Rows(MultiSyncRig.Child, "SELECT t.TokenValue FROM Tokens t JOIN Users u ON u.UserID = t.UserID WHERE u.FirstName = 'Erin' AND t.TokenValue = '10000005'"));
+            Assert.Equal(new[] { "2024-07-15 00:00:00" }, m_rig.Rows(MultiSyncRig.Child, "SELECT ActivateDate FROM Users WHERE FirstName = 'Erin'").Select(r => r["ActivateDate"]));
         }
 
         [Fact]

@@ -67,7 +67,7 @@ namespace Net2Sync
                     n2ui.Extension,
                     n2ui.PinCode,
                     null,
-                    Net2UserInfo.SMALLEST_START_DATE,
+                    n2ui.ActivationDate != null ? (DateTime)n2ui.ActivationDate : Net2UserInfo.SMALLEST_START_DATE,
                     n2ui.Active,
                     n2ui.Fax,
                     n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
