@@ -47,6 +47,14 @@ namespace Net2MultiSyncServer.Tests
             Assert.Equal(new[] { "'Phone' for user ''Erin' 'Evans' , UserId: 7' is changed from '555-0101' to '555-9999'." },
                 User(true).GetDifferencesWithUpdatedUser(User(true, telephone: "555-9999")));
         }
+
+        [Fact]
+        public void TranslationsLoadedByTwoSyncsAtOnce()
+        {
+            List<TextItem> fields = Enumerable.Range(0, 2000).Select(i => new TextItem("Field" + i, "Name " + i)).ToList();
+            Parallel.For(0, 100, i => Translator.LoadTranslations(fields));
+            Assert.Equal("Name 1999", Translator.Translate("Field1999"));
+        }
     }
 
     public class ScheduleRuleTests

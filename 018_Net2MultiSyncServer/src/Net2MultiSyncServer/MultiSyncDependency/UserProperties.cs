@@ -7,7 +7,7 @@ namespace Net2Sync {
 public class Translator {
   private static Dictionary<string, string> translations;
   public static void LoadTranslations(List<y> entries) {
-    translations = new Dictionary<string, string>();
+    Dictionary<string, string> translations = new Dictionary<string, string>();
     foreach (y current in entries) {
       if (!translations.ContainsKey(current.Key)) {
         translations.Add(current.Key, current.Value);
@@ -40,6 +40,7 @@ public class Translator {
     if (!translations.ContainsKey(StringPool.GetString56())) {
       translations.Add(StringPool.GetString56(), StringPool.GetString57());
     }
+    System.Threading.Volatile.Write(ref Translator.translations, translations);
   }
 
   internal static string Translate(string key) {
