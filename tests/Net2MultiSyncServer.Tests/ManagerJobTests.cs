@@ -34,6 +34,8 @@ namespace Net2MultiSyncServer.Tests
             Rig.Set(ConfigSourceBase.Configured, "False");
             Rig.Set(ServerSettings.ChildConnections, "[]");
             Rig.Set(ServerSettings.SyncInterval, "0");
+            Rig.Set(ServerSettings.UserIdField, "");
+            Rig.Set(ServerSettings.SyncMarkerField, "");
             Rig.StartNet2(MultiSyncRig.Master);
             Rig.StartNet2(MultiSyncRig.Child);
             Ctrl = new ManagerUnderTest();
@@ -169,7 +171,7 @@ namespace Net2MultiSyncServer.Tests
                 new object[] { child.Host, child.Port, child.OperatorName, child.OperatorPassword, child.Notes, child.IsDisabled });
             Assert.Equal(30, saved.GetSyncIntervalMinutes());
             Assert.True(saved.GetSyncAccessLevels() && saved.GetCreateMissingAccessLevels());
-            Assert.Equal(new[] { "Field12_50", "Field11_50" }, new[] { saved.GetUserId(), saved.GetSyncMarker() });
+            Assert.Equal(new[] { "Field1_100", "Field14_50" }, new[] { saved.GetUserId(), saved.GetSyncMarker() });
             Assert.True(saved.R());
 
             // removed, no child is left and the service is no longer configured

@@ -56,7 +56,7 @@ namespace Net2MultiSyncServerMgr.Controller
 
         private void PerformNet2DependantActions()
         {
-            m_allNet2UserFieldNames = m_net2.GetUserFieldItems(false, false);
+            m_allNet2UserFieldNames = m_net2.GetUserFieldItems(false, false).FindAll(f => Array.IndexOf(SyncSettingsHost.CustomFieldNames, f.Key) >= 0);
             m_userMarkerSelectionCtrl.Net2UserFields = m_allNet2UserFieldNames;
             m_syncTimingController.Timezones = m_net2.GetTimezoneIdNames(null);
 
