@@ -100,10 +100,10 @@ namespace Net2Server
             Route("GET", "version", (m, r, b) => new JsonArray(new JsonObject { ["version"] = "v1" }));
             Route("POST", "authorization/tokens", (m, r, b) => Login(System.Web.HttpUtility.ParseQueryString(b?.GetValue<string>() ?? "")));
             Route("GET", "operators", (m, r, b) => Rows("SELECT o.UserID AS userID, u.FirstName AS firstName, u.Surname AS surname, TRIM(u.FirstName || ' ' || u.Surname) AS displayName, o.OperatorLevel AS operatorLevel FROM Operators o JOIN Users u ON u.UserID = o.UserID"));
-            Route("GET", "server/features", (m, r, b) => new JsonObject { ["rollCallEnabled"] = false, ["enableAPB"] = true, ["securityLockdownEnabled"] = true, ["useAdvancedPermissions"] = false });
+            Route("GET", "server/features", (m, r, b) => new JsonObject(Rows("SELECT * FROM ServerFeatures")[0].Select(f => KeyValuePair.Create(f.Key, (JsonNode)((long)f.Value != 0)))));
             Route("GET", "server/version", (m, r, b) => JsonValue.Create((string)Scalar("SELECT ApplicationVersion FROM Version ORDER BY InstallDate DESC LIMIT 1")));
             Route("GET", "server/producttype", (m, r, b) => JsonValue.Create("ptNet2Pro"));
-            Route("GET", "server/properties", (m, r, b) => new JsonObject { ["lcid"] = "en-GB", ["pinLength"] = 4, ["inactiveSessionTimeout"] = 30 });
+            Route("GET", "server/properties", (m, r, b) => Rows("SELECT * FROM ServerProperties")[0]);
             Route("POST", "query", (m, r, b) => Rows(Translate(S(b, "sql"))));
 
             Route("POST", "users", (m, r, b) => SaveUser(null, b));

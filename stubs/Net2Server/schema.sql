@@ -63,6 +63,9 @@ CREATE TABLE Languages (LanguageID INTEGER PRIMARY KEY, Name TEXT, Active INTEGE
 CREATE TABLE Version (ApplicationVersion TEXT, DatabaseVersion TEXT, InstallDate TEXT);
 CREATE TABLE ApplicationSettings (Application TEXT COLLATE NOCASE, Setting TEXT COLLATE NOCASE, UserName TEXT COLLATE NOCASE,
     ValueType TEXT, Value TEXT, PRIMARY KEY (Application, Setting, UserName));
+-- The answers of server/features and server/properties: one row each, a column per JSON name (flags 0/1).
+CREATE TABLE ServerFeatures (rollCallEnabled INTEGER, enableAPB INTEGER, securityLockdownEnabled INTEGER, useAdvancedPermissions INTEGER);
+CREATE TABLE ServerProperties (lcid TEXT, pinLength INTEGER, inactiveSessionTimeout INTEGER);
 
 CREATE VIEW UsersEx AS
 SELECT u.UserID, u.UserGUID, u.FirstName, u.MiddleName, u.Surname, TRIM(IFNULL(u.FirstName, '') || ' ' || IFNULL(u.Surname, '')) AS UserName,
@@ -89,6 +92,8 @@ FROM Events e LEFT JOIN Users u ON u.UserID = e.UserID LEFT JOIN PeripheralNames
 
 -- Seed
 INSERT INTO Version VALUES ('7.1.17000.0', '7.1.17000.0', '2024-05-01 09:00:00');
+INSERT INTO ServerFeatures VALUES (0, 1, 1, 0);
+INSERT INTO ServerProperties VALUES ('en-GB', 4, 30);
 INSERT INTO Languages VALUES (2057, 'English (United Kingdom)', 1), (1033, 'English (USA)', 0);
 INSERT INTO Departments VALUES (1, 'Office'), (2, 'Warehouse');
 INSERT INTO Areas VALUES (1, 'Outside', 1), (2, 'Reception', 0), (3, 'Warehouse', 0);

@@ -31,7 +31,7 @@ namespace Net2MultiSyncServer.Tests
             }
             Service = new SyncService();
             Service.Start();
-            MultiSyncRig.WaitFor(() => MultiSyncRig.Logged(startChild ? "SynchronizeAllAsync: all tasks finished" : "Authentication failed for child server"));
+            MultiSyncRig.WaitFor(() => MultiSyncRig.Logged(startChild ? "SynchronizeAllAsync: all tasks finished" : "Authentication failed for child server") || MultiSyncRig.Logged("SynchronizeAll - No child servers to synchronize"));
             MultiSyncRig.WaitFor(() => Directory.GetFiles(ConfigSourceBase.DataFolder, "MaxEventId.txt", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Trim() != "0"), 10);
         }
 
@@ -137,6 +137,26 @@ namespace Net2MultiSyncServer.Tests
         {
             Assert.DoesNotContain(m_rig.Users(MultiSyncRig.Child), u => u.StartsWith("Bob Baker"));
             Assert.Empty(m_rig.Rows(MultiSyncRig.Child, "SELECT TokenValue FROM Tokens WHERE TokenValue IN ('10000003', 'AB12 CDE')"));
+        }
+    }
+
+    // A child whose PIN length (the application setting the service reads) and advanced permissions differ from the master's
+    public class ChildSettingsRun : ServiceRun
+    {
+        protected override void Seed()
+        {
+            Rig.Execute(MultiSyncRig.Child, "INSERT INTO ApplicationSettings VALUES ('Net2Server', 'CardFormat', 'System', 'bytes', 'Bg=='); UPDATE ServerFeatures SET useAdvancedPermissions = 1");
+        }
+    }
+
+    public class ChildSettingsTests : IClassFixture<ChildSettingsRun>
+    {
+        [Fact]
+        public void ChildWithOtherSettingsIsReportedAndNotSynchronised()
+        {
+            Assert.True(MultiSyncRig.Logged("PIN length is 4 for the main server, but 6 for child server 127.0.0.2."));
+            Assert.True(MultiSyncRig.Logged("Advanced Permissions is not enabled for the main server, but enabled for child server 127.0.0.2."));
+            Assert.True(MultiSyncRig.Logged("SynchronizeAll - No child servers to synchronize."));
         }
     }
 
