@@ -940,7 +940,7 @@ namespace ADXS
                         entry.Properties[kvp.Key].Add(newvalue);
                     }
                 }
-                else if (newvalue is DateTime && objType == typeof(ActiveDs.IADsLargeInteger))
+                else if (newvalue is DateTime && entry.Properties[kvp.Key].Value is ActiveDs.IADsLargeInteger)
                 {
                     entry.Properties[kvp.Key].Value = ((DateTime)newvalue).ToFileTimeUtc();
                 }
@@ -988,10 +988,9 @@ namespace ADXS
             Image retVal = null;
             if (entry != null && entry.Properties.Contains(prop) && entry.Properties[prop] != null)
             {
-                using (MemoryStream ms = new MemoryStream(entry.Properties[prop].Value as byte[]))
-                {
-                    retVal = Image.FromStream(ms);
-                }
+                // The stream must stay open for the lifetime of the image.
+                MemoryStream ms = new MemoryStream(entry.Properties[prop].Value as byte[]);
+                retVal = Image.FromStream(ms);
             }
             return retVal;
         }
