@@ -18,7 +18,7 @@ namespace ADXS
         /// <summary>The DN part, without "LDAP://server/".</summary>
         public string GetDistinguishedName()
         {
-            Match m = Regex.Match(m_path, @"^LDAP://[^/]*/?", RegexOptions.IgnoreCase);
+            Match m = Regex.Match(m_path, @"^LDAP://(?:[^/=]*(?:/|$))?", RegexOptions.IgnoreCase);
             return m.Success ? m_path.Substring(m.Length) : m_path;
         }
 
