@@ -44,7 +44,14 @@ namespace AL_MergeHandling.DAOs
 
             set
             {
-                SetInUse();
+                if (value)
+                {
+                    SetInUse();
+                }
+                else
+                {
+                    m_inUse = false;
+                }
             }
         }
 
