@@ -26,7 +26,11 @@ namespace AL_MergeHandling.DAOs
 
             set
             {
-                SetInUse();
+                m_inUse = value;
+                if (value)
+                {
+                    SetInUse();
+                }
             }
         }
 
