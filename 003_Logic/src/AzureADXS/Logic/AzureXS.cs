@@ -169,7 +169,7 @@ namespace AzureADXS.Logic
 
         public List<AzureApplication> GetApplication(string applicationName)
         {
-            var url = string.Format($"{GraphAddress}/v1.0/applications/{applicationName}");
+            var url = string.Format($"{GraphAddress}/v1.0/applications?$filter=displayName eq '{Uri.EscapeDataString(applicationName.Replace("'", "''"))}'");
             List<AzureApplication> lstAA = new List<AzureApplication>();
 
             if (ExtendedLoggingEnabled) { m_logger.Debug(url); }
