@@ -111,7 +111,7 @@ namespace CertificateTools
 		{
 			if (values == null)
 			{
-				values = new Dictionary<string, string>();
+				Dictionary<string, string> loaded = new Dictionary<string, string>();
 				string path = SettingsFile();
 				lock (s_fileLock)
 				{
@@ -119,10 +119,11 @@ namespace CertificateTools
 					{
 						foreach (XElement e in XDocument.Load(path).Root.Elements("setting"))
 						{
-							values[(string)e.Attribute("key")] = (string)e.Attribute("value");
+							loaded[(string)e.Attribute("key")] = (string)e.Attribute("value");
 						}
 					}
 				}
+				values = loaded;
 			}
 			return values;
 		}
