@@ -400,7 +400,7 @@ namespace CertificateTools {
         private static string GetAzureAccessToken(string clientId, string clientSecret, string tenantId) {
             using (HttpClient client = new HttpClient()) {
                 var requestUri = StringTable.GetString253() + tenantId + StringTable.GetString254();
-                var content = StringTable.GetString255() + clientId + StringTable.GetString256() + clientSecret + StringTable.GetString257();
+                var content = StringTable.GetString255() + Uri.EscapeDataString(clientId) + StringTable.GetString256() + Uri.EscapeDataString(clientSecret) + StringTable.GetString257();
 
                 using (HttpResponseMessage response = client.PostAsync(requestUri, new StringContent(content, Encoding.UTF8, StringTable.GetString258())).Result) {
                     var result = response.Content.ReadAsStringAsync().Result;
