@@ -324,12 +324,12 @@ namespace Net2Base.DAO
             if (pi != null && pi.CanWrite)
             {
                 var newval = default(object);
-                if (pi.PropertyType == typeof(bool) && value.GetType() == typeof(string))
+                if (pi.PropertyType == typeof(bool) && value is string)
                     newval = AcuClient.BG.B(value);
                 else
-                    newval = Convert.ChangeType(value, pi.PropertyType);
+                    newval = value == null ? null : Convert.ChangeType(value, Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType);
                 // trim to max length
-                if (newval.GetType() == typeof(string) && ((string) newval).Length > maxFieldLength)
+                if (newval is string && ((string) newval).Length > maxFieldLength)
                 {
                     newval = ((string) newval).Substring(0, maxFieldLength);
                     m_logger.WarnFormat("UFProp: {0} is truncated from: '{1}' to: '{2}'", fieldName, value, newval);
