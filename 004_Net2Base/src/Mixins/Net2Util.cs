@@ -66,7 +66,7 @@ namespace Net2Base.DAO
 
         public override int GetHashCode()
         {
-            return CardNumber == null ? Convert.ToInt32(1) : CardNumber.GetHashCode() + IsValidCard.GetHashCode();
+            return CardNumber == null ? Convert.ToInt32(1) : CardNumber.GetHashCode();
         }
 
         public override bool Equals(object obj)
