@@ -384,6 +384,8 @@ namespace Net2Base.DAO
                 if (FromAreaControllerType == ControllerType.NonAreaDoorDevice)
                     m_fromOutsideWorld = true;
             }
+            else
+                SetToIsEntrance(isEntrance);
         }
 
         // direction from
@@ -397,6 +399,8 @@ namespace Net2Base.DAO
                 if (ToAreaControllerType == ControllerType.NonAreaDoorDevice)
                     m_toOutsideWorld = true;
             }
+            else
+                SetFromIsEntrance(isEntrance);
         }
 
         private void SetFromIsEntrance(bool isEntrance)
