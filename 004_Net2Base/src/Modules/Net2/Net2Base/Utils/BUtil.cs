@@ -418,8 +418,11 @@ namespace AcuClient
             DateTime to = new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, backupTimeTo.Hour, backupTimeTo.Min, backupTimeTo.Sec);
             if (backupTimeTo.CompareTo(backupTimeFrom) < 0)
             {
-                //next day
-                to = to.AddDays(1);
+                //window spans midnight
+                if (currentTime < to)
+                    from = from.AddDays(-1);
+                else
+                    to = to.AddDays(1);
             }
             return currentTime >= from && currentTime < to;
         }
