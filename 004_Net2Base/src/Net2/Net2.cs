@@ -4071,7 +4071,7 @@ namespace AcuClient
 			string query = StringTable.ks();
 			if (!string.IsNullOrWhiteSpace(filter))
 			{
-				query += StringTable.kT() + filter + StringTable.kt();
+				query += StringTable.kT() + EscapeSqlText(filter) + StringTable.kt();
 			}
 			query += StringTable.kU();
 
@@ -4948,6 +4948,7 @@ namespace AcuClient
 			if (this.pollingThread == null)
 			{
 				this.polledEventTypes = n2_alarms;
+				this.stopPolling = false;
 				this.pollingThread = new Thread(new ParameterizedThreadStart(this.PollEvents));
 				this.pollingThread.Start(new PollingArguments { ReaderIds = n2_alarms, RelayIds = n2_peripherals, PollIntervalMs = n2_polling_time_ms });
 			}
