@@ -859,7 +859,7 @@ namespace AcuClient
                     if (value != null)
                     {
                         Type type = value.GetType();
-                        if (Nullable.GetUnderlyingType(type) != null)
+                        if (Nullable.GetUnderlyingType(property.PropertyType) != null)
                         {
                             property.SetValue(this, null);
                         }
