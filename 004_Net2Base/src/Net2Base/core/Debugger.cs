@@ -18,6 +18,8 @@ namespace AcuClient
         private static HashSet<int> isWarningSet = new HashSet<int>();
         private static HashSet<int> isErrorSet = new HashSet<int>();
         private static List<string> ErrorList = new List<string>();
+        private static readonly object errorLock = new object();
+        private static readonly object warningLock = new object();
 
         private static readonly string WarningDefaultFolder = FolderFor(StringTable.GetString439());
         private static readonly string DebugDefaultFolder = FolderFor(StringTable.GetString438());
@@ -106,10 +108,16 @@ namespace AcuClient
         /// </summary>
         public static void EmailPendingErrors()
         {
-            if (EmailErrors && ErrorList.Count > 0)
-                SendMail(StringTable.GetString400() + string.Join(StringTable.GetString155(), ErrorList) + StringTable.GetString401(), StringTable.GetString402());
-            ErrorList.Clear();
-            isErrorSet.Clear();
+            string pending = null;
+            lock (errorLock)
+            {
+                if (EmailErrors && ErrorList.Count > 0)
+                    pending = string.Join(StringTable.GetString155(), ErrorList);
+                ErrorList.Clear();
+                isErrorSet.Clear();
+            }
+            if (pending != null)
+                SendMail(StringTable.GetString400() + pending + StringTable.GetString401(), StringTable.GetString402());
         }
 
         #region WARNINGS
@@ -132,10 +140,13 @@ namespace AcuClient
         {
             var hashCode = intMessage.GetHashCode();
 
-            if (!isWarningSet.Contains(hashCode))
+            bool isNew;
+            lock (warningLock)
+                isNew = isWarningSet.Add(hashCode);
+
+            if (isNew)
             {
                 log.Warn(StringTable.GetString403() + intMessage);
-                isWarningSet.Add(hashCode);
 
                 string fullLog = string.Format(StringTable.GetString404(), DateTime.Now, intMessage);
                 if (EmailWarnings)
@@ -196,11 +207,14 @@ namespace AcuClient
             var hashCode = message.GetHashCode();
 
             log.Error(StringTable.GetString408() + message);
-            if (EmailErrors && !isErrorSet.Contains(hashCode))
+            lock (errorLock)
             {
-                isErrorSet.Add(hashCode);
-                string fullLog = string.Format(StringTable.GetString404(), DateTime.Now, message);
-                ErrorList.Add(fullLog);
+                if (EmailErrors && !isErrorSet.Contains(hashCode))
+                {
+                    isErrorSet.Add(hashCode);
+                    string fullLog = string.Format(StringTable.GetString404(), DateTime.Now, message);
+                    ErrorList.Add(fullLog);
+                }
             }
         }
         #endregion ERRORS
@@ -250,7 +264,8 @@ namespace AcuClient
                 EnsureTodayFile(WarningDefaultFolder);
             }
 
-            isWarningSet.Clear();
+            lock (warningLock)
+                isWarningSet.Clear();
         }
 
         private static void FlushDebug()
@@ -441,7 +456,7 @@ namespace AcuClient
 
         private static void SendLeftover(List<string> errorList, string titulo)
         {
-            if (LogDebugToFile && errorList.Count > 0)
+            if (errorList.Count > 0)
                 SendMail(StringTable.GetString432() + titulo + StringTable.GetString433() +
                     StringTable.GetString434() + string.Join(StringTable.GetString155(), errorList),
                     StringTable.GetString435());
