@@ -74,6 +74,7 @@ namespace AcuClient
 
             DayOfWeek startDay = time.DayOfWeek;
             int seconds = 0;
+            int startDayReached = 0;
             do
             {
                 TimeSpan? nextFrom = slots.Where(MatchesDay).Where(StartsAfterTime).OrderBy(slot => slot.From).FirstOrDefault()?.From;
@@ -88,7 +89,7 @@ namespace AcuClient
                     seconds += (int)((nextFrom.Value - time.TimeOfDay)).TotalSeconds;
                     break;
                 }
-            } while (time.DayOfWeek != startDay);
+            } while (time.DayOfWeek != startDay || startDayReached++ == 0);
             Log.InfoFormat(StringTable.GetString654(), seconds);
             return seconds;
         }
