@@ -351,10 +351,8 @@ namespace CertificateTools
         {
             try
             {
-                using (MemoryStream ms = new MemoryStream(psImageAsArray))
-                {
-                    return Image.FromStream(ms);
-                }
+                MemoryStream ms = new MemoryStream(psImageAsArray);
+                return Image.FromStream(ms);
             }
             catch (Exception) { return null; }
         }
