@@ -994,6 +994,7 @@ namespace AdSync
         private void removeCardAndEverywhere(Net2UserInfoEx net2UserInfoEx, PaxtonCard paxtonCard)
         {
             net2CardNumberUserIdDictionary.Remove(paxtonCard.CardNumber);
+            net2CardNumberUserIdDictionary.Remove(paxtonCard.NormalizedCardNumber);
             if (net2UserIdCardsDictionary.ContainsKey(net2UserInfoEx.UserId) && net2UserIdCardsDictionary[net2UserInfoEx.UserId].Contains(paxtonCard))
                 net2UserIdCardsDictionary[net2UserInfoEx.UserId].Remove(paxtonCard);
             userRepository.ValidateSearchText(paxtonCard.CardNumber);
@@ -1382,6 +1383,7 @@ namespace AdSync
                 }
                 userRepository.ValidateSearchText(desiredCard.CardNumber);
                 net2CardNumberUserIdDictionary.Remove(desiredCard.CardNumber);
+                net2CardNumberUserIdDictionary.Remove(desiredCard.NormalizedCardNumber);
                 log.InfoFormat(StringCache.GetString493(), desiredCard.CardNumber, net2UserInfoEx.GetFullName(true));
             }
             return true;
