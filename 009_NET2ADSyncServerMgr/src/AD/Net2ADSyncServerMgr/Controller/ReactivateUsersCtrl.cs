@@ -2,6 +2,8 @@ using A;
 using log4net;
 using ADSync.Config;
 using Net2Base.DAO;
+using Net2Base.Generic;
+using Net2ADSyncServerMgr.Resources;
 using Net2MgrBase.Controller;
 using System;
 using System.Linq;
@@ -87,7 +89,11 @@ namespace Net2ADSyncServerMgr.Controller
                     UpdateUser(reactUser);
                 }
             }
-            catch (Exception ex) { m_logger.Error(ex.Message); }
+            catch (Exception ex)
+            {
+                m_logger.Error(ex.Message);
+                FlexibleMessageBox.Show(ex.Message, ADGeneric_lang.mbErrorMessage, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void UpdateUser(Net2UserInfo net2User)
