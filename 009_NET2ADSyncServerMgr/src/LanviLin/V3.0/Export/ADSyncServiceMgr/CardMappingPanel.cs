@@ -67,7 +67,7 @@ namespace ADSync.Config {
         var entry = new CardTypeEntry(kvp.Value, kvp.Key);
         cmbNetCardType.Items.Add(entry);
         if ((int)kvp.Key == selectedCardType) {
-          ind = i;
+          ind = cmbNetCardType.Items.Count - 1;
         }
         ++i;
       }
