@@ -127,6 +127,7 @@ namespace ADSync.Config
         private readonly string m_markerField, m_keyField, m_surnameAttribute, m_markerValue;
         private readonly DataGridView m_grid;
         private readonly List<Tuple<ADUserInfo, AccessLevelUser>> m_pairs = new List<Tuple<ADUserInfo, AccessLevelUser>>();
+        private readonly HashSet<int> m_pairedUserIds = new HashSet<int>();
 
         public AdRelationForm(UserRepository net2, string markerField, string keyField, string surnameAttribute, string markerValue, CardMetaInfo cardInfo, List<string[]> linkedFields)
         {
@@ -159,11 +160,12 @@ namespace ADSync.Config
                 if (string.IsNullOrEmpty(surname))
                     continue;
                 List<AccessLevelUser> candidates = m_net2.GetUsersById(string.IsNullOrEmpty(adUser.FirstName) ? "%" : adUser.FirstName, surname).Values
-                    .Where(u => string.IsNullOrEmpty(FieldValue(u, m_keyField))).ToList();
+                    .Where(u => !m_pairedUserIds.Contains(u.UserId) && string.IsNullOrEmpty(FieldValue(u, m_keyField))).ToList();
                 if (candidates.Count == 0)
                     continue;
                 candidates.Sort(new UserNameComparer(adUser));
                 AccessLevelUser net2User = candidates[candidates.Count - 1];
+                m_pairedUserIds.Add(net2User.UserId);
                 m_pairs.Add(Tuple.Create(adUser, net2User));
                 m_grid.Rows.Add(adUser.FullUserString, net2User.FirstName + " " + net2User.Surname, true);
             }
