@@ -320,7 +320,7 @@ namespace ADSync.Config
         {
             this.Net2Key = selKey;
 
-            int idx = this.comboBoxNet2Key.Items.IndexOf(selKey);
+            int idx = IndexOfFieldKey(this.comboBoxNet2Key, selKey);
 
             if (idx >= 0)
             {
@@ -351,12 +351,29 @@ namespace ADSync.Config
         {
             this.Net2MarkerField = selMarker;
 
-            int idx = this.comboBoxMarkerField.Items.IndexOf(selMarker);
+            int idx = IndexOfFieldKey(this.comboBoxMarkerField, selMarker);
 
             if (idx >= 0)
             {
                 this.comboBoxMarkerField.SelectedIndex = idx;
             }
+        }
+
+
+        /// <summary>
+        ///     Finds the index of the field choice with the given key.
+        /// </summary>
+        private static int IndexOfFieldKey(ComboBox comboBox, string key)
+        {
+            for (int i = 0; i < comboBox.Items.Count; i++)
+            {
+                var item = comboBox.Items[i] as FieldChoice;
+                if (item != null && Equals(item.Key, key))
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
 
