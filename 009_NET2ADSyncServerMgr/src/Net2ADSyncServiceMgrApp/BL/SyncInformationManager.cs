@@ -681,7 +681,7 @@ namespace ADSync.Config
                     {
                         if (string.IsNullOrWhiteSpace(second.FirstName) == true)
                         {
-                            return 1;
+                            return 0;
                         }
                         return -1;
                     }
@@ -694,19 +694,19 @@ namespace ADSync.Config
                     secondMatch = second.FirstName.CompareTo(adUser.FirstName);
                     if (firstMatch == 0)
                     {
-                        return 1;
+                        return secondMatch == 0 ? 0 : 1;
                     }
                     else if (secondMatch == 0)
                     {
                         return -1;
                     }
-                    return 1;
+                    return 0;
                 }
                 else
                 {
                     if (firstMatch == 0)
                     {
-                        return 1;
+                        return secondMatch == 0 ? 0 : 1;
                     }
                     else if (secondMatch == 0)
                     {
