@@ -13,8 +13,8 @@ namespace ADSync.Config
             {
                 return Phase.Initial;
             }
-            List<string> lstNew = new List<string>(NewLastName.Split(new char[] { ' ' }));
-            List<string> lstOld = new List<string>(OldLastName.Split(new char[] { ' ' }));
+            List<string> lstNew = new List<string>((NewLastName ?? "").Split(new char[] { ' ' }));
+            List<string> lstOld = new List<string>((OldLastName ?? "").Split(new char[] { ' ' }));
 
             if (lstNew.Count == lstOld.Count)
                 return MatchEqualLengthLists(lstNew, lstOld);
