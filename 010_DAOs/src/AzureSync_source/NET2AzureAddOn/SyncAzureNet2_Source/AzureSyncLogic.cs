@@ -538,6 +538,7 @@ namespace AccessService
                 foreach (KeyValuePair<string, AzureNet2User> keyValuePair in context.users)
                 {
                     AzureNet2User value = keyValuePair.Value;
+                    this.ignoredCardTypes = value.TenantProperties.IgnoredPaxtonCardTypes;
                     if (this.usePersonalAccessLevels)
                     {
                         value.Net2AccessLevel = ((IAccessLevelProvider)this.personalAccessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
