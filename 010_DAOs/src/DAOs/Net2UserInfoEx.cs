@@ -49,6 +49,10 @@ namespace Net2AzureSyncServer.DAOs
 			foreach (var item in LstCardNumbers)
 			{
 				hashKey = (hashKey * 23) + item.AccessMeansNumber.GetHashCode();
+				if (withType)
+				{
+					hashKey = (hashKey * 23) + item.CardType.GetHashCode();
+				}
 			}
 
 			return hashKey;
