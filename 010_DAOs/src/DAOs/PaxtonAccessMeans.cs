@@ -65,8 +65,8 @@ namespace Net2AzureSyncServer.DAOs
 
 		public override bool Equals(object obj)
 		{
-			var card = obj as PaxtonCard;
-			return (object)card != null && card.CardNumber.Equals(m_accessMeansNumber);
+			var card = obj as PaxtonAccessMeans;
+			return (object)card != null && string.Equals(card.m_accessMeansNumber, m_accessMeansNumber);
 		}
 
 		public string NormalizedAccessMeansNumber
