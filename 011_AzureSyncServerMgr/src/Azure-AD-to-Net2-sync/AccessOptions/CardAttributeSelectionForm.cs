@@ -360,7 +360,7 @@ namespace AccessOptions
                         comboSecurityAttributeSet.SelectedItem = se;
                         // and check the previously selected attribute
                         foreach (RadioButton radioButton in securityRadioButtons) {
-                            if (t.SecurityAttribute.SelectedAttributeName.Equals(radioButton.Text)) {
+                            if (string.Equals(t.SecurityAttribute.SelectedAttributeName, radioButton.Text)) {
                                 radioButton.Checked = true;
                                 break;
                             }
