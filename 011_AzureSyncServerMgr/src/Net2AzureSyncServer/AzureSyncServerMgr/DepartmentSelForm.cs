@@ -113,7 +113,7 @@ namespace AccessOptions
                             break;
                         }
                     }
-                    if (index >= 0)
+                    if (index >= 0 && cbxFixedDepartmentName.Items[index].Equals(_selFixedDepartmentName))
                     {
                         cbxFixedDepartmentName.SelectedIndex = index;
                     }
@@ -1020,7 +1020,6 @@ namespace AccessOptions
             this.cbxUserAttrs.Size = new Size(227, 27);
             this.cbxUserAttrs.TabIndex = 66;
             this.cbxUserAttrs.SelectedIndexChanged += new EventHandler(this.cbxUserAttrs_SelectedIndexChanged);
-            this.cbxUserAttrs.Click += new EventHandler(this.btnAddDepAppAttr_Click);
             this.cbxUserAttrs.Enter += new EventHandler(this.cbxDepAppAttr_Enter);
             // 
             // btnEditUaPropName
