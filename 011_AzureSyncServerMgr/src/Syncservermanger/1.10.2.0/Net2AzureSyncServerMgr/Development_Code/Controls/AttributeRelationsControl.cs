@@ -477,6 +477,11 @@ namespace AccessOptions
             LayoutHelper.EnableDoubleBuffering(this.attributeFieldsLH.Panel1);
             LayoutHelper.EnableDoubleBuffering(this.attributeFieldsLH.Panel2);
 
+            foreach (AttributeRow fipr in this._fieldItemRows.ToList())
+            {
+                this.DeleteFieldItem(fipr);
+            }
+
             this.panelAttributeFieldMain.Height = 31;
 
             foreach (AttributeNet2FieldInfo fieldItem in fieldItems)
