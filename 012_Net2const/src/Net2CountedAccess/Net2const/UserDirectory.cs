@@ -140,7 +140,7 @@ namespace CounterAccess
                     userInfo.Telephone,
                     userInfo.Extension,
                     userInfo.PinCode,
-                    (DateTime)userInfo.ActivationDate,
+                    userInfo.ActivationDate ?? Ch.GetFirstDate,
                     (bool)userInfo.Active,
                     userInfo.Fax,
                     (DateTime)userInfo.ExpiryDate,
