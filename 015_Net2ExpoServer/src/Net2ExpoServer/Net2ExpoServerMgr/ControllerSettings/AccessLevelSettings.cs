@@ -109,6 +109,9 @@ namespace Net2ExpoServerMgr.Controller {
       System.Collections.Generic.List<int> currentAccLvlIds = m_settings.GetAccessLevelIds();
       // Obtain panels AccessLevel Ids
       System.Collections.Generic.List<int> newAccLvlIds = m_panel.GetCheckedIds();
+      if (newAccLvlIds == null && currentAccLvlIds == null) {
+        return false;
+      }
       if ((newAccLvlIds == null && currentAccLvlIds != null)
           || (newAccLvlIds != null && currentAccLvlIds == null)
           || newAccLvlIds.Count != currentAccLvlIds.Count) {
