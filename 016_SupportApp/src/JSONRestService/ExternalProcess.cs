@@ -44,7 +44,7 @@ namespace App.ServerHost
 
 		public void Start(string arguments)
 		{
-			if (m_process == null && m_runtime != ScriptEngineType.None)
+			if ((m_process == null || m_process.HasExited) && m_runtime != ScriptEngineType.None)
 			{
 				string commandLine = string.Join(Config.StringTable.Text17(), ExecutablePath, arguments);
 				Logger.Debug(Config.StringTable.Text18() + commandLine + Config.StringTable.Text19());
@@ -63,7 +63,15 @@ namespace App.ServerHost
 				}
 				m_process.OutputDataReceived += OnOutputDataReceived;
 				m_process.ErrorDataReceived += OnErrorDataReceived;
-				m_process.Start();
+				try
+				{
+					m_process.Start();
+				}
+				catch
+				{
+					m_process = null;
+					throw;
+				}
 				m_process.BeginOutputReadLine();
 				m_process.BeginErrorReadLine();
 			}
