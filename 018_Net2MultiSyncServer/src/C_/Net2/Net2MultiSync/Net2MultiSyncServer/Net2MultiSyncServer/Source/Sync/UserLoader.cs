@@ -443,7 +443,7 @@ namespace Net2Sync
 
                 if (!string.IsNullOrEmpty(net2UserID))
                 {
-                    query = string.Format(Strings.StringPool.GetString121() + net2UserID);
+                    query = string.Format(Strings.StringPool.GetString121() + int.Parse(net2UserID));
                 }
 
                 return datalayer.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2UserId>(query);
