@@ -269,9 +269,10 @@ namespace Net2MultiSyncServer.Logic
 
                     try
                     {
+                        bool resetBlacklistForSync = shouldResetBlacklist;
                         _eventSyncProcessor.Enqueue(
                             new SyncEvent("SynchronizeAllAsync", "full sync", () =>
-                                SynchronizeAllAsync(token, shouldResetBlacklist)
+                                SynchronizeAllAsync(token, resetBlacklistForSync)
                             )
 
                        );
@@ -356,9 +357,10 @@ namespace Net2MultiSyncServer.Logic
                 {
 
                     hasSyncedThisSlot = true;
+                    bool resetBlacklistForSync = shouldResetBlacklist;
                     _eventSyncProcessor.Enqueue(
                         new SyncEvent("SynchronizeAllAsync", "full sync", () =>
-                            SynchronizeAllAsync(token, shouldResetBlacklist)
+                            SynchronizeAllAsync(token, resetBlacklistForSync)
                         )
 
                  );
@@ -798,9 +800,12 @@ namespace Net2MultiSyncServer.Logic
             {
                 m_logger.DebugFormat("---------- Updating child server {0}. ----------", child.Host);
                 child.Update(users, token, duplicatedMasterUsers);
-                if (m_dictHostsWithProblem.ContainsKey(child.Host))
+                lock (m_lockObject)
                 {
-		            m_dictHostsWithProblem[child.Host] = 0;
+                    if (m_dictHostsWithProblem.ContainsKey(child.Host))
+                    {
+                        m_dictHostsWithProblem[child.Host] = 0;
+                    }
                 }
                 m_logger.DebugFormat("---------- Updating child server {0} finished. ----------", child.Host);
             }
@@ -811,6 +816,8 @@ namespace Net2MultiSyncServer.Logic
             catch (Exception ex)
             {
                 bool isLogged = false;
+                lock (m_lockObject)
+                {
                 // ALERT: put this host on the blacklist.
                 if (m_blackListedServers.Count == 0 || !m_blackListedServers.ContainsKey(child.Host))
                 {
@@ -831,6 +838,7 @@ namespace Net2MultiSyncServer.Logic
                     m_dictHostsWithProblem.Add(child.Host, 0);
                 }
                 m_dictHostsWithProblem[child.Host]++;
+                }
 
                 if (!isLogged)
                 {
