@@ -28,6 +28,7 @@ namespace Net2MultiSyncServer.DAO
             var other = obj as Net2ChildConnection;
             return other != null &&
                    this.Host == other.Host &&
+                   this.AllowSelfSignedCert == other.AllowSelfSignedCert &&
                    this.OperatorName == other.OperatorName &&
                    this.OperatorPassword == other.OperatorPassword &&
                    this.Port == other.Port &&
