@@ -122,6 +122,10 @@ namespace Net2Sync
                         token.ThrowIfCancellationRequested();
 
                         DataSet dataSet = UserLoader.QueryUsersFromDatabase(_connection, cmd);
+                        if (dataSet == null)
+                        {
+                            continue;
+                        }
                         if (dataSet.Tables[0].Rows.Count == 0)
                         {
                             if (item.Key == 592)
@@ -280,6 +284,10 @@ namespace Net2Sync
                 }
                 catch (OperationCanceledException)
                 {
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(ex.Message);
                 }
             }
             if (_eventLoopTask != null)
