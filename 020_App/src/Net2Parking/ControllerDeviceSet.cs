@@ -274,6 +274,7 @@ namespace App.Grid
             m_DoorStates.Clear();
             m_DoorCounts.Clear();
             m_Occupancy.Clear();
+            m_VirtualDevices.Clear();
         }
 
         public AreaState FindState(int iLiftSerialNumber  , int iSubaddress , int iAreaId)
