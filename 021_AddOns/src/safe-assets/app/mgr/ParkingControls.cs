@@ -612,6 +612,9 @@ namespace ParkingControls {
               direction = device.Value.FromOutsideWorld ? Net2ParkingMgr.Resources.Lang.toOutside : Net2ParkingMgr.Resources.Lang.toInside;
             }
             string readerName = device.Value.GetReaderNameBasedOnSubAddress(subAddress);
+            if (GetRows().ContainsKey(readerName)) {
+              continue;
+            }
             GetRows().Add(readerName, new ReaderRow(direction, readerName, items, offset));
             offset = offset + 28;
             rowCount = rowCount + 1;

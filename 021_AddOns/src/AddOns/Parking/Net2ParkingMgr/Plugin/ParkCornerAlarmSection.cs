@@ -50,6 +50,10 @@ namespace ParkingControls
           {
             ioDoorFixedText = peripheral.FromOutsideWorld ? Net2ParkingMgr.Resources.Lang.loopInside : Net2ParkingMgr.Resources.Lang.loopOutside;
           }
+          if (Rows.ContainsKey(peripheral.GetReaderNameBasedOnSubAddress(i)))
+          {
+            continue;
+          }
           Rows.Add(peripheral.GetReaderNameBasedOnSubAddress(i), new LoopRow(ioDoorFixedText, peripheral.GetReaderNameBasedOnSubAddress(i), ioDevices, rowTop, i));
           rowTop += 28;
           subAddress++;
