@@ -2828,7 +2828,7 @@ namespace AcuClient
 					user.UserId, accessLevels, individualReaderAreas,
 					user.DepartmentId, user.AntiPassbackUser, user.AlarmUser,
 					user.FirstName, user.MiddleName, user.Surname, user.Telephone,
-					user.Extension, user.PinCode, (string)null, user.ActivationDate.Value,
+					user.Extension, user.PinCode, (string)null, user.ActivationDate ?? GetFirstDate,
 					user.Active, user.Fax, user.ExpiryDate.Value,
 					current_user_custom_field_values, image, silentPinError, false
 				);

@@ -273,7 +273,7 @@ namespace AdSync
               UserRepository.log.WarnFormat(StringCache.j(), user, ex.Message);
             }
           }
-          isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, StringCache.M(), user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields, imageData, photoCorrupt, false);
+          isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, StringCache.M(), user.ActivationDate ?? DatabaseClient.GetFirstDate, user.Active, user.Fax, user.ExpiryDate.Value, otherFields, imageData, photoCorrupt, false);
         }
         finally
         {
@@ -285,7 +285,7 @@ namespace AdSync
       }
       else
       {
-        isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate.Value, user.Active, user.Fax, user.ExpiryDate.Value, otherFields);
+        isSuccessful = this.database.UpdateUserRecord(user.UserId, user.AccessLevelId, user.DepartmentId, user.AntiPassbackUser, user.AlarmUser, user.FirstName, user.MiddleName, user.Surname, user.Telephone, user.Extension, user.PinCode, user.ActivationDate ?? DatabaseClient.GetFirstDate, user.Active, user.Fax, user.ExpiryDate.Value, otherFields);
       }
       if (!isSuccessful)
       {

@@ -105,7 +105,7 @@ namespace Net2ADSyncServerMgr.Controller
 
             if(!m_net2Client.UpdateUserRecord(net2User.UserId, net2User.AccessLevelId, net2User.DepartmentId, net2User.AntiPassbackUser,
                                     net2User.AlarmUser, net2User.FirstName, net2User.MiddleName, net2User.Surname,
-                                    net2User.Telephone, net2User.Extension, net2User.PinCode, net2User.ActivationDate.Value,
+                                    net2User.Telephone, net2User.Extension, net2User.PinCode, net2User.ActivationDate ?? UserRepository.GetSecondDate,
                                     net2User.Active, net2User.Fax, net2User.ExpiryDate.Value, custFields))
             {
                 if(m_net2Client.GetLastError.Contains("deadlocked"))

@@ -916,7 +916,7 @@ namespace AccessService
             Net2UserInfo net2UserInfo = this.repository.GetUserInfo(userId);
             string[] fields = this.m_net2XS.GetCustomFieldValues(net2UserInfo);
             net2UserInfo.PinCode = StringTable.GetString5();
-            this.m_net2XS.UpdateUserRecord(net2UserInfo.UserId, net2UserInfo.AccessLevelId, net2UserInfo.DepartmentId, net2UserInfo.AntiPassbackUser, net2UserInfo.AlarmUser, net2UserInfo.FirstName, net2UserInfo.MiddleName, net2UserInfo.Surname, net2UserInfo.Telephone, net2UserInfo.Extension, net2UserInfo.PinCode, net2UserInfo.ActivationDate.Value, net2UserInfo.Active, net2UserInfo.Fax, net2UserInfo.ExpiryDate.Value, fields);
+            this.m_net2XS.UpdateUserRecord(net2UserInfo.UserId, net2UserInfo.AccessLevelId, net2UserInfo.DepartmentId, net2UserInfo.AntiPassbackUser, net2UserInfo.AlarmUser, net2UserInfo.FirstName, net2UserInfo.MiddleName, net2UserInfo.Surname, net2UserInfo.Telephone, net2UserInfo.Extension, net2UserInfo.PinCode, net2UserInfo.ActivationDate ?? DateDefaults.GetMinimumDateTime(), net2UserInfo.Active, net2UserInfo.Fax, net2UserInfo.ExpiryDate.Value, fields);
         }
 
         private void CheckPinConflict(Net2UserInfoExAzure net2User)

@@ -565,12 +565,12 @@ namespace AccessService
                         }
                     }
 
-                    success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, StringTable.GetString5(), net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields, image, photoIsMissing, false);
+                    success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, StringTable.GetString5(), net2UserInfoEx.ActivationDate ?? DateDefaults.GetMinimumDateTime(), net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields, image, photoIsMissing, false);
                 }
             }
             else
             {
-                success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate.Value, net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields);
+                success = db.UpdateUserRecord(net2UserInfoEx.UserId, net2UserInfoEx.AccessLevelId, net2UserInfoEx.DepartmentId, net2UserInfoEx.AntiPassbackUser, net2UserInfoEx.AlarmUser, net2UserInfoEx.FirstName, net2UserInfoEx.MiddleName, net2UserInfoEx.Surname, net2UserInfoEx.Telephone, net2UserInfoEx.Extension, net2UserInfoEx.PinCode, net2UserInfoEx.ActivationDate ?? DateDefaults.GetMinimumDateTime(), net2UserInfoEx.Active, net2UserInfoEx.Fax, net2UserInfoEx.ExpiryDate.Value, otherFields);
             }
 
             if (!success)
