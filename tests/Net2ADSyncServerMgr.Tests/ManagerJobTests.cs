@@ -156,6 +156,23 @@ namespace Net2ADSyncServerMgr.Tests
         }
 
         [Fact]
+        public void CardMapping_SavedCardTypeListedAfterThePlateType_IsShownAndKept()
+        {
+            using (ManagerRig rig = new ManagerRig(true))
+            {
+                rig.Set("card_type", ((int)CardType.TelephoneNumber).ToString());
+                using (ManagerUnderTest mgr = new ManagerUnderTest())
+                {
+                    mgr.SignUpToAd(rig);
+                    mgr.GoTo<ADCardSettingsCtrl>();
+                    Assert.Equal(CardType.TelephoneNumber, ((CardTypeEntry)mgr.Field<ComboBox>("cmbNetCardType").SelectedItem).CardType());
+                    ManagerUnderTest.Click(mgr.Form.SaveButton);
+                }
+                Assert.Equal((int)CardType.TelephoneNumber, rig.Saved.ReadIntSettingTwo());
+            }
+        }
+
+        [Fact]
         public void AccessLevelType_CompareModeSaved_IndividualLevelsRefusedWithoutLicence()
         {
             using (ManagerRig rig = new ManagerRig(true))

@@ -147,6 +147,30 @@ namespace Net2AzureSyncServerMgr.Tests
         }
 
         [Fact]
+        public void AFixedDepartmentMissingFromNet2IsKept_NotSwappedForTheLastDepartment()
+        {
+            using (ManagerRig rig = new ManagerRig())
+            {
+                rig.AddTenant();
+                rig.Set("Tenant0DepartmentSource", "2", "Tenant0FixedDepartment", "Closed office");
+                using (ManagerUnderTest mgr = new ManagerUnderTest())
+                {
+                    AzureNet2Ctrl page = mgr.OpenTenantPage();
+                    AttributeRelationsControl panel = ManagerUnderTest.Field<AttributeRelationsControl>(page, "m_panel");
+                    using (DepartmentSelectionForm department = new DepartmentSelectionForm())     // the department dialog opened and left with OK
+                    {
+                        department.AzureAttributeNames = ManagerUnderTest.Field<AccessDataProvider>(page, "m_net2").GetSortedCardTypeNames();
+                        department.AzureAttributeName = panel.GetCustomOriginText();
+                        department.AttributeMode = panel.GetOriginType();
+                        page.ApplyDepartment(department);
+                    }
+                    mgr.Save();
+                }
+                Assert.Equal("Closed office", rig.Saved.ReadTenantAlias(0));
+            }
+        }
+
+        [Fact]
         public void TimingSpecialPhotoAndProgramPagesSaveWhatTheServiceReads()
         {
             using (ManagerRig rig = new ManagerRig())

@@ -57,6 +57,20 @@ namespace Net2Base.Tests
             ConfigSourceBase.Product = null;
             Assert.False(new ConfigLoader<ConfigSourceBase>(new ConfigSourceBase()).IsValid());
         }
+
+        [Fact]
+        public void SettingsDamagedAtFirstReadAreNotLostByTheNextSave()
+        {
+            new ConfigSourceBase().A(ConfigSourceBase.Net2Host, "127.0.0.2");     // the manager saves
+            string file = Path.Combine(m_dir, "Net2Reporter", "settings.xml");
+            string saved = File.ReadAllText(file);
+            File.WriteAllText(file, saved.Substring(0, saved.Length / 2));       // the service reads it half written
+            ConfigSourceBase service = new ConfigSourceBase();
+            Assert.ThrowsAny<Exception>(() => service.M());
+            File.WriteAllText(file, saved);
+            service.A(ConfigSourceBase.MailEnabled, true);                         // the service's next save
+            Assert.Equal("127.0.0.2", new ConfigSourceBase().M());
+        }
     }
 
     public class BatchQueueTests

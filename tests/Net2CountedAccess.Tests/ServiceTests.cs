@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xunit;
 using static Net2CountedAccess.Tests.CountedAccessRig;
 
@@ -96,6 +97,22 @@ namespace Net2CountedAccess.Tests
                     Assert.True(WaitFor(() => Logged("Alice Archer has no counter: not counted")));
                     Assert.Equal("P0002", rig.Field(Alice, "Field14_50"));
                     Assert.Equal(AllHours, rig.Level(Alice));
+                }
+            }
+        }
+
+        [Fact]
+        public void UserWithoutActivationDateIsCounted()
+        {
+            using (CountedAccessRig rig = new CountedAccessRig())
+            {
+                rig.Configure(false, WorkingHours, "Field12_50", FrontDoor);
+                rig.SetField(Alice, "Field12_50", "2");
+                rig.Net2.QueryDb<Dictionary<string, string>>("UPDATE Users SET ActivateDate = NULL WHERE UserID = " + Alice);
+                using (new CountedAccessRun())
+                {
+                    rig.Access(Alice, FrontDoor, 1);
+                    Assert.True(WaitFor(() => rig.Field(Alice, "Field12_50") == "1"));
                 }
             }
         }

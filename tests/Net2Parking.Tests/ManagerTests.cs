@@ -107,6 +107,26 @@ namespace Net2Parking.Tests
         }
 
         [Fact]
+        public void BothBarrierReadersWithOneName_ReaderInputPagesStillBuild()
+        {
+            using (ParkingRig rig = new ParkingRig(ConfigSourceBase.Net2Operator, "Parking admin", ConfigSourceBase.Net2Password, "park", ServiceContext.ExitReadersKey, ""))
+            {
+                rig.Sql("UPDATE PeripheralNames SET PeripheralName = 'Barrier' WHERE SerialNumber = 2001 AND SubAddress > 0");
+                using (ManagerUnderTest mgr = new ManagerUnderTest())
+                {
+                    mgr.Next();
+                    Assert.IsType<ParkingSettingsCtrl>(mgr.CurrentPage);
+                    mgr.Next();
+                    mgr.Field<CheckedListBox>("chkExitReaders").SetItemChecked(1, true);
+                    mgr.Next();
+                    Assert.IsType<IOBoardLoopRelationCtrl>(mgr.CurrentPage);
+                    mgr.Next();
+                    Assert.IsType<IOBoardControllerRelationCtrl>(mgr.CurrentPage);
+                }
+            }
+        }
+
+        [Fact]
         public void OnlyOperatorsOfLevelZeroMayConfigure()
         {
             using (new ParkingRig())
