@@ -2,6 +2,8 @@ using A;
 using log4net;
 using ADSync.Config;
 using Net2Base.DAO;
+using Net2Base.Generic;
+using Net2ADSyncServerMgr.Resources;
 using Net2MgrBase.Controller;
 using System;
 using System.Linq;
@@ -87,7 +89,11 @@ namespace Net2ADSyncServerMgr.Controller
                     UpdateUser(reactUser);
                 }
             }
-            catch (Exception ex) { m_logger.Error(ex.Message); }
+            catch (Exception ex)
+            {
+                m_logger.Error(ex.Message);
+                FlexibleMessageBox.Show(ex.Message, ADGeneric_lang.mbErrorMessage, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void UpdateUser(Net2UserInfo net2User)
@@ -99,7 +105,7 @@ namespace Net2ADSyncServerMgr.Controller
 
             if(!m_net2Client.UpdateUserRecord(net2User.UserId, net2User.AccessLevelId, net2User.DepartmentId, net2User.AntiPassbackUser,
                                     net2User.AlarmUser, net2User.FirstName, net2User.MiddleName, net2User.Surname,
-                                    net2User.Telephone, net2User.Extension, net2User.PinCode, net2User.ActivationDate.Value,
+                                    net2User.Telephone, net2User.Extension, net2User.PinCode, net2User.ActivationDate ?? UserRepository.GetSecondDate,
                                     net2User.Active, net2User.Fax, net2User.ExpiryDate.Value, custFields))
             {
                 if(m_net2Client.GetLastError.Contains("deadlocked"))
