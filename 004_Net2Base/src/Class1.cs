@@ -43,9 +43,9 @@ namespace CertificateTools {
 
         public static bool SendHtmlThrottled(int debounceTimeMinutes, string messageDetail) {
             int minutes = debounceTimeMinutes;
-            MailBody messageDetail2 = new MailBody();
-            messageDetail2.SetHtml(messageDetail);
-            return SendBodyThrottled(minutes, messageDetail2);
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            return SendBodyThrottled(minutes, body);
         }
 
         public static bool SendBodyThrottled(int debounceTimeMinutes, MailBody messageDetail) {
@@ -55,30 +55,30 @@ namespace CertificateTools {
 
         public static bool SendHtmlTo(string subject, string messageDetail) {
             string subject2 = subject;
-            MailBody messageDetail2 = new MailBody();
-            messageDetail2.SetHtml(messageDetail);
-            return SendBodyTo(subject2, messageDetail2);
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            return SendBodyTo(subject2, body);
         }
 
         public static bool SendBodyTo(string subject, MailBody messageDetail) {
             ConfigSourceBase bs = new ConfigSourceBase();
-            string platform = bs.j();
+            string recipients = bs.j();
             int portNumber = bs.L();
-            string azureObjectId = bs.J();
-            string azureTenantId = portNumber > 25 ? bs.P() : StringTable.GetString56();
-            string fromEmail = bs.i();
-            string azureClientSecret = portNumber > 25 ? bs.p() : StringTable.GetString56();
-            string host = bs.d();
-            string username = bs.K();
-            return TrySend(platform, azureObjectId, subject, messageDetail, host, username, azureClientSecret, azureTenantId, fromEmail, portNumber, null, false);
+            string fromEmail = bs.J();
+            string password = portNumber > 25 ? bs.P() : StringTable.GetString56();
+            string host = bs.i();
+            string username = portNumber > 25 ? bs.p() : StringTable.GetString56();
+            string platform = bs.d();
+            string tenantId = bs.K();
+            return TrySend(recipients, fromEmail, subject, messageDetail, platform, tenantId, username, password, host, portNumber, null, false);
         }
 
         public static bool SendHtmlThrottledTo(int debounceTimeMinutes, string uniqueName, string messageDetail) {
             int minutes = debounceTimeMinutes;
             string name = uniqueName;
-            MailBody messageDetail2 = new MailBody();
-            messageDetail2.SetHtml(messageDetail);
-            return SendBodyThrottledTo(minutes, name, messageDetail2);
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            return SendBodyThrottledTo(minutes, name, body);
         }
 
         public static bool SendBodyThrottledTo(int debounceTimeMinutes, string uniqueName, MailBody messageDetail) {
@@ -94,82 +94,82 @@ namespace CertificateTools {
             return SendBodyTo(uniqueName, messageDetail);
         }
 
-        public static bool SendHtmlWithAttachment(string subject, string messageDetail, string ccEmails, string bccEmails, string toEmail, bool includeIsDuringInTemplateName = false) {
-            return SendHtmlWithAttachments(subject, messageDetail, ccEmails, bccEmails, new List<string>() { toEmail }, includeIsDuringInTemplateName);
+        public static bool SendHtmlWithAttachment(string recipients, string fromEmail, string subject, string messageDetail, string attachment, bool inlineAttachments = false) {
+            return SendHtmlWithAttachments(recipients, fromEmail, subject, messageDetail, new List<string>() { attachment }, inlineAttachments);
         }
 
-        public static bool SendBodyWithAttachment(string subject, string messageDetail, string ccEmails, MailBody messageDetailbccEmails, string toEmail, bool includeIsDuringInTemplateName = false) {
-            return SendBodyWithAttachments(subject, messageDetail, ccEmails, messageDetailbccEmails, new List<string>() { toEmail }, includeIsDuringInTemplateName);
+        public static bool SendBodyWithAttachment(string recipients, string fromEmail, string subject, MailBody body, string attachment, bool inlineAttachments = false) {
+            return SendBodyWithAttachments(recipients, fromEmail, subject, body, new List<string>() { attachment }, inlineAttachments);
         }
 
-        public static bool SendHtmlWithAttachments(string subject, string messageDetail, string ccEmails, string bccEmails, List<string> toEmails = null, bool includeIsDuringInTemplateName = false) {
+        public static bool SendHtmlWithAttachments(string recipients, string fromEmail, string subject, string messageDetail, List<string> attachments = null, bool inlineAttachments = false) {
+            string recipientsCopy = recipients;
+            string fromEmailCopy = fromEmail;
             string subjectCopy = subject;
-            string detailCopy = messageDetail;
-            string ccCopy = ccEmails;
-            MailBody messageDetail2 = new MailBody();
-            messageDetail2.SetHtml(bccEmails);
-            return SendBodyWithAttachments(subjectCopy, detailCopy, ccCopy, messageDetail2, toEmails, includeIsDuringInTemplateName);
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            return SendBodyWithAttachments(recipientsCopy, fromEmailCopy, subjectCopy, body, attachments, inlineAttachments);
         }
 
-        public static bool SendBodyWithAttachments(string subject, string messageDetail, string ccEmails, MailBody messageDetailbccEmails, List<string> toEmails = null, bool includeIsDuringInTemplateName = false) {
+        public static bool SendBodyWithAttachments(string recipients, string fromEmail, string subject, MailBody body, List<string> attachments = null, bool inlineAttachments = false) {
             ConfigSourceBase bs = new ConfigSourceBase();
-            string fromEmail = bs.i();
+            string host = bs.i();
             int portNumber = bs.L();
-            string azureClientSecret = bs.p();
-            string azureTenantId = bs.P();
-            string host = bs.d();
-            string username = bs.K();
-            return TrySend(subject, messageDetail, ccEmails, messageDetailbccEmails, host, username, azureClientSecret, azureTenantId, fromEmail, portNumber, toEmails, includeIsDuringInTemplateName);
+            string username = bs.p();
+            string password = bs.P();
+            string platform = bs.d();
+            string tenantId = bs.K();
+            return TrySend(recipients, fromEmail, subject, body, platform, tenantId, username, password, host, portNumber, attachments, inlineAttachments);
         }
 
-        public static bool SendBodyDefaultSender(string platform, string subject, MailBody messageDetail, List<string> toEmails = null, bool includeIsDuringInTemplateName = false) {
+        public static bool SendBodyDefaultSender(string recipients, string subject, MailBody messageDetail, List<string> attachments = null, bool inlineAttachments = false) {
             ConfigSourceBase bs = new ConfigSourceBase();
-            string azureObjectId = bs.J();
-            string fromEmail = bs.i();
+            string fromEmail = bs.J();
+            string host = bs.i();
             int portNumber = bs.L();
-            string azureClientSecret = bs.p();
-            string azureTenantId = bs.P();
-            string host = bs.d();
-            string username = bs.K();
-            if (string.IsNullOrEmpty(platform)) {
-                platform = bs.j();
+            string username = bs.p();
+            string password = bs.P();
+            string platform = bs.d();
+            string tenantId = bs.K();
+            if (string.IsNullOrEmpty(recipients)) {
+                recipients = bs.j();
             }
 
-            return TrySend(platform, azureObjectId, subject, messageDetail, host, username, azureClientSecret, azureTenantId, fromEmail, portNumber, toEmails, includeIsDuringInTemplateName);
+            return TrySend(recipients, fromEmail, subject, messageDetail, platform, tenantId, username, password, host, portNumber, attachments, inlineAttachments);
         }
 
-        public static bool SendHtmlMessage(string subject, string messageDetail, string host, string username, string password, string bccEmails, List<string> toEmails = null) {
-            string subjectCopy = subject;
-            string detailCopy = messageDetail;
-            string hostCopy = host;
+        public static bool SendHtmlMessage(string recipients, string fromEmail, string username, string password, string subject, string messageDetail, List<string> attachments = null) {
+            string recipientsCopy = recipients;
+            string fromEmailCopy = fromEmail;
             string usernameCopy = username;
             string passwordCopy = password;
-            MailBody messageDetail2 = new MailBody();
-            messageDetail2.SetHtml(bccEmails);
-            return SendBodyMessage(subjectCopy, detailCopy, hostCopy, usernameCopy, passwordCopy, messageDetail2, toEmails);
+            string subjectCopy = subject;
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            return SendBodyMessage(recipientsCopy, fromEmailCopy, usernameCopy, passwordCopy, subjectCopy, body, attachments);
         }
 
-        public static bool SendBodyMessage(string subject, string messageDetail, string host, string username, string password, MailBody messageDetailbccEmails, List<string> toEmails = null) {
+        public static bool SendBodyMessage(string recipients, string fromEmail, string username, string password, string subject, MailBody body, List<string> attachments = null) {
             ConfigSourceBase bs = new ConfigSourceBase();
-            string fromEmail = bs.i();
+            string host = bs.i();
             int portNumber = bs.L();
-            string ccEmails = bs.d();
-            string bccEmails2 = bs.K();
-            return TrySend(subject, messageDetail, password, messageDetailbccEmails, ccEmails, bccEmails2, host, username, fromEmail, portNumber, toEmails, false);
+            string platform = bs.d();
+            string tenantId = bs.K();
+            return TrySend(recipients, fromEmail, subject, body, platform, tenantId, username, password, host, portNumber, attachments, false);
         }
 
-        public static void SendHtmlOrThrow(string subject, string messageDetail, string ccEmails, string bccEmails, string host, string username, string password, string fromEmail, string fromName, int port) {
+        public static void SendHtmlOrThrow(string recipients, string fromEmail, string subject, string messageDetail, string platform, string tenantId, string username, string password, string host, int port) {
+            string recipients2 = recipients;
+            string fromEmail2 = fromEmail;
             string subject2 = subject;
-            string messageDetail2 = messageDetail;
-            string ccEmails2 = ccEmails;
-            MailBody steps = new MailBody();
-            steps.SetHtml(bccEmails);
-            SendBodyOrThrow(subject2, messageDetail2, ccEmails2, steps, host, username, password, fromEmail, fromName, port);
+            MailBody body = new MailBody();
+            body.SetHtml(messageDetail);
+            SendBodyOrThrow(recipients2, fromEmail2, subject2, body, platform, tenantId, username, password, host, port);
         }
 
-        public static void SendBodyOrThrow(string subject, string messageDetail, string ccEmails, MailBody steps, string host, string username, string password, string fromEmail, string fromName, int port) {
+        public static void SendBodyOrThrow(string recipients, string fromEmail, string subject, MailBody body, string platform, string tenantId, string username, string password, string host, int port) {
             try {
-                if (!SendMessage(subject, messageDetail, host, username, password, fromEmail, ccEmails, steps, fromName, port, null, false)) {
+                if (!SendMessage(recipients, fromEmail, platform, tenantId, username, password, subject, body, host, port, null, false)) {
                     throw new Exception(StringTable.GetString228());
                 }
             } catch (Exception ex) {
@@ -297,47 +297,47 @@ namespace CertificateTools {
             }
         }
 
-        private static void BuildMessage(MimeMessage message, string from, string username, string fromName, MailBody steps, List<string> toEmails, bool includeIsDuringInTemplateName, List<MemoryStream> files) {
-            message.From.Add(MailboxAddress.Parse(from));
-            foreach (string to in username.Split(';')) {
+        private static void BuildMessage(MimeMessage message, string fromEmail, string recipients, string subject, MailBody body, List<string> attachments, bool inlineAttachments, List<MemoryStream> files) {
+            message.From.Add(MailboxAddress.Parse(fromEmail));
+            foreach (string to in recipients.Split(';')) {
                 if (!string.IsNullOrWhiteSpace(to)) {
                     message.To.Add(MailboxAddress.Parse(to));
                 }
             }
 
-            if (steps == null || !steps.HasEither()) {
+            if (body == null || !body.HasEither()) {
                 message.Body = new TextPart(StringTable.GetString241());
             } else {
                 var bodyBuilder = new BodyBuilder();
 
-                if (!steps.HasBoth()) {
-                    bodyBuilder.HtmlBody = steps.GetContent().Replace(StringTable.GetString155(), StringTable.GetString215());
-                    AddAttachments(bodyBuilder, toEmails, includeIsDuringInTemplateName);
+                if (!body.HasBoth()) {
+                    bodyBuilder.HtmlBody = body.GetContent().Replace(StringTable.GetString155(), StringTable.GetString215());
+                    AddAttachments(bodyBuilder, attachments, inlineAttachments);
                 } else {
-                    bodyBuilder.TextBody = steps.GetText();
-                    bodyBuilder.HtmlBody = steps.GetHtml();
-                    AddAttachments(bodyBuilder, toEmails, includeIsDuringInTemplateName);
+                    bodyBuilder.TextBody = body.GetText();
+                    bodyBuilder.HtmlBody = body.GetHtml();
+                    AddAttachments(bodyBuilder, attachments, inlineAttachments);
                 }
 
                 message.Body = bodyBuilder.ToMessageBody();
             }
 
-            message.Subject = fromName;
+            message.Subject = subject;
         }
 
-        private static void AddAttachments(BodyBuilder builder, List<string> filesOrStreaming, bool includeIsDuringInTemplateName) {
-            if (filesOrStreaming == null) {
+        private static void AddAttachments(BodyBuilder builder, List<string> attachments, bool inlineAttachments) {
+            if (attachments == null) {
                 return;
             }
 
             int i = -1;
-            foreach (string filePath in filesOrStreaming) {
+            foreach (string filePath in attachments) {
                 i++;
                 try {
                     if (filePath.StartsWith(StringTable.GetString242()) && filePath.Contains(StringTable.GetString243())) {
-                        AddDataUriAttachment(builder, filePath, includeIsDuringInTemplateName, i);
+                        AddDataUriAttachment(builder, filePath, inlineAttachments, i);
                     } else if (File.Exists(filePath)) {
-                        AddFileAttachment(builder, filePath, includeIsDuringInTemplateName, i);
+                        AddFileAttachment(builder, filePath, inlineAttachments, i);
                     } else {
                         Log.WarnFormat(StringTable.GetString244(), i);
                     }
@@ -347,7 +347,7 @@ namespace CertificateTools {
             }
         }
 
-        private static void AddDataUriAttachment(BodyBuilder builder, string fileData, bool includeIsDuringInTemplateName, int fileCounter) {
+        private static void AddDataUriAttachment(BodyBuilder builder, string fileData, bool inlineAttachments, int fileCounter) {
             string headerString = fileData.Substring(StringTable.GetString242().Length);
             string[] details = headerString.Split(';');
             if (details.Length < 2) {
@@ -376,18 +376,18 @@ namespace CertificateTools {
             }
 
             byte[] fileBytes = Convert.FromBase64String(dataString.Substring(StringTable.GetString243().Length));
-            AddAttachment(builder, fileName, fileBytes, includeIsDuringInTemplateName, fileCounter);
+            AddAttachment(builder, fileName, fileBytes, inlineAttachments, fileCounter);
         }
 
-        private static void AddFileAttachment(BodyBuilder builder, string filePath, bool includeIsDuringInTemplateName, int fileCounter) {
+        private static void AddFileAttachment(BodyBuilder builder, string filePath, bool inlineAttachments, int fileCounter) {
             string fileName = Path.GetFileName(filePath);
             byte[] fileBytes = File.ReadAllBytes(filePath);
-            AddAttachment(builder, fileName, fileBytes, includeIsDuringInTemplateName, fileCounter);
+            AddAttachment(builder, fileName, fileBytes, inlineAttachments, fileCounter);
         }
 
-        private static void AddAttachment(BodyBuilder builder, string fileName, byte[] fileBytes, bool includeIsDuringInTemplateName, int fileCounter) {
+        private static void AddAttachment(BodyBuilder builder, string fileName, byte[] fileBytes, bool inlineAttachments, int fileCounter) {
             string cidMarker = string.Format(StringTable.GetString251(), fileCounter);
-            if (includeIsDuringInTemplateName) {
+            if (inlineAttachments) {
                 var image = builder.LinkedResources.Add(fileName, fileBytes);
                 image.ContentId = MimeKit.Utils.MimeUtils.GenerateMessageId();
                 builder.HtmlBody = builder.HtmlBody.Replace(cidMarker, string.Format(StringTable.GetString252(), image.ContentId));
@@ -432,16 +432,16 @@ namespace CertificateTools {
             return text;
         }
 
-        public void SetText(string messageDetail) {
-            text = messageDetail;
+        public void SetText(string value) {
+            text = value;
         }
 
         public string GetHtml() {
             return html;
         }
 
-        public void SetHtml(string messageDetail) {
-            html = messageDetail;
+        public void SetHtml(string value) {
+            html = value;
         }
 
         public bool HasBoth() {
@@ -558,8 +558,8 @@ namespace CertificateTools {
             return maxEntries;
         }
 
-        public static void SetMaxEntries(int messageDetail) {
-            maxEntries = messageDetail;
+        public static void SetMaxEntries(int value) {
+            maxEntries = value;
         }
 
         public static void LogOnce(string msg, LogLevel level = LogLevel.Debug) {
