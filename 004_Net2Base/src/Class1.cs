@@ -42,10 +42,9 @@ namespace CertificateTools {
 
 
         public static bool SendHtmlThrottled(int debounceTimeMinutes, string messageDetail) {
-            int minutes = debounceTimeMinutes;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            return SendBodyThrottled(minutes, body);
+            return SendBodyThrottled(debounceTimeMinutes, body);
         }
 
         public static bool SendBodyThrottled(int debounceTimeMinutes, MailBody messageDetail) {
@@ -54,10 +53,9 @@ namespace CertificateTools {
         }
 
         public static bool SendHtmlTo(string subject, string messageDetail) {
-            string subject2 = subject;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            return SendBodyTo(subject2, body);
+            return SendBodyTo(subject, body);
         }
 
         public static bool SendBodyTo(string subject, MailBody messageDetail) {
@@ -74,11 +72,9 @@ namespace CertificateTools {
         }
 
         public static bool SendHtmlThrottledTo(int debounceTimeMinutes, string uniqueName, string messageDetail) {
-            int minutes = debounceTimeMinutes;
-            string name = uniqueName;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            return SendBodyThrottledTo(minutes, name, body);
+            return SendBodyThrottledTo(debounceTimeMinutes, uniqueName, body);
         }
 
         public static bool SendBodyThrottledTo(int debounceTimeMinutes, string uniqueName, MailBody messageDetail) {
@@ -103,12 +99,9 @@ namespace CertificateTools {
         }
 
         public static bool SendHtmlWithAttachments(string recipients, string fromEmail, string subject, string messageDetail, List<string> attachments = null, bool inlineAttachments = false) {
-            string recipientsCopy = recipients;
-            string fromEmailCopy = fromEmail;
-            string subjectCopy = subject;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            return SendBodyWithAttachments(recipientsCopy, fromEmailCopy, subjectCopy, body, attachments, inlineAttachments);
+            return SendBodyWithAttachments(recipients, fromEmail, subject, body, attachments, inlineAttachments);
         }
 
         public static bool SendBodyWithAttachments(string recipients, string fromEmail, string subject, MailBody body, List<string> attachments = null, bool inlineAttachments = false) {
@@ -139,14 +132,9 @@ namespace CertificateTools {
         }
 
         public static bool SendHtmlMessage(string recipients, string fromEmail, string username, string password, string subject, string messageDetail, List<string> attachments = null) {
-            string recipientsCopy = recipients;
-            string fromEmailCopy = fromEmail;
-            string usernameCopy = username;
-            string passwordCopy = password;
-            string subjectCopy = subject;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            return SendBodyMessage(recipientsCopy, fromEmailCopy, usernameCopy, passwordCopy, subjectCopy, body, attachments);
+            return SendBodyMessage(recipients, fromEmail, username, password, subject, body, attachments);
         }
 
         public static bool SendBodyMessage(string recipients, string fromEmail, string username, string password, string subject, MailBody body, List<string> attachments = null) {
@@ -159,12 +147,9 @@ namespace CertificateTools {
         }
 
         public static void SendHtmlOrThrow(string recipients, string fromEmail, string subject, string messageDetail, string platform, string tenantId, string username, string password, string host, int port) {
-            string recipients2 = recipients;
-            string fromEmail2 = fromEmail;
-            string subject2 = subject;
             MailBody body = new MailBody();
             body.SetHtml(messageDetail);
-            SendBodyOrThrow(recipients2, fromEmail2, subject2, body, platform, tenantId, username, password, host, port);
+            SendBodyOrThrow(recipients, fromEmail, subject, body, platform, tenantId, username, password, host, port);
         }
 
         public static void SendBodyOrThrow(string recipients, string fromEmail, string subject, MailBody body, string platform, string tenantId, string username, string password, string host, int port) {
