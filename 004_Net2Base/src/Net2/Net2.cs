@@ -51,7 +51,7 @@ namespace AcuClient
 		{
 			get
 			{
-				return this.proEdition;
+				return this.allowSelfSignedCert;
 			}
 		}
 
@@ -224,7 +224,7 @@ namespace AcuClient
 		protected Net2Base.Net2Proxy.OemProxyClient proxyClient = null;
 		private string serverAddress;
 
-		private bool proEdition;
+		private bool allowSelfSignedCert;
 		private int port;
 		private string username;
 		private string password;
@@ -400,7 +400,7 @@ namespace AcuClient
 		{
 			this.syncRoot = new object();
 			String n2_server_id;
-			bool n2_pro = true;
+			bool n2_allow_self_signed = true;
 			int n2_port;
 			string n2_username;
 			string n2_password;
@@ -409,7 +409,7 @@ namespace AcuClient
 			{
 				// Set connection details externally & not via database
 				n2_server_id = connectionSettings.Name;
-				n2_pro = connectionSettings.IsActive;
+				n2_allow_self_signed = connectionSettings.IsActive;
 				n2_port = connectionSettings.Priority;
 				n2_username = connectionSettings.Path;
 				n2_password = connectionSettings.Owner;
@@ -418,7 +418,7 @@ namespace AcuClient
 			{
 				ConfigSourceBase bs = new ConfigSourceBase();
 				n2_server_id = bs.M();
-				n2_pro = bs.m();
+				n2_allow_self_signed = bs.m();
 				n2_port = bs.N();
 				n2_username = bs.O();
 				n2_password = bs.o();
@@ -426,7 +426,7 @@ namespace AcuClient
 			}
 			try
 			{
-				this.Configure(n2_username, n2_password, n2_server_id, n2_port, n2_pro);
+				this.Configure(n2_username, n2_password, n2_server_id, n2_port, n2_allow_self_signed);
 				return true;
 
 			}
@@ -444,9 +444,9 @@ namespace AcuClient
 		/// </summary>
 		/// <param name="n2_server_id">String containing name of server PC, or IP address, to connect to</param>
 		/// <param name="n2_port">Integer containing Port number to connect to</param>
-		/// <param name="n2_pro">Boolean indicating whether connection will be made to the Pro Edition (true), or Entry Edition (false)</param>
+		/// <param name="n2_allow_self_signed">Boolean indicating whether a self-signed server certificate is accepted</param>
 		/// <returns>boolean true if connection succeeded</returns>
-		public bool Connect(string n2_server_id, int n2_port, bool n2_pro)
+		public bool Connect(string n2_server_id, int n2_port, bool n2_allow_self_signed)
 		{
 			bool result = false;
 			lock (this.syncRoot)
@@ -454,7 +454,7 @@ namespace AcuClient
 				Net2Base.Net2Proxy.OemProxyClient client = new Net2Base.Net2Proxy.OemProxyClient(
 					n2_server_id,
 					n2_port,
-					n2_pro
+					n2_allow_self_signed
 					);
 
 				result = client.TestConnection();
@@ -470,20 +470,20 @@ namespace AcuClient
 		/// <param name="n2_password">String containing valid operator password</param>
 		/// <param name="n2_server_id">String containing name of server PC, or IP address, to connect to</param>
 		/// <param name="n2_port">Integer containing Port number to connect to</param>
-		/// <param name="n2_pro">Boolean indicating whether connection will be made to the Pro Edition (true), or Entry Edition (false)</param>
-		public void Configure(String n2_username, String n2_password, String n2_server_id, int n2_port, bool n2_pro)
+		/// <param name="n2_allow_self_signed">Boolean indicating whether a self-signed server certificate is accepted</param>
+		public void Configure(String n2_username, String n2_password, String n2_server_id, int n2_port, bool n2_allow_self_signed)
 		{
 
 			n2_password = TruncatePassword(n2_password);
 
 			//Store important info which needs to be compared/restored
 			this.serverAddress = n2_server_id;
-			this.proEdition = n2_pro;
+			this.allowSelfSignedCert = n2_allow_self_signed;
 			this.port = n2_port;
 			username = n2_username;
 			password = n2_password;
 
-			log.InfoFormat(StringTable.CachedText860(), n2_server_id, n2_port, n2_username, LogMasker.A(n2_password, true), n2_pro ? StringTable.CachedText862() : StringTable.CachedText861());
+			log.InfoFormat(StringTable.CachedText860(), n2_server_id, n2_port, n2_username, LogMasker.A(n2_password, true), n2_allow_self_signed ? StringTable.CachedText862() : StringTable.CachedText861());
 
 			// Invalidate current level
 			operatorLevel = -1;
@@ -492,7 +492,7 @@ namespace AcuClient
 
 			lock (this.syncRoot)
 			{
-				this.proxyClient = new Net2Base.Net2Proxy.OemProxyClient(this.serverAddress, this.port, this.proEdition);
+				this.proxyClient = new Net2Base.Net2Proxy.OemProxyClient(this.serverAddress, this.port, this.allowSelfSignedCert);
 
 				//Test connection/username/password
 				if (!this.proxyClient.TestConnection())
