@@ -162,9 +162,9 @@ namespace AcuClient
 
 		private class PollingArguments
 		{
-			public short[] ReaderIds { get; set; }
+			public short[] EventTypeIds { get; set; }
 
-			public int[] RelayIds { get; set; }
+			public int[] DeviceIds { get; set; }
 
 			public int PollIntervalMs { get; set; }
 		}
@@ -3805,7 +3805,7 @@ namespace AcuClient
 		}
 
 		public Net2Base.Net2Proxy.AcuEventHandler AcuEvent;
-		private void OnAcuEvent(DateTime dateTime, int n2_user_id, short n2_event_type, short n2_sub_type, int n2_card_number, short n2_connection_number, int n2_parameter_1, int n2_parameter_2)
+		private void OnAcuEvent(DateTime dateTime, int n2_event_id, short n2_event_type, short n2_sub_type, int n2_address, short n2_subaddress, int n2_user_id, int n2_card_number)
 		{
 			try
 			{
@@ -3813,7 +3813,7 @@ namespace AcuClient
 				{
 					return;
 				}
-				AcuEvent?.Invoke(dateTime, n2_user_id, n2_event_type, n2_sub_type, n2_card_number, n2_connection_number, n2_parameter_1, n2_parameter_2);
+				AcuEvent?.Invoke(dateTime, n2_event_id, n2_event_type, n2_sub_type, n2_address, n2_subaddress, n2_user_id, n2_card_number);
 			}
 			catch (Exception ex)
 			{
@@ -4950,7 +4950,7 @@ namespace AcuClient
 				this.polledEventTypes = n2_alarms;
 				this.stopPolling = false;
 				this.pollingThread = new Thread(new ParameterizedThreadStart(this.PollEvents));
-				this.pollingThread.Start(new PollingArguments { ReaderIds = n2_alarms, RelayIds = n2_peripherals, PollIntervalMs = n2_polling_time_ms });
+				this.pollingThread.Start(new PollingArguments { EventTypeIds = n2_alarms, DeviceIds = n2_peripherals, PollIntervalMs = n2_polling_time_ms });
 			}
 		}
 
@@ -4970,8 +4970,8 @@ namespace AcuClient
 				String scriptTemplate = StringTable.LY();
 				String commonFilter = string.Format(
 					StringTable.Ly(),
-					string.Join<int>(StringTable.GetString173(), parameters.RelayIds),
-					string.Join<short>(StringTable.GetString173(), parameters.ReaderIds)
+					string.Join<int>(StringTable.GetString173(), parameters.DeviceIds),
+					string.Join<short>(StringTable.GetString173(), parameters.EventTypeIds)
 				);
 				String utcQueryTemplate = scriptTemplate + StringTable.LZ() + commonFilter;
 				String idQueryTemplate = scriptTemplate + StringTable.Lz() + commonFilter;
@@ -4998,17 +4998,17 @@ namespace AcuClient
 										{
 											DateTime event_misctime = RowValueReader.GetDateTime(alarm, 0, DateTime.MinValue, false);
 											int event_id = RowValueReader.GetInt(alarm, 1, -1);
-											int period_id = RowValueReader.GetInt(alarm, 2, -1);
-											short event_type = (short)RowValueReader.GetInt(alarm, 3, -1);
-											short event_subtype = (short)RowValueReader.GetInt(alarm, 4, -1);
-											short event_subaddress = (short)RowValueReader.GetInt(alarm, 5, -1);
-											int event_caller_id = RowValueReader.GetInt(alarm, 6, -1);
-											int data_source = RowValueReader.GetInt(alarm, 7, -1);
+											int event_address = RowValueReader.GetInt(alarm, 2, -1);
+											short event_subaddress = (short)RowValueReader.GetInt(alarm, 3, -1);
+											short event_type = (short)RowValueReader.GetInt(alarm, 4, -1);
+											short event_subtype = (short)RowValueReader.GetInt(alarm, 5, -1);
+											int event_user_id = RowValueReader.GetInt(alarm, 6, -1);
+											int event_card_number = RowValueReader.GetInt(alarm, 7, -1);
 											last_id = event_id;
 											if (event_misctime != DateTime.MinValue
-													&& event_id != -1 && event_subtype != -1)
+													&& event_id != -1 && event_type != -1)
 											{
-												AcuEvent?.Invoke(event_misctime, event_id, event_subtype, event_subaddress, period_id, event_type, event_caller_id, data_source);
+												AcuEvent?.Invoke(event_misctime, event_id, event_type, event_subtype, event_address, event_subaddress, event_user_id, event_card_number);
 											}
 										}
 										catch (Exception ex)
