@@ -1959,13 +1959,13 @@ namespace AcuClient
 			}
 		}
 
-		public bool ControlDoor(int n2_door_id, int n2_mode, int n2_state, int n2_flag, int n2_led = 0)
+		public bool ControlDoor(int n2_door_id, int n2_relay, int n2_function, int n2_open_time, int n2_led = 0)
 		{
 			this.EnsureConnected();
 
 			lock (this.syncRoot)
 			{
-				return this.proxyClient.ControlDoorEx(n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)n2_flag, (byte)n2_led);
+				return this.proxyClient.ControlDoorEx(n2_door_id, (byte)n2_relay, (byte)n2_function, (uint)n2_open_time, (byte)n2_led);
 			}
 		}
 
@@ -2078,11 +2078,11 @@ namespace AcuClient
 			{
 				throw new ConfigurationException(StringTable.CachedText1038());
 			}
-			int dataIntegrityFlag = (int)doorView.Tables[0].Rows[0][StringTable.CachedText1039()];
+			int doorOpenTime = (int)doorView.Tables[0].Rows[0][StringTable.CachedText1039()];
 			lock (this.syncRoot)
 			{
 				if (!this.proxyClient.ControlDoorEx(
-					n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)dataIntegrityFlag, (byte)n2_led))
+					n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)doorOpenTime, (byte)n2_led))
 				{
 					throw new ConfigurationException(StringTable.CachedText1040() + n2_door_id.ToString());
 				}
