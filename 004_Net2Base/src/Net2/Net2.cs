@@ -1093,7 +1093,7 @@ namespace AcuClient
 			return null;
 		}
 
-		public void AddIoBoards(List<IoBoard> boards)
+		public void LoadInputStates(List<IoBoard> boards)
 		{
 			foreach (IoBoard ioboard in boards)
 			{
@@ -1101,7 +1101,7 @@ namespace AcuClient
 			}
 		}
 
-		public void RemoveIoBoards(List<IoBoard> boards)
+		public void LoadOutputStates(List<IoBoard> boards)
 		{
 			foreach (IoBoard ioboard in boards)
 			{
