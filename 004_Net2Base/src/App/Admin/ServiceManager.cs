@@ -158,12 +158,12 @@ namespace App.Admin
     }
 
     #region Dependency and DelayedAutostart!
-    internal static void ConfigureDependencies(string ServiceName, string imagePath, bool setDelayedStart, string[] newDependencies = null)
+    internal static void ConfigureDependencies(string serverHost, string serviceName, bool setDelayedStart, string[] newDependencies = null)
     {
       try
       {
-        if (!string.IsNullOrWhiteSpace(imagePath))
-          ChangeDependencyAndDelayedStartFlag(imagePath, NetworkUtils.AdapterUtils.IsLocalAddress(ServiceName), setDelayedStart, newDependencies);
+        if (!string.IsNullOrWhiteSpace(serviceName))
+          ChangeDependencyAndDelayedStartFlag(serviceName, NetworkUtils.AdapterUtils.IsLocalAddress(serverHost), setDelayedStart, newDependencies);
       }
       catch { }
     }
