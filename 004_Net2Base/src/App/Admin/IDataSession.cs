@@ -22,6 +22,6 @@ namespace App.Admin
 
 		Dictionary<int, string> GetNameMap();
 
-		void Configure(string address, string userName, string password, int port, bool secure);
+		void Configure(string userName, string password, string address, int port, bool secure);
 	}
 }
