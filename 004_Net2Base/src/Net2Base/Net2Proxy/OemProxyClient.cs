@@ -1495,7 +1495,7 @@ namespace Net2Base.Net2Proxy
 		{
 			return this.QueryDb<ProxyViewDepartments> ("select DepartmentID, DepartmentName as Name from Departments order by DepartmentID");
 		}
-    public ITimesheetUsersDetail ViewTimesheetUsersDetail(int timesheetYear)
+    public ITimesheetUsersDetail ViewTimesheetUsersDetail(int operatorId)
     {
       LastErrorMessage = "Not implemented!";
       return null;
