@@ -67,17 +67,17 @@ namespace CertificateTools
             return this.ReadStringList(StringTable.GetString197());
         }
 
-        private List<string> ReadStringList(string pSOracleStatementsPostfix)
+        private List<string> ReadStringList(string psObjectKind)
         {
             try
             {
-                var statementList = new List<string>();
+                var names = new List<string>();
 
                 this.SetLastError(StringTable.GetString56());
                 using (MySqlConnection conn = new MySqlConnection(this.connectionString))
                 {
                     conn.Open();
-                    using (MySqlCommand cmd_e = new MySqlCommand(StringTable.GetString198() + pSOracleStatementsPostfix, conn))
+                    using (MySqlCommand cmd_e = new MySqlCommand(StringTable.GetString198() + psObjectKind, conn))
                     {
                         using (MySqlDataReader rdr = cmd_e.ExecuteReader())
                         {
@@ -86,14 +86,14 @@ namespace CertificateTools
                                 var dbObject = rdr[0];
                                 if (dbObject != DBNull.Value)
                                 {
-                                    statementList.Add((string)dbObject);
+                                    names.Add((string)dbObject);
                                 }
                             }
                         }
                     }
                 };
 
-                return statementList;
+                return names;
             }
             catch (MySqlException ex)
             {
