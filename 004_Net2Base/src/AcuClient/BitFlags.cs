@@ -2,18 +2,18 @@ namespace AcuClient
 {
 	public class BitFlags
 	{
-		public static bool HasFlag(int b, int c)
+		public static bool HasFlag(int value, int flag)
 		{
-			return (b & c) == c;
+			return (value & flag) == flag;
 		}
-		public static int SetFlag(int b, int c)
+		public static int SetFlag(int value, int flag)
 		{
-			b |= c;
-			return b;
+			value |= flag;
+			return value;
 		}
-		public static int ClearFlag(int b, int c)
+		public static int ClearFlag(int value, int flag)
 		{
-			return b & ~c;
+			return value & ~flag;
 		}
 	}
 }

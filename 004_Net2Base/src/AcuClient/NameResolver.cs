@@ -4,13 +4,13 @@ namespace AcuClient
 {
 	public class NameResolver
 	{
-		public static string ResolveName(string b)
+		public static string ResolveName(string extension)
 		{
-			if (b.StartsWith(StringTable.GetString185()))
+			if (extension.StartsWith(StringTable.GetString185()))
 			{
-				b = b.Substring(1);
+				extension = extension.Substring(1);
 			}
-			string c = b.ToLower();
+			string c = extension.ToLower();
 			uint num = Fnv1aHash.ComputeHash(c);
 			switch (num)
 			{
