@@ -4611,37 +4611,37 @@ namespace AcuClient
 
 			foreach (DataRow row in dss.Tables[0].Rows)
 			{
-				int area_id = RowValueReader.GetInt(row, 0, 0);
-				string area_name = RowValueReader.GetString(row, 1);
-				int marker = RowValueReader.GetInt(row, 2, 0);
-				int type = RowValueReader.GetInt(row, 3, 0);
-				int index = RowValueReader.GetInt(row, 4, 0);
-				int n2_area_address = RowValueReader.GetInt(row, 5, 0);
-				int n2_subaddress = RowValueReader.GetInt(row, 6, 0);
-				int n2_device_id = RowValueReader.GetInt(row, 7, 0);
-				string computerName = RowValueReader.GetString(row, 8);
-				bool n2_deleted = RowValueReader.GetInt(row, 9, -1) != -1;
+				int reader_id = RowValueReader.GetInt(row, 0, 0);
+				string reader_name = RowValueReader.GetString(row, 1);
+				int serial_number = RowValueReader.GetInt(row, 2, 0);
+				int subaddress = RowValueReader.GetInt(row, 3, 0);
+				int area_id = RowValueReader.GetInt(row, 4, 0);
+				int reader_type_id = RowValueReader.GetInt(row, 5, 0);
+				int default_mode_id = RowValueReader.GetInt(row, 6, 0);
+				int reader_action = RowValueReader.GetInt(row, 7, 0);
+				string area_name = RowValueReader.GetString(row, 8);
+				bool is_nano_device = RowValueReader.GetInt(row, 9, -1) != -1;
 
-				//Door names come from a lookup keyed by marker id
-				if (door_names.ContainsKey(marker))
+				//Door names come from a lookup keyed by serial number
+				if (door_names.ContainsKey(serial_number))
 				{
-					DeviceName = door_names[marker];
+					DeviceName = door_names[serial_number];
 				}
 				else
 				{
 					DeviceName = StringTable.Lr();
 				}
 
-				if (type == 1)
+				if (subaddress == 1)
 				{
-					dev = new Net2Base.DAO.DeviceRecord(marker, DeviceName, n2_deleted);
-					dev.SetToArea(area_id, index, n2_area_address, n2_subaddress, n2_device_id, area_name, computerName);
-					devices.Add(marker, dev);
+					dev = new Net2Base.DAO.DeviceRecord(serial_number, DeviceName, is_nano_device);
+					dev.SetToArea(reader_id, area_id, reader_type_id, default_mode_id, reader_action, reader_name, area_name);
+					devices.Add(serial_number, dev);
 				}
 				else
 				{
-					dev = devices[marker];
-					dev.SetFromArea(area_id, index, n2_area_address, n2_subaddress, n2_device_id, area_name, computerName);
+					dev = devices[serial_number];
+					dev.SetFromArea(reader_id, area_id, reader_type_id, default_mode_id, reader_action, reader_name, area_name);
 				}
 			}
 
@@ -4650,7 +4650,7 @@ namespace AcuClient
 
 
 		/// <summary>
-		/// Door names by door id (which is also the marker id)
+		/// Door names by door id (which is also the serial number)
 		/// </summary>
 		/// <returns>Dictionary with key: door id and value: door name</returns>
 		public Dictionary<int, String> GetDoorNames()
