@@ -1909,26 +1909,26 @@ namespace AcuClient
 			String nameSql = StringTable.CachedText1034();
 			DataSet customFieldNameSet = this.QueryDb<Net2Base.Net2Proxy.ProxyGetAllNet2UserFieldNames>(nameSql);
 
-			int minimumCount = 14;//Number of custom field names
+			int customFieldCount = 14;//Number of custom field names
 			int fixedCount = includeAlarmUser ? 5 : 4;//Auxiliary items preceding the custom fields
 
 			if (RowValueReader.HasRows(customFieldNameSet, true))
 			{
 				//Set mnemonics to user-defined field names from system db
-				foreach (DataRow fieldName in customFieldNameSet.Tables[0].Rows)
+				foreach (DataRow fieldRow in customFieldNameSet.Tables[0].Rows)
 				{
-					int num = RowValueReader.GetInt(fieldName, 0, 0);
-					if (num > 0 && num <= minimumCount)
+					int num = RowValueReader.GetInt(fieldRow, 0, 0);
+					if (num > 0 && num <= customFieldCount)
 					{
-						result[num + fixedCount].Value = RowValueReader.GetString(fieldName, 1, StringTable.GetString56());
+						result[num + fixedCount].Value = RowValueReader.GetString(fieldRow, 1, StringTable.GetString56());
 					}
 				}
 
-				TextItem stopWatchRef = includeAlarmUser ? result[18] : result[17];
+				TextItem lastFieldItem = includeAlarmUser ? result[18] : result[17];
 
 				if (!keepLastField)
 				{
-					result.Remove(stopWatchRef);
+					result.Remove(lastFieldItem);
 				}
 			}
 			#endregion
