@@ -36,7 +36,7 @@ namespace AcuClient
             return false;
         }
 
-        public static DateTime FirstOfNextMonth(Time suffix = null)
+        public static DateTime FirstOfNextMonth(Time time = null)
         {
             DateTime today = DateTime.Now;
             int year = today.Year;
@@ -46,14 +46,14 @@ namespace AcuClient
                 year = year + 1;
                 next_month = 1;
             }
-            if (suffix == null)
+            if (time == null)
             {
                 return new DateTime(year, next_month, 1, 0, 0, 0);
             }
-            return new DateTime(year, next_month, 1, suffix.Hour, suffix.Min, suffix.Sec);
+            return new DateTime(year, next_month, 1, time.Hour, time.Min, time.Sec);
         }
 
-        public static DateTime FirstOfPreviousMonth(Time suffix = null)
+        public static DateTime FirstOfPreviousMonth(Time time = null)
         {
             DateTime today = DateTime.Now;
             int year = today.Year;
@@ -63,11 +63,11 @@ namespace AcuClient
                 year = year - 1;
                 previous_month = 12;
             }
-            if (suffix == null)
+            if (time == null)
             {
                 return new DateTime(year, previous_month, 1, 0, 0, 0);
             }
-            return new DateTime(year, previous_month, 1, suffix.Hour, suffix.Min, suffix.Sec);
+            return new DateTime(year, previous_month, 1, time.Hour, time.Min, time.Sec);
         }
         public static DateTime AdvanceDaysUntil(DateTime start, DateTime time, Int32 timeZoneShift = 0)
         {
@@ -383,20 +383,20 @@ namespace AcuClient
         }
 
         /// <summary>
-        /// Next occurrence in the future of the hours, minutes and seconds given by the wday object:
+        /// Next occurrence in the future of the hours, minutes and seconds given by the time object:
         /// today if still ahead, otherwise tomorrow
         /// </summary>
-        /// <param name="wday"></param>
+        /// <param name="time"></param>
         /// <param name="relative"></param>
         /// <returns></returns>
-        public static DateTime NextEndTime(Time wday, DateTime? relative = null)
+        public static DateTime NextEndTime(Time time, DateTime? relative = null)
         {
             DateTime now = relative ?? DateTime.Now;
             DateTime nextday = now.AddDays(1);
             Int32 year = nextday.Year;
             Int32 month = nextday.Month;
             Int32 day = nextday.Day;
-            DateTime tomorrow = new DateTime(year, month, day, wday.Hour, wday.Min, wday.Sec);
+            DateTime tomorrow = new DateTime(year, month, day, time.Hour, time.Min, time.Sec);
             DateTime today = tomorrow.AddDays(-1);
             return today > now ? today : tomorrow;
         }
