@@ -44,9 +44,9 @@ namespace CertificateTools
 
         #region FormatSqlParamToString
 
-        public static string FormatDate(DateTime dateTimeString)
+        public static string FormatDate(DateTime dateTime)
         {
-            string newSqlDateTime = dateTimeString.ToString(App.Strings.StringTable.GetString174());
+            string newSqlDateTime = dateTime.ToString(App.Strings.StringTable.GetString174());
 
             return newSqlDateTime;
         }
