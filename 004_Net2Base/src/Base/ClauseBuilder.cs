@@ -46,9 +46,7 @@ namespace CertificateTools
 
         public static string FormatDate(DateTime dateTime)
         {
-            string newSqlDateTime = dateTime.ToString(App.Strings.StringTable.GetString174());
-
-            return newSqlDateTime;
+            return dateTime.ToString(App.Strings.StringTable.GetString174());
         }
 
         #endregion
