@@ -15,7 +15,7 @@ namespace AcuClient
     abstract public class RecordBase : IRequestContext, IRowLoader, IColumnSource, IMetadataProvider
     {
 
-        private int _me = -1;
+        private int _currentIndex = -1;
         
         /// <summary>
         /// Abstract function that must be implemented by all subclasses.
@@ -170,7 +170,7 @@ namespace AcuClient
         /// </summary>
         public int GetCurrentIndex()
         {
-            return _me;
+            return _currentIndex;
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace AcuClient
         public void SetCurrentIndex(int index)
         {
             if (index < rows.Count && index >= 0)
-                _me = index;
+                _currentIndex = index;
             else
                 throw new IndexOutOfRangeException(string.Format(StringTable.InvalidIndexFormat(), index, GetTableName()));
         }
@@ -192,7 +192,7 @@ namespace AcuClient
         /// </summary>
         public System.Collections.Generic.IEnumerable<int> EnumeratePositions()
         {
-            _me = -1;
+            _currentIndex = -1;
             for ( int i=0; i < rows.Count; ++i )
             {
                 SetCurrentIndex(GetCurrentIndex() + 1);
@@ -209,11 +209,11 @@ namespace AcuClient
         /// <returns>none</returns>
         public void RemoveCurrent()
         {
-            if (_me >= 0)
+            if (_currentIndex >= 0)
             {
-                rows.RemoveAt(_me);
-                if (_me >= rows.Count)
-                    _me = rows.Count - 1;
+                rows.RemoveAt(_currentIndex);
+                if (_currentIndex >= rows.Count)
+                    _currentIndex = rows.Count - 1;
             }
         }
 
@@ -239,7 +239,7 @@ namespace AcuClient
         public void ClearRows()
         {
             rows.Clear();
-            _me = -1;
+            _currentIndex = -1;
         }
 
 
@@ -335,7 +335,7 @@ namespace AcuClient
         /// </summary>
         protected Object[] GetCurrentRow()
         {
-            if (_me < 0)
+            if (_currentIndex < 0)
                 return null;
             return rows[GetCurrentIndex()];
         }
