@@ -9,23 +9,23 @@ namespace AcuClient
 {
     public static class CertificateLookup
     {
-        public static X509Certificate2 FindBySubject(string rp)
+        public static X509Certificate2 FindBySubject(string subjectName)
         {
-            X509Store cm = new X509Store(StoreName.My, StoreLocation.LocalMachine);
-            X509Certificate2 res = null;
+            X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+            X509Certificate2 result = null;
             try
             {
-                cm.Open(OpenFlags.ReadOnly);
-                X509Certificate2Collection certificates = cm.Certificates;
+                store.Open(OpenFlags.ReadOnly);
+                X509Certificate2Collection certificates = store.Certificates;
                 if (certificates.Count > 0)
                 {
-                    string subname = string.Format(App.Strings.StringTable.CachedText802(), rp);
+                    string subject = string.Format(App.Strings.StringTable.CachedText802(), subjectName);
 
                     foreach (X509Certificate2 item in certificates)
                     {
-                        if (item.Subject.Contains(subname))
+                        if (item.Subject.Contains(subject))
                         {
-                            res = item;
+                            result = item;
 
 
 
@@ -33,11 +33,11 @@ namespace AcuClient
                         }
                     }
                 }
-                return res;
+                return result;
             }
             finally
             {
-                cm.Close();
+                store.Close();
             }
         }
 
