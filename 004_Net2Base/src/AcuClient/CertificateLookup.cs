@@ -75,7 +75,7 @@ namespace AcuClient
                     ret = (skey[i] ^ ret) * 16777619;
                 }
             }
-            return (uint)ret;
+            return ret;
 
         }
     }
