@@ -3732,7 +3732,7 @@ namespace AcuClient
 		/// Get a list of IDs of readers designated as clocking Ins, identified by type 10
 		/// </summary>
 		/// <returns>Clock In reader IDs</returns>
-		public List<int> GetClockReaderIds()
+		public List<int> GetClockInReaderIds()
 		{
 			return GetReaderIdsByType(ClockInReaderType);
 		}
@@ -3741,7 +3741,7 @@ namespace AcuClient
 		/// Get a list of IDs of readers designated as clocking Outs, identified by type 11
 		/// </summary>
 		/// <returns>Clock Out reader IDs</returns>
-		public List<int> GetClockWriterIds()
+		public List<int> GetClockOutReaderIds()
 		{
 			return GetReaderIdsByType(ClockOutReaderType);
 		}
@@ -4699,8 +4699,8 @@ namespace AcuClient
 
 		public bool HasClockReaders()
 		{
-			List<int> clock_ins = GetClockReaderIds();
-			List<int> clock_outs = GetClockWriterIds();
+			List<int> clock_ins = GetClockInReaderIds();
+			List<int> clock_outs = GetClockOutReaderIds();
 			return (clock_ins.Count > 0 && clock_outs.Count > 0);
 		}
 		#endregion
