@@ -5,9 +5,9 @@ namespace App.Admin
 {
   public class WaitCursorScope : IDisposable
   {
-    public WaitCursorScope(bool sepcical = false, bool showWait = false)
+    public WaitCursorScope(bool appStarting = false, bool showWait = false)
     {
-      Cursor.Current = sepcical ? Cursors.AppStarting : Cursors.WaitCursor;
+      Cursor.Current = appStarting ? Cursors.AppStarting : Cursors.WaitCursor;
       if (showWait) Application.UseWaitCursor = true;
 
       Application.DoEvents();
