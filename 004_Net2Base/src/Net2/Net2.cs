@@ -51,7 +51,7 @@ namespace AcuClient
 		{
 			get
 			{
-				return this.proEdition;
+				return this.allowSelfSignedCert;
 			}
 		}
 
@@ -162,9 +162,9 @@ namespace AcuClient
 
 		private class PollingArguments
 		{
-			public short[] ReaderIds { get; set; }
+			public short[] EventTypeIds { get; set; }
 
-			public int[] RelayIds { get; set; }
+			public int[] DeviceIds { get; set; }
 
 			public int PollIntervalMs { get; set; }
 		}
@@ -224,7 +224,7 @@ namespace AcuClient
 		protected Net2Base.Net2Proxy.OemProxyClient proxyClient = null;
 		private string serverAddress;
 
-		private bool proEdition;
+		private bool allowSelfSignedCert;
 		private int port;
 		private string username;
 		private string password;
@@ -400,7 +400,7 @@ namespace AcuClient
 		{
 			this.syncRoot = new object();
 			String n2_server_id;
-			bool n2_pro = true;
+			bool n2_allow_self_signed = true;
 			int n2_port;
 			string n2_username;
 			string n2_password;
@@ -409,7 +409,7 @@ namespace AcuClient
 			{
 				// Set connection details externally & not via database
 				n2_server_id = connectionSettings.Name;
-				n2_pro = connectionSettings.IsActive;
+				n2_allow_self_signed = connectionSettings.IsActive;
 				n2_port = connectionSettings.Priority;
 				n2_username = connectionSettings.Path;
 				n2_password = connectionSettings.Owner;
@@ -418,7 +418,7 @@ namespace AcuClient
 			{
 				ConfigSourceBase bs = new ConfigSourceBase();
 				n2_server_id = bs.M();
-				n2_pro = bs.m();
+				n2_allow_self_signed = bs.m();
 				n2_port = bs.N();
 				n2_username = bs.O();
 				n2_password = bs.o();
@@ -426,7 +426,7 @@ namespace AcuClient
 			}
 			try
 			{
-				this.Configure(n2_username, n2_password, n2_server_id, n2_port, n2_pro);
+				this.Configure(n2_username, n2_password, n2_server_id, n2_port, n2_allow_self_signed);
 				return true;
 
 			}
@@ -444,9 +444,9 @@ namespace AcuClient
 		/// </summary>
 		/// <param name="n2_server_id">String containing name of server PC, or IP address, to connect to</param>
 		/// <param name="n2_port">Integer containing Port number to connect to</param>
-		/// <param name="n2_pro">Boolean indicating whether connection will be made to the Pro Edition (true), or Entry Edition (false)</param>
+		/// <param name="n2_allow_self_signed">Boolean indicating whether a self-signed server certificate is accepted</param>
 		/// <returns>boolean true if connection succeeded</returns>
-		public bool Connect(string n2_server_id, int n2_port, bool n2_pro)
+		public bool Connect(string n2_server_id, int n2_port, bool n2_allow_self_signed)
 		{
 			bool result = false;
 			lock (this.syncRoot)
@@ -454,7 +454,7 @@ namespace AcuClient
 				Net2Base.Net2Proxy.OemProxyClient client = new Net2Base.Net2Proxy.OemProxyClient(
 					n2_server_id,
 					n2_port,
-					n2_pro
+					n2_allow_self_signed
 					);
 
 				result = client.TestConnection();
@@ -470,20 +470,20 @@ namespace AcuClient
 		/// <param name="n2_password">String containing valid operator password</param>
 		/// <param name="n2_server_id">String containing name of server PC, or IP address, to connect to</param>
 		/// <param name="n2_port">Integer containing Port number to connect to</param>
-		/// <param name="n2_pro">Boolean indicating whether connection will be made to the Pro Edition (true), or Entry Edition (false)</param>
-		public void Configure(String n2_username, String n2_password, String n2_server_id, int n2_port, bool n2_pro)
+		/// <param name="n2_allow_self_signed">Boolean indicating whether a self-signed server certificate is accepted</param>
+		public void Configure(String n2_username, String n2_password, String n2_server_id, int n2_port, bool n2_allow_self_signed)
 		{
 
 			n2_password = TruncatePassword(n2_password);
 
 			//Store important info which needs to be compared/restored
 			this.serverAddress = n2_server_id;
-			this.proEdition = n2_pro;
+			this.allowSelfSignedCert = n2_allow_self_signed;
 			this.port = n2_port;
 			username = n2_username;
 			password = n2_password;
 
-			log.InfoFormat(StringTable.CachedText860(), n2_server_id, n2_port, n2_username, LogMasker.A(n2_password, true), n2_pro ? StringTable.CachedText862() : StringTable.CachedText861());
+			log.InfoFormat(StringTable.CachedText860(), n2_server_id, n2_port, n2_username, LogMasker.A(n2_password, true), n2_allow_self_signed ? StringTable.CachedText862() : StringTable.CachedText861());
 
 			// Invalidate current level
 			operatorLevel = -1;
@@ -492,7 +492,7 @@ namespace AcuClient
 
 			lock (this.syncRoot)
 			{
-				this.proxyClient = new Net2Base.Net2Proxy.OemProxyClient(this.serverAddress, this.port, this.proEdition);
+				this.proxyClient = new Net2Base.Net2Proxy.OemProxyClient(this.serverAddress, this.port, this.allowSelfSignedCert);
 
 				//Test connection/username/password
 				if (!this.proxyClient.TestConnection())
@@ -1093,7 +1093,7 @@ namespace AcuClient
 			return null;
 		}
 
-		public void AddIoBoards(List<IoBoard> boards)
+		public void LoadInputStates(List<IoBoard> boards)
 		{
 			foreach (IoBoard ioboard in boards)
 			{
@@ -1101,7 +1101,7 @@ namespace AcuClient
 			}
 		}
 
-		public void RemoveIoBoards(List<IoBoard> boards)
+		public void LoadOutputStates(List<IoBoard> boards)
 		{
 			foreach (IoBoard ioboard in boards)
 			{
@@ -1909,26 +1909,26 @@ namespace AcuClient
 			String nameSql = StringTable.CachedText1034();
 			DataSet customFieldNameSet = this.QueryDb<Net2Base.Net2Proxy.ProxyGetAllNet2UserFieldNames>(nameSql);
 
-			int minimumCount = 14;//Number of custom field names
+			int customFieldCount = 14;//Number of custom field names
 			int fixedCount = includeAlarmUser ? 5 : 4;//Auxiliary items preceding the custom fields
 
 			if (RowValueReader.HasRows(customFieldNameSet, true))
 			{
 				//Set mnemonics to user-defined field names from system db
-				foreach (DataRow fieldName in customFieldNameSet.Tables[0].Rows)
+				foreach (DataRow fieldRow in customFieldNameSet.Tables[0].Rows)
 				{
-					int num = RowValueReader.GetInt(fieldName, 0, 0);
-					if (num > 0 && num <= minimumCount)
+					int num = RowValueReader.GetInt(fieldRow, 0, 0);
+					if (num > 0 && num <= customFieldCount)
 					{
-						result[num + fixedCount].Value = RowValueReader.GetString(fieldName, 1, StringTable.GetString56());
+						result[num + fixedCount].Value = RowValueReader.GetString(fieldRow, 1, StringTable.GetString56());
 					}
 				}
 
-				TextItem stopWatchRef = includeAlarmUser ? result[18] : result[17];
+				TextItem lastFieldItem = includeAlarmUser ? result[18] : result[17];
 
 				if (!keepLastField)
 				{
-					result.Remove(stopWatchRef);
+					result.Remove(lastFieldItem);
 				}
 			}
 			#endregion
@@ -1959,13 +1959,13 @@ namespace AcuClient
 			}
 		}
 
-		public bool ControlDoor(int n2_door_id, int n2_mode, int n2_state, int n2_flag, int n2_led = 0)
+		public bool ControlDoor(int n2_door_id, int n2_relay, int n2_function, int n2_open_time, int n2_led = 0)
 		{
 			this.EnsureConnected();
 
 			lock (this.syncRoot)
 			{
-				return this.proxyClient.ControlDoorEx(n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)n2_flag, (byte)n2_led);
+				return this.proxyClient.ControlDoorEx(n2_door_id, (byte)n2_relay, (byte)n2_function, (uint)n2_open_time, (byte)n2_led);
 			}
 		}
 
@@ -2078,11 +2078,11 @@ namespace AcuClient
 			{
 				throw new ConfigurationException(StringTable.CachedText1038());
 			}
-			int dataIntegrityFlag = (int)doorView.Tables[0].Rows[0][StringTable.CachedText1039()];
+			int doorOpenTime = (int)doorView.Tables[0].Rows[0][StringTable.CachedText1039()];
 			lock (this.syncRoot)
 			{
 				if (!this.proxyClient.ControlDoorEx(
-					n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)dataIntegrityFlag, (byte)n2_led))
+					n2_door_id, (byte)n2_mode, (byte)n2_state, (uint)doorOpenTime, (byte)n2_led))
 				{
 					throw new ConfigurationException(StringTable.CachedText1040() + n2_door_id.ToString());
 				}
@@ -3732,7 +3732,7 @@ namespace AcuClient
 		/// Get a list of IDs of readers designated as clocking Ins, identified by type 10
 		/// </summary>
 		/// <returns>Clock In reader IDs</returns>
-		public List<int> GetClockReaderIds()
+		public List<int> GetClockInReaderIds()
 		{
 			return GetReaderIdsByType(ClockInReaderType);
 		}
@@ -3741,7 +3741,7 @@ namespace AcuClient
 		/// Get a list of IDs of readers designated as clocking Outs, identified by type 11
 		/// </summary>
 		/// <returns>Clock Out reader IDs</returns>
-		public List<int> GetClockWriterIds()
+		public List<int> GetClockOutReaderIds()
 		{
 			return GetReaderIdsByType(ClockOutReaderType);
 		}
@@ -3805,7 +3805,7 @@ namespace AcuClient
 		}
 
 		public Net2Base.Net2Proxy.AcuEventHandler AcuEvent;
-		private void OnAcuEvent(DateTime dateTime, int n2_user_id, short n2_event_type, short n2_sub_type, int n2_card_number, short n2_connection_number, int n2_parameter_1, int n2_parameter_2)
+		private void OnAcuEvent(DateTime dateTime, int n2_event_id, short n2_event_type, short n2_sub_type, int n2_address, short n2_subaddress, int n2_user_id, int n2_card_number)
 		{
 			try
 			{
@@ -3813,7 +3813,7 @@ namespace AcuClient
 				{
 					return;
 				}
-				AcuEvent?.Invoke(dateTime, n2_user_id, n2_event_type, n2_sub_type, n2_card_number, n2_connection_number, n2_parameter_1, n2_parameter_2);
+				AcuEvent?.Invoke(dateTime, n2_event_id, n2_event_type, n2_sub_type, n2_address, n2_subaddress, n2_user_id, n2_card_number);
 			}
 			catch (Exception ex)
 			{
@@ -4611,37 +4611,37 @@ namespace AcuClient
 
 			foreach (DataRow row in dss.Tables[0].Rows)
 			{
-				int area_id = RowValueReader.GetInt(row, 0, 0);
-				string area_name = RowValueReader.GetString(row, 1);
-				int marker = RowValueReader.GetInt(row, 2, 0);
-				int type = RowValueReader.GetInt(row, 3, 0);
-				int index = RowValueReader.GetInt(row, 4, 0);
-				int n2_area_address = RowValueReader.GetInt(row, 5, 0);
-				int n2_subaddress = RowValueReader.GetInt(row, 6, 0);
-				int n2_device_id = RowValueReader.GetInt(row, 7, 0);
-				string computerName = RowValueReader.GetString(row, 8);
-				bool n2_deleted = RowValueReader.GetInt(row, 9, -1) != -1;
+				int reader_id = RowValueReader.GetInt(row, 0, 0);
+				string reader_name = RowValueReader.GetString(row, 1);
+				int serial_number = RowValueReader.GetInt(row, 2, 0);
+				int subaddress = RowValueReader.GetInt(row, 3, 0);
+				int area_id = RowValueReader.GetInt(row, 4, 0);
+				int reader_type_id = RowValueReader.GetInt(row, 5, 0);
+				int default_mode_id = RowValueReader.GetInt(row, 6, 0);
+				int reader_action = RowValueReader.GetInt(row, 7, 0);
+				string area_name = RowValueReader.GetString(row, 8);
+				bool is_nano_device = RowValueReader.GetInt(row, 9, -1) != -1;
 
-				//Door names come from a lookup keyed by marker id
-				if (door_names.ContainsKey(marker))
+				//Door names come from a lookup keyed by serial number
+				if (door_names.ContainsKey(serial_number))
 				{
-					DeviceName = door_names[marker];
+					DeviceName = door_names[serial_number];
 				}
 				else
 				{
 					DeviceName = StringTable.Lr();
 				}
 
-				if (type == 1)
+				if (subaddress == 1)
 				{
-					dev = new Net2Base.DAO.DeviceRecord(marker, DeviceName, n2_deleted);
-					dev.SetToArea(area_id, index, n2_area_address, n2_subaddress, n2_device_id, area_name, computerName);
-					devices.Add(marker, dev);
+					dev = new Net2Base.DAO.DeviceRecord(serial_number, DeviceName, is_nano_device);
+					dev.SetToArea(reader_id, area_id, reader_type_id, default_mode_id, reader_action, reader_name, area_name);
+					devices.Add(serial_number, dev);
 				}
 				else
 				{
-					dev = devices[marker];
-					dev.SetFromArea(area_id, index, n2_area_address, n2_subaddress, n2_device_id, area_name, computerName);
+					dev = devices[serial_number];
+					dev.SetFromArea(reader_id, area_id, reader_type_id, default_mode_id, reader_action, reader_name, area_name);
 				}
 			}
 
@@ -4650,7 +4650,7 @@ namespace AcuClient
 
 
 		/// <summary>
-		/// Door names by door id (which is also the marker id)
+		/// Door names by door id (which is also the serial number)
 		/// </summary>
 		/// <returns>Dictionary with key: door id and value: door name</returns>
 		public Dictionary<int, String> GetDoorNames()
@@ -4699,8 +4699,8 @@ namespace AcuClient
 
 		public bool HasClockReaders()
 		{
-			List<int> clock_ins = GetClockReaderIds();
-			List<int> clock_outs = GetClockWriterIds();
+			List<int> clock_ins = GetClockInReaderIds();
+			List<int> clock_outs = GetClockOutReaderIds();
 			return (clock_ins.Count > 0 && clock_outs.Count > 0);
 		}
 		#endregion
@@ -4950,7 +4950,7 @@ namespace AcuClient
 				this.polledEventTypes = n2_alarms;
 				this.stopPolling = false;
 				this.pollingThread = new Thread(new ParameterizedThreadStart(this.PollEvents));
-				this.pollingThread.Start(new PollingArguments { ReaderIds = n2_alarms, RelayIds = n2_peripherals, PollIntervalMs = n2_polling_time_ms });
+				this.pollingThread.Start(new PollingArguments { EventTypeIds = n2_alarms, DeviceIds = n2_peripherals, PollIntervalMs = n2_polling_time_ms });
 			}
 		}
 
@@ -4970,8 +4970,8 @@ namespace AcuClient
 				String scriptTemplate = StringTable.LY();
 				String commonFilter = string.Format(
 					StringTable.Ly(),
-					string.Join<int>(StringTable.GetString173(), parameters.RelayIds),
-					string.Join<short>(StringTable.GetString173(), parameters.ReaderIds)
+					string.Join<int>(StringTable.GetString173(), parameters.DeviceIds),
+					string.Join<short>(StringTable.GetString173(), parameters.EventTypeIds)
 				);
 				String utcQueryTemplate = scriptTemplate + StringTable.LZ() + commonFilter;
 				String idQueryTemplate = scriptTemplate + StringTable.Lz() + commonFilter;
@@ -4998,17 +4998,17 @@ namespace AcuClient
 										{
 											DateTime event_misctime = RowValueReader.GetDateTime(alarm, 0, DateTime.MinValue, false);
 											int event_id = RowValueReader.GetInt(alarm, 1, -1);
-											int period_id = RowValueReader.GetInt(alarm, 2, -1);
-											short event_type = (short)RowValueReader.GetInt(alarm, 3, -1);
-											short event_subtype = (short)RowValueReader.GetInt(alarm, 4, -1);
-											short event_subaddress = (short)RowValueReader.GetInt(alarm, 5, -1);
-											int event_caller_id = RowValueReader.GetInt(alarm, 6, -1);
-											int data_source = RowValueReader.GetInt(alarm, 7, -1);
+											int event_address = RowValueReader.GetInt(alarm, 2, -1);
+											short event_subaddress = (short)RowValueReader.GetInt(alarm, 3, -1);
+											short event_type = (short)RowValueReader.GetInt(alarm, 4, -1);
+											short event_subtype = (short)RowValueReader.GetInt(alarm, 5, -1);
+											int event_user_id = RowValueReader.GetInt(alarm, 6, -1);
+											int event_card_number = RowValueReader.GetInt(alarm, 7, -1);
 											last_id = event_id;
 											if (event_misctime != DateTime.MinValue
-													&& event_id != -1 && event_subtype != -1)
+													&& event_id != -1 && event_type != -1)
 											{
-												AcuEvent?.Invoke(event_misctime, event_id, event_subtype, event_subaddress, period_id, event_type, event_caller_id, data_source);
+												AcuEvent?.Invoke(event_misctime, event_id, event_type, event_subtype, event_address, event_subaddress, event_user_id, event_card_number);
 											}
 										}
 										catch (Exception ex)
