@@ -1,7 +1,7 @@
 namespace Net2SyslogBridge
 {
-    using ConfigException = CertificateTools.ConfigurationException;
-    using EventDatabase = AcuClient.AcuManager;
+    using AcuClient;
+    using CertificateTools;
     using at;
     using B;
     using Net2SysLog.DAOs;
@@ -12,9 +12,9 @@ namespace Net2SyslogBridge
 
     internal class EventRepository
     {
-        private EventDatabase database;
+        private AcuManager database;
 
-        public EventRepository(EventDatabase database)
+        public EventRepository(AcuManager database)
         {
             this.database = database;
         }
@@ -57,7 +57,7 @@ namespace Net2SyslogBridge
         {
             if ((dataset == null) || (dataset.Tables.Count != 1))
             {
-                throw new ConfigException(ResourceStrings.C());
+                throw new ConfigurationException(ResourceStrings.C());
             }
             DataTable table = dataset.Tables[0];
             object[] values = new object[fieldNames.Length];

@@ -4,9 +4,9 @@ namespace Net2SyslogBridge
     using B;
     using SyslogNet.Client;
     using System;
-    using SettingsStore = Net2SrvBase.Net2SettingsBase;
+    using Net2SrvBase;
 
-    public class SyslogSettings : SettingsStore
+    public class SyslogSettings : Net2SettingsBase
     {
         private int syncCycleTime = 2000;
         private string appName = ResourceStrings.a();

@@ -1,6 +1,6 @@
 namespace Net2SyslogBridge
 {
-    using ErrorReporter = CertificateTools.Mailer;
+    using CertificateTools;
     using at;
     using B;
     using log4net;
@@ -49,7 +49,7 @@ namespace Net2SyslogBridge
             }
             catch (Exception exception)
             {
-                ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
+                Mailer.SendHtmlTo(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
                 il.Fatal(ResourceStrings.N(), exception);
                 throw exception;
             }
@@ -86,7 +86,7 @@ namespace Net2SyslogBridge
                 string message = string.Format(ResourceStrings.Q(), exception.Message);
                 if (!this.syncGate.A(message, ResourceStrings.q()))
                 {
-                    ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
+                    Mailer.SendHtmlTo(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
                 }
             }
             finally

@@ -1,6 +1,6 @@
 namespace Net2SyslogBridge
 {
-    using ErrorReporter = CertificateTools.Mailer;
+    using CertificateTools;
     using at;
     using B;
     using log4net;
@@ -62,7 +62,7 @@ namespace Net2SyslogBridge
         }
         private void ReportError(string message)
         {
-            ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
+            Mailer.SendHtmlTo(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
         }
         private int ReadLastEventId()
         {
