@@ -2,21 +2,21 @@ namespace B
 {
     using System.Collections.Generic;
 
-    // Reports each error once: A(message, key) is true while the same message for that key was already
+    // Reports each error once: AlreadyReported(message, key) is true while the same message for that key was already
     // reported and came back in every cycle since; a cycle that ends without it clears the key.
     internal class SyncGate
     {
         private readonly Dictionary<string, string> reported = new Dictionary<string, string>();
         private readonly HashSet<string> seen = new HashSet<string>();
 
-        public void A()
+        public void BeginCycle()
         {
             lock (reported)
             {
                 seen.Clear();
             }
         }
-        public void a()
+        public void EndCycle()
         {
             lock (reported)
             {
@@ -29,7 +29,7 @@ namespace B
                 }
             }
         }
-        public bool A(string message, string key)
+        public bool AlreadyReported(string message, string key)
         {
             lock (reported)
             {

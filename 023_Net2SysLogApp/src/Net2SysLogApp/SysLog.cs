@@ -77,21 +77,21 @@ namespace Net2SyslogBridge
         {
             try
             {
-                this.syncGate.A();
+                this.syncGate.BeginCycle();
                 this.forwarder.Poll();
             }
             catch (Exception exception)
             {
                 il.ErrorFormat(ResourceStrings.p(), exception.ToString());
                 string message = string.Format(ResourceStrings.Q(), exception.Message);
-                if (!this.syncGate.A(message, ResourceStrings.q()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.q()))
                 {
                     Mailer.SendHtmlTo(string.Format(ResourceStrings.R(), base.m_settings.GetAppName()), message);
                 }
             }
             finally
             {
-                this.syncGate.a();
+                this.syncGate.EndCycle();
                 base.m_scheduler.CreateOneTimeTask(base.m_settings.GetSyncCycleTime(), new Scheduler.ScheduleCallback(this.RunSync), null);
             }
         }

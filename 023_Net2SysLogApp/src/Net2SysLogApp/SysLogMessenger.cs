@@ -100,7 +100,7 @@ namespace Net2SyslogBridge
             {
                 string message = string.Format(ResourceStrings.v(), path, exception.Message);
                 log.Warn(message);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
@@ -121,7 +121,7 @@ namespace Net2SyslogBridge
             {
                 string message = ResourceStrings.x();
                 log.Warn(message);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
@@ -153,7 +153,7 @@ namespace Net2SyslogBridge
             {
                 string message = string.Format(ResourceStrings.y(), this.repository.GetConnectionString());
                 log.ErrorFormat(message, new object[0]);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
@@ -289,7 +289,7 @@ namespace Net2SyslogBridge
         }
         public void Poll()
         {
-            this.syncGate.A();
+            this.syncGate.BeginCycle();
             try
             {
                 if (this.repository.IsConnected())
@@ -306,7 +306,7 @@ namespace Net2SyslogBridge
             }
             finally
             {
-                this.syncGate.a();
+                this.syncGate.EndCycle();
             }
         }
         public void Close()
