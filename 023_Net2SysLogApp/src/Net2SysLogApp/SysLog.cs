@@ -57,7 +57,6 @@ namespace Net2SyslogBridge
         }
         protected override void CustomStop()
         {
-            ILog log;
             il.Debug(ResourceStrings.O());
             try
             {
@@ -68,8 +67,7 @@ namespace Net2SyslogBridge
             }
             catch (Exception exception)
             {
-                log = il;
-                log.Error(ResourceStrings.o() + exception.Message);
+                il.Error(ResourceStrings.o() + exception.Message);
             }
             il.Debug(ResourceStrings.P());
         }
