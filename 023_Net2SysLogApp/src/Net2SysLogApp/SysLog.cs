@@ -9,7 +9,7 @@ namespace Net2SyslogBridge
 
     internal class SyslogLogic : BaseLogic<SyslogSettings>
     {
-        private static readonly ILog il = LogManager.GetLogger(ResourceStrings.s());
+        private static readonly ILog log = LogManager.GetLogger(ResourceStrings.s());
 
         private SyslogForwarder forwarder;
         private EventRepository repository;
@@ -21,43 +21,43 @@ namespace Net2SyslogBridge
 
         protected override void CustomStart()
         {
-            il.Info(ResourceStrings.d());
+            log.Info(ResourceStrings.d());
             try
             {
                 if (!base.m_settings.R())
                 {
-                    il.Warn(ResourceStrings.E());
+                    log.Warn(ResourceStrings.E());
                     throw new Exception(ResourceStrings.e());
                 }
                 this.syncGate = new SyncGate();
                 this.repository = new EventRepository(base.m_net2XS);
                 this.InitializeForwarder();
                 base.m_scheduler.CreateOneTimeTask(200.0, new Scheduler.ScheduleCallback(this.OnStartTimer), null);
-                il.Info(ResourceStrings.F());
-                il.Info(ResourceStrings.f());
-                il.InfoFormat(ResourceStrings.G(), base.m_settings.GetSyslogHost());
-                il.InfoFormat(ResourceStrings.g(), base.m_settings.GetSyslogPort());
-                il.InfoFormat(ResourceStrings.H(), base.m_settings.GetSyslogUseUdp() ? ResourceStrings.I() : ResourceStrings.h());
-                il.InfoFormat(ResourceStrings.i(), base.m_settings.GetAppName());
-                il.InfoFormat(ResourceStrings.J(), base.m_settings.GetUseSd() ? ResourceStrings.K() : ResourceStrings.j());
+                log.Info(ResourceStrings.F());
+                log.Info(ResourceStrings.f());
+                log.InfoFormat(ResourceStrings.G(), base.m_settings.GetSyslogHost());
+                log.InfoFormat(ResourceStrings.g(), base.m_settings.GetSyslogPort());
+                log.InfoFormat(ResourceStrings.H(), base.m_settings.GetSyslogUseUdp() ? ResourceStrings.I() : ResourceStrings.h());
+                log.InfoFormat(ResourceStrings.i(), base.m_settings.GetAppName());
+                log.InfoFormat(ResourceStrings.J(), base.m_settings.GetUseSd() ? ResourceStrings.K() : ResourceStrings.j());
                 if (base.m_settings.GetUseSd())
                 {
-                    il.InfoFormat(ResourceStrings.k(), base.m_settings.GetSdName(), base.m_settings.GetEnterpriseNumber());
+                    log.InfoFormat(ResourceStrings.k(), base.m_settings.GetSdName(), base.m_settings.GetEnterpriseNumber());
                 }
-                il.InfoFormat(ResourceStrings.L(), base.m_settings.GetSyncCycleTime());
-                il.Info(ResourceStrings.l());
+                log.InfoFormat(ResourceStrings.L(), base.m_settings.GetSyncCycleTime());
+                log.Info(ResourceStrings.l());
             }
             catch (Exception exception)
             {
                 Mailer.SendHtmlTo(string.Format(ResourceStrings.M(), base.m_settings.GetAppName()), ResourceStrings.m() + exception.Message);
-                il.Fatal(ResourceStrings.N(), exception);
+                log.Fatal(ResourceStrings.N(), exception);
                 throw exception;
             }
-            il.Debug(ResourceStrings.n());
+            log.Debug(ResourceStrings.n());
         }
         protected override void CustomStop()
         {
-            il.Debug(ResourceStrings.O());
+            log.Debug(ResourceStrings.O());
             try
             {
                 if (this.forwarder != null)
@@ -67,9 +67,9 @@ namespace Net2SyslogBridge
             }
             catch (Exception exception)
             {
-                il.Error(ResourceStrings.o() + exception.Message);
+                log.Error(ResourceStrings.o() + exception.Message);
             }
-            il.Debug(ResourceStrings.P());
+            log.Debug(ResourceStrings.P());
         }
         private void RunSync(object state)
         {
@@ -80,7 +80,7 @@ namespace Net2SyslogBridge
             }
             catch (Exception exception)
             {
-                il.ErrorFormat(ResourceStrings.p(), exception.ToString());
+                log.ErrorFormat(ResourceStrings.p(), exception.ToString());
                 string message = string.Format(ResourceStrings.Q(), exception.Message);
                 if (!this.syncGate.AlreadyReported(message, ResourceStrings.q()))
                 {
@@ -110,7 +110,7 @@ namespace Net2SyslogBridge
             SyslogForwarder.sdName = string.Format(ResourceStrings.r(), base.m_settings.GetSdName(), base.m_settings.GetEnterpriseNumber());
             SyslogForwarder.useStructuredData = base.m_settings.GetUseSd();
             this.forwarder.CreateSender();
-            il.Debug(ResourceStrings.S());
+            log.Debug(ResourceStrings.S());
         }
     }
 }
