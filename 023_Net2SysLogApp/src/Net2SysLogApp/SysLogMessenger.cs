@@ -132,7 +132,7 @@ namespace Net2SyslogBridge
             if (this.lastEventId == -1)
             {
                 this.lastEventId = this.ReadLastEventId();
-                return this.lastEventId == -1 ? this.repository.GetEventsSince(this.querySince ?? (this.querySince = new DateTime?(this.syncStartTime))) : this.repository.GetEventsAfter(this.lastEventId);
+                return this.lastEventId == -1 ? this.repository.GetEventsSince(this.querySince ?? (this.querySince = this.syncStartTime)) : this.repository.GetEventsAfter(this.lastEventId);
             }
             return this.repository.GetEventsAfter(this.lastEventId);
         }
@@ -152,7 +152,7 @@ namespace Net2SyslogBridge
             else if (events == null)
             {
                 string message = string.Format(ResourceStrings.y(), this.repository.GetConnectionString());
-                log.ErrorFormat(message, new object[0]);
+                log.ErrorFormat(message);
                 if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
@@ -160,7 +160,7 @@ namespace Net2SyslogBridge
             }
             else if (AcuClient.BitFlags.HasFlag(logLevel, 1))
             {
-                log.DebugFormat(ResourceStrings.Z(), new object[0]);
+                log.DebugFormat(ResourceStrings.Z());
             }
         }
         private void SendEvent(EventsExDAO dao)
