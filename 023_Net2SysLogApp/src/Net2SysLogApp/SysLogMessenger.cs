@@ -81,9 +81,9 @@ namespace Net2SyslogBridge
                         {
                             try
                             {
-                                int num = int.Parse(parts[1]);
-                                log.DebugFormat(ResourceStrings.U(), num);
-                                return num;
+                                int eventId = int.Parse(parts[1]);
+                                log.DebugFormat(ResourceStrings.U(), eventId);
+                                return eventId;
                             }
                             catch
                             {
@@ -264,18 +264,18 @@ namespace Net2SyslogBridge
         private static string BuildText(EventsExDAO dao)
         {
             StringBuilder builder = new StringBuilder();
-            bool flag = false;
+            bool fieldWritten = false;
             for (int i = 0; i < dao.Values.Length; i++)
             {
                 if (!string.IsNullOrEmpty(dao.Values[i]))
                 {
-                    if (flag)
+                    if (fieldWritten)
                     {
                         builder.Append(msgSeparator);
                     }
                     else
                     {
-                        flag = true;
+                        fieldWritten = true;
                     }
                     string value = EscapeQuotes(dao.Values[i]);
                     builder.Append(EventsExDAO.FieldNames[i]).Append(ResourceStrings.aJ()).Append(value).Append(ResourceStrings.ae());
