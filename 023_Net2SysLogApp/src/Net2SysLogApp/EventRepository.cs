@@ -40,7 +40,7 @@ namespace Net2SyslogBridge
             string query = string.Format(ResourceStrings.B(), since);
             return QueryEvents<QueryGetEvents>(query);
         }
-        public string GetConnectionString()
+        public string GetLastError()
         {
             return database.GetLastError;
         }

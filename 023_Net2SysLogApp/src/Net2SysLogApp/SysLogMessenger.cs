@@ -151,7 +151,7 @@ namespace Net2SyslogBridge
             }
             else if (events == null)
             {
-                string message = string.Format(ResourceStrings.y(), this.repository.GetConnectionString());
+                string message = string.Format(ResourceStrings.y(), this.repository.GetLastError());
                 log.ErrorFormat(message);
                 if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
