@@ -689,10 +689,10 @@ namespace AzureADXS.Logic
     private void LogApplicationIdAndNameList(List<AzureApplicationIdAndName> lastAzNameId)
         {
             StringBuilder sb = new StringBuilder();
-            bool b = true;
+            bool first = true;
             foreach (AzureApplicationIdAndName az in lastAzNameId)
             {
-                if (b == true) { b = false; } else { sb.Append(", "); }
+                if (first == true) { first = false; } else { sb.Append(", "); }
                 sb.Append(az.displayName).Append(", ").Append(az.id);
             }
             sb.Append("\n");
@@ -701,10 +701,10 @@ namespace AzureADXS.Logic
         private void LogApplicationList(List<AzureApplication> lstAA)
         {
             StringBuilder sb = new StringBuilder();
-            bool b = true;
+            bool first = true;
             foreach (AzureApplication az in lstAA)
             {
-                if (b == true) { b = false; } else { sb.Append(", "); }
+                if (first == true) { first = false; } else { sb.Append(", "); }
                 sb.Append(az.displayName);
             }
             sb.Append("\n");
@@ -713,10 +713,10 @@ namespace AzureADXS.Logic
         private void LogGroupList(List<AzureGroup> lstAG)
         {
             StringBuilder sb = new StringBuilder();
-            bool b = true;
+            bool first = true;
             foreach (AzureGroup az in lstAG)
             {
-                if (b == true) { b = false; } else { sb.Append(", "); }
+                if (first == true) { first = false; } else { sb.Append(", "); }
                 sb.Append(az.displayName);
             }
             sb.Append("\n");
@@ -725,10 +725,10 @@ namespace AzureADXS.Logic
         private void LogUserMembersList(List<AzureUser> lstAU)
         {
             StringBuilder sb = new StringBuilder();
-            bool b = true;
+            bool first = true;
             foreach (AzureUser az in lstAU)
             {
-                if (b == true) { b = false; } else { sb.Append(", "); }
+                if (first == true) { first = false; } else { sb.Append(", "); }
                 sb.Append(az.displayName).Append(" PN: ").Append(az.userPrincipalName);
             }
             sb.Append("\n");
@@ -738,11 +738,11 @@ namespace AzureADXS.Logic
         {
             StringBuilder sb = new StringBuilder("GroupId: ");
             sb.Append(keyVal.Key);
-            bool b = true;
+            bool first = true;
             foreach (KeyValuePair<string, object> az in keyVal.Value)
             {
-                if (az.Key.Equals("id")) { sb.Append("\n"); b = true; }
-                if (b == true) { b = false; } else { sb.Append(", "); }
+                if (az.Key.Equals("id")) { sb.Append("\n"); first = true; }
+                if (first == true) { first = false; } else { sb.Append(", "); }
                 sb.Append(az.Key).Append(": ").Append(az.Value.ToString());
             }
             sb.Append("\n");
