@@ -456,15 +456,15 @@ namespace ADXS
                         {
                             m_logger.DebugFormat("--Found: {0} groups", results.Count);
                         }
-                        int o = 1;
+                        int groupNumber = 1;
                         foreach (SearchResult result in results)
                         {
                             string distinguishedName = result.Properties["distinguishedName"][0].ToString();
                             string groupName = result.Properties["name"][0].ToString();
                             if (HasLFx80Set)
                             {
-                                m_logger.InfoFormat("*Testing main group [{0}]: '{1}'", o, groupName);
-                                o++;
+                                m_logger.InfoFormat("*Testing main group [{0}]: '{1}'", groupNumber, groupName);
+                                groupNumber++;
                             }
                             AddNestedGroupNamesByDistinguishedGroupNames(dictGroupNames, groupName, distinguishedName, ldapPath);
                         }
