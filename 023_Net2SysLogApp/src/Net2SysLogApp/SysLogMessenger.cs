@@ -1,6 +1,6 @@
 namespace Net2SyslogBridge
 {
-    using ErrorReporter = CertificateTools.Mailer;
+    using CertificateTools;
     using at;
     using B;
     using log4net;
@@ -62,7 +62,7 @@ namespace Net2SyslogBridge
         }
         private void ReportError(string message)
         {
-            ErrorReporter.SendHtmlTo(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
+            Mailer.SendHtmlTo(string.Format(ResourceStrings.R(), SyslogForwarder.appName), message);
         }
         private int ReadLastEventId()
         {
@@ -81,9 +81,9 @@ namespace Net2SyslogBridge
                         {
                             try
                             {
-                                int num = int.Parse(parts[1]);
-                                log.DebugFormat(ResourceStrings.U(), num);
-                                return num;
+                                int eventId = int.Parse(parts[1]);
+                                log.DebugFormat(ResourceStrings.U(), eventId);
+                                return eventId;
                             }
                             catch
                             {
@@ -100,7 +100,7 @@ namespace Net2SyslogBridge
             {
                 string message = string.Format(ResourceStrings.v(), path, exception.Message);
                 log.Warn(message);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
@@ -121,7 +121,7 @@ namespace Net2SyslogBridge
             {
                 string message = ResourceStrings.x();
                 log.Warn(message);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
@@ -132,7 +132,7 @@ namespace Net2SyslogBridge
             if (this.lastEventId == -1)
             {
                 this.lastEventId = this.ReadLastEventId();
-                return this.lastEventId == -1 ? this.repository.GetEventsSince(this.querySince ?? (this.querySince = new DateTime?(this.syncStartTime))) : this.repository.GetEventsAfter(this.lastEventId);
+                return this.lastEventId == -1 ? this.repository.GetEventsSince(this.querySince ?? (this.querySince = this.syncStartTime)) : this.repository.GetEventsAfter(this.lastEventId);
             }
             return this.repository.GetEventsAfter(this.lastEventId);
         }
@@ -151,16 +151,16 @@ namespace Net2SyslogBridge
             }
             else if (events == null)
             {
-                string message = string.Format(ResourceStrings.y(), this.repository.GetConnectionString());
-                log.ErrorFormat(message, new object[0]);
-                if (!this.syncGate.A(message, ResourceStrings.W()))
+                string message = string.Format(ResourceStrings.y(), this.repository.GetLastError());
+                log.ErrorFormat(message);
+                if (!this.syncGate.AlreadyReported(message, ResourceStrings.W()))
                 {
                     this.ReportError(message);
                 }
             }
             else if (AcuClient.BitFlags.HasFlag(logLevel, 1))
             {
-                log.DebugFormat(ResourceStrings.Z(), new object[0]);
+                log.DebugFormat(ResourceStrings.Z());
             }
         }
         private void SendEvent(EventsExDAO dao)
@@ -264,18 +264,18 @@ namespace Net2SyslogBridge
         private static string BuildText(EventsExDAO dao)
         {
             StringBuilder builder = new StringBuilder();
-            bool flag = false;
+            bool fieldWritten = false;
             for (int i = 0; i < dao.Values.Length; i++)
             {
                 if (!string.IsNullOrEmpty(dao.Values[i]))
                 {
-                    if (flag)
+                    if (fieldWritten)
                     {
                         builder.Append(msgSeparator);
                     }
                     else
                     {
-                        flag = true;
+                        fieldWritten = true;
                     }
                     string value = EscapeQuotes(dao.Values[i]);
                     builder.Append(EventsExDAO.FieldNames[i]).Append(ResourceStrings.aJ()).Append(value).Append(ResourceStrings.ae());
@@ -289,7 +289,7 @@ namespace Net2SyslogBridge
         }
         public void Poll()
         {
-            this.syncGate.A();
+            this.syncGate.BeginCycle();
             try
             {
                 if (this.repository.IsConnected())
@@ -306,7 +306,7 @@ namespace Net2SyslogBridge
             }
             finally
             {
-                this.syncGate.a();
+                this.syncGate.EndCycle();
             }
         }
         public void Close()
