@@ -1,22 +1,21 @@
 using System.Collections.Generic;
 using System.Data;
-using Net2Service = AcuClient.AcuManager;
 
 namespace Net2Reporter.Host
 {
 	public class QueryGateway
 	{
-		private Net2Service _service;
+		private AcuClient.AcuManager _net2;
 
-		public QueryGateway(Net2Service service)
+		public QueryGateway(AcuClient.AcuManager net2)
 		{
-			_service = service;
+			_net2 = net2;
 		}
 
 		// Runs a query through the Net2 service and returns the result
 		public DataSet RunQuery(string query)
 		{
-			return _service.QueryDb<Dictionary<string, string>>(query);
+			return _net2.QueryDb<Dictionary<string, string>>(query);
 		}
 	}
 }

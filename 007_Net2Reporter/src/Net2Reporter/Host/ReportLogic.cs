@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Data.SqlClient;
 using System.Threading;
-using ValidateQueryHandler = App.Admin.CompletionCallback;
-using QueryArrivedHandler = App.Admin.ShutdownCallback;
-using Net2Session = CertificateTools.ConfigSourceBase;
 using Net2SrvBase;
 using Net2Reporter;
 using Net2Reporter.Logic;
@@ -24,7 +21,7 @@ namespace Net2Reporter.Host
 		#region GLOBAL VAR
 		private Worker _worker;
 		private QueryGateway _gateway;
-		private Net2Session _session;
+		private CertificateTools.ConfigSourceBase _configSource;
 		private List<QueryDefinition> _queries;
 		// Has commands been received from Net2
 		private bool _commandReceived = false;
@@ -45,7 +42,7 @@ namespace Net2Reporter.Host
 				}
 
 				// Keep track of sync state
-				_session = new Net2Session();
+				_configSource = new CertificateTools.ConfigSourceBase();
 
 				if (m_net2XS.IsConnected)
 				{
@@ -53,8 +50,8 @@ namespace Net2Reporter.Host
 
 					_gateway = new QueryGateway(m_net2XS);
 
-					m_net2XS.RegisterReconnectedListener(new ValidateQueryHandler(OnValidateQuery));
-					m_net2XS.RegisterStateChangedListener(new QueryArrivedHandler(OnQueryArrived));
+					m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(OnValidateQuery));
+					m_net2XS.RegisterStateChangedListener(new App.Admin.ShutdownCallback(OnQueryArrived));
 				}
 				else
 				{
