@@ -23,8 +23,8 @@ namespace Net2Reporter.Host
 		private QueryGateway _gateway;
 		private CertificateTools.ConfigSourceBase _configSource;
 		private List<QueryDefinition> _queries;
-		// Has commands been received from Net2
-		private bool _commandReceived = false;
+		// Whether the Net2 server is disconnected
+		private bool _net2Disconnected = false;
 		private System.Timers.Timer _resendTimer;
 		#endregion
 		protected override void CustomStart()
@@ -50,8 +50,8 @@ namespace Net2Reporter.Host
 
 					_gateway = new QueryGateway(m_net2XS);
 
-					m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(OnValidateQuery));
-					m_net2XS.RegisterStateChangedListener(new App.Admin.ShutdownCallback(OnQueryArrived));
+					m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(OnNet2Reconnected));
+					m_net2XS.RegisterStateChangedListener(new App.Admin.ShutdownCallback(OnNet2Disconnected));
 				}
 				else
 				{
@@ -133,9 +133,9 @@ namespace Net2Reporter.Host
 			}
 		}
 
-		private void OnValidateQuery()
+		private void OnNet2Reconnected()
 		{
-			_commandReceived = false;
+			_net2Disconnected = false;
 
 			Log.Info(Resources.StringTable.GetString29());
 
@@ -147,9 +147,9 @@ namespace Net2Reporter.Host
 			}
 		}
 
-		private void OnQueryArrived()
+		private void OnNet2Disconnected()
 		{
-			_commandReceived = true;
+			_net2Disconnected = true;
 			Log.Warn(Resources.StringTable.GetString30());
 		}
 
