@@ -1,6 +1,5 @@
 namespace Net2ReporterMgr.Dialogs {
-    using BV = AcuClient.AcuManager;
-    public class Net2Settings : BV {
+    public class Net2Settings : AcuClient.AcuManager {
 
         public Net2Settings() : base() {
         }
