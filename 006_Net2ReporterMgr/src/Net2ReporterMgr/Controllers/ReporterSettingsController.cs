@@ -27,7 +27,7 @@ namespace Net2ReporterMgr.Controller {
             baseForm.Controls.Add(m_panel);
             m_panel.Location = new System.Drawing.Point(38, 68);
             m_panel.Anchor =
-            (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top
+            (System.Windows.Forms.AnchorStyles.Top
             | System.Windows.Forms.AnchorStyles.Bottom
             | System.Windows.Forms.AnchorStyles.Left
             | System.Windows.Forms.AnchorStyles.Right);
