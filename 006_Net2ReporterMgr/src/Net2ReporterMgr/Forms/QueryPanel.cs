@@ -60,11 +60,11 @@ namespace Net2ReporterMgr.Dialogs {
             string id = dgvQueries.Rows[e.RowIndex].Cells[UiKeys.ac()].Value.ToString();
             if (string.IsNullOrEmpty(id)) return;
 
-            var sc = m_queryDefinitions.First(x => x.Id == id);
-            if (sc == null) return;
+            var query = m_queryDefinitions.First(x => x.Id == id);
+            if (query == null) return;
 
             if (dgvQueries.Columns[e.ColumnIndex].Name == UiKeys.aD()) {
-                using (var editForm = new QueryEditorForm(m_tooltip, sc, m_queryDefinitions, m_mailServerEnabled)) {
+                using (var editForm = new QueryEditorForm(m_tooltip, query, m_queryDefinitions, m_mailServerEnabled)) {
                     editForm.RunHandler += OnValidateQuery;
                     if (editForm.ShowDialog() == DialogResult.OK) {
                         DisplayQueryDefinitions();
@@ -74,7 +74,7 @@ namespace Net2ReporterMgr.Dialogs {
 
             if (dgvQueries.Columns[e.ColumnIndex].Name == UiKeys.ad()) {
                 if (MessageBox.Show(Lang.ConfirmDeleteQuery, Lang.ConfirmDelete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
-                    m_queryDefinitions.Remove(sc);
+                    m_queryDefinitions.Remove(query);
                     DisplayQueryDefinitions();
                 }
             }
@@ -108,19 +108,19 @@ namespace Net2ReporterMgr.Dialogs {
         }
 
         private void AddQueryClicked(object sender, EventArgs e) {
-            QueryDefinition sc = new QueryDefinition();
-            sc.Schedule = new Schedule();
-            sc.Output = new OutputDefinition();
-            using (var editForm = new QueryEditorForm(m_tooltip, sc, m_queryDefinitions, m_mailServerEnabled)) {
+            QueryDefinition query = new QueryDefinition();
+            query.Schedule = new Schedule();
+            query.Output = new OutputDefinition();
+            using (var editForm = new QueryEditorForm(m_tooltip, query, m_queryDefinitions, m_mailServerEnabled)) {
                 editForm.RunHandler += OnValidateQuery;
                 if (editForm.ShowDialog() == DialogResult.OK) {
-                    var nsc = editForm.Tag as QueryDefinition;
-                    if (nsc != null) {
-                        var existing = m_queryDefinitions.FindIndex(x => x.Id == nsc.Id);
+                    var saved = editForm.Tag as QueryDefinition;
+                    if (saved != null) {
+                        var existing = m_queryDefinitions.FindIndex(x => x.Id == saved.Id);
                         if (existing >= 0) {
-                            m_queryDefinitions[existing] = nsc;
+                            m_queryDefinitions[existing] = saved;
                         } else {
-                            m_queryDefinitions.Add(nsc);
+                            m_queryDefinitions.Add(saved);
                         }
                     }
                     DisplayQueryDefinitions();
