@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 using System.Data;
 using DataRowReader = AcuClient.RowValueReader;
-using DataAccessBase = AcuClient.AcuManager;
 using Net2CountedAccessMgr.DAOs;
 using Resources;
 
 namespace CounterAccess
 {
-    public class Net2DataLoader : DataAccessBase
+    public class Net2DataLoader : AcuClient.AcuManager
     {
         public List<AccessLevelItem> GetAccessLevels()
         {
