@@ -5,8 +5,7 @@ using Net2Base;
 using Net2Base.DAO;
 using System.Reflection;
 using System;
-using BH = App.Admin.CompletionCallback;
-using ba = CertificateTools.Mailer;
+using CertificateTools;
 using Net2Proxy = Net2Base.Net2Proxy;
 
 namespace CounterAccess
@@ -34,18 +33,18 @@ namespace CounterAccess
 
             if (!m_settings.R())
             {
-                ba.SendHtml(ae.ah.J());
+                Mailer.SendHtml(ae.ah.J());
                 throw new Exception(ae.ah.j());
             }
 
             if (!m_net2XS.IsConnected)
             {
-                ba.SendHtml(ae.ah.K());
+                Mailer.SendHtml(ae.ah.K());
                 throw new Exception(ae.ah.k());
             }
 
             userDirectory = new UserDirectory(m_net2XS);
-            userDirectory.SetCardHandler(new BH(OnStartRequested));
+            userDirectory.SetCardHandler(new App.Admin.CompletionCallback(OnStartRequested));
             userDirectory.SubscribeAcuEvents(new Net2Proxy.AcuEventHandler(OnAcuEvent));
 
             zeroAccessLevelId = m_settings.GetZeroAccessLevelId();
@@ -163,7 +162,7 @@ namespace CounterAccess
             catch (Exception e)
             {
                 log.FatalFormat(ae.ah.t(), e.Message);
-                ba.SendHtmlTo(ae.ah.U(), ae.ah.u() + e.Message);
+                Mailer.SendHtmlTo(ae.ah.U(), ae.ah.u() + e.Message);
 
             }
             finally

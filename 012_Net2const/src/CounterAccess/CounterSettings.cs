@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Bootstrap;
-using CA = Net2SrvBase.Net2SettingsBase;
+using Net2SrvBase;
 
 namespace CounterAccess
 {
-    public class CounterSettings : CA
+    public class CounterSettings : Net2SettingsBase
     {
         public const string DisplayName = "Net2 Counted Access";
         public const string InternalName = "Net2CountedAccess";

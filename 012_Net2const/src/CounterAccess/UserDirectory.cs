@@ -4,10 +4,8 @@ using System.Data;
 using log4net;
 using Net2Base;
 using Net2Base.DAO;
-using Ch = AcuClient.AcuManager;
-using bo = AcuClient.RowValueReader;
-using BH = App.Admin.CompletionCallback;
-using Bi = CertificateTools.ConfigurationException;
+using AcuClient;
+using CertificateTools;
 using Net2Proxy = Net2Base.Net2Proxy;
 using Bootstrap;
 using Net2CountedAccess.DAOs;
@@ -18,19 +16,19 @@ namespace CounterAccess
     {
         private static readonly ILog log = LogManager.GetLogger(ae.ah.I());
 
-        private Ch net2XS;
+        private AcuManager net2XS;
 
         public string GetLastError()
         {
             return net2XS.GetLastError;
         }
 
-        public UserDirectory(Ch net2XS)
+        public UserDirectory(AcuManager net2XS)
         {
             this.net2XS = net2XS;
         }
 
-        public void SetCardHandler(BH handler)
+        public void SetCardHandler(App.Admin.CompletionCallback handler)
         {
             if (handler != null)
             {
@@ -82,7 +80,7 @@ namespace CounterAccess
 
             if (ds == null || ds.Tables.Count < 1)
             {
-                throw new Bi(ae.ah.G() + net2XS.GetLastError);
+                throw new ConfigurationException(ae.ah.G() + net2XS.GetLastError);
             }
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -90,36 +88,36 @@ namespace CounterAccess
                 DataRow row = ds.Tables[0].Rows[0];
 
                 ui = new Net2UserInfo(cardId);
-                ui.FirstName = bo.GetString(row, 1);
-                ui.MiddleName = bo.GetString(row, 2);
-                ui.Surname = bo.GetString(row, 3);
-                ui.ExpiryDate = bo.GetDateTime(row, 4, Ch.GetFirstDate, false);
-                ui.ActivationDate = bo.GetNullableDateTime(row, 5, false);
-                ui.PinCode = bo.GetString(row, 6);
-                ui.AccessLevelName = bo.GetString(row, 7);
-                ui.DepartmentId = bo.GetInt(row, 8, 0);
-                ui.DepartmentName = bo.GetString(row, 9);
-                ui.Telephone = bo.GetString(row, 10);
-                ui.Extension = bo.GetString(row, 11);
-                ui.Fax = bo.GetString(row, 12);
-                ui.Active = bo.GetBool(row, 13, false);
-                ui.Field1_100 = bo.GetString(row, 14);
-                ui.Field2_100 = bo.GetString(row, 15);
-                ui.Field3_50 = bo.GetString(row, 16);
-                ui.Field4_50 = bo.GetString(row, 17);
-                ui.Field5_50 = bo.GetString(row, 18);
-                ui.Field6_50 = bo.GetString(row, 19);
-                ui.Field7_50 = bo.GetString(row, 20);
-                ui.Field8_50 = bo.GetString(row, 21);
-                ui.Field9_50 = bo.GetString(row, 22);
-                ui.Field10_50 = bo.GetString(row, 23);
-                ui.Field11_50 = bo.GetString(row, 24);
-                ui.Field12_50 = bo.GetString(row, 25);
-                ui.Field13_Memo = bo.GetString(row, 26);
-                ui.Field14_50 = bo.GetString(row, 27);
-                ui.AntiPassbackUser = bo.GetBool(row, 28, false);
-                ui.AlarmUser = bo.GetBool(row, 29, false);
-                ui.AccessLevelId = bo.GetInt(row, 30, 0);
+                ui.FirstName = RowValueReader.GetString(row, 1);
+                ui.MiddleName = RowValueReader.GetString(row, 2);
+                ui.Surname = RowValueReader.GetString(row, 3);
+                ui.ExpiryDate = RowValueReader.GetDateTime(row, 4, AcuManager.GetFirstDate, false);
+                ui.ActivationDate = RowValueReader.GetNullableDateTime(row, 5, false);
+                ui.PinCode = RowValueReader.GetString(row, 6);
+                ui.AccessLevelName = RowValueReader.GetString(row, 7);
+                ui.DepartmentId = RowValueReader.GetInt(row, 8, 0);
+                ui.DepartmentName = RowValueReader.GetString(row, 9);
+                ui.Telephone = RowValueReader.GetString(row, 10);
+                ui.Extension = RowValueReader.GetString(row, 11);
+                ui.Fax = RowValueReader.GetString(row, 12);
+                ui.Active = RowValueReader.GetBool(row, 13, false);
+                ui.Field1_100 = RowValueReader.GetString(row, 14);
+                ui.Field2_100 = RowValueReader.GetString(row, 15);
+                ui.Field3_50 = RowValueReader.GetString(row, 16);
+                ui.Field4_50 = RowValueReader.GetString(row, 17);
+                ui.Field5_50 = RowValueReader.GetString(row, 18);
+                ui.Field6_50 = RowValueReader.GetString(row, 19);
+                ui.Field7_50 = RowValueReader.GetString(row, 20);
+                ui.Field8_50 = RowValueReader.GetString(row, 21);
+                ui.Field9_50 = RowValueReader.GetString(row, 22);
+                ui.Field10_50 = RowValueReader.GetString(row, 23);
+                ui.Field11_50 = RowValueReader.GetString(row, 24);
+                ui.Field12_50 = RowValueReader.GetString(row, 25);
+                ui.Field13_Memo = RowValueReader.GetString(row, 26);
+                ui.Field14_50 = RowValueReader.GetString(row, 27);
+                ui.AntiPassbackUser = RowValueReader.GetBool(row, 28, false);
+                ui.AlarmUser = RowValueReader.GetBool(row, 29, false);
+                ui.AccessLevelId = RowValueReader.GetInt(row, 30, 0);
             }
 
             return ui;
@@ -140,14 +138,14 @@ namespace CounterAccess
                     userInfo.Telephone,
                     userInfo.Extension,
                     userInfo.PinCode,
-                    userInfo.ActivationDate ?? Ch.GetFirstDate,
+                    userInfo.ActivationDate ?? AcuManager.GetFirstDate,
                     (bool)userInfo.Active,
                     userInfo.Fax,
                     (DateTime)userInfo.ExpiryDate,
                     super
                 ))
             {
-                throw new Bi(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.GetLastError));
+                throw new ConfigurationException(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.GetLastError));
             }
         }
 
@@ -159,12 +157,12 @@ namespace CounterAccess
 
             if (dataSet == null || dataSet.Tables.Count < 1)
             {
-                throw new Bi(ae.ah.h() + net2XS.GetLastError);
+                throw new ConfigurationException(ae.ah.h() + net2XS.GetLastError);
             }
 
             if (dataSet.Tables[0].Rows.Count > 0)
             {
-                return bo.GetString(dataSet.Tables[0].Rows[0], 0);
+                return RowValueReader.GetString(dataSet.Tables[0].Rows[0], 0);
             }
 
             return null;
