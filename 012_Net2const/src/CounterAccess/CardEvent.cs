@@ -23,11 +23,11 @@ namespace CounterAccess
             return eventTime;
         }
 
-        public CardEvent(int cardId, int readerId, DateTime eventUTC)
+        public CardEvent(int userId, int doorId, DateTime eventUTC)
         {
-            this.userId = cardId;
+            this.userId = userId;
             this.eventTime = eventUTC;
-            this.doorId = readerId;
+            this.doorId = doorId;
         }
     }
 }

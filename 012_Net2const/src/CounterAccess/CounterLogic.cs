@@ -199,19 +199,19 @@ namespace CounterAccess
 
         private void ProcessCardEvent(CardEvent cardEvent)
         {
-            int cardId = cardEvent.GetUserId();
+            int userId = cardEvent.GetUserId();
 
-            if (cardId <= 0)
+            if (userId <= 0)
             {
                 log.Warn(ae.ah.W());
                 return;
             }
 
-            Net2UserInfo ui = userDirectory.LoadUserInfo(cardId);
+            Net2UserInfo ui = userDirectory.LoadUserInfo(userId);
 
             if (ui == null)
             {
-                log.WarnFormat(ae.ah.w(), cardId);
+                log.WarnFormat(ae.ah.w(), userId);
                 return;
             }
 

@@ -4,8 +4,8 @@ namespace CounterAccess
 {
     public class EntryEvent : CardEvent
     {
-        public EntryEvent(int cardId, int readerId, DateTime eventUTC)
-            : base(cardId, readerId, eventUTC)
+        public EntryEvent(int userId, int doorId, DateTime eventUTC)
+            : base(userId, doorId, eventUTC)
         {
         }
 

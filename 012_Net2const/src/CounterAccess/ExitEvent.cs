@@ -4,8 +4,8 @@ namespace CounterAccess
 {
     public class ExitEvent : CardEvent
     {
-        public ExitEvent(int cardId, int readerId, DateTime eventUTC)
-            : base(cardId, readerId, eventUTC)
+        public ExitEvent(int userId, int doorId, DateTime eventUTC)
+            : base(userId, doorId, eventUTC)
         {
         }
 

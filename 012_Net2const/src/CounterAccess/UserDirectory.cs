@@ -70,11 +70,11 @@ namespace CounterAccess
             }
         }
 
-        public Net2UserInfo LoadUserInfo(int cardId)
+        public Net2UserInfo LoadUserInfo(int userId)
         {
             Net2UserInfo ui = null;
 
-            string alias = ae.ah.f() + cardId.ToString();
+            string alias = ae.ah.f() + userId.ToString();
 
             System.Data.DataSet ds = net2XS.QueryDb<QueryGetNet2UserInfo>(alias);
 
@@ -87,7 +87,7 @@ namespace CounterAccess
             {
                 DataRow row = ds.Tables[0].Rows[0];
 
-                ui = new Net2UserInfo(cardId);
+                ui = new Net2UserInfo(userId);
                 ui.FirstName = RowValueReader.GetString(row, 1);
                 ui.MiddleName = RowValueReader.GetString(row, 2);
                 ui.Surname = RowValueReader.GetString(row, 3);
