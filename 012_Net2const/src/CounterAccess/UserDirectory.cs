@@ -74,9 +74,9 @@ namespace CounterAccess
         {
             Net2UserInfo ui = null;
 
-            string alias = ae.ah.f() + userId.ToString();
+            string query = ae.ah.f() + userId.ToString();
 
-            System.Data.DataSet ds = net2XS.QueryDb<QueryGetNet2UserInfo>(alias);
+            System.Data.DataSet ds = net2XS.QueryDb<QueryGetNet2UserInfo>(query);
 
             if (ds == null || ds.Tables.Count < 1)
             {
@@ -125,7 +125,7 @@ namespace CounterAccess
 
         public void SaveUserInfo(Net2UserInfo userInfo)
         {
-            string[] super = net2XS.GetCustomFieldValues(userInfo);
+            string[] customFieldValues = net2XS.GetCustomFieldValues(userInfo);
 
             if (!net2XS.UpdateUserRecord((int)userInfo.UserId,
                     (int)userInfo.AccessLevelId,
@@ -142,7 +142,7 @@ namespace CounterAccess
                     (bool)userInfo.Active,
                     userInfo.Fax,
                     (DateTime)userInfo.ExpiryDate,
-                    super
+                    customFieldValues
                 ))
             {
                 throw new ConfigurationException(string.Format(ae.ah.g(), userInfo.ToString(), net2XS.GetLastError));
@@ -151,9 +151,9 @@ namespace CounterAccess
 
         public string GetAccessLevelName(int accessLevelId)
         {
-            string alias = ae.ah.H() + accessLevelId.ToString();
+            string query = ae.ah.H() + accessLevelId.ToString();
 
-            System.Data.DataSet dataSet = net2XS.QueryDb<QueryGetAccessLevelNameById>(alias);
+            System.Data.DataSet dataSet = net2XS.QueryDb<QueryGetAccessLevelNameById>(query);
 
             if (dataSet == null || dataSet.Tables.Count < 1)
             {
