@@ -44,7 +44,7 @@ namespace CounterAccess
             }
 
             userDirectory = new UserDirectory(m_net2XS);
-            userDirectory.SetCardHandler(new App.Admin.CompletionCallback(OnStartRequested));
+            userDirectory.SetReconnectedHandler(new App.Admin.CompletionCallback(OnStartRequested));
             userDirectory.SubscribeAcuEvents(new Net2Proxy.AcuEventHandler(OnAcuEvent));
 
             zeroAccessLevelId = m_settings.GetZeroAccessLevelId();

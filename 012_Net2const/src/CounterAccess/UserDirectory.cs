@@ -28,7 +28,7 @@ namespace CounterAccess
             this.net2XS = net2XS;
         }
 
-        public void SetCardHandler(App.Admin.CompletionCallback handler)
+        public void SetReconnectedHandler(App.Admin.CompletionCallback handler)
         {
             if (handler != null)
             {
