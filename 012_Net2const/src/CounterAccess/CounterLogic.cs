@@ -242,7 +242,7 @@ namespace CounterAccess
 
         private int ReadCounter(Net2UserInfo userInfo)
         {
-            PropertyInfo pi = ((object)userInfo).GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo pi = userInfo.GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
 
             int res = -1;
             object value = ae.ah.y();
@@ -277,7 +277,7 @@ namespace CounterAccess
 
         private void WriteCounter(Net2UserInfo userInfo, int counter)
         {
-            PropertyInfo pi = ((object)userInfo).GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo pi = userInfo.GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
 
             if (null != pi && pi.CanWrite)
             {

@@ -127,11 +127,11 @@ namespace CounterAccess
         {
             string[] customFieldValues = net2XS.GetCustomFieldValues(userInfo);
 
-            if (!net2XS.UpdateUserRecord((int)userInfo.UserId,
-                    (int)userInfo.AccessLevelId,
-                    (int)userInfo.DepartmentId,
-                    (bool)userInfo.AntiPassbackUser,
-                    (bool)userInfo.AlarmUser,
+            if (!net2XS.UpdateUserRecord(userInfo.UserId,
+                    userInfo.AccessLevelId,
+                    userInfo.DepartmentId,
+                    userInfo.AntiPassbackUser,
+                    userInfo.AlarmUser,
                     userInfo.FirstName,
                     userInfo.MiddleName,
                     userInfo.Surname,
@@ -139,7 +139,7 @@ namespace CounterAccess
                     userInfo.Extension,
                     userInfo.PinCode,
                     userInfo.ActivationDate ?? AcuManager.GetFirstDate,
-                    (bool)userInfo.Active,
+                    userInfo.Active,
                     userInfo.Fax,
                     (DateTime)userInfo.ExpiryDate,
                     customFieldValues
