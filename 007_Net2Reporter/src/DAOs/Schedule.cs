@@ -11,7 +11,6 @@ namespace Net2Reporter.DAOs
 
 		public override string ToString()
 		{
-			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
 			string type = Type.ToString();
 			string time = Time.ToString("hh\\:mm");
 			string dayOfWeek = DayOfWeek.HasValue ? DayOfWeek.Value.ToString() : "N/A";
