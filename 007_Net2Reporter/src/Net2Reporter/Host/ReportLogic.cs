@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Data.SqlClient;
 using System.Threading;
-using ValidateQueryHandler = App.Admin.CompletionCallback;
-using QueryArrivedHandler = App.Admin.ShutdownCallback;
-using Net2Session = CertificateTools.ConfigSourceBase;
 using Net2SrvBase;
 using Net2Reporter;
 using Net2Reporter.Logic;
@@ -24,10 +21,10 @@ namespace Net2Reporter.Host
 		#region GLOBAL VAR
 		private Worker _worker;
 		private QueryGateway _gateway;
-		private Net2Session _session;
+		private CertificateTools.ConfigSourceBase _configSource;
 		private List<QueryDefinition> _queries;
-		// Has commands been received from Net2
-		private bool _commandReceived = false;
+		// Whether the Net2 server is disconnected
+		private bool _net2Disconnected = false;
 		private System.Timers.Timer _resendTimer;
 		#endregion
 		protected override void CustomStart()
@@ -45,7 +42,7 @@ namespace Net2Reporter.Host
 				}
 
 				// Keep track of sync state
-				_session = new Net2Session();
+				_configSource = new CertificateTools.ConfigSourceBase();
 
 				if (m_net2XS.IsConnected)
 				{
@@ -53,8 +50,8 @@ namespace Net2Reporter.Host
 
 					_gateway = new QueryGateway(m_net2XS);
 
-					m_net2XS.RegisterReconnectedListener(new ValidateQueryHandler(OnValidateQuery));
-					m_net2XS.RegisterStateChangedListener(new QueryArrivedHandler(OnQueryArrived));
+					m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(OnNet2Reconnected));
+					m_net2XS.RegisterStateChangedListener(new App.Admin.ShutdownCallback(OnNet2Disconnected));
 				}
 				else
 				{
@@ -136,9 +133,9 @@ namespace Net2Reporter.Host
 			}
 		}
 
-		private void OnValidateQuery()
+		private void OnNet2Reconnected()
 		{
-			_commandReceived = false;
+			_net2Disconnected = false;
 
 			Log.Info(Resources.StringTable.GetString29());
 
@@ -150,9 +147,9 @@ namespace Net2Reporter.Host
 			}
 		}
 
-		private void OnQueryArrived()
+		private void OnNet2Disconnected()
 		{
-			_commandReceived = true;
+			_net2Disconnected = true;
 			Log.Warn(Resources.StringTable.GetString30());
 		}
 

@@ -5,8 +5,7 @@ using Net2Base;
 using Net2Base.DAO;
 using System.Reflection;
 using System;
-using BH = App.Admin.CompletionCallback;
-using ba = CertificateTools.Mailer;
+using CertificateTools;
 using Net2Proxy = Net2Base.Net2Proxy;
 
 namespace CounterAccess
@@ -34,18 +33,18 @@ namespace CounterAccess
 
             if (!m_settings.R())
             {
-                ba.SendHtml(ae.ah.J());
+                Mailer.SendHtml(ae.ah.J());
                 throw new Exception(ae.ah.j());
             }
 
             if (!m_net2XS.IsConnected)
             {
-                ba.SendHtml(ae.ah.K());
+                Mailer.SendHtml(ae.ah.K());
                 throw new Exception(ae.ah.k());
             }
 
             userDirectory = new UserDirectory(m_net2XS);
-            userDirectory.SetCardHandler(new BH(OnStartRequested));
+            userDirectory.SetReconnectedHandler(new App.Admin.CompletionCallback(OnStartRequested));
             userDirectory.SubscribeAcuEvents(new Net2Proxy.AcuEventHandler(OnAcuEvent));
 
             zeroAccessLevelId = m_settings.GetZeroAccessLevelId();
@@ -163,7 +162,7 @@ namespace CounterAccess
             catch (Exception e)
             {
                 log.FatalFormat(ae.ah.t(), e.Message);
-                ba.SendHtmlTo(ae.ah.U(), ae.ah.u() + e.Message);
+                Mailer.SendHtmlTo(ae.ah.U(), ae.ah.u() + e.Message);
 
             }
             finally
@@ -200,19 +199,19 @@ namespace CounterAccess
 
         private void ProcessCardEvent(CardEvent cardEvent)
         {
-            int cardId = cardEvent.GetUserId();
+            int userId = cardEvent.GetUserId();
 
-            if (cardId <= 0)
+            if (userId <= 0)
             {
                 log.Warn(ae.ah.W());
                 return;
             }
 
-            Net2UserInfo ui = userDirectory.LoadUserInfo(cardId);
+            Net2UserInfo ui = userDirectory.LoadUserInfo(userId);
 
             if (ui == null)
             {
-                log.WarnFormat(ae.ah.w(), cardId);
+                log.WarnFormat(ae.ah.w(), userId);
                 return;
             }
 
@@ -243,7 +242,7 @@ namespace CounterAccess
 
         private int ReadCounter(Net2UserInfo userInfo)
         {
-            PropertyInfo pi = ((object)userInfo).GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo pi = userInfo.GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
 
             int res = -1;
             object value = ae.ah.y();
@@ -278,7 +277,7 @@ namespace CounterAccess
 
         private void WriteCounter(Net2UserInfo userInfo, int counter)
         {
-            PropertyInfo pi = ((object)userInfo).GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo pi = userInfo.GetType().GetProperty(counterFieldName, BindingFlags.Instance | BindingFlags.Public);
 
             if (null != pi && pi.CanWrite)
             {
