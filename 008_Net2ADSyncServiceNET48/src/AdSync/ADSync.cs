@@ -12,7 +12,6 @@ using Net2Base.DAO;
 using Net2SrvBase;
 using StringTables;
 using a;
-using ControllerEventDelegate = App.Admin.CompletionCallback;
 using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
@@ -498,7 +497,7 @@ namespace AdSync
 					throw new Exception(StringCache.GetString299());
 				}
 				m_userRepository = new UserRepository(m_net2XS);
-				m_net2XS.RegisterReconnectedListener(new ControllerEventDelegate(StopLastExceptionTryTimer));
+				m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(StopLastExceptionTryTimer));
 
 				LoggingContext context = new LoggingContext(m_net2XS);
 				LoggingContext.SourceName = StringCache.GetString300();

@@ -16,7 +16,6 @@ using System.Reflection;
 using DatabaseClient = AcuClient.AcuManager;
 using RowValues = AcuClient.RowValueReader;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
-using QueryGetOwner = Net2Base.DAO.QueryGetNet2UserInfo;
 using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
@@ -715,7 +714,7 @@ namespace AdSync
     public Net2UserInfo FindUserByCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.aW(), card.NormalizedCardNumber);
-      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
       if (!RowValues.HasRows(data_set, true))
       {
         throw new SyncException(StringCache.aw() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());
@@ -731,7 +730,7 @@ namespace AdSync
     public Net2UserInfo FindUserByRawCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.ax(), card.CardNumber);
-      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
       if (!RowValues.HasRows(data_set, true))
       {
         throw new SyncException(StringCache.aY() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Net2ADSyncServerMgr.Resources;
 using Net2Base.DAO;
-using CardRecord = a.ComboItem;
+using a;
 
 namespace ADSync.Config
 {
@@ -54,7 +54,7 @@ namespace ADSync.Config
 
         public int GetTimeZoneId
         {
-            get { CardRecord tz = m_cmbTimezone.SelectedItem as CardRecord; return tz == null ? m_timeZoneId : int.Parse(tz.B()); }
+            get { ComboItem tz = m_cmbTimezone.SelectedItem as ComboItem; return tz == null ? m_timeZoneId : int.Parse(tz.B()); }
         }
 
         public void SetInterval(int minutes)
@@ -62,7 +62,7 @@ namespace ADSync.Config
             m_nudInterval.Value = Math.Max(m_nudInterval.Minimum, Math.Min(m_nudInterval.Maximum, minutes));
         }
 
-        public void SetTimeZones(List<CardRecord> timezones)
+        public void SetTimeZones(List<ComboItem> timezones)
         {
             m_cmbTimezone.Items.Clear();
             m_cmbTimezone.Items.AddRange(timezones.ToArray());
@@ -71,7 +71,7 @@ namespace ADSync.Config
 
         private void SelectTimezone()
         {
-            foreach (CardRecord tz in m_cmbTimezone.Items)
+            foreach (ComboItem tz in m_cmbTimezone.Items)
             {
                 if (tz.B() == m_timeZoneId.ToString())
                     m_cmbTimezone.SelectedItem = tz;

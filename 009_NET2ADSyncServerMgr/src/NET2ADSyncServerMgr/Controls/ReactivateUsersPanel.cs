@@ -7,7 +7,7 @@ using System.Data;
 using Net2Base.Generic;
 using Net2ADSyncServerMgr.Resources;
 using StringTables;
-using CardRecord = a.ComboItem;
+using a;
 
 namespace ADSync.Config
 {
@@ -15,7 +15,7 @@ namespace ADSync.Config
     {
         private event EventHandler ReactivateConfirmed;
         private List<FlaggedUserInfo> _users = null;
-        private CardRecord _selectedDepartment = null;
+        private ComboItem _selectedDepartment = null;
 
         public void AddConfirmedHandler(EventHandler handler) { ReactivateConfirmed += handler; }
         public void RemoveConfirmedHandler(EventHandler handler) { ReactivateConfirmed -= handler; }
@@ -24,8 +24,8 @@ namespace ADSync.Config
         /// <summary>
         /// store selected department for later use
         /// </summary>
-        public CardRecord GetSelectedDepartment() { return _selectedDepartment; }
-        public void SetSelectedDepartment(CardRecord department) { _selectedDepartment = department; }
+        public ComboItem GetSelectedDepartment() { return _selectedDepartment; }
+        public void SetSelectedDepartment(ComboItem department) { _selectedDepartment = department; }
         /// <summary>
         /// Constructor
         /// </summary>
@@ -48,12 +48,12 @@ namespace ADSync.Config
             _gbx.Text = ADGeneric_lang.gbxOverview;
         }
 
-        public void LoadDepartments(List<CardRecord> departments)
+        public void LoadDepartments(List<ComboItem> departments)
         {
             _cbxMoveToDepartment.Items.Clear();
             departments = departments.OrderBy(department => department.ToString()).ToList();
 
-            CardRecord keepCurrent = new CardRecord();
+            ComboItem keepCurrent = new ComboItem();
             keepCurrent.A(-1);
             keepCurrent.A(ADGeneric_lang.keepCurrentDepartment);
             departments.Insert(0, keepCurrent);
@@ -147,7 +147,7 @@ namespace ADSync.Config
                 return;
             }
 
-            this.SetSelectedDepartment((CardRecord)_cbxMoveToDepartment.SelectedItem);
+            this.SetSelectedDepartment((ComboItem)_cbxMoveToDepartment.SelectedItem);
 
             ReactivateConfirmed?.Invoke(this, e);
             //remove reactivated users from list of inactive users

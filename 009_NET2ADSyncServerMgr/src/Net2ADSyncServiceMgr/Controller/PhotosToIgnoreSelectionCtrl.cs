@@ -10,7 +10,6 @@ using ADSync.Config;
 using log4net;
 using ADXS;
 using System.Linq;
-using ADQueryHandler = AdSync.ADDirectoryConnector;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -25,7 +24,7 @@ namespace Net2ADSyncServerMgr.Controller
         private bool m_initialized = false;
         private bool m_useNestedGroups;
         private static readonly ILog m_logger = LogManager.GetLogger("PhotosToIgnoreSelectorCtrl");
-        private ADQueryHandler m_adHandler;
+        private AdSync.ADDirectoryConnector m_adHandler;
         private UserRepository m_net2Client;
         private string m_adPhotoAttribute;
 
@@ -104,7 +103,7 @@ namespace Net2ADSyncServerMgr.Controller
         {
             set
             {
-                m_adHandler = new ADQueryHandler(value, true);
+                m_adHandler = new AdSync.ADDirectoryConnector(value, true);
                 if (!String.IsNullOrWhiteSpace(m_userFilter))
                     m_adHandler.SetUserFilter(m_userFilter);
                 if (!String.IsNullOrWhiteSpace(m_rootOU))

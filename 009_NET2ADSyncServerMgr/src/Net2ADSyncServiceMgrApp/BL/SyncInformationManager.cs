@@ -5,10 +5,8 @@ using A;
 using B;
 using Net2ADSyncServer.DAO;
 using Net2ADSyncServerMgr.DAO;
-using AdAttributeNames = AcuClient.AcuManager;
 using DataRowReader = AcuClient.RowValueReader;
-using CardGrouper = AdSync.UserCardLoader;
-using CardRecord = a.ComboItem;
+using a;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
 using Net2Base.DAO;
 using StringTables;
@@ -43,7 +41,7 @@ namespace ADSync.Config
         public override string ToString() { return Name(); }
     }
 
-    public class UserRepository : AdAttributeNames
+    public class UserRepository : AcuClient.AcuManager
     {
         private static readonly log4net.ILog EJ = log4net.LogManager.GetLogger("UserRepository");
         private readonly object Ev = new object();
@@ -163,7 +161,7 @@ namespace ADSync.Config
         /// </summary>
         public Dictionary<int, List<ZallerenCard>> GetZallerenCards(bool refresh = false)
         {
-            CardGrouper grouper = new CardGrouper (this);
+            AdSync.UserCardLoader grouper = new AdSync.UserCardLoader (this);
             Dictionary<int, List<ZallerenCard>> result = grouper.GetCardsByNumber(refresh, false);
             foreach (KeyValuePair<int, List<ZallerenCard>> pair in grouper.GetLicensePlateCards())
             {
@@ -182,9 +180,9 @@ namespace ADSync.Config
         /// <summary>
         /// Gets a list of all card entries with their identities
         /// </summary>
-        public List<CardRecord> GetCardEntries()
+        public List<ComboItem> GetCardEntries()
         {
-            List<CardRecord> list = new List<CardRecord>();
+            List<ComboItem> list = new List<ComboItem>();
             string query = StringPool.GetString580();
             System.Data.DataSet dataSet = QueryDb<QueryGetValidTimezones>(query);
             if (DataRowReader.HasRows(dataSet, true) == false)
@@ -199,7 +197,7 @@ namespace ADSync.Config
                 {
                     throw new Exception(StringPool.GetString582());
                 }
-                CardRecord record = new CardRecord();
+                ComboItem record = new ComboItem();
                 record.A(id.Value);
                 record.A(name);
                 list.Add(record);
@@ -236,14 +234,14 @@ namespace ADSync.Config
         /// <summary>
         /// Gets a list of all entries with their identities
         /// </summary>
-        public List<CardRecord> GetCardEntriesAll()
+        public List<ComboItem> GetCardEntriesAll()
         {
             System.Data.DataSet dataSet = GetDepartments();
             if (DataRowReader.HasRows(dataSet, true) == false)
             {
                 throw new DataAccessException(StringPool.GetString583() + GetLastError);
             }
-            List<CardRecord> list = new List<CardRecord>();
+            List<ComboItem> list = new List<ComboItem>();
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
                 int id = DataRowReader.GetInt(row, 0, 0);
@@ -252,7 +250,7 @@ namespace ADSync.Config
                 {
                     throw new DataAccessException(StringPool.GetString585());
                 }
-                CardRecord record = new CardRecord();
+                ComboItem record = new ComboItem();
                 record.A(id);
                 record.A(name);
                 list.Add(record);

@@ -14,7 +14,6 @@ using Net2Base.Generic;
 using Net2Base.DAO;
 using Net2ADSyncServerMgr.Resources;
 using Net2MgrBase.Controller;
-using ADQueryHandler = AdSync.ADDirectoryConnector;
 using MainForm = Net2MgrBase.UI.MainForm;
 
 namespace Net2ADSyncServerMgr.Controller
@@ -39,7 +38,7 @@ namespace Net2ADSyncServerMgr.Controller
 
       private EvaluationPanel m_panel = null;
       private ResultPanel m_resultPanel = null;
-      private ADQueryHandler m_adHandler = null;
+      private AdSync.ADDirectoryConnector m_adHandler = null;
       private UserRepository m_net2Client = null;
 
       private int m_warningLevel = 0;
@@ -214,7 +213,7 @@ namespace Net2ADSyncServerMgr.Controller
             // Extra listener to be able to show progress to the user.
             value.OnNumberToBeProcessedKnown += HandleNumerToBeProcessedKnown;
             value.OnOneRecordProcessed += HandleOneRecordProcessed;
-            this.m_adHandler = new ADQueryHandler(value, true);
+            this.m_adHandler = new AdSync.ADDirectoryConnector(value, true);
 
             if (!string.IsNullOrWhiteSpace(this.m_userFilter))
                this.m_adHandler.SetUserFilter(this.m_userFilter);

@@ -8,7 +8,7 @@ using Net2MgrBase.Controller;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using CardRecord = a.ComboItem;
+using a;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -27,7 +27,7 @@ namespace Net2ADSyncServerMgr.Controller
             set { m_panel.SetUsers(value); }
         }
 
-        public System.Collections.Generic.List<CardRecord> Departments
+        public System.Collections.Generic.List<ComboItem> Departments
         {
             set { m_panel.LoadDepartments(value); }
         }

@@ -6,7 +6,7 @@ using log4net;
 using Net2Base.DAO;
 using A;
 using Net2MgrBase.Controller;
-using CardRecord = a.ComboItem;
+using a;
 
 namespace Net2ADSyncServerMgr.Controller
 {
@@ -16,7 +16,7 @@ namespace Net2ADSyncServerMgr.Controller
 
         public event BoolValueChangeHandler OnValidityChanged;
 
-        public List<CardRecord> Timezones
+        public List<ComboItem> Timezones
         {
             set { m_panel.SetTimeZones(value); }
         }
