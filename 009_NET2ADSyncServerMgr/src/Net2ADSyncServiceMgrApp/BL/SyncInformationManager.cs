@@ -43,8 +43,8 @@ namespace ADSync.Config
 
     public class UserRepository : AcuClient.AcuManager
     {
-        private static readonly log4net.ILog EJ = log4net.LogManager.GetLogger("UserRepository");
-        private readonly object Ev = new object();
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger("UserRepository");
+        private readonly object queryLock = new object();
         private static readonly string GroupSection = StringPool.GetString607();
         private static readonly string GroupKey = StringPool.GetString608();
 
@@ -62,7 +62,7 @@ namespace ADSync.Config
             string query = StringPool.GetString571();
             System.Data.DataSet dataSet = null;
 
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<Dictionary<string, string>>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -151,7 +151,7 @@ namespace ADSync.Config
             }
             else
             {
-                EJ.WarnFormat (StringPool.GetString579(), GetLastError);
+                Log.WarnFormat (StringPool.GetString579(), GetLastError);
             }
             return result;
         }
@@ -271,7 +271,7 @@ namespace ADSync.Config
             string query = string.Format(StringPool.GetString586(), EscapeSql(FirstName), EscapeSql(MiddleName), EscapeSql(LastName));
             List<Net2UserInfo> list = new List<Net2UserInfo>();
 
-            lock (Ev)
+            lock (queryLock)
             {
                 System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
                 if (DataRowReader.HasRows(dataSet, true) == false)
@@ -338,7 +338,7 @@ namespace ADSync.Config
                 info.Fax, info.ExpiryDate.Value, attributes);
             if (success == false)
             {
-                EJ.ErrorFormat (StringPool.GetString588(), info.ToString(), GetLastError);
+                Log.ErrorFormat (StringPool.GetString588(), info.ToString(), GetLastError);
             }
 
             return success;
@@ -404,7 +404,7 @@ namespace ADSync.Config
         {
             string query = string.Format(StringPool.GetString591(), EscapeSql(Name), EscapeSql(Number), EscapeSql(Site));
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -423,7 +423,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString592() + EscapeSql(Size) + StringPool.GetString593() + EscapeSql(Name) + StringPool.GetString594() + EscapeSql(Size) + StringPool.GetString595();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (DataRowReader.HasRows(dataSet, false) == false)
@@ -442,7 +442,7 @@ namespace ADSync.Config
         {
             string query = string.Format(StringPool.GetString597(), EscapeSql(Name), EscapeSql(Number), EscapeSql(Site));
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (DataRowReader.HasRows(dataSet, false) == false)
@@ -474,7 +474,7 @@ namespace ADSync.Config
                     }
                     else
                     {
-                        EJ.InfoFormat (StringPool.GetString600(), value);
+                        Log.InfoFormat (StringPool.GetString600(), value);
                     }
                 }
             }
@@ -546,7 +546,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString602() + EscapeSql(Tag) + StringPool.GetString603() + EscapeSql(Tag) + StringPool.GetString604() + EscapeSql(Site) + StringPool.GetString593() + EscapeSql(Type)  + StringPool.GetString594() + EscapeSql(Site) + StringPool.GetString595();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -565,7 +565,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString605();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -585,7 +585,7 @@ namespace ADSync.Config
             List<FlaggedUserInfo> list = new List<FlaggedUserInfo>();
 
             string query = string.Format (StringPool.GetString606());
-            lock (Ev)
+            lock (queryLock)
             {
                 System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
                 if (DataRowReader.HasRows(dataSet, true) == false)
