@@ -134,9 +134,9 @@ namespace Net2ADSyncServerMgr.Controller
             m_evaluationCtrl.PinLength = pinLength;
             m_fieldLinkCtrl.AllNet2UserFieldNames = m_net2.GetUserFieldItems();
             m_syncSettingsCtrl.FreeNet2FieldNames = m_fieldLinkCtrl.UnUsedNet2StringFields;
-            m_timingCtrl.Timezones = m_net2.GetCardEntries();
-            m_specialCtrl.SetDepartments(m_net2.GetActiveNames());
-            m_reactivateCtrl.Departments = m_net2.GetCardEntriesAll();
+            m_timingCtrl.Timezones = m_net2.GetTimezoneList();
+            m_specialCtrl.SetDepartments(m_net2.GetDepartmentNames());
+            m_reactivateCtrl.Departments = m_net2.GetDepartmentList();
             m_reactivateCtrl.InactiveUsers = m_net2.GetAllUsers();
             m_derivedCtrl.BaseAccessLevelsByDerivedAccessLevel = m_net2.GetGroupedNames();
             m_net2ListsLoaded = true;

@@ -178,9 +178,9 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets a list of all card entries with their identities
+        /// Gets a list of all timezones with their identities
         /// </summary>
-        public List<ComboItem> GetCardEntries()
+        public List<ComboItem> GetTimezoneList()
         {
             List<ComboItem> list = new List<ComboItem>();
             string query = StringPool.GetString580();
@@ -206,9 +206,9 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets the names of all entries with a non-zero identity
+        /// Gets the names of all departments with a non-zero identity
         /// </summary>
-        public List<string> GetActiveNames()
+        public List<string> GetDepartmentNames()
         {
             System.Data.DataSet dataSet = GetDepartments();
             if (DataRowReader.HasRows(dataSet, true) == false)
@@ -232,9 +232,9 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets a list of all entries with their identities
+        /// Gets a list of all departments with their identities
         /// </summary>
-        public List<ComboItem> GetCardEntriesAll()
+        public List<ComboItem> GetDepartmentList()
         {
             System.Data.DataSet dataSet = GetDepartments();
             if (DataRowReader.HasRows(dataSet, true) == false)
