@@ -683,7 +683,7 @@ namespace AdSync
       net2UserInfoEx.Surname = RowValues.GetString(row, 3, StringCache.M());
       net2UserInfoEx.ExpiryDate = new DateTime?(RowValues.GetDateTime(row, 4, DatabaseClient.GetFirstDate, false));
       net2UserInfoEx.ActivationDate = RowValues.GetNullableDateTime(row, 5, false);
-      net2UserInfoEx.PinCode = RowValues.GetString(row, 6, (string)null);
+      net2UserInfoEx.PinCode = RowValues.GetString(row, 6, null);
       net2UserInfoEx.AccessLevelName = RowValues.GetString(row, 7, StringCache.M());
       net2UserInfoEx.DepartmentId = RowValues.GetInt(row, 8, 0);
       net2UserInfoEx.DepartmentName = RowValues.GetString(row, 9, StringCache.M());
