@@ -17,8 +17,8 @@ namespace AdSync
 {
     public class UserSyncEngine
     {
-        private const CardType LicencePlateCardType = (CardType)7;
-        private const CardType PrefixedCardType = (CardType)10;
+        private const CardType LicencePlateCardType = CardType.LicensePlate;
+        private const CardType PrefixedCardType = CardType.TelephoneNumber;
 
         private static readonly ILog log = LogManager.GetLogger(StringCache.GetString532());
         private UserRepository userRepository;

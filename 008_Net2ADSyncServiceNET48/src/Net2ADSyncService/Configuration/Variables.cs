@@ -480,7 +480,7 @@ namespace AdSync {
       try {
         return int.Parse(j(StringCache.GetString564()));
       } catch {
-        return 0;
+        return DefaultCardType;
       }
     }
 
@@ -836,7 +836,7 @@ namespace AdSync {
       try {
         return int.Parse(j(StringCache.GetString595()));
       } catch {
-        return 30;
+        return DefaultSyncIntervalMinutes;
       }
     }
     public void WriteDefaultInterval(int y) {
@@ -1027,7 +1027,7 @@ namespace AdSync {
       try {
         return short.Parse(j(StringCache.GetString611()));
       } catch {
-        return 32;
+        return DefaultShortValue;
       }
     }
     public void WriteShortSetting(short y) {
@@ -1038,7 +1038,7 @@ namespace AdSync {
       try {
         return short.Parse(j(StringCache.GetString612()));
       } catch {
-        return 2;
+        return DefaultSecondShortValue;
       }
     }
     public void WriteSecondShortSetting(short y) {
