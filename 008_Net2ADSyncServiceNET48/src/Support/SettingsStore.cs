@@ -10,7 +10,7 @@ namespace AdSync
     {
         private const string Removed = "#removed#";
 
-        protected static readonly ILog DN = LogManager.GetLogger("Settings");
+        protected static readonly ILog Log = LogManager.GetLogger("Settings");
 
         // Extension of the instance given on the command line; several instances keep separate settings
         public static string MutexExt { get; set; }
@@ -44,12 +44,12 @@ namespace AdSync
             return value;
         }
 
-        protected bool l(string key)
+        protected bool ReadBool(string key)
         {
             return bool.Parse(j(key));
         }
 
-        protected void K(string key)
+        protected void RemoveSetting(string key)
         {
             j(key);
             A(key, Removed);

@@ -309,7 +309,7 @@ namespace AdSync {
 
     public bool ReadStandardFlag() {
       try {
-        return l(StringCache.GetString552());
+        return ReadBool(StringCache.GetString552());
       } catch { 
         return false; 
       }
@@ -730,8 +730,8 @@ namespace AdSync {
       string bb = string.Format(StringCache.GetString584(), ba);
       string bc = string.Format(StringCache.GetString585(), ba++);
       try {
-        K(bb);
-        K(bc);
+        RemoveSetting(bb);
+        RemoveSetting(bc);
       } catch (SettingNotFoundException) {
 
       }
@@ -764,8 +764,8 @@ namespace AdSync {
       string bb = string.Format(StringCache.GetString586(), ba);
       string bc = string.Format(StringCache.GetString587(), ba++);
       try {
-        K(bb);
-        K(bc);
+        RemoveSetting(bb);
+        RemoveSetting(bc);
       } catch (SettingNotFoundException) {
 
       }
@@ -792,7 +792,7 @@ namespace AdSync {
       }
       string bb = string.Format(StringCache.GetString588(), ba++);
       try {
-        K(bb);
+        RemoveSetting(bb);
       } catch (SettingNotFoundException) {
 
       }
@@ -1120,10 +1120,10 @@ namespace AdSync {
     public bool ReadLoggedBool() {
       try {
         bool y = bool.Parse(j(StringCache.GetString619()));
-        DN.InfoFormat(StringCache.GetString620(), y);
+        Log.InfoFormat(StringCache.GetString620(), y);
         return y;
       } catch {
-        DN.Warn(StringCache.GetString621());
+        Log.Warn(StringCache.GetString621());
         return false;
       }
     }
