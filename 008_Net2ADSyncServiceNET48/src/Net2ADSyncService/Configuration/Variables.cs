@@ -537,9 +537,9 @@ namespace AdSync {
     }
 
     public List<Time> ReadTimeList() {
-      List<Time> y = ReadTimes(StringCache.GetString569());
-      y.Sort((first, second) => first.CompareTo(second));
-      return y;
+      List<Time> times = ReadTimes(StringCache.GetString569());
+      times.Sort((first, second) => first.CompareTo(second));
+      return times;
     }
 
     public void WriteTimeList(List<Time> y) {
@@ -558,38 +558,38 @@ namespace AdSync {
       A(StringCache.GetString570(), y.ToString());
     }
 
-    private List<Time> ReadTimes(string y) {
-      List<Time> ba = new List<Time>();
-      int bb = 0;
+    private List<Time> ReadTimes(string keyFormat) {
+      List<Time> times = new List<Time>();
+      int index = 0;
       while (true) {
-        string bc = string.Format(y, bb++);
-        string bd = TryReadValue(bc);
-        if ((bd == null) || StringCache.M().Equals(bd)) {
+        string key = string.Format(keyFormat, index++);
+        string value = TryReadValue(key);
+        if ((value == null) || StringCache.M().Equals(value)) {
           break;
         }
-        string[] be = bd.Split(new[] { '_' });
-        ba.Add(new Time(int.Parse(be[0]), int.Parse(be[1])));
+        string[] parts = value.Split(new[] { '_' });
+        times.Add(new Time(int.Parse(parts[0]), int.Parse(parts[1])));
       }
-      return ba;
+      return times;
     }
 
-    private string TryReadValue(string y) {
+    private string TryReadValue(string key) {
       try {
-        return j(y);
+        return j(key);
       } catch {
         return null;
       }
     }
 
-    private void WriteTimes(string y, List<Time> ba) {
-      int bb = 0;
-      foreach (Time be in ba) {
-        string bf = string.Format(y, bb++);
-        string bg = string.Format(StringCache.GetString571(), be.Hour, be.Min);
-        A(bf, bg);
+    private void WriteTimes(string keyFormat, List<Time> times) {
+      int index = 0;
+      foreach (Time time in times) {
+        string key = string.Format(keyFormat, index++);
+        string value = string.Format(StringCache.GetString571(), time.Hour, time.Min);
+        A(key, value);
       }
-      string bc = string.Format(y, bb);
-      A(bc, StringCache.M());
+      string endKey = string.Format(keyFormat, index);
+      A(endKey, StringCache.M());
     }
 
     public bool ReadDisabledFlag() {
@@ -704,95 +704,95 @@ namespace AdSync {
     }
 
     public List<string[]> ReadStringPairList() {
-      List<string[]> y = new List<string[]>();
+      List<string[]> pairs = new List<string[]>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          string bb = string.Format(StringCache.GetString584(), ba);
-          string bc = string.Format(StringCache.GetString585(), ba++);
-          string[] bd = new string[2] { j(bb), j(bc) };
-          y.Add(bd);
+          string firstKey = string.Format(StringCache.GetString584(), index);
+          string secondKey = string.Format(StringCache.GetString585(), index++);
+          string[] pair = new string[2] { j(firstKey), j(secondKey) };
+          pairs.Add(pair);
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return pairs;
     }
 
-    public void WriteStringPairList(List<string[]> y) {
-      int ba = 0;
-      foreach (string[] be in y) {
-        string bf = string.Format(StringCache.GetString584(), ba);
-        string bg = string.Format(StringCache.GetString585(), ba++);
-        A(bf, be[0]);
-        A(bg, be[1]);
+    public void WriteStringPairList(List<string[]> pairs) {
+      int index = 0;
+      foreach (string[] pair in pairs) {
+        string firstKey = string.Format(StringCache.GetString584(), index);
+        string secondKey = string.Format(StringCache.GetString585(), index++);
+        A(firstKey, pair[0]);
+        A(secondKey, pair[1]);
       }
-      string bb = string.Format(StringCache.GetString584(), ba);
-      string bc = string.Format(StringCache.GetString585(), ba++);
+      string firstEndKey = string.Format(StringCache.GetString584(), index);
+      string secondEndKey = string.Format(StringCache.GetString585(), index++);
       try {
-        RemoveSetting(bb);
-        RemoveSetting(bc);
+        RemoveSetting(firstEndKey);
+        RemoveSetting(secondEndKey);
       } catch (SettingNotFoundException) {
 
       }
     }
 
     public List<string[]> ReadSecondStringPairList() {
-      List<string[]> y = new List<string[]>();
+      List<string[]> pairs = new List<string[]>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          string bb = string.Format(StringCache.GetString586(), ba);
-          string bc = string.Format(StringCache.GetString587(), ba++);
-          string[] bd = new string[2] { j(bb), j(bc) };
-          y.Add(bd);
+          string firstKey = string.Format(StringCache.GetString586(), index);
+          string secondKey = string.Format(StringCache.GetString587(), index++);
+          string[] pair = new string[2] { j(firstKey), j(secondKey) };
+          pairs.Add(pair);
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return pairs;
     }
 
-    public void WriteSecondStringPairList(List<string[]> y) {
-      int ba = 0;
-      foreach (string[] be in y) {
-        string bf = string.Format(StringCache.GetString586(), ba);
-        string bg = string.Format(StringCache.GetString587(), ba++);
-        A(bf, be[0]);
-        A(bg, be[1]);
+    public void WriteSecondStringPairList(List<string[]> pairs) {
+      int index = 0;
+      foreach (string[] pair in pairs) {
+        string firstKey = string.Format(StringCache.GetString586(), index);
+        string secondKey = string.Format(StringCache.GetString587(), index++);
+        A(firstKey, pair[0]);
+        A(secondKey, pair[1]);
       }
-      string bb = string.Format(StringCache.GetString586(), ba);
-      string bc = string.Format(StringCache.GetString587(), ba++);
+      string firstEndKey = string.Format(StringCache.GetString586(), index);
+      string secondEndKey = string.Format(StringCache.GetString587(), index++);
       try {
-        RemoveSetting(bb);
-        RemoveSetting(bc);
+        RemoveSetting(firstEndKey);
+        RemoveSetting(secondEndKey);
       } catch (SettingNotFoundException) {
 
       }
     }
 
     public List<string> ReadStringList() {
-      List<string> y = new List<string>();
+      List<string> list = new List<string>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          y.Add(j(string.Format(StringCache.GetString588(), ba++)));
+          list.Add(j(string.Format(StringCache.GetString588(), index++)));
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return list;
     }
 
-    public void WriteStringList(List<string> y) {
-      int ba = 0;
-      foreach (string bd in y) {
-        string be = string.Format(StringCache.GetString588(), ba++);
-        A(be, bd);
+    public void WriteStringList(List<string> list) {
+      int index = 0;
+      foreach (string item in list) {
+        string key = string.Format(StringCache.GetString588(), index++);
+        A(key, item);
       }
-      string bb = string.Format(StringCache.GetString588(), ba++);
+      string endKey = string.Format(StringCache.GetString588(), index++);
       try {
-        RemoveSetting(bb);
+        RemoveSetting(endKey);
       } catch (SettingNotFoundException) {
 
       }
@@ -1119,9 +1119,9 @@ namespace AdSync {
 
     public bool ReadLoggedBool() {
       try {
-        bool y = bool.Parse(j(StringCache.GetString619()));
-        Log.InfoFormat(StringCache.GetString620(), y);
-        return y;
+        bool value = bool.Parse(j(StringCache.GetString619()));
+        Log.InfoFormat(StringCache.GetString620(), value);
+        return value;
       } catch {
         Log.Warn(StringCache.GetString621());
         return false;
@@ -1139,12 +1139,12 @@ namespace AdSync {
       }
     }
 
-    private List<string> SplitList(string y) {
-      y = y.Trim();
-      if (string.IsNullOrEmpty(y)) {
+    private List<string> SplitList(string text) {
+      text = text.Trim();
+      if (string.IsNullOrEmpty(text)) {
         return new List<string>();
       } else {
-        return new List<string>(y.Split(new char[] { ',' }));
+        return new List<string>(text.Split(new char[] { ',' }));
       }
     }
   }
