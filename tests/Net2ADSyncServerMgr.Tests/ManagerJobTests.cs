@@ -89,11 +89,11 @@ namespace Net2ADSyncServerMgr.Tests
                 AdSyncSettings saved = rig.Saved;
                 Assert.Equal("Field11_50", saved.ReadFallbackText());
                 Assert.Equal("Field10_50", saved.ReadFallbackTextTwo());
-                Assert.False(saved.ReadDefaultTrueFlag());
+                Assert.False(saved.ReadGroupsToDepartments());
                 Assert.Equal("AD users", saved.ReadFallbackStringSetting());
                 Assert.Equal("department", saved.ReadSecondaryLabel());
-                Assert.True(saved.ReadCardFlag());
-                Assert.Equal("jpegPhoto", saved.ReadCardExpectText());
+                Assert.True(saved.ReadSyncPhotos());
+                Assert.Equal("jpegPhoto", saved.ReadPhotoAttribute());
             }
         }
 
@@ -143,15 +143,15 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal("employeeNumber", saved.ReadStatusText());
-                Assert.Equal("pager", saved.ReadDefaultText());
-                Assert.Equal("carLicense", saved.ReadDefaultTextTwo());
+                Assert.Equal("employeeNumber", saved.ReadCardNumberAttribute());
+                Assert.Equal("pager", saved.ReadPinAttribute());
+                Assert.Equal("carLicense", saved.ReadLicensePlateAttribute());
                 Assert.Equal((int)CardType.Keyfob, saved.ReadIntSettingTwo());
-                Assert.True(saved.ReadBarredFlag());
-                Assert.True(saved.ReadEnabledDefaultFlag());
-                Assert.False(saved.ReadUnusedFlag());
+                Assert.True(saved.ReadCardExpectMifare());
+                Assert.True(saved.ReadCardExpectHex());
+                Assert.False(saved.ReadCardExpectBytesSwapped());
                 Assert.True(saved.ReadDefaultTrueSettingTwo());
-                Assert.False(saved.ReadDisabledFlag());
+                Assert.False(saved.ReadSyncCardsToAd());
             }
         }
 
@@ -209,9 +209,9 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal(MergeStatus.Primary, saved.ReadFixedTimeMode());
+                Assert.Equal(MergeStatus.Primary, saved.ReadDisabledUserHandling());
                 Assert.Equal("Warehouse", saved.ReadStringSetting());
-                Assert.Equal(Visibility.Shown, saved.ReadSyncMode());
+                Assert.Equal(Visibility.Shown, saved.ReadNotPresentUserHandling());
                 Assert.Equal("Office", saved.ReadPrimaryText());
                 Assert.Equal(4, saved.ReadShortSetting());
                 Assert.True(saved.ReadFlagEight());
@@ -236,7 +236,7 @@ namespace Net2ADSyncServerMgr.Tests
 
                 Assert.True(rig.Saved.ReadFlagFour());
                 Assert.Equal(new[] { "08:30", "17:00" }, rig.Saved.ReadTimeList().Select(t => t.ToHourMinStr()));
-                Assert.Equal(2, rig.Saved.ReadTimeoutSetting());
+                Assert.Equal(2, rig.Saved.ReadSyncTimezone());
             }
         }
 

@@ -158,7 +158,7 @@ namespace Net2ADSyncServerMgr.Tests
                     ManagerUnderTest.Click(mgr.Form.SaveButton);
                 }
                 AdSyncSettings saved = rig.Saved;
-                Assert.False(saved.ReadUnsetFlag() || saved.ReadOtherSyncFlag() || saved.ReadSyncTimeFlag());
+                Assert.False(saved.ReadPurgeUser() || saved.ReadBarDisabledUser() || saved.ReadIgnoreDisabledUsers());
                 Assert.True(new SyncSettings().ReactivateDisabledUsers);
                 using (ManagerUnderTest mgr = new ManagerUnderTest())
                 {

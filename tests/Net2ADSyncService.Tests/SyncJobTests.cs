@@ -79,7 +79,7 @@ namespace Net2ADSyncService.Tests
         [Fact]
         public void DisabledAdUser_IsBarred_WhenSetSo()
         {
-            new AdSyncSettings().WriteFixedTimeMode(MergeStatus.Primary);
+            new AdSyncSettings().WriteDisabledUserHandling(MergeStatus.Primary);
             rig.SyncRun();
             Dictionary<string, string> bob = rig.User("Jones");
             Assert.Equal("0", bob["AccessLevelID"]);
@@ -89,7 +89,7 @@ namespace Net2ADSyncService.Tests
         [Fact]
         public void DisabledAdUser_StaysActive_WhenIgnored()
         {
-            new AdSyncSettings().WriteFixedTimeMode(MergeStatus.Secondary);
+            new AdSyncSettings().WriteDisabledUserHandling(MergeStatus.Secondary);
             rig.SyncRun();
             Assert.Equal("Working hours", rig.User("Jones")["AccessLevelName"]);
         }
@@ -107,7 +107,7 @@ namespace Net2ADSyncService.Tests
         [Fact]
         public void UserGoneFromAd_IsBarred_WhenSetSo()
         {
-            new AdSyncSettings().WriteSyncMode(Visibility.Shown);
+            new AdSyncSettings().WriteNotPresentUserHandling(Visibility.Shown);
             rig.SyncRun();
             rig.Ldap.Ldap("ldapdelete", "CN=Carol White,OU=People,DC=example,DC=local\n");
             rig.SyncRun();

@@ -138,16 +138,16 @@ namespace AdSync
 			m_visibilityText = StringCache.GetString197();
 			ConfigureErrorReporting();
 			m_maxFailedUsers = m_settings.ReadRetryCount();
-			m_adCardProp = m_settings.ReadStatusText();
+			m_adCardProp = m_settings.ReadCardNumberAttribute();
 			m_useCardProp = !StringCache.GetString198().Equals(m_adCardProp);
-			m_adPinProp = m_settings.ReadDefaultText();
+			m_adPinProp = m_settings.ReadPinAttribute();
 			m_usePinProp = !StringCache.GetString198().Equals(m_adPinProp);
-			m_adMobileProp = m_settings.ReadOptionalString();
+			m_adMobileProp = m_settings.ReadCallerIdAttribute();
 			m_useMobileProp = !StringCache.GetString198().Equals(m_adMobileProp);
-			m_adLicPlateProp = m_settings.ReadDefaultTextTwo();
+			m_adLicPlateProp = m_settings.ReadLicensePlateAttribute();
 			m_useLicPlateProp = !StringCache.GetString198().Equals(m_adLicPlateProp);
-			m_adGroupBased = m_settings.ReadDisabledFlag() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
-			if (m_adGroupBased != m_settings.ReadDisabledFlag())
+			m_adGroupBased = m_settings.ReadSyncCardsToAd() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
+			if (m_adGroupBased != m_settings.ReadSyncCardsToAd())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString199());
 			}
@@ -161,33 +161,33 @@ namespace AdSync
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString201());
 			}
-			m_syncCardProp = !m_adGroupBased && m_settings.ReadBarredFlag() && m_useCardProp;
-			if (m_syncCardProp != m_settings.ReadBarredFlag())
+			m_syncCardProp = !m_adGroupBased && m_settings.ReadCardExpectMifare() && m_useCardProp;
+			if (m_syncCardProp != m_settings.ReadCardExpectMifare())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString202());
 			}
-			m_armedProxCard = !m_adGroupBased && m_settings.ReadEnabledDefaultFlag() && m_syncCardProp;
-			m_desFire = !m_adGroupBased && m_settings.ReadUnusedFlag() && m_syncCardProp;
-			m_reduceInitPermissions = !m_adGroupBased && m_settings.ReadLoggedBool();
-			m_mergeStatus = m_settings.ReadFixedTimeMode();
-			m_visibility = m_settings.ReadSyncMode();
+			m_armedProxCard = !m_adGroupBased && m_settings.ReadCardExpectHex() && m_syncCardProp;
+			m_desFire = !m_adGroupBased && m_settings.ReadCardExpectBytesSwapped() && m_syncCardProp;
+			m_reduceInitPermissions = !m_adGroupBased && m_settings.ReadIgnoreOtherCardTypes();
+			m_mergeStatus = m_settings.ReadDisabledUserHandling();
+			m_visibility = m_settings.ReadNotPresentUserHandling();
 			m_warnNoAccessMeans = m_settings.ReadDefaultTrueSettingTwo() && m_useCardProp && !m_adGroupBased;
 			if (m_warnNoAccessMeans != m_settings.ReadDefaultTrueSettingTwo())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString203());
 			}
 			m_syncIntervalMinutes = m_settings.ReadDefaultInterval();
-			m_timeoutSetting = m_settings.ReadTimeoutSetting();
+			m_timeoutSetting = m_settings.ReadSyncTimezone();
 			m_fallbackText = m_settings.ReadFallbackText();
 			m_fallbackTextTwo = m_settings.ReadFallbackTextTwo();
 			m_defDept = m_settings.ReadDepartmentName();
-			m_departmentFromGroup = m_settings.ReadDefaultTrueFlag();
+			m_departmentFromGroup = m_settings.ReadGroupsToDepartments();
 			m_deptPropName = m_settings.ReadSecondaryLabel();
-			m_useFirstDepartment = m_settings.ReadDefaultFalseFlag();
+			m_useFirstDepartment = m_settings.ReadDefaultsToNoDepartment();
 			m_licenceType = m_settings.ReadLicenceType();
 			m_limitToGroups = m_settings.ReadFlagSix();
-			m_adPhotoProp = m_settings.ReadCardExpectText();
-			m_photoSync = m_settings.ReadCardFlag();
+			m_adPhotoProp = m_settings.ReadPhotoAttribute();
+			m_photoSync = m_settings.ReadSyncPhotos();
 			m_useFixedTimes = m_settings.ReadFlagFour();
 			m_accessMeansOption = m_settings.ReadFlagThree();
 			bool useAlternateText = m_settings.ReadFlagFourteen();
@@ -468,7 +468,7 @@ namespace AdSync
 				ErrorReporter.SetOptionFive(m_settings.ReadReportFlagFour());
 				if (m_settings.ReadReportFlagOne() || m_settings.ReadReportFlagTwo() || m_settings.ReadReportFlagThree() || m_settings.ReadReportFlagFour())
 				{
-					ErrorReporter.Configure(m_settings.ReadReportAddress(), m_settings.ReadPageSize());
+					ErrorReporter.Configure(m_settings.ReadReportAddress(), m_settings.ReadMailReportMinute());
 				}
 				else
 				{
@@ -520,8 +520,8 @@ namespace AdSync
 					m_settings.ReadEncodedText(), m_settings.ReadSecondaryText(), m_settings.ReadFlagOne(), m_settings.ReadTextSettingThree());
 				m_adConnector.Connect();
 
-				m_userMapper = new UserInfoMapper(m_settings.ReadFallbackText(), m_settings.ReadFallbackTextTwo(), m_settings.ReadCardExpectText(),
-					m_settings.ReadCardFlag(), m_settings.ReadFlagSixteen(), mapperOption);
+				m_userMapper = new UserInfoMapper(m_settings.ReadFallbackText(), m_settings.ReadFallbackTextTwo(), m_settings.ReadPhotoAttribute(),
+					m_settings.ReadSyncPhotos(), m_settings.ReadFlagSixteen(), mapperOption);
 				m_syncEngine = new UserSyncEngine(m_userRepository, m_adConnector, m_settings, m_personalAccess);
 
 				if (m_licenceType == AccessMode.SoftwareOnlyLicence ||
@@ -540,7 +540,7 @@ namespace AdSync
 					m_fixedExecutionTimes = m_settings.ReadTimeList();
 				}
 
-				m_expiryChecker = new LicenceExpiryChecker(m_net2XS, m_settings.ReadTimeoutSetting());
+				m_expiryChecker = new LicenceExpiryChecker(m_net2XS, m_settings.ReadSyncTimezone());
 				m_siteCode = m_net2XS.GetCardFormat();
 				Start(!m_useFixedTimes && m_expiryChecker.IsSyncDue(m_expiryChecker.GetLastSyncTime(), DateTime.Now));
 				AppLog.Initialize(5);

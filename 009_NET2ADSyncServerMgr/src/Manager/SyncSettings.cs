@@ -38,14 +38,14 @@ namespace ADSync.Config
         public void SetMarkerField(string value) { WriteFallbackTextTwo(value); }
         public string GetDefaultDepartment() { return ReadFallbackStringSetting(); }
         public void SetDefaultDepartment(string value) { WriteFallbackStringSetting(value); }
-        public bool GetUserGroupAsNet2Department() { return ReadDefaultTrueFlag(); }
-        public void SetUserGroupAsNet2Department(bool value) { WriteDefaultTrueFlag(value); }
+        public bool GetUserGroupAsNet2Department() { return ReadGroupsToDepartments(); }
+        public void SetUserGroupAsNet2Department(bool value) { WriteGroupsToDepartments(value); }
         public bool GetExemptDepartment() { return ReadFlagFive(); }
         public void SetExemptDepartment(bool value) { WriteFlagFive(value); }
-        public bool GetSyncADPhotos() { return ReadCardFlag(); }
-        public void SetSyncADPhotos(bool value) { WriteCardFlag(value); }
-        public string GetADPhotoAttribute() { return ReadCardExpectText(); }
-        public void SetADPhotoAttribute(string value) { WriteCardExpectText(value); }
+        public bool GetSyncADPhotos() { return ReadSyncPhotos(); }
+        public void SetSyncADPhotos(bool value) { WriteSyncPhotos(value); }
+        public string GetADPhotoAttribute() { return ReadPhotoAttribute(); }
+        public void SetADPhotoAttribute(string value) { WritePhotoAttribute(value); }
         public string GetADDepartmentAttribute() { return ReadSecondaryLabel(); }
         public void SetADDepartmentAttribute(string value) { WriteSecondaryLabel(value); }
 
@@ -56,24 +56,24 @@ namespace ADSync.Config
         public void SetFixedDTs(List<Time> value) { WriteTimeList(value); }
         public bool GetUseFixedTimes() { return ReadFlagFour(); }
         public void SetUseFixedTimes(bool value) { WriteFlagFour(value); }
-        public int GetTimeZoneId() { return ReadTimeoutSetting(); }
-        public void SetTimeZoneId(int value) { WriteTimeoutSetting(value); }
+        public int GetTimeZoneId() { return ReadSyncTimezone(); }
+        public void SetTimeZoneId(int value) { WriteSyncTimezone(value); }
 
         // evaluation
         public string GetADUserFilter() { return ReadTextSettingThree(); }
         public string GetNet2SyncMarkerField() { return ReadFallbackTextTwo(); }
         public string GetNet2ADSyncField() { return ReadFallbackText(); }
         public string GetSearchRootOU() { return ReadSecondaryText(); }
-        public string GetADCardField() { return ReadStatusText(); }
-        public string GetADCallerIdField() { return ReadOptionalString(); }
-        public string GetADLicencePlateField() { return ReadDefaultTextTwo(); }
-        public string GetADPinField() { return ReadDefaultText(); }
-        public bool GetHasMifare() { return ReadBarredFlag(); }
-        public bool GetHexCards() { return ReadEnabledDefaultFlag(); }
-        public bool GetBytesSwapped() { return ReadUnusedFlag(); }
-        public bool GetHideLicPlAD() { return ReadDisabledFlag(); }
+        public string GetADCardField() { return ReadCardNumberAttribute(); }
+        public string GetADCallerIdField() { return ReadCallerIdAttribute(); }
+        public string GetADLicencePlateField() { return ReadLicensePlateAttribute(); }
+        public string GetADPinField() { return ReadPinAttribute(); }
+        public bool GetHasMifare() { return ReadCardExpectMifare(); }
+        public bool GetHexCards() { return ReadCardExpectHex(); }
+        public bool GetBytesSwapped() { return ReadCardExpectBytesSwapped(); }
+        public bool GetHideLicPlAD() { return ReadSyncCardsToAd(); }
         public bool GetUseNestedGroups() { return ReadFlagSix(); }
-        public string GetADPhotoField() { return ReadCardExpectText(); }
+        public string GetADPhotoField() { return ReadPhotoAttribute(); }
         public bool GetIndividualLevels() { return ReadFlagTen(); }
         public List<string[]> GetLinkedNet2ADFields() { return ReadSecondStringPairList(); }
         public LicenceLevel GetLicencecType() { return LicType; }
@@ -83,23 +83,23 @@ namespace ADSync.Config
         public void AssignIsValid(bool value) { A(Configured, value); }
 
         // special settings: disabled users are purged, barred, ignored (the service's three) or else marked not active
-        public bool RemoveDisabledUsers { get { return ReadUnsetFlag(); } set { WriteUnsetFlag(value); } }
-        public bool BarDisabledUsers { get { return ReadOtherSyncFlag(); } set { WriteOtherSyncFlag(value); } }
-        public bool IgnoreDisabledUsers { get { return ReadSyncTimeFlag(); } set { WriteSyncTimeFlag(value); } }
+        public bool RemoveDisabledUsers { get { return ReadPurgeUser(); } set { WritePurgeUser(value); } }
+        public bool BarDisabledUsers { get { return ReadBarDisabledUser(); } set { WriteBarDisabledUser(value); } }
+        public bool IgnoreDisabledUsers { get { return ReadIgnoreDisabledUsers(); } set { WriteIgnoreDisabledUsers(value); } }
         public bool MarkDisabledAsNotActive
         {
             get { return !RemoveDisabledUsers && !BarDisabledUsers && !IgnoreDisabledUsers; }
-            set { if (value) { WriteUnsetFlag(false); WriteOtherSyncFlag(false); WriteSyncTimeFlag(false); } }
+            set { if (value) { WritePurgeUser(false); WriteBarDisabledUser(false); WriteIgnoreDisabledUsers(false); } }
         }
         public bool ReactivateDisabledUsers { get { return Get(ReactivateDisabledUsersKey, "false") == bool.TrueString; } set { A(ReactivateDisabledUsersKey, value); } }
         public string BarredDepartment { get { return ReadStringSetting(); } set { WriteStringSetting(value); } }
         // users no longer in AD are removed, barred or else marked not active
-        public bool RemoveNotPresentUsers { get { return ReadEnabledFlag(); } set { WriteEnabledFlag(value); } }
-        public bool BarNotPresentUsers { get { return ReadSyncModeFlag(); } set { WriteSyncModeFlag(value); } }
+        public bool RemoveNotPresentUsers { get { return ReadRemoveNotPresentUsers(); } set { WriteRemoveNotPresentUsers(value); } }
+        public bool BarNotPresentUsers { get { return ReadBarNotPresentUsers(); } set { WriteBarNotPresentUsers(value); } }
         public bool MarkNotPresentAsNotActive
         {
             get { return !RemoveNotPresentUsers && !BarNotPresentUsers; }
-            set { if (value) { WriteEnabledFlag(false); WriteSyncModeFlag(false); } }
+            set { if (value) { WriteRemoveNotPresentUsers(false); WriteBarNotPresentUsers(false); } }
         }
         public string BarNotPresentDepartment { get { return ReadPrimaryText(); } set { WritePrimaryText(value); } }
         public bool IgnoreExpireDate { get { return ReadFlagFourteen(); } set { WriteFlagFourteen(value); } }
@@ -146,31 +146,31 @@ namespace ADSync.Config
         public void F(bool value) { WriteFlagTwelve(value); }
 
         // card settings
-        public bool aM() { return ReadDisabledFlag(); }
+        public bool aM() { return ReadSyncCardsToAd(); }
         public int ai() { return ReadIntSettingTwo(); }
-        public string aW() { return ReadStatusText(); }
-        public string aw() { return ReadDefaultText(); }
-        public string aX() { return ReadDefaultTextTwo(); }
-        public string ax() { return ReadOptionalString(); }
-        public bool aY() { return ReadBarredFlag(); }
-        public bool aZ() { return ReadUnusedFlag(); }
-        public bool ay() { return ReadEnabledDefaultFlag(); }
+        public string aW() { return ReadCardNumberAttribute(); }
+        public string aw() { return ReadPinAttribute(); }
+        public string aX() { return ReadLicensePlateAttribute(); }
+        public string ax() { return ReadCallerIdAttribute(); }
+        public bool aY() { return ReadCardExpectMifare(); }
+        public bool aZ() { return ReadCardExpectBytesSwapped(); }
+        public bool ay() { return ReadCardExpectHex(); }
         public bool aV() { return ReadDefaultTrueSettingTwo(); }
         public bool Be() { return ReadFlagNineteen(); }
         public bool aK() { return ReadFlagThirteen(); }
-        public bool BF() { return ReadLoggedBool(); }
+        public bool BF() { return ReadIgnoreOtherCardTypes(); }
         public void F(int value) { WriteIntSettingTwo(value); }
-        public void S(bool value) { WriteUnusedFlag(value); }
-        public void r(bool value) { WriteEnabledDefaultFlag(value); }
-        public void R(bool value) { WriteBarredFlag(value); }
+        public void S(bool value) { WriteCardExpectBytesSwapped(value); }
+        public void r(bool value) { WriteCardExpectHex(value); }
+        public void R(bool value) { WriteCardExpectMifare(value); }
         public void q(bool value) { WriteDefaultTrueSettingTwo(value); }
-        public void u(string value) { WriteStatusText(value); }
-        public void V(string value) { WriteDefaultText(value); }
-        public void v(string value) { WriteDefaultTextTwo(value); }
-        public void N(bool value) { WriteDisabledFlag(value); }
+        public void u(string value) { WriteCardNumberAttribute(value); }
+        public void V(string value) { WritePinAttribute(value); }
+        public void v(string value) { WriteLicensePlateAttribute(value); }
+        public void N(bool value) { WriteSyncCardsToAd(value); }
         public void V(bool value) { WriteFlagNineteen(value); }
-        public void v(bool value) { WriteLoggedBool(value); }
-        public void W(string value) { WriteOptionalString(value); }
+        public void v(bool value) { WriteIgnoreOtherCardTypes(value); }
+        public void W(string value) { WriteCallerIdAttribute(value); }
         public void M(bool value) { WriteFlagThirteen(value); }
     }
 }

@@ -235,7 +235,7 @@ namespace AdSync {
       A(StringCache.GetString545(), y.ToString());
     }
 
-    public int ReadCountSetting() {
+    public int ReadMailReportHour() {
       try {
         return int.Parse(j(StringCache.GetString546()));
       } catch {
@@ -243,11 +243,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteCountSetting(int y) {
+    public void WriteMailReportHour(int y) {
       A(StringCache.GetString546(), y.ToString());
     }
 
-    public int ReadPageSize() {
+    public int ReadMailReportMinute() {
       try {
         return int.Parse(j(StringCache.GetString547()));
       } catch {
@@ -255,7 +255,7 @@ namespace AdSync {
       }
     }
 
-    public void WritePageSize(int y) {
+    public void WriteMailReportMinute(int y) {
       A(StringCache.GetString547(), y.ToString());
     }
 
@@ -319,25 +319,25 @@ namespace AdSync {
       A(StringCache.GetString552(), y);
     }
 
-    public Visibility ReadSyncMode() {
-      if (ReadSyncModeFlag()) {
+    public Visibility ReadNotPresentUserHandling() {
+      if (ReadBarNotPresentUsers()) {
         return Visibility.Shown;
       }
       return Visibility.Hidden;
     }
 
-    public void WriteSyncMode(Visibility y) {
+    public void WriteNotPresentUserHandling(Visibility y) {
       switch (y) {
         case Visibility.Hidden:
-          WriteEnabledFlag(true);
+          WriteRemoveNotPresentUsers(true);
           break;
         case Visibility.Shown:
-          WriteSyncModeFlag(true);
+          WriteBarNotPresentUsers(true);
           break;
       }
     }
 
-    public bool ReadEnabledFlag() {
+    public bool ReadRemoveNotPresentUsers() {
       try {
         return bool.Parse(j(StringCache.GetString553()));
       } catch {
@@ -345,7 +345,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteEnabledFlag(bool y) {
+    public void WriteRemoveNotPresentUsers(bool y) {
       A(StringCache.GetString553(), y.ToString());
 
       if (y) {
@@ -353,7 +353,7 @@ namespace AdSync {
       }
     }
 
-    public bool ReadSyncModeFlag() {
+    public bool ReadBarNotPresentUsers() {
       try {
         return bool.Parse(j(StringCache.GetString554()));
       } catch {
@@ -361,7 +361,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteSyncModeFlag(bool y) {
+    public void WriteBarNotPresentUsers(bool y) {
       A(StringCache.GetString554(), y.ToString());
 
       if (y) {
@@ -369,30 +369,30 @@ namespace AdSync {
       }
     }
 
-    public MergeStatus ReadFixedTimeMode() {
-      if (ReadUnsetFlag()) {
+    public MergeStatus ReadDisabledUserHandling() {
+      if (ReadPurgeUser()) {
         return MergeStatus.Unset;
-      } else if (ReadOtherSyncFlag()) {
+      } else if (ReadBarDisabledUser()) {
         return MergeStatus.Primary;
       }
       return MergeStatus.Secondary;
     }
 
-    public void WriteFixedTimeMode(MergeStatus y) {
+    public void WriteDisabledUserHandling(MergeStatus y) {
       switch (y) {
         case MergeStatus.Unset:
-          WriteUnsetFlag(true);
+          WritePurgeUser(true);
           break;
         case MergeStatus.Primary:
-          WriteOtherSyncFlag(true);
+          WriteBarDisabledUser(true);
           break;
         case MergeStatus.Secondary:
-          WriteSyncTimeFlag(true);
+          WriteIgnoreDisabledUsers(true);
           break;
       }
     }
 
-    public bool ReadSyncTimeFlag() {
+    public bool ReadIgnoreDisabledUsers() {
       try {
         return bool.Parse(j(StringCache.GetString556()));
       } catch {
@@ -400,7 +400,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteSyncTimeFlag(bool y) {
+    public void WriteIgnoreDisabledUsers(bool y) {
       A(StringCache.GetString556(), y.ToString());
       if (y) {
         A(StringCache.GetString557(), StringCache.GetString555());
@@ -408,7 +408,7 @@ namespace AdSync {
       }
     }
 
-    public bool ReadUnsetFlag() {
+    public bool ReadPurgeUser() {
       try {
         return bool.Parse(j(StringCache.GetString558()));
       } catch {
@@ -416,7 +416,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteUnsetFlag(bool y) {
+    public void WritePurgeUser(bool y) {
       A(StringCache.GetString558(), y.ToString());
       if (y) {
         A(StringCache.GetString557(), StringCache.GetString555());
@@ -424,15 +424,15 @@ namespace AdSync {
       }
     }
 
-    public bool ReadOtherSyncFlag() {
+    public bool ReadBarDisabledUser() {
       try {
         return bool.Parse(j(StringCache.GetString557()));
       } catch {
-        return !ReadUnsetFlag();
+        return !ReadPurgeUser();
       }
     }
 
-    public void WriteOtherSyncFlag(bool y) {
+    public void WriteBarDisabledUser(bool y) {
       A(StringCache.GetString557(), y.ToString());
       if (y) {
         A(StringCache.GetString558(), StringCache.GetString555());
@@ -546,7 +546,7 @@ namespace AdSync {
       WriteTimes(StringCache.GetString569(), y);
     }
 
-    public int ReadTimeoutSetting() {
+    public int ReadSyncTimezone() {
       try {
         return int.Parse(j(StringCache.GetString570()));
       } catch {
@@ -554,7 +554,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteTimeoutSetting(int y) {
+    public void WriteSyncTimezone(int y) {
       A(StringCache.GetString570(), y.ToString());
     }
 
@@ -592,9 +592,9 @@ namespace AdSync {
       A(endKey, StringCache.M());
     }
 
-    public bool ReadDisabledFlag() {
+    public bool ReadSyncCardsToAd() {
       try {
-        if (ReadBarredFlag()) {
+        if (ReadCardExpectMifare()) {
           return false;
         }
         return bool.Parse(j(StringCache.GetString572()));
@@ -603,8 +603,8 @@ namespace AdSync {
       }
     }
 
-    public void WriteDisabledFlag(bool y) {
-      if (ReadBarredFlag() && y) {
+    public void WriteSyncCardsToAd(bool y) {
+      if (ReadCardExpectMifare() && y) {
         throw new Exception(StringCache.GetString573());
       }
       A(StringCache.GetString572(), y.ToString());
@@ -646,7 +646,7 @@ namespace AdSync {
       A(StringCache.GetString576(), y.ToString());
     }
 
-    public bool ReadCardFlag() {
+    public bool ReadSyncPhotos() {
       try {
         return ReadFlagTwelve() || bool.Parse(j(StringCache.GetString577()));
       } catch {
@@ -654,7 +654,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteCardFlag(bool y) {
+    public void WriteSyncPhotos(bool y) {
       y = y || ReadFlagTwelve();
       A(StringCache.GetString577(), y.ToString());
     }
@@ -670,14 +670,14 @@ namespace AdSync {
       A(StringCache.GetString578(), y.ToString());
     }
 
-    public string ReadCardExpectText() {
+    public string ReadPhotoAttribute() {
       try {
         return j(StringCache.GetString579());
       } catch {
         return StringCache.GetString580();
       }
     }
-    public void WriteCardExpectText(string y) {
+    public void WritePhotoAttribute(string y) {
       A(StringCache.GetString579(), y);
     }
 
@@ -887,51 +887,51 @@ namespace AdSync {
       A(StringCache.GetString599(), y);
     }
 
-    public string ReadStatusText() {
+    public string ReadCardNumberAttribute() {
       try {
         return j(StringCache.GetString600());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteStatusText(string y) {
+    public void WriteCardNumberAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString600(), y);
     }
 
-    public string ReadDefaultText() {
+    public string ReadPinAttribute() {
       try {
         return j(StringCache.GetString601());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteDefaultText(string y) {
+    public void WritePinAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString601(), y);
     }
 
-    public string ReadDefaultTextTwo() {
+    public string ReadLicensePlateAttribute() {
       try {
         return j(StringCache.GetString602());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteDefaultTextTwo(string y) {
+    public void WriteLicensePlateAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString602(), y);
     }
 
-    public string ReadOptionalString() {
+    public string ReadCallerIdAttribute() {
       try {
-        if (ReadDisabledFlag()) {
+        if (ReadSyncCardsToAd()) {
           return StringCache.bV();
         }
         return j(StringCache.GetString603());
@@ -939,46 +939,46 @@ namespace AdSync {
         return StringCache.bV();
       }
     }
-    public void WriteOptionalString(string y) {
+    public void WriteCallerIdAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString603(), y);
     }
-    public bool ReadBarredFlag() {
+    public bool ReadCardExpectMifare() {
       try {
         return bool.Parse(j(StringCache.GetString604()));
       } catch {
         return true;
       }
     }
-    public void WriteBarredFlag(bool y) {
+    public void WriteCardExpectMifare(bool y) {
       A(StringCache.GetString604(), y.ToString());
     }
 
-    public bool ReadEnabledDefaultFlag() {
+    public bool ReadCardExpectHex() {
       try {
         return bool.Parse(j(StringCache.GetString605()));
       } catch {
         return true;
       }
     }
-    public void WriteEnabledDefaultFlag(bool y) {
+    public void WriteCardExpectHex(bool y) {
       A(StringCache.GetString605(), y.ToString());
     }
 
-    public bool ReadUnusedFlag() {
+    public bool ReadCardExpectBytesSwapped() {
       try {
         return bool.Parse(j(StringCache.GetString606()));
       } catch {
         return false;
       }
     }
-    public void WriteUnusedFlag(bool y) {
+    public void WriteCardExpectBytesSwapped(bool y) {
       A(StringCache.GetString606(), y.ToString());
     }
 
-    public bool ReadDefaultFalseFlag() {
+    public bool ReadDefaultsToNoDepartment() {
       try {
         return bool.Parse(j(StringCache.GetString607()));
       } catch {
@@ -986,14 +986,14 @@ namespace AdSync {
       }
     }
 
-    public bool ReadDefaultTrueFlag() {
+    public bool ReadGroupsToDepartments() {
       try {
         return bool.Parse(j(StringCache.GetString608()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueFlag(bool y) {
+    public void WriteGroupsToDepartments(bool y) {
       A(StringCache.GetString608(), y.ToString());
     }
 
@@ -1117,7 +1117,7 @@ namespace AdSync {
       A(StringCache.GetString618(), y.ToString());
     }
 
-    public bool ReadLoggedBool() {
+    public bool ReadIgnoreOtherCardTypes() {
       try {
         bool value = bool.Parse(j(StringCache.GetString619()));
         Log.InfoFormat(StringCache.GetString620(), value);
@@ -1127,7 +1127,7 @@ namespace AdSync {
         return false;
       }
     }
-    public void WriteLoggedBool(bool y) {
+    public void WriteIgnoreOtherCardTypes(bool y) {
       A(StringCache.GetString619(), y.ToString());
     }
 
