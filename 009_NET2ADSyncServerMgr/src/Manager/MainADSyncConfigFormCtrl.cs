@@ -157,7 +157,7 @@ namespace Net2ADSyncServerMgr.Controller
             }
             // the attributes the settings name stay selectable
             string notUsed = StringTables.StringPool.GetString6();
-            IEnumerable<string> named = new[] { m_settings.aW(), m_settings.aw(), m_settings.aX(), m_settings.ax(), m_settings.GetADDepartmentAttribute() }
+            IEnumerable<string> named = new[] { m_settings.GetADCardAttribute(), m_settings.GetADPinAttribute(), m_settings.GetADLicensePlateAttribute(), m_settings.GetADCallerIdAttribute(), m_settings.GetADDepartmentAttribute() }
                 .Concat(m_settings.LINKED_AD_TO_NET2_FIELDS.Select(l => l[0])).Concat(m_settings.LINKED_NET2_TO_AD_FIELDS.Select(l => l[1]));
             attributes.AddRange(named.Where(a => !string.IsNullOrEmpty(a) && a != notUsed && !attributes.Contains(a)).Distinct());
             attributes.Sort();

@@ -140,37 +140,37 @@ namespace ADSync.Config
         public List<string[]> LINKED_NET2_TO_AD_FIELDS { get { return ReadStringPairList(); } set { WriteStringPairList(value); } }
 
         // access-level type
-        public bool z() { return ReadFlagTen(); }
-        public void e(bool value) { WriteFlagTen(value); }
-        public bool aA() { return ReadFlagTwelve(); }
-        public void F(bool value) { WriteFlagTwelve(value); }
+        public bool GetUseIndividualAccessLevels() { return ReadFlagTen(); }
+        public void SetUseIndividualAccessLevels(bool value) { WriteFlagTen(value); }
+        public bool GetCheckHashCodesOnly() { return ReadFlagTwelve(); }
+        public void SetCheckHashCodesOnly(bool value) { WriteFlagTwelve(value); }
 
         // card settings
-        public bool aM() { return ReadSyncCardsToAd(); }
-        public int ai() { return ReadIntSettingTwo(); }
-        public string aW() { return ReadCardNumberAttribute(); }
-        public string aw() { return ReadPinAttribute(); }
-        public string aX() { return ReadLicensePlateAttribute(); }
-        public string ax() { return ReadCallerIdAttribute(); }
-        public bool aY() { return ReadCardExpectMifare(); }
-        public bool aZ() { return ReadCardExpectBytesSwapped(); }
-        public bool ay() { return ReadCardExpectHex(); }
-        public bool aV() { return ReadDefaultTrueSettingTwo(); }
-        public bool Be() { return ReadFlagNineteen(); }
-        public bool aK() { return ReadFlagThirteen(); }
-        public bool BF() { return ReadIgnoreOtherCardTypes(); }
-        public void F(int value) { WriteIntSettingTwo(value); }
-        public void S(bool value) { WriteCardExpectBytesSwapped(value); }
-        public void r(bool value) { WriteCardExpectHex(value); }
-        public void R(bool value) { WriteCardExpectMifare(value); }
-        public void q(bool value) { WriteDefaultTrueSettingTwo(value); }
-        public void u(string value) { WriteCardNumberAttribute(value); }
-        public void V(string value) { WritePinAttribute(value); }
-        public void v(string value) { WriteLicensePlateAttribute(value); }
-        public void N(bool value) { WriteSyncCardsToAd(value); }
-        public void V(bool value) { WriteFlagNineteen(value); }
-        public void v(bool value) { WriteIgnoreOtherCardTypes(value); }
-        public void W(string value) { WriteCallerIdAttribute(value); }
-        public void M(bool value) { WriteFlagThirteen(value); }
+        public bool GetSyncCardsToAd() { return ReadSyncCardsToAd(); }
+        public int GetNewCardType() { return ReadIntSettingTwo(); }
+        public string GetADCardAttribute() { return ReadCardNumberAttribute(); }
+        public string GetADPinAttribute() { return ReadPinAttribute(); }
+        public string GetADLicensePlateAttribute() { return ReadLicensePlateAttribute(); }
+        public string GetADCallerIdAttribute() { return ReadCallerIdAttribute(); }
+        public bool GetCardExpectMifare() { return ReadCardExpectMifare(); }
+        public bool GetCardExpectBytesSwapped() { return ReadCardExpectBytesSwapped(); }
+        public bool GetCardExpectHex() { return ReadCardExpectHex(); }
+        public bool GetMissingCardWarning() { return ReadDefaultTrueSettingTwo(); }
+        public bool GetLeadingZeros() { return ReadFlagNineteen(); }
+        public bool GetLicencePlateSharing() { return ReadFlagThirteen(); }
+        public bool GetIgnoreOtherCardTypes() { return ReadIgnoreOtherCardTypes(); }
+        public void SetNewCardType(int value) { WriteIntSettingTwo(value); }
+        public void SetCardExpectBytesSwapped(bool value) { WriteCardExpectBytesSwapped(value); }
+        public void SetCardExpectHex(bool value) { WriteCardExpectHex(value); }
+        public void SetCardExpectMifare(bool value) { WriteCardExpectMifare(value); }
+        public void SetMissingCardWarning(bool value) { WriteDefaultTrueSettingTwo(value); }
+        public void SetADCardAttribute(string value) { WriteCardNumberAttribute(value); }
+        public void SetADPinAttribute(string value) { WritePinAttribute(value); }
+        public void SetADLicensePlateAttribute(string value) { WriteLicensePlateAttribute(value); }
+        public void SetSyncCardsToAd(bool value) { WriteSyncCardsToAd(value); }
+        public void SetLeadingZeros(bool value) { WriteFlagNineteen(value); }
+        public void SetIgnoreOtherCardTypes(bool value) { WriteIgnoreOtherCardTypes(value); }
+        public void SetADCallerIdAttribute(string value) { WriteCallerIdAttribute(value); }
+        public void SetLicencePlateSharing(bool value) { WriteFlagThirteen(value); }
     }
 }

@@ -91,19 +91,19 @@ namespace Net2ADSyncServerMgr.Controller
 
         public void Init()
         {
-            this.m_panel.SyncToAd = this.m_settings.aM();
-            this.m_panel.LoadCardTypes(AcuClient.AcuManager.GetCardTypeNames, this.m_settings.ai());
-            this.m_panel.SelectedCardAttribute = this.m_settings.aW();
-            this.m_panel.SelectedPinAttribute = this.m_settings.aw();
-            this.m_panel.SelectedLicensePlate = this.m_settings.aX();
-            this.m_panel.SelectedCardType = this.m_settings.ax();
-            this.m_panel.MifareChecked = this.m_settings.aY();
-            this.m_panel.SwapBytes = this.m_settings.aZ();
-            this.m_panel.CardsInHex = this.m_settings.ay();
-            this.m_panel.WarnOnMissingCard = this.m_settings.aV();
-            this.m_panel.LeadingZeros = this.m_settings.Be();
-            this.m_panel.SharedLicensePlate = this.m_settings.aK();
-            this.m_panel.IgnoreOtherCardTypes = this.m_settings.BF();
+            this.m_panel.SyncToAd = this.m_settings.GetSyncCardsToAd();
+            this.m_panel.LoadCardTypes(AcuClient.AcuManager.GetCardTypeNames, this.m_settings.GetNewCardType());
+            this.m_panel.SelectedCardAttribute = this.m_settings.GetADCardAttribute();
+            this.m_panel.SelectedPinAttribute = this.m_settings.GetADPinAttribute();
+            this.m_panel.SelectedLicensePlate = this.m_settings.GetADLicensePlateAttribute();
+            this.m_panel.SelectedCardType = this.m_settings.GetADCallerIdAttribute();
+            this.m_panel.MifareChecked = this.m_settings.GetCardExpectMifare();
+            this.m_panel.SwapBytes = this.m_settings.GetCardExpectBytesSwapped();
+            this.m_panel.CardsInHex = this.m_settings.GetCardExpectHex();
+            this.m_panel.WarnOnMissingCard = this.m_settings.GetMissingCardWarning();
+            this.m_panel.LeadingZeros = this.m_settings.GetLeadingZeros();
+            this.m_panel.SharedLicensePlate = this.m_settings.GetLicencePlateSharing();
+            this.m_panel.IgnoreOtherCardTypes = this.m_settings.GetIgnoreOtherCardTypes();
         }
 
         public void Activate()
@@ -132,19 +132,19 @@ namespace Net2ADSyncServerMgr.Controller
 
             string licensePlateADField = this.m_panel.SelectedCardType == "" ? "** Not Used **" : this.m_panel.SelectedCardType;
 
-            var result = ( this.m_panel.SelectedNetCardType != this.m_settings.ai() 
-                            || this.m_panel.SwapBytes != this.m_settings.aZ() 
-                            || this.m_panel.CardsInHex != this.m_settings.ay() 
-                            || this.m_panel.MifareChecked != this.m_settings.aY() 
-                            || this.m_panel.WarnOnMissingCard != this.m_settings.aV() 
-                            || this.m_panel.SyncToAd != this.m_settings.aM() 
-                            || this.m_panel.SelectedCardAttribute != this.m_settings.aW() 
-                            || this.m_panel.SelectedPinAttribute != this.m_settings.aw() 
-                            || this.m_panel.SelectedLicensePlate != this.m_settings.aX() 
-                            || licensePlateADField != this.m_settings.ax() 
-                            || this.m_panel.LeadingZeros != this.m_settings.Be() 
-                            || this.m_panel.IgnoreOtherCardTypes != this.m_settings.BF() 
-                            || this.m_panel.SharedLicensePlate != this.m_settings.aK()
+            var result = ( this.m_panel.SelectedNetCardType != this.m_settings.GetNewCardType() 
+                            || this.m_panel.SwapBytes != this.m_settings.GetCardExpectBytesSwapped() 
+                            || this.m_panel.CardsInHex != this.m_settings.GetCardExpectHex() 
+                            || this.m_panel.MifareChecked != this.m_settings.GetCardExpectMifare() 
+                            || this.m_panel.WarnOnMissingCard != this.m_settings.GetMissingCardWarning() 
+                            || this.m_panel.SyncToAd != this.m_settings.GetSyncCardsToAd() 
+                            || this.m_panel.SelectedCardAttribute != this.m_settings.GetADCardAttribute() 
+                            || this.m_panel.SelectedPinAttribute != this.m_settings.GetADPinAttribute() 
+                            || this.m_panel.SelectedLicensePlate != this.m_settings.GetADLicensePlateAttribute() 
+                            || licensePlateADField != this.m_settings.GetADCallerIdAttribute() 
+                            || this.m_panel.LeadingZeros != this.m_settings.GetLeadingZeros() 
+                            || this.m_panel.IgnoreOtherCardTypes != this.m_settings.GetIgnoreOtherCardTypes() 
+                            || this.m_panel.SharedLicensePlate != this.m_settings.GetLicencePlateSharing()
                            );
             m_logger.DebugFormat("IsChanged(): {0}.", result);
             return result;
@@ -154,22 +154,22 @@ namespace Net2ADSyncServerMgr.Controller
         {
             if (this.m_initialized)
             {
-                this.m_settings.F(this.m_panel.SelectedNetCardType);
-                this.m_settings.S(this.m_panel.SwapBytes);
-                this.m_settings.r(this.m_panel.CardsInHex);
-                this.m_settings.R(this.m_panel.MifareChecked);
-                this.m_settings.q(this.m_panel.WarnOnMissingCard);
-                this.m_settings.u(this.m_panel.SelectedCardAttribute);
-                this.m_settings.V(this.m_panel.SelectedPinAttribute);
-                this.m_settings.v(this.m_panel.SelectedLicensePlate);
-                this.m_settings.N(this.m_panel.SyncToAd);
-                this.m_settings.V(this.m_panel.LeadingZeros);
-                this.m_settings.v(this.m_panel.IgnoreOtherCardTypes);
-                this.m_settings.W(this.m_panel.SelectedCardType);
-                this.m_settings.M(this.m_panel.SharedLicensePlate);
+                this.m_settings.SetNewCardType(this.m_panel.SelectedNetCardType);
+                this.m_settings.SetCardExpectBytesSwapped(this.m_panel.SwapBytes);
+                this.m_settings.SetCardExpectHex(this.m_panel.CardsInHex);
+                this.m_settings.SetCardExpectMifare(this.m_panel.MifareChecked);
+                this.m_settings.SetMissingCardWarning(this.m_panel.WarnOnMissingCard);
+                this.m_settings.SetADCardAttribute(this.m_panel.SelectedCardAttribute);
+                this.m_settings.SetADPinAttribute(this.m_panel.SelectedPinAttribute);
+                this.m_settings.SetADLicensePlateAttribute(this.m_panel.SelectedLicensePlate);
+                this.m_settings.SetSyncCardsToAd(this.m_panel.SyncToAd);
+                this.m_settings.SetLeadingZeros(this.m_panel.LeadingZeros);
+                this.m_settings.SetIgnoreOtherCardTypes(this.m_panel.IgnoreOtherCardTypes);
+                this.m_settings.SetADCallerIdAttribute(this.m_panel.SelectedCardType);
+                this.m_settings.SetLicencePlateSharing(this.m_panel.SharedLicensePlate);
                 m_logger.InfoFormat("Writing card settings: type: '{0}', bytes swapped: '{1}', hex-cards: '{2}', has mifare: '{3}'warn on missing cards: '{4}', AD Card attribute: '{5}', AD PIN attribute: '{6}', AD licence plate attribute: '{7}', AD Caller ID attribute: '{8}', sync cards to AD: '{9}', Add leading zeros: '{10}', Ignore other card types: '{11}', allow licence plate sharing: {12}.",
-                    this.m_settings.ai(), this.m_settings.aZ(), this.m_settings.ay(), this.m_settings.aY(), this.m_settings.aV(), this.m_settings.aW(), 
-                    this.m_settings.aw(), this.m_settings.aX(), this.m_settings.ax(), this.m_settings.aM(), this.m_settings.Be(), this.m_settings.BF(), this.m_settings.aK());
+                    this.m_settings.GetNewCardType(), this.m_settings.GetCardExpectBytesSwapped(), this.m_settings.GetCardExpectHex(), this.m_settings.GetCardExpectMifare(), this.m_settings.GetMissingCardWarning(), this.m_settings.GetADCardAttribute(), 
+                    this.m_settings.GetADPinAttribute(), this.m_settings.GetADLicensePlateAttribute(), this.m_settings.GetADCallerIdAttribute(), this.m_settings.GetSyncCardsToAd(), this.m_settings.GetLeadingZeros(), this.m_settings.GetIgnoreOtherCardTypes(), this.m_settings.GetLicencePlateSharing());
             }
             else
             {

@@ -71,15 +71,15 @@ namespace Net2ADSyncServerMgr.Controller
         {
             this.m_isUltimate = m_settings.LicType == LicenceLevel.Ultimate;
             this.m_panel.IndividualAllowed = this.m_isUltimate;
-            this.m_panel.IndividualAccess = this.m_settings.z();
-            this.m_panel.HashCheck = this.m_settings.aA();
+            this.m_panel.IndividualAccess = this.m_settings.GetUseIndividualAccessLevels();
+            this.m_panel.HashCheck = this.m_settings.GetCheckHashCodesOnly();
         }
 
         public bool IsChanged()
         {
-            return ( (this.m_settings.z() != this.m_panel.IndividualAccess) 
+            return ( (this.m_settings.GetUseIndividualAccessLevels() != this.m_panel.IndividualAccess) 
                      || 
-                     ( this.m_settings.aA() != this.m_panel.HashCheck ) 
+                     ( this.m_settings.GetCheckHashCodesOnly() != this.m_panel.HashCheck ) 
                    );
         }
 
@@ -90,10 +90,10 @@ namespace Net2ADSyncServerMgr.Controller
 
         public void WriteSettings()
         {
-            this.m_settings.e(!this.MustBeConcealed && this.m_panel.IndividualAccess);
-            this.m_settings.F(this.m_panel.HashCheck);
+            this.m_settings.SetUseIndividualAccessLevels(!this.MustBeConcealed && this.m_panel.IndividualAccess);
+            this.m_settings.SetCheckHashCodesOnly(this.m_panel.HashCheck);
             m_logger.InfoFormat("Writing use Individual access levels: {0}, check hashcodes only: {1}",
-                (this.m_settings.z() ? "YES" : "NO"),
+                (this.m_settings.GetUseIndividualAccessLevels() ? "YES" : "NO"),
                 (this.m_panel.HashCheck ? "YES" : "NO")
             );
         }
