@@ -38,9 +38,9 @@ namespace AdSync
 
 		private PersonalAccessManager m_personalAccess;
 
-		private MergeStatus m_mergeStatus;
+		private MergeStatus m_disabledUserHandling;
 
-		private Visibility m_visibility;
+		private Visibility m_notPresentUserHandling;
 
 		private List<Time> m_fixedExecutionTimes;
 
@@ -48,9 +48,9 @@ namespace AdSync
 
 		private HashSet<int> m_blockedDevices;
 
-		private bool m_syncCardProp;
-		private bool m_armedProxCard;
-		private bool m_desFire;
+		private bool m_expectMifare;
+		private bool m_cardsInHex;
+		private bool m_bytesSwapped;
 
 		private bool m_warnNoAccessMeans;
 
@@ -63,27 +63,27 @@ namespace AdSync
 
 		private bool m_departmentFromGroup;
 
-		private bool m_limitToGroups;
+		private bool m_useNestedGroups;
 
 		private bool m_photoSync;
 
-		private bool m_adGroupBased;
+		private bool m_syncCardsToAd;
 
-		private bool m_groupBasedOption;
+		private bool m_leadingZeros;
 
-		private bool m_reduceInitPermissions;
+		private bool m_ignoreOtherCardTypes;
 
 		private bool m_useFixedTimes;
 
-		private bool m_accessMeansOption;
+		private bool m_spaceIsSeparator;
 
 		private bool m_waitForDeviceQueues;
 
 		private bool m_useFirstDepartment;
 
-		private string m_mergeText;
+		private string m_barredDisabledDepartment;
 
-		private string m_visibilityText;
+		private string m_barredNotPresentDepartment;
 
 		private string m_adCardProp;
 
@@ -95,9 +95,9 @@ namespace AdSync
 
 		private string m_defDept;
 
-		private string m_fallbackText;
+		private string m_syncKeyField;
 
-		private string m_fallbackTextTwo;
+		private string m_markerField;
 
 		private string m_adPhotoProp;
 
@@ -134,8 +134,8 @@ namespace AdSync
 		public AdSyncService()
 		{
 			m_blockedDevices = new HashSet<int>();
-			m_mergeText = StringCache.GetString197();
-			m_visibilityText = StringCache.GetString197();
+			m_barredDisabledDepartment = StringCache.GetString197();
+			m_barredNotPresentDepartment = StringCache.GetString197();
 			ConfigureErrorReporting();
 			m_maxFailedUsers = m_settings.ReadRetryCount();
 			m_adCardProp = m_settings.ReadCardNumberAttribute();
@@ -146,8 +146,8 @@ namespace AdSync
 			m_useMobileProp = !StringCache.GetString198().Equals(m_adMobileProp);
 			m_adLicPlateProp = m_settings.ReadLicensePlateAttribute();
 			m_useLicPlateProp = !StringCache.GetString198().Equals(m_adLicPlateProp);
-			m_adGroupBased = m_settings.ReadSyncCardsToAd() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
-			if (m_adGroupBased != m_settings.ReadSyncCardsToAd())
+			m_syncCardsToAd = m_settings.ReadSyncCardsToAd() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
+			if (m_syncCardsToAd != m_settings.ReadSyncCardsToAd())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString199());
 			}
@@ -156,40 +156,40 @@ namespace AdSync
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString200());
 			}
-			m_groupBasedOption = m_adGroupBased && m_settings.ReadFlagNineteen();
-			if (m_groupBasedOption != m_settings.ReadFlagNineteen())
+			m_leadingZeros = m_syncCardsToAd && m_settings.ReadFlagNineteen();
+			if (m_leadingZeros != m_settings.ReadFlagNineteen())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString201());
 			}
-			m_syncCardProp = !m_adGroupBased && m_settings.ReadCardExpectMifare() && m_useCardProp;
-			if (m_syncCardProp != m_settings.ReadCardExpectMifare())
+			m_expectMifare = !m_syncCardsToAd && m_settings.ReadCardExpectMifare() && m_useCardProp;
+			if (m_expectMifare != m_settings.ReadCardExpectMifare())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString202());
 			}
-			m_armedProxCard = !m_adGroupBased && m_settings.ReadCardExpectHex() && m_syncCardProp;
-			m_desFire = !m_adGroupBased && m_settings.ReadCardExpectBytesSwapped() && m_syncCardProp;
-			m_reduceInitPermissions = !m_adGroupBased && m_settings.ReadIgnoreOtherCardTypes();
-			m_mergeStatus = m_settings.ReadDisabledUserHandling();
-			m_visibility = m_settings.ReadNotPresentUserHandling();
-			m_warnNoAccessMeans = m_settings.ReadDefaultTrueSettingTwo() && m_useCardProp && !m_adGroupBased;
+			m_cardsInHex = !m_syncCardsToAd && m_settings.ReadCardExpectHex() && m_expectMifare;
+			m_bytesSwapped = !m_syncCardsToAd && m_settings.ReadCardExpectBytesSwapped() && m_expectMifare;
+			m_ignoreOtherCardTypes = !m_syncCardsToAd && m_settings.ReadIgnoreOtherCardTypes();
+			m_disabledUserHandling = m_settings.ReadDisabledUserHandling();
+			m_notPresentUserHandling = m_settings.ReadNotPresentUserHandling();
+			m_warnNoAccessMeans = m_settings.ReadDefaultTrueSettingTwo() && m_useCardProp && !m_syncCardsToAd;
 			if (m_warnNoAccessMeans != m_settings.ReadDefaultTrueSettingTwo())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString203());
 			}
 			m_syncIntervalMinutes = m_settings.ReadDefaultInterval();
 			m_timeoutSetting = m_settings.ReadSyncTimezone();
-			m_fallbackText = m_settings.ReadFallbackText();
-			m_fallbackTextTwo = m_settings.ReadFallbackTextTwo();
+			m_syncKeyField = m_settings.ReadFallbackText();
+			m_markerField = m_settings.ReadFallbackTextTwo();
 			m_defDept = m_settings.ReadDepartmentName();
 			m_departmentFromGroup = m_settings.ReadGroupsToDepartments();
 			m_deptPropName = m_settings.ReadSecondaryLabel();
 			m_useFirstDepartment = m_settings.ReadDefaultsToNoDepartment();
 			m_licenceType = m_settings.ReadLicenceType();
-			m_limitToGroups = m_settings.ReadFlagSix();
+			m_useNestedGroups = m_settings.ReadFlagSix();
 			m_adPhotoProp = m_settings.ReadPhotoAttribute();
 			m_photoSync = m_settings.ReadSyncPhotos();
 			m_useFixedTimes = m_settings.ReadFlagFour();
-			m_accessMeansOption = m_settings.ReadFlagThree();
+			m_spaceIsSeparator = m_settings.ReadFlagThree();
 			bool useAlternateText = m_settings.ReadFlagFourteen();
 
 			m_log.InfoFormat(StringCache.GetString204());
@@ -197,7 +197,7 @@ namespace AdSync
 			if (m_useCardProp)
 			{
 				m_log.Info(StringCache.GetString206() + m_adCardProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					if (m_cardType == default(CardType))
 					{
@@ -207,13 +207,13 @@ namespace AdSync
 					{
 						m_log.InfoFormat(StringCache.GetString208(), m_cardType);
 					}
-					m_log.InfoFormat(StringCache.GetString209(), m_groupBasedOption);
+					m_log.InfoFormat(StringCache.GetString209(), m_leadingZeros);
 				}
 				else
 				{
-					m_log.InfoFormat(StringCache.GetString210(), m_syncCardProp);
-					m_log.InfoFormat(StringCache.GetString211(), m_armedProxCard);
-					m_log.InfoFormat(StringCache.GetString212(), m_desFire);
+					m_log.InfoFormat(StringCache.GetString210(), m_expectMifare);
+					m_log.InfoFormat(StringCache.GetString211(), m_cardsInHex);
+					m_log.InfoFormat(StringCache.GetString212(), m_bytesSwapped);
 					m_log.InfoFormat(StringCache.GetString213(), m_warnNoAccessMeans);
 					m_log.InfoFormat(StringCache.GetString214(), m_cardType);
 				}
@@ -227,7 +227,7 @@ namespace AdSync
 			if (m_useLicPlateProp)
 			{
 				m_log.Info(StringCache.GetString217() + m_adLicPlateProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString218());
 				}
@@ -244,7 +244,7 @@ namespace AdSync
 			if (m_usePinProp)
 			{
 				m_log.Info(StringCache.GetString221() + m_adPinProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString222());
 				}
@@ -261,7 +261,7 @@ namespace AdSync
 			if (m_useMobileProp)
 			{
 				m_log.Info(StringCache.GetString225() + m_adMobileProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString226());
 				}
@@ -277,10 +277,10 @@ namespace AdSync
 
 			if (m_useCardProp || m_useLicPlateProp || m_useMobileProp)
 			{
-				if (!m_adGroupBased)
+				if (!m_syncCardsToAd)
 				{
-					m_log.InfoFormat(StringCache.GetString229(), m_reduceInitPermissions);
-					m_log.InfoFormat(StringCache.GetString230(), m_accessMeansOption ? StringCache.GetShortString24() : StringCache.GetString231());
+					m_log.InfoFormat(StringCache.GetString229(), m_ignoreOtherCardTypes);
+					m_log.InfoFormat(StringCache.GetString230(), m_spaceIsSeparator ? StringCache.GetShortString24() : StringCache.GetString231());
 				}
 			}
 
@@ -304,7 +304,7 @@ namespace AdSync
 			{
 				m_log.InfoFormat(StringCache.GetString235());
 			}
-			else if (!m_adGroupBased)
+			else if (!m_syncCardsToAd)
 			{
 				string mode = m_settings.ReadFlagThirteen() ? StringCache.GetString237() : StringCache.GetString236();
 				m_log.Info(StringCache.GetString238() + mode + StringCache.GetString239());
@@ -342,11 +342,11 @@ namespace AdSync
 			m_log.InfoFormat(StringCache.GetString249(), m_settings.ReadFlagTwo());
 			m_log.InfoFormat(StringCache.GetString250(), useAlternateText ? StringCache.GetString252() : StringCache.GetString251());
 			m_log.InfoFormat(StringCache.GetString253(), m_settings.ReadInfoValue());
-			m_log.InfoFormat(StringCache.GetString254(), m_limitToGroups);
+			m_log.InfoFormat(StringCache.GetString254(), m_useNestedGroups);
 			m_log.InfoFormat(StringCache.GetString255(), m_settings.ReadFlagEleven());
 			m_log.InfoFormat(StringCache.GetString256(), m_settings.ReadFlagEight());
-			m_log.InfoFormat(StringCache.GetString257(), m_fallbackText);
-			m_log.InfoFormat(StringCache.GetString258(), m_fallbackTextTwo);
+			m_log.InfoFormat(StringCache.GetString257(), m_syncKeyField);
+			m_log.InfoFormat(StringCache.GetString258(), m_markerField);
 			m_log.InfoFormat(StringCache.GetString259(), m_settings.ReadFlagFive());
 
 			if (m_settings.ReadStringPairList().Count > 0)
@@ -398,7 +398,7 @@ namespace AdSync
 				m_log.InfoFormat(StringCache.GetString269(), m_defDept);
 			}
 
-			switch (m_mergeStatus)
+			switch (m_disabledUserHandling)
 			{
 				case MergeStatus.Secondary:
 					m_log.Info(StringCache.GetString270());
@@ -407,19 +407,19 @@ namespace AdSync
 					m_log.Info(StringCache.GetString271());
 					break;
 				case MergeStatus.Primary:
-					m_mergeText = m_settings.ReadStringSetting();
-					m_log.InfoFormat(StringCache.GetString272(), m_mergeText);
+					m_barredDisabledDepartment = m_settings.ReadStringSetting();
+					m_log.InfoFormat(StringCache.GetString272(), m_barredDisabledDepartment);
 					break;
 			}
 
-			switch (m_visibility)
+			switch (m_notPresentUserHandling)
 			{
 				case Visibility.Hidden:
 					m_log.Info(StringCache.GetString273());
 					break;
 				case Visibility.Shown:
-					m_visibilityText = m_settings.ReadPrimaryText();
-					m_log.InfoFormat(StringCache.GetString274(), m_visibilityText);
+					m_barredNotPresentDepartment = m_settings.ReadPrimaryText();
+					m_log.InfoFormat(StringCache.GetString274(), m_barredNotPresentDepartment);
 					break;
 			}
 
@@ -528,10 +528,10 @@ namespace AdSync
 					m_licenceType == AccessMode.Free)
 				{
 					CheckDepartmentLimit();
-					if (m_limitToGroups)
+					if (m_useNestedGroups)
 					{
 						ErrorReporter.ReportWarning(StringCache.GetString301());
-						m_limitToGroups = false;
+						m_useNestedGroups = false;
 					}
 				}
 
@@ -850,7 +850,7 @@ namespace AdSync
 				int failedUsers = 0;
 				m_adConnector.VerifyCurrentServer();
 				m_departments = m_userRepository.LoadDepartmentIds();
-				m_adConnector.BuildGroupMap(GetAccessLevelNames(), m_limitToGroups);
+				m_adConnector.BuildGroupMap(GetAccessLevelNames(), m_useNestedGroups);
 
 				if (m_usePersonalAccess)
 				{
@@ -1164,8 +1164,8 @@ namespace AdSync
 			{
 				mobileValue = AttributeToString(adUser.GetADAttributeValue(m_adMobileProp));
 			}
-			AccessMeans accessMeans = new AccessMeans(cardValue, pinValue, licPlateValue, mobileValue, m_syncCardProp, m_armedProxCard, m_desFire,
-				m_siteCode, m_cardType, m_adGroupBased, m_accessMeansOption);
+			AccessMeans accessMeans = new AccessMeans(cardValue, pinValue, licPlateValue, mobileValue, m_expectMifare, m_cardsInHex, m_bytesSwapped,
+				m_siteCode, m_cardType, m_syncCardsToAd, m_spaceIsSeparator);
 			accessMeans.ParseAccessMeans();
 			if (accessMeans.AllParseErrors.Count > 0)
 			{
@@ -1193,7 +1193,7 @@ namespace AdSync
 			{
 				netUser.AddLicencePlateInfo(licencePlate);
 			}
-			if (m_warnNoAccessMeans && !m_adGroupBased && string.IsNullOrWhiteSpace(netUser.PinCode) && accessMeans.Cards.Count == 0)
+			if (m_warnNoAccessMeans && !m_syncCardsToAd && string.IsNullOrWhiteSpace(netUser.PinCode) && accessMeans.Cards.Count == 0)
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString371(), new object[] { adUser.FullUserString });
 			}
