@@ -30,7 +30,7 @@ namespace AdSync
         private string syncMarkerValue;
         private string syncKeyField;
         private string syncMarkerField;
-        private string cardExpectText;
+        private string photoAttribute;
         private string cardAttribute;
         private string pinAttribute;
         private string plateAttribute;
@@ -38,7 +38,7 @@ namespace AdSync
         private SyncCounters stats;
         private CardType newCardType;
         private bool photoSyncEnabled;
-        private bool singleCardMode;
+        private bool syncCardsToAd;
         private bool compareSecondFieldPair;
         private bool compareFirstFieldPair;
         private bool cardAttributeSet;
@@ -59,7 +59,7 @@ namespace AdSync
         private Dictionary<string, Type> attributeFieldTypesDictionary;
         private bool normalizeCardNumbers;
         private bool loadExtendedCards;
-        private bool filterCardsByAttribute;
+        private bool ignoreOtherCardTypes;
         private bool keepForeignPlates;
         private bool antiPassbackSetEnabled;
         private bool alarmSetEnabled;
@@ -85,7 +85,7 @@ namespace AdSync
             personalAccessLevelEnabled = settings.ReadFlagTen() && settings.ReadAccessMode() == AccessMode.Personal;
             syncMarkerField = settings.ReadFallbackTextTwo();
             syncKeyField = settings.ReadFallbackText();
-            cardExpectText = settings.ReadPhotoAttribute();
+            photoAttribute = settings.ReadPhotoAttribute();
             compareSecondFieldPair = settings.ReadFlagFourteen();
             alarmSetEnabled = settings.ReadFlagEighteen() || IsLinkedNet2Field(StringCache.GetString377());
             antiPassbackSetEnabled = settings.ReadFlagSeventeen() || IsLinkedNet2Field(StringCache.GetString378());
@@ -98,10 +98,10 @@ namespace AdSync
             pinAttributeSet = !StringCache.GetString198().Equals(pinAttribute);
             plateAttributeSet = !StringCache.GetString198().Equals(plateAttribute);
             secondaryCardAttributeSet = !StringCache.GetString198().Equals(secondaryCardAttribute);
-            singleCardMode = settings.ReadSyncCardsToAd();
-            normalizeCardNumbers = singleCardMode && settings.ReadFlagNineteen();
+            syncCardsToAd = settings.ReadSyncCardsToAd();
+            normalizeCardNumbers = syncCardsToAd && settings.ReadFlagNineteen();
             loadExtendedCards = settings.ReadFlagTwenty();
-            filterCardsByAttribute = !singleCardMode && settings.ReadIgnoreOtherCardTypes();
+            ignoreOtherCardTypes = !syncCardsToAd && settings.ReadIgnoreOtherCardTypes();
             keepForeignPlates = settings.ReadFlagThirteen();
             photoSyncEnabled = settings.ReadSyncPhotos();
             keepNet2AccessLevel = settings.ReadFlagEleven();
@@ -188,7 +188,7 @@ namespace AdSync
             if (cardAttributeSet || pinAttributeSet)
             {
                 net2FieldsExcludedFromComparison.Add(StringCache.GetString399());
-                if (!singleCardMode)
+                if (!syncCardsToAd)
                     fieldsConsidered.Add(StringCache.GetString399(), true);
             }
             foreach (string[] linkedAdToNet2Field in Net2UserInfoEx.LinkedADToNet2Fields)
@@ -384,7 +384,7 @@ namespace AdSync
         {
             try
             {
-                if (singleCardMode)
+                if (syncCardsToAd)
                     net2User.PinCode = null;
                 stats.UsersAdded++;
                 net2User.IsHandled = true;
@@ -403,10 +403,10 @@ namespace AdSync
                     stats.DefaultDepartmentUsers++;
                 if (cardAttributeSet || secondaryCardAttributeSet)
                 {
-                    if (!singleCardMode)
+                    if (!syncCardsToAd)
                         insertNewUserCards(net2User);
                 }
-                if (!singleCardMode)
+                if (!syncCardsToAd)
                     insertNewUserLicencePlate(net2User);
                 return true;
             }
@@ -567,7 +567,7 @@ namespace AdSync
                     if (!updateLinkedNet2FieldsViaAdAttributes(net2UserInfoEx, net2User))
                         return false;
                     CopyProperties(net2UserInfoEx, net2User);
-                    if (!string.IsNullOrEmpty(net2UserInfoEx.PinCode) && net2User.PinCode == null && !singleCardMode)
+                    if (!string.IsNullOrEmpty(net2UserInfoEx.PinCode) && net2User.PinCode == null && !syncCardsToAd)
                         net2User.PinCode = StringCache.GetStringM();
                     if (photoSyncEnabled)
                         photoPending = true;
@@ -584,7 +584,7 @@ namespace AdSync
                     stats.UsersUpdated++;
                 if (cardAttributeSet || pinAttributeSet || plateAttributeSet || secondaryCardAttributeSet)
                 {
-                    if (singleCardMode)
+                    if (syncCardsToAd)
                         result = SyncCardsToAd(net2UserInfoEx, net2User);
                     else
                         result = SyncCardsAndPlates(net2UserInfoEx, net2User);
@@ -1591,12 +1591,12 @@ namespace AdSync
                     {
                         net2User.AddLicencePlate(card.CardNumber);
                     }
-                    else if (filterCardsByAttribute)
+                    else if (ignoreOtherCardTypes)
                     {
                         if (cardAttributeSet && (card.CardType == newCardType || card.CardType == PrefixedCardType) || !cardAttributeSet && secondaryCardAttributeSet && card.CardType == PrefixedCardType)
                             net2User.AddCard(card);
                     }
-                    else if (singleCardMode)
+                    else if (syncCardsToAd)
                     {
                         if (card.CardType != PrefixedCardType && (newCardType == default(CardType) || card.CardType == newCardType))
                         {
