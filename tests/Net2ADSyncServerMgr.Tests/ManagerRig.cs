@@ -56,7 +56,7 @@ namespace Net2ADSyncServerMgr.Tests
                 return;
             Set("ad_server", AdServer);
             Set("ad_user_name", AdUser);
-            Set("ad_password", TextCodec.A(AdPassword, true));
+            Set("ad_password", TextCodec.Encode(AdPassword, true));
             Set("ad_users_root_OU", RootOU);
             Set("ad_cardno_attr", "extensionAttribute1");
             Set("ad_pin_attr", "extensionAttribute2");

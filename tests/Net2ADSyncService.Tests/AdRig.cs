@@ -98,7 +98,7 @@ namespace Net2ADSyncService.Tests
             Set(ConfigSourceBase.Net2Password, "net2");
             Set("ad_server", "127.0.0.1:" + Ldap.Port);
             Set("ad_user_name", "cn=admin,dc=example,dc=local");
-            Set("ad_password", TextCodec.A("secret", true));
+            Set("ad_password", TextCodec.Encode("secret", true));
             Set("ad_users_root_OU", "OU=People,DC=example,DC=local");
             Set("ad_cardno_attr", "extensionAttribute1");
             Set("ad_pin_attr", "extensionAttribute2");

@@ -16,14 +16,14 @@ namespace AdSync
         public static string MutexExt { get; set; }
 
         // Product name
-        public abstract string D();
+        public abstract string GetProductName();
 
         // Service name
-        public abstract string d();
+        public abstract string GetServiceName();
 
         public override string A()
         {
-            return D() + MutexExt;
+            return GetProductName() + MutexExt;
         }
 
         protected new string j(string key)
@@ -104,12 +104,12 @@ namespace AdSync
     // The AD password as kept in the settings
     public static class TextCodec
     {
-        public static string a(string encoded)
+        public static string Decode(string encoded)
         {
             return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(encoded));
         }
 
-        public static string A(string plain, bool encode)
+        public static string Encode(string plain, bool encode)
         {
             return encode ? Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(plain ?? "")) : plain;
         }

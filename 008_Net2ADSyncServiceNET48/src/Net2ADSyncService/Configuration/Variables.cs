@@ -143,11 +143,11 @@ namespace AdSync {
 
     public static int DefaultSyncInterval = 1;
 
-    public override string D() {
+    public override string GetProductName() {
       return StringCache.B();
     }
 
-    public override string d() {
+    public override string GetServiceName() {
       return StringCache.b();
     }
 
@@ -822,13 +822,13 @@ namespace AdSync {
 
     public string ReadEncodedText() {
       try {
-        return TextCodec.a(j(StringCache.GetString593()));
+        return TextCodec.Decode(j(StringCache.GetString593()));
       } catch {
         return StringCache.GetString594();
       }
     }
     public void WriteEncodedText(string y) {
-      A(StringCache.GetString593(), TextCodec.A(y, true));
+      A(StringCache.GetString593(), TextCodec.Encode(y, true));
     }
 
 
