@@ -636,8 +636,8 @@ namespace AdSync
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
         AccessLevelEntry item = new AccessLevelEntry();
-        item.A(RowValues.GetInt(dataRow, 0, 0));
-        item.A(RowValues.GetString(dataRow, 1, StringCache.M()));
+        item.SetId(RowValues.GetInt(dataRow, 0, 0));
+        item.SetName(RowValues.GetString(dataRow, 1, StringCache.M()));
         list.Add(item);
       }
       return list;

@@ -14,8 +14,8 @@ namespace A
         private int m_id;
         private string m_name;
 
-        public void A(int id) { m_id = id; }
-        public void A(string name) { m_name = name; }
+        public void SetId(int id) { m_id = id; }
+        public void SetName(string name) { m_name = name; }
         public int GetId() { return m_id; }
         public string GetName() { return m_name; }
     }
@@ -101,7 +101,7 @@ namespace B
     public static class PollDelayCalculator
     {
         // AD query time-out setting (minutes) → milliseconds; none when not set
-        public static int? A(short minutes)
+        public static int? ToMilliseconds(short minutes)
         {
             return minutes > 0 ? minutes * 60 * 1000 : (int?)null;
         }

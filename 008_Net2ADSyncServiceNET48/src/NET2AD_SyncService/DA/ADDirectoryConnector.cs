@@ -179,7 +179,7 @@ namespace AdSync {
                 bool queryAborted = false;
                 List<ADUserInfo> adUsers = new List<ADUserInfo>();
                 inactiveCount = 0;
-                adClient.Query<ADUserInfo>(adUsers, objectFilter, new ObjectValidator<ADUserInfo>(AcceptUser), nMaxAttempts, PollDelayCalculator.A(nDelay), out queryAborted, searchBase);
+                adClient.Query<ADUserInfo>(adUsers, objectFilter, new ObjectValidator<ADUserInfo>(AcceptUser), nMaxAttempts, PollDelayCalculator.ToMilliseconds(nDelay), out queryAborted, searchBase);
                 if (queryAborted) {
                     Log.Warn(StringCache.bb());
                     return null;
@@ -387,18 +387,18 @@ namespace AdSync {
 
         private bool logConversionValues;
 
-        private bool defaultFlag1;
+        private bool alarmUserDefault;
 
-        private bool defaultFlag2;
+        private bool antiPassbackUserDefault;
 
         private static readonly ILog Log = LogManager.GetLogger(StringCache.bU());
         
-        public UserInfoMapper(string accountNameField, string markerField, string photoAttribute, bool importPhoto, bool defaultFlag1, bool defaultFlag2) {
+        public UserInfoMapper(string accountNameField, string markerField, string photoAttribute, bool importPhoto, bool alarmUserDefault, bool antiPassbackUserDefault) {
             this.accountNameField = accountNameField;
             this.markerField = markerField;
             this.photoAttribute = photoAttribute;
-            this.defaultFlag1 = defaultFlag1;
-            this.defaultFlag2 = defaultFlag2;
+            this.alarmUserDefault = alarmUserDefault;
+            this.antiPassbackUserDefault = antiPassbackUserDefault;
             this.importPhoto = importPhoto;
             logConversionValues = true;
         }
@@ -442,7 +442,7 @@ namespace AdSync {
         }
 
         private Net2UserInfoEx CreateNet2UserInfo() {
-            return new Net2UserInfoEx(new DefaultUserFlags(defaultFlag1,defaultFlag2));
+            return new Net2UserInfoEx(new DefaultUserFlags(alarmUserDefault,antiPassbackUserDefault));
         }
 
         
