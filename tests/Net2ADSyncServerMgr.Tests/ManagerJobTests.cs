@@ -60,12 +60,12 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Field<Button>("butClose"));
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
-                Assert.Equal(rig.AdServer, rig.Saved.ReadTextSetting());
-                Assert.Equal(ManagerRig.AdUser, rig.Saved.ReadTextSettingTwo());
-                Assert.Equal(ManagerRig.AdPassword, rig.Saved.ReadEncodedText());
-                Assert.Equal(ManagerRig.RootOU, rig.Saved.ReadSecondaryText());
-                Assert.Equal(new List<string> { "127.0.0.2:389" }, rig.Saved.ReadTrimmedList());
-                Assert.True(rig.Saved.ReadDefaultTrueSetting());
+                Assert.Equal(rig.AdServer, rig.Saved.ReadAdServer());
+                Assert.Equal(ManagerRig.AdUser, rig.Saved.ReadAdUserName());
+                Assert.Equal(ManagerRig.AdPassword, rig.Saved.ReadAdPassword());
+                Assert.Equal(ManagerRig.RootOU, rig.Saved.ReadUsersRootOu());
+                Assert.Equal(new List<string> { "127.0.0.2:389" }, rig.Saved.ReadFailoverServers());
+                Assert.True(rig.Saved.ReadAdConfigured());
             }
         }
 
@@ -87,11 +87,11 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal("Field11_50", saved.ReadFallbackText());
-                Assert.Equal("Field10_50", saved.ReadFallbackTextTwo());
+                Assert.Equal("Field11_50", saved.ReadSyncKeyField());
+                Assert.Equal("Field10_50", saved.ReadMarkerField());
                 Assert.False(saved.ReadGroupsToDepartments());
-                Assert.Equal("AD users", saved.ReadFallbackStringSetting());
-                Assert.Equal("department", saved.ReadSecondaryLabel());
+                Assert.Equal("AD users", saved.ReadUsersDepartment());
+                Assert.Equal("department", saved.ReadDepartmentAttribute());
                 Assert.True(saved.ReadSyncPhotos());
                 Assert.Equal("jpegPhoto", saved.ReadPhotoAttribute());
             }
@@ -150,7 +150,7 @@ namespace Net2ADSyncServerMgr.Tests
                 Assert.True(saved.ReadCardExpectMifare());
                 Assert.True(saved.ReadCardExpectHex());
                 Assert.False(saved.ReadCardExpectBytesSwapped());
-                Assert.True(saved.ReadDefaultTrueSettingTwo());
+                Assert.True(saved.ReadMissingCardWarning());
                 Assert.False(saved.ReadSyncCardsToAd());
             }
         }
@@ -210,9 +210,9 @@ namespace Net2ADSyncServerMgr.Tests
 
                 AdSyncSettings saved = rig.Saved;
                 Assert.Equal(MergeStatus.Primary, saved.ReadDisabledUserHandling());
-                Assert.Equal("Warehouse", saved.ReadStringSetting());
+                Assert.Equal("Warehouse", saved.ReadBarredDisabledDepartment());
                 Assert.Equal(Visibility.Shown, saved.ReadNotPresentUserHandling());
-                Assert.Equal("Office", saved.ReadPrimaryText());
+                Assert.Equal("Office", saved.ReadBarredNotPresentDepartment());
                 Assert.Equal(4, saved.ReadShortSetting());
                 Assert.True(saved.ReadFlagEight());
             }

@@ -57,7 +57,7 @@ namespace Net2ADSyncServerMgr.Tests
                 Assert.False(mgr.CurrentPage.IsValid());
                 Assert.False(mgr.Form.NextButton.Enabled);
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
-                Assert.False(rig.Saved.ReadDefaultTrueSetting());
+                Assert.False(rig.Saved.ReadAdConfigured());
                 Assert.False(rig.Saved.AreSettingsValid());
             }
         }

@@ -171,18 +171,18 @@ namespace AdSync
 			m_ignoreOtherCardTypes = !m_syncCardsToAd && m_settings.ReadIgnoreOtherCardTypes();
 			m_disabledUserHandling = m_settings.ReadDisabledUserHandling();
 			m_notPresentUserHandling = m_settings.ReadNotPresentUserHandling();
-			m_warnNoAccessMeans = m_settings.ReadDefaultTrueSettingTwo() && m_useCardProp && !m_syncCardsToAd;
-			if (m_warnNoAccessMeans != m_settings.ReadDefaultTrueSettingTwo())
+			m_warnNoAccessMeans = m_settings.ReadMissingCardWarning() && m_useCardProp && !m_syncCardsToAd;
+			if (m_warnNoAccessMeans != m_settings.ReadMissingCardWarning())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString203());
 			}
-			m_syncIntervalMinutes = m_settings.ReadDefaultInterval();
+			m_syncIntervalMinutes = m_settings.ReadSyncInterval();
 			m_timeoutSetting = m_settings.ReadSyncTimezone();
-			m_syncKeyField = m_settings.ReadFallbackText();
-			m_markerField = m_settings.ReadFallbackTextTwo();
+			m_syncKeyField = m_settings.ReadSyncKeyField();
+			m_markerField = m_settings.ReadMarkerField();
 			m_defDept = m_settings.ReadDepartmentName();
 			m_departmentFromGroup = m_settings.ReadGroupsToDepartments();
-			m_deptPropName = m_settings.ReadSecondaryLabel();
+			m_deptPropName = m_settings.ReadDepartmentAttribute();
 			m_useFirstDepartment = m_settings.ReadDefaultsToNoDepartment();
 			m_licenceType = m_settings.ReadLicenceType();
 			m_useNestedGroups = m_settings.ReadFlagSix();
@@ -407,7 +407,7 @@ namespace AdSync
 					m_log.Info(StringCache.GetString271());
 					break;
 				case MergeStatus.Primary:
-					m_barredDisabledDepartment = m_settings.ReadStringSetting();
+					m_barredDisabledDepartment = m_settings.ReadBarredDisabledDepartment();
 					m_log.InfoFormat(StringCache.GetString272(), m_barredDisabledDepartment);
 					break;
 			}
@@ -418,7 +418,7 @@ namespace AdSync
 					m_log.Info(StringCache.GetString273());
 					break;
 				case Visibility.Shown:
-					m_barredNotPresentDepartment = m_settings.ReadPrimaryText();
+					m_barredNotPresentDepartment = m_settings.ReadBarredNotPresentDepartment();
 					m_log.InfoFormat(StringCache.GetString274(), m_barredNotPresentDepartment);
 					break;
 			}
@@ -516,11 +516,11 @@ namespace AdSync
 
 				SetCustomAttribs();
 
-				m_adConnector = new ADDirectoryConnector(m_settings.ReadTextSetting(), m_settings.ReadTrimmedList(), m_settings.ReadTextSettingTwo(),
-					m_settings.ReadEncodedText(), m_settings.ReadSecondaryText(), m_settings.ReadFlagOne(), m_settings.ReadTextSettingThree());
+				m_adConnector = new ADDirectoryConnector(m_settings.ReadAdServer(), m_settings.ReadFailoverServers(), m_settings.ReadAdUserName(),
+					m_settings.ReadAdPassword(), m_settings.ReadUsersRootOu(), m_settings.ReadFlagOne(), m_settings.ReadUserFilter());
 				m_adConnector.Connect();
 
-				m_userMapper = new UserInfoMapper(m_settings.ReadFallbackText(), m_settings.ReadFallbackTextTwo(), m_settings.ReadPhotoAttribute(),
+				m_userMapper = new UserInfoMapper(m_settings.ReadSyncKeyField(), m_settings.ReadMarkerField(), m_settings.ReadPhotoAttribute(),
 					m_settings.ReadSyncPhotos(), m_settings.ReadFlagSixteen(), mapperOption);
 				m_syncEngine = new UserSyncEngine(m_userRepository, m_adConnector, m_settings, m_personalAccess);
 

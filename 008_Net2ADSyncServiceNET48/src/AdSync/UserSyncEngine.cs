@@ -83,8 +83,8 @@ namespace AdSync
             newCardType = (CardType)settings.ReadIntSettingTwo();
             syncMarkerValue = StringCache.GetString181();
             personalAccessLevelEnabled = settings.ReadFlagTen() && settings.ReadAccessMode() == AccessMode.Personal;
-            syncMarkerField = settings.ReadFallbackTextTwo();
-            syncKeyField = settings.ReadFallbackText();
+            syncMarkerField = settings.ReadMarkerField();
+            syncKeyField = settings.ReadSyncKeyField();
             photoAttribute = settings.ReadPhotoAttribute();
             compareSecondFieldPair = settings.ReadFlagFourteen();
             alarmSetEnabled = settings.ReadFlagEighteen() || IsLinkedNet2Field(StringCache.GetString377());
@@ -115,14 +115,14 @@ namespace AdSync
             net2FieldAttributeHeaderMapping = repository.LoadFieldTranslations();
             if (inactiveUserAction == MergeStatus.Primary)
             {
-                newDepartmentName = settings.ReadStringSetting();
+                newDepartmentName = settings.ReadBarredDisabledDepartment();
                 newDepartmentId = repository.GetOrCreateDepartmentId(newDepartmentName);
             }
             else
                 newDepartmentId = -1;
             if (unsyncedUserAction == Visibility.Shown)
             {
-                resetDepartmentName = settings.ReadPrimaryText();
+                resetDepartmentName = settings.ReadBarredNotPresentDepartment();
                 resetDepartmentId = userRepository.GetOrCreateDepartmentId(resetDepartmentName);
             }
             else

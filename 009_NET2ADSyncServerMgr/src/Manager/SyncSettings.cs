@@ -14,30 +14,30 @@ namespace ADSync.Config
         private const string ReactivateDisabledUsersKey = "reactivate_disabled_ad_users";
 
         // AD connection
-        public string GetAdServerName() { return ReadTextSetting(); }
-        public void SetAdServerName(string value) { WriteTextSetting(value); }
-        public string GetAdSearchName() { return ReadTextSettingTwo(); }
-        public void SetAdSearchName(string value) { WriteTextSettingTwo(value); }
-        public string GetAdSearchPassword() { return ReadEncodedText(); }
-        public void SetAdSearchPassword(string value) { WriteEncodedText(value); }
-        public string GetADFilter() { return ReadTextSettingThree(); }
-        public void SetADFilter(string value) { WriteTextSettingThree(value); }
-        public string GetADRootOU() { return ReadSecondaryText(); }
-        public void SetADRootOU(string value) { WriteSecondaryText(value); }
-        public bool GetADConfigured() { return ReadDefaultTrueSetting(); }
-        public void SetADConfigured(bool value) { WriteDefaultTrueSetting(value); }
+        public string GetAdServerName() { return ReadAdServer(); }
+        public void SetAdServerName(string value) { WriteAdServer(value); }
+        public string GetAdSearchName() { return ReadAdUserName(); }
+        public void SetAdSearchName(string value) { WriteAdUserName(value); }
+        public string GetAdSearchPassword() { return ReadAdPassword(); }
+        public void SetAdSearchPassword(string value) { WriteAdPassword(value); }
+        public string GetADFilter() { return ReadUserFilter(); }
+        public void SetADFilter(string value) { WriteUserFilter(value); }
+        public string GetADRootOU() { return ReadUsersRootOu(); }
+        public void SetADRootOU(string value) { WriteUsersRootOu(value); }
+        public bool GetADConfigured() { return ReadAdConfigured(); }
+        public void SetADConfigured(bool value) { WriteAdConfigured(value); }
         public bool GetUseSecureLDAP() { return ReadFlagOne(); }
         public void SetUseSecureLDAP(bool value) { WriteBoolSetting(value); }
-        public List<string> GetCachedAdServerList() { return ReadTrimmedList(); }
-        public void SetCachedAdServerList(List<string> value) { WriteTrimmedList(value); }
+        public List<string> GetCachedAdServerList() { return ReadFailoverServers(); }
+        public void SetCachedAdServerList(List<string> value) { WriteFailoverServers(value); }
 
         // sync settings
-        public string GetSyncField() { return ReadFallbackText(); }
-        public void SetSyncField(string value) { WriteFallbackText(value); }
-        public string GetMarkerField() { return ReadFallbackTextTwo(); }
-        public void SetMarkerField(string value) { WriteFallbackTextTwo(value); }
-        public string GetDefaultDepartment() { return ReadFallbackStringSetting(); }
-        public void SetDefaultDepartment(string value) { WriteFallbackStringSetting(value); }
+        public string GetSyncField() { return ReadSyncKeyField(); }
+        public void SetSyncField(string value) { WriteSyncKeyField(value); }
+        public string GetMarkerField() { return ReadMarkerField(); }
+        public void SetMarkerField(string value) { WriteMarkerField(value); }
+        public string GetDefaultDepartment() { return ReadUsersDepartment(); }
+        public void SetDefaultDepartment(string value) { WriteUsersDepartment(value); }
         public bool GetUserGroupAsNet2Department() { return ReadGroupsToDepartments(); }
         public void SetUserGroupAsNet2Department(bool value) { WriteGroupsToDepartments(value); }
         public bool GetExemptDepartment() { return ReadFlagFive(); }
@@ -46,12 +46,12 @@ namespace ADSync.Config
         public void SetSyncADPhotos(bool value) { WriteSyncPhotos(value); }
         public string GetADPhotoAttribute() { return ReadPhotoAttribute(); }
         public void SetADPhotoAttribute(string value) { WritePhotoAttribute(value); }
-        public string GetADDepartmentAttribute() { return ReadSecondaryLabel(); }
-        public void SetADDepartmentAttribute(string value) { WriteSecondaryLabel(value); }
+        public string GetADDepartmentAttribute() { return ReadDepartmentAttribute(); }
+        public void SetADDepartmentAttribute(string value) { WriteDepartmentAttribute(value); }
 
         // timing
-        public int GetSyncInterval() { return ReadDefaultInterval(); }
-        public void SetSyncInterval(int value) { WriteDefaultInterval(value); }
+        public int GetSyncInterval() { return ReadSyncInterval(); }
+        public void SetSyncInterval(int value) { WriteSyncInterval(value); }
         public List<Time> GetFixedDTs() { return ReadTimeList(); }
         public void SetFixedDTs(List<Time> value) { WriteTimeList(value); }
         public bool GetUseFixedTimes() { return ReadFlagFour(); }
@@ -60,10 +60,10 @@ namespace ADSync.Config
         public void SetTimeZoneId(int value) { WriteSyncTimezone(value); }
 
         // evaluation
-        public string GetADUserFilter() { return ReadTextSettingThree(); }
-        public string GetNet2SyncMarkerField() { return ReadFallbackTextTwo(); }
-        public string GetNet2ADSyncField() { return ReadFallbackText(); }
-        public string GetSearchRootOU() { return ReadSecondaryText(); }
+        public string GetADUserFilter() { return ReadUserFilter(); }
+        public string GetNet2SyncMarkerField() { return ReadMarkerField(); }
+        public string GetNet2ADSyncField() { return ReadSyncKeyField(); }
+        public string GetSearchRootOU() { return ReadUsersRootOu(); }
         public string GetADCardField() { return ReadCardNumberAttribute(); }
         public string GetADCallerIdField() { return ReadCallerIdAttribute(); }
         public string GetADLicencePlateField() { return ReadLicensePlateAttribute(); }
@@ -92,7 +92,7 @@ namespace ADSync.Config
             set { if (value) { WritePurgeUser(false); WriteBarDisabledUser(false); WriteIgnoreDisabledUsers(false); } }
         }
         public bool ReactivateDisabledUsers { get { return Get(ReactivateDisabledUsersKey, "false") == bool.TrueString; } set { A(ReactivateDisabledUsersKey, value); } }
-        public string BarredDepartment { get { return ReadStringSetting(); } set { WriteStringSetting(value); } }
+        public string BarredDepartment { get { return ReadBarredDisabledDepartment(); } set { WriteBarredDisabledDepartment(value); } }
         // users no longer in AD are removed, barred or else marked not active
         public bool RemoveNotPresentUsers { get { return ReadRemoveNotPresentUsers(); } set { WriteRemoveNotPresentUsers(value); } }
         public bool BarNotPresentUsers { get { return ReadBarNotPresentUsers(); } set { WriteBarNotPresentUsers(value); } }
@@ -101,7 +101,7 @@ namespace ADSync.Config
             get { return !RemoveNotPresentUsers && !BarNotPresentUsers; }
             set { if (value) { WriteRemoveNotPresentUsers(false); WriteBarNotPresentUsers(false); } }
         }
-        public string BarNotPresentDepartment { get { return ReadPrimaryText(); } set { WritePrimaryText(value); } }
+        public string BarNotPresentDepartment { get { return ReadBarredNotPresentDepartment(); } set { WriteBarredNotPresentDepartment(value); } }
         public bool IgnoreExpireDate { get { return ReadFlagFourteen(); } set { WriteFlagFourteen(value); } }
         public bool AllUsersAreDirectGroupMembers { get { return ReadFlagSix(); } set { WriteFlagSix(value); } }
         public bool SyncAccessLevelsOnceOnly { get { return ReadFlagEleven(); } set { WriteFlagEleven(value); } }
@@ -134,8 +134,8 @@ namespace ADSync.Config
         public List<string> PhotosToIgnore { get { return ReadStringList(); } set { WriteStringList(value); } }
 
         // field links
-        public string NET2_AD_SYNC_FIELD { get { return ReadFallbackText(); } }
-        public string NET2_SYNC_MARKER_FIELD { get { return ReadFallbackTextTwo(); } }
+        public string NET2_AD_SYNC_FIELD { get { return ReadSyncKeyField(); } }
+        public string NET2_SYNC_MARKER_FIELD { get { return ReadMarkerField(); } }
         public List<string[]> LINKED_AD_TO_NET2_FIELDS { get { return ReadSecondStringPairList(); } set { WriteSecondStringPairList(value); } }
         public List<string[]> LINKED_NET2_TO_AD_FIELDS { get { return ReadStringPairList(); } set { WriteStringPairList(value); } }
 
@@ -155,7 +155,7 @@ namespace ADSync.Config
         public bool GetCardExpectMifare() { return ReadCardExpectMifare(); }
         public bool GetCardExpectBytesSwapped() { return ReadCardExpectBytesSwapped(); }
         public bool GetCardExpectHex() { return ReadCardExpectHex(); }
-        public bool GetMissingCardWarning() { return ReadDefaultTrueSettingTwo(); }
+        public bool GetMissingCardWarning() { return ReadMissingCardWarning(); }
         public bool GetLeadingZeros() { return ReadFlagNineteen(); }
         public bool GetLicencePlateSharing() { return ReadFlagThirteen(); }
         public bool GetIgnoreOtherCardTypes() { return ReadIgnoreOtherCardTypes(); }
@@ -163,7 +163,7 @@ namespace ADSync.Config
         public void SetCardExpectBytesSwapped(bool value) { WriteCardExpectBytesSwapped(value); }
         public void SetCardExpectHex(bool value) { WriteCardExpectHex(value); }
         public void SetCardExpectMifare(bool value) { WriteCardExpectMifare(value); }
-        public void SetMissingCardWarning(bool value) { WriteDefaultTrueSettingTwo(value); }
+        public void SetMissingCardWarning(bool value) { WriteMissingCardWarning(value); }
         public void SetADCardAttribute(string value) { WriteCardNumberAttribute(value); }
         public void SetADPinAttribute(string value) { WritePinAttribute(value); }
         public void SetADLicensePlateAttribute(string value) { WriteLicensePlateAttribute(value); }

@@ -440,7 +440,7 @@ namespace AdSync {
       }
     }
 
-    public string ReadStringSetting() {
+    public string ReadBarredDisabledDepartment() {
       try {
         return j(StringCache.GetString559());
       } catch {
@@ -448,11 +448,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteStringSetting(string y) {
+    public void WriteBarredDisabledDepartment(string y) {
       A(StringCache.GetString559(), y);
     }
 
-    public string ReadPrimaryText() {
+    public string ReadBarredNotPresentDepartment() {
       try {
         return j(StringCache.GetString561());
       } catch {
@@ -460,11 +460,11 @@ namespace AdSync {
       }
     }
 
-    public void WritePrimaryText(string y) {
+    public void WriteBarredNotPresentDepartment(string y) {
       A(StringCache.GetString561(), y);
     }
 
-    public string ReadFallbackStringSetting() {
+    public string ReadUsersDepartment() {
       try {
         return j(StringCache.GetString562());
       } catch {
@@ -472,7 +472,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteFallbackStringSetting(string y) {
+    public void WriteUsersDepartment(string y) {
       A(StringCache.GetString562(), y);
     }
 
@@ -681,25 +681,25 @@ namespace AdSync {
       A(StringCache.GetString579(), y);
     }
 
-    public string ReadTextSettingThree() {
+    public string ReadUserFilter() {
       try {
         return j(StringCache.GetString581());
       } catch {
         return StringCache.GetString582();
       }
     }
-    public void WriteTextSettingThree(string y) {
+    public void WriteUserFilter(string y) {
       A(StringCache.GetString581(), y);
     }
 
-    public string ReadSecondaryText() {
+    public string ReadUsersRootOu() {
       try {
         return j(StringCache.GetString583());
       } catch {
         return StringCache.M();
       }
     }
-    public void WriteSecondaryText(string y) {
+    public void WriteUsersRootOu(string y) {
       A(StringCache.GetString583(), y);
     }
 
@@ -798,92 +798,92 @@ namespace AdSync {
       }
     }
 
-    public string ReadTextSetting() {
+    public string ReadAdServer() {
       try {
         return j(StringCache.GetString589());
       } catch {
         return StringCache.GetString590();
       }
     }
-    public void WriteTextSetting(string y) {
+    public void WriteAdServer(string y) {
       A(StringCache.GetString589(), y);
     }
 
-    public string ReadTextSettingTwo() {
+    public string ReadAdUserName() {
       try {
         return j(StringCache.GetString591());
       } catch {
         return StringCache.GetString592();
       }
     }
-    public void WriteTextSettingTwo(string y) {
+    public void WriteAdUserName(string y) {
       A(StringCache.GetString591(), y);
     }
 
-    public string ReadEncodedText() {
+    public string ReadAdPassword() {
       try {
         return TextCodec.Decode(j(StringCache.GetString593()));
       } catch {
         return StringCache.GetString594();
       }
     }
-    public void WriteEncodedText(string y) {
+    public void WriteAdPassword(string y) {
       A(StringCache.GetString593(), TextCodec.Encode(y, true));
     }
 
 
-    public int ReadDefaultInterval() {
+    public int ReadSyncInterval() {
       try {
         return int.Parse(j(StringCache.GetString595()));
       } catch {
         return DefaultSyncIntervalMinutes;
       }
     }
-    public void WriteDefaultInterval(int y) {
+    public void WriteSyncInterval(int y) {
       A(StringCache.GetString595(), y.ToString());
     }
 
-    public bool ReadDefaultTrueSetting() {
+    public bool ReadAdConfigured() {
       try {
         return bool.Parse(j(StringCache.GetString596()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueSetting(bool y) {
+    public void WriteAdConfigured(bool y) {
       A(StringCache.GetString596(), y.ToString());
     }
 
-    public string ReadFallbackText() {
+    public string ReadSyncKeyField() {
       try {
         return j(StringCache.GetString597());
       } catch {
         return StringCache.ae();
       }
     }
-    public void WriteFallbackText(string y) {
+    public void WriteSyncKeyField(string y) {
       A(StringCache.GetString597(), y);
     }
 
-    public bool ReadDefaultTrueSettingTwo() {
+    public bool ReadMissingCardWarning() {
       try {
         return bool.Parse(j(StringCache.GetString598()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueSettingTwo(bool y) {
+    public void WriteMissingCardWarning(bool y) {
       A(StringCache.GetString598(), y.ToString());
     }
 
-    public string ReadFallbackTextTwo() {
+    public string ReadMarkerField() {
       try {
         return j(StringCache.GetString599());
       } catch {
         return StringCache.ag();
       }
     }
-    public void WriteFallbackTextTwo(string y) {
+    public void WriteMarkerField(string y) {
       A(StringCache.GetString599(), y);
     }
 
@@ -997,25 +997,25 @@ namespace AdSync {
       A(StringCache.GetString608(), y.ToString());
     }
 
-    public string ReadSecondaryLabel() {
+    public string ReadDepartmentAttribute() {
       try {
         return j(StringCache.GetString609());
       } catch {
         return StringCache.M();
       }
     }
-    public void WriteSecondaryLabel(string y) {
+    public void WriteDepartmentAttribute(string y) {
       A(StringCache.GetString609(), y.ToString());
     }
 
-    public List<string> ReadTrimmedList() {
+    public List<string> ReadFailoverServers() {
       try {
         return SplitList(j(StringCache.GetString610()));
       } catch {
         return SplitList(StringCache.M());
       }
     }
-    public void WriteTrimmedList(List<string> y) {
+    public void WriteFailoverServers(List<string> y) {
       if (y == null) {
         A(StringCache.GetString610(), StringCache.M());
         return;
