@@ -188,8 +188,8 @@ namespace Net2ADSyncServerMgr.Tests
                     panel.HashCheck = true;
                     ManagerUnderTest.Click(mgr.Form.SaveButton);
                 }
-                Assert.False(rig.Saved.ReadFlagTen());
-                Assert.True(rig.Saved.ReadFlagTwelve());
+                Assert.False(rig.Saved.ReadUseIndividualAccessLevels());
+                Assert.True(rig.Saved.ReadCheckHashCodesOnly());
             }
         }
 
@@ -214,7 +214,7 @@ namespace Net2ADSyncServerMgr.Tests
                 Assert.Equal(Visibility.Shown, saved.ReadNotPresentUserHandling());
                 Assert.Equal("Office", saved.ReadBarredNotPresentDepartment());
                 Assert.Equal(4, saved.ReadShortSetting());
-                Assert.True(saved.ReadFlagEight());
+                Assert.True(saved.ReadSyncPinOnce());
             }
         }
 
@@ -234,7 +234,7 @@ namespace Net2ADSyncServerMgr.Tests
                 Select(mgr.Field<ComboBox>("cmbTimezone"), i => i.ToString() == "Working hours");
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
-                Assert.True(rig.Saved.ReadFlagFour());
+                Assert.True(rig.Saved.ReadUseFixedSyncTimes());
                 Assert.Equal(new[] { "08:30", "17:00" }, rig.Saved.ReadTimeList().Select(t => t.ToHourMinStr()));
                 Assert.Equal(2, rig.Saved.ReadSyncTimezone());
             }

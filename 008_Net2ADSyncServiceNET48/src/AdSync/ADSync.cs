@@ -156,8 +156,8 @@ namespace AdSync
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString200());
 			}
-			m_leadingZeros = m_syncCardsToAd && m_settings.ReadFlagNineteen();
-			if (m_leadingZeros != m_settings.ReadFlagNineteen())
+			m_leadingZeros = m_syncCardsToAd && m_settings.ReadLeadingZeros();
+			if (m_leadingZeros != m_settings.ReadLeadingZeros())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString201());
 			}
@@ -185,12 +185,12 @@ namespace AdSync
 			m_deptPropName = m_settings.ReadDepartmentAttribute();
 			m_useFirstDepartment = m_settings.ReadDefaultsToNoDepartment();
 			m_licenceType = m_settings.ReadLicenceType();
-			m_useNestedGroups = m_settings.ReadFlagSix();
+			m_useNestedGroups = m_settings.ReadUseNestedGroups();
 			m_adPhotoProp = m_settings.ReadPhotoAttribute();
 			m_photoSync = m_settings.ReadSyncPhotos();
-			m_useFixedTimes = m_settings.ReadFlagFour();
-			m_spaceIsSeparator = m_settings.ReadFlagThree();
-			bool useAlternateText = m_settings.ReadFlagFourteen();
+			m_useFixedTimes = m_settings.ReadUseFixedSyncTimes();
+			m_spaceIsSeparator = m_settings.ReadAllowSpaceSeparator();
+			bool useAlternateText = m_settings.ReadIgnoreExpireDate();
 
 			m_log.InfoFormat(StringCache.GetString204());
 			m_log.InfoFormat(StringCache.GetString205(), LicenceName(m_settings.ReadLicenceType()));
@@ -284,17 +284,17 @@ namespace AdSync
 				}
 			}
 
-			m_waitForDeviceQueues = m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen() && m_settings.ReadStandardFlag();
+			m_waitForDeviceQueues = m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels() && m_settings.ReadThrottlingEnabled();
 			if (m_waitForDeviceQueues)
 			{
 				m_log.Info(StringCache.GetString232());
 			}
-			else if (m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen())
+			else if (m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels())
 			{
 				m_log.Info(StringCache.GetString233());
 			}
 
-			m_sleepMsBetweenUsers = m_settings.ReadIntSetting();
+			m_sleepMsBetweenUsers = m_settings.ReadSleepFactor();
 			if (m_sleepMsBetweenUsers >= 0)
 			{
 				m_log.Info(string.Format(StringCache.GetString234(), m_sleepMsBetweenUsers));
@@ -306,7 +306,7 @@ namespace AdSync
 			}
 			else if (!m_syncCardsToAd)
 			{
-				string mode = m_settings.ReadFlagThirteen() ? StringCache.GetString237() : StringCache.GetString236();
+				string mode = m_settings.ReadAllowLicencePlateSharing() ? StringCache.GetString237() : StringCache.GetString236();
 				m_log.Info(StringCache.GetString238() + mode + StringCache.GetString239());
 			}
 
@@ -328,7 +328,7 @@ namespace AdSync
 			if (m_photoSync)
 			{
 				m_log.InfoFormat(StringCache.GetString245(), m_adPhotoProp);
-				if (m_settings.ReadFlagTwelve())
+				if (m_settings.ReadCheckHashCodesOnly())
 				{
 					m_log.Info(StringCache.GetString246());
 				}
@@ -339,15 +339,15 @@ namespace AdSync
 			}
 
 			m_log.InfoFormat(StringCache.GetString248(), m_maxFailedUsers);
-			m_log.InfoFormat(StringCache.GetString249(), m_settings.ReadFlagTwo());
+			m_log.InfoFormat(StringCache.GetString249(), m_settings.ReadIgnoreTempAccessLevels());
 			m_log.InfoFormat(StringCache.GetString250(), useAlternateText ? StringCache.GetString252() : StringCache.GetString251());
 			m_log.InfoFormat(StringCache.GetString253(), m_settings.ReadInfoValue());
 			m_log.InfoFormat(StringCache.GetString254(), m_useNestedGroups);
-			m_log.InfoFormat(StringCache.GetString255(), m_settings.ReadFlagEleven());
-			m_log.InfoFormat(StringCache.GetString256(), m_settings.ReadFlagEight());
+			m_log.InfoFormat(StringCache.GetString255(), m_settings.ReadSyncAccessLevelsOnce());
+			m_log.InfoFormat(StringCache.GetString256(), m_settings.ReadSyncPinOnce());
 			m_log.InfoFormat(StringCache.GetString257(), m_syncKeyField);
 			m_log.InfoFormat(StringCache.GetString258(), m_markerField);
-			m_log.InfoFormat(StringCache.GetString259(), m_settings.ReadFlagFive());
+			m_log.InfoFormat(StringCache.GetString259(), m_settings.ReadIgnoreUsersDepartment());
 
 			if (m_settings.ReadStringPairList().Count > 0)
 			{
@@ -423,21 +423,21 @@ namespace AdSync
 					break;
 			}
 
-			m_log.InfoFormat(StringCache.GetString275(), m_settings.ReadFlagOne() ? StringCache.GetString277() : StringCache.GetString276());
+			m_log.InfoFormat(StringCache.GetString275(), m_settings.ReadUseSecureLdap() ? StringCache.GetString277() : StringCache.GetString276());
 			m_log.InfoFormat(StringCache.GetString278(), m_settings.ReadShortSetting());
 			if (m_settings.ReadShortSetting() > 1)
 			{
 				m_log.InfoFormat(StringCache.GetString279(), m_settings.ReadSecondShortSetting());
 			}
-			m_log.InfoFormat(StringCache.GetString280(), m_settings.ReadFlagSixteen(), m_settings.ReadFlagEighteen());
-			m_log.InfoFormat(StringCache.GetString281(), m_settings.ReadFlagFifteen(), m_settings.ReadFlagSeventeen());
+			m_log.InfoFormat(StringCache.GetString280(), m_settings.ReadAlarmUserDefault(), m_settings.ReadIgnoreAlarmUserField());
+			m_log.InfoFormat(StringCache.GetString281(), m_settings.ReadAntiPassbackUserDefault(), m_settings.ReadIgnoreAntipassbackField());
 
-			m_usePersonalAccess = m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen();
+			m_usePersonalAccess = m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels();
 			m_isFullLicence = m_licenceType == AccessMode.Valid;
 			m_log.InfoFormat(StringCache.GetString282(), m_usePersonalAccess ? StringCache.GetString284() : StringCache.GetString283());
 			if (m_usePersonalAccess)
 			{
-				m_log.InfoFormat(StringCache.GetString285(), m_settings.ReadFlagNine() ? StringCache.GetString287() : StringCache.GetString286());
+				m_log.InfoFormat(StringCache.GetString285(), m_settings.ReadReuseGroupLevel() ? StringCache.GetString287() : StringCache.GetString286());
 			}
 
 			ADClient.HasLFx80Set = (m_settings.ReadOptionFlags() & 128) == 128;
@@ -512,16 +512,16 @@ namespace AdSync
 					m_personalAccess = null;
 				}
 
-				bool mapperOption = m_settings.ReadFlagFifteen();
+				bool mapperOption = m_settings.ReadAntiPassbackUserDefault();
 
 				SetCustomAttribs();
 
 				m_adConnector = new ADDirectoryConnector(m_settings.ReadAdServer(), m_settings.ReadFailoverServers(), m_settings.ReadAdUserName(),
-					m_settings.ReadAdPassword(), m_settings.ReadUsersRootOu(), m_settings.ReadFlagOne(), m_settings.ReadUserFilter());
+					m_settings.ReadAdPassword(), m_settings.ReadUsersRootOu(), m_settings.ReadUseSecureLdap(), m_settings.ReadUserFilter());
 				m_adConnector.Connect();
 
 				m_userMapper = new UserInfoMapper(m_settings.ReadSyncKeyField(), m_settings.ReadMarkerField(), m_settings.ReadPhotoAttribute(),
-					m_settings.ReadSyncPhotos(), m_settings.ReadFlagSixteen(), mapperOption);
+					m_settings.ReadSyncPhotos(), m_settings.ReadAlarmUserDefault(), mapperOption);
 				m_syncEngine = new UserSyncEngine(m_userRepository, m_adConnector, m_settings, m_personalAccess);
 
 				if (m_licenceType == AccessMode.SoftwareOnlyLicence ||
@@ -854,7 +854,7 @@ namespace AdSync
 
 				if (m_usePersonalAccess)
 				{
-					bool personalOption = m_settings.ReadFlagNine();
+					bool personalOption = m_settings.ReadReuseGroupLevel();
 					m_personalAccess.Prepare(personalOption);
 				}
 				else

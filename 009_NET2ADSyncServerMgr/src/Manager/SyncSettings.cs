@@ -26,8 +26,8 @@ namespace ADSync.Config
         public void SetADRootOU(string value) { WriteUsersRootOu(value); }
         public bool GetADConfigured() { return ReadAdConfigured(); }
         public void SetADConfigured(bool value) { WriteAdConfigured(value); }
-        public bool GetUseSecureLDAP() { return ReadFlagOne(); }
-        public void SetUseSecureLDAP(bool value) { WriteBoolSetting(value); }
+        public bool GetUseSecureLDAP() { return ReadUseSecureLdap(); }
+        public void SetUseSecureLDAP(bool value) { WriteUseSecureLdap(value); }
         public List<string> GetCachedAdServerList() { return ReadFailoverServers(); }
         public void SetCachedAdServerList(List<string> value) { WriteFailoverServers(value); }
 
@@ -40,8 +40,8 @@ namespace ADSync.Config
         public void SetDefaultDepartment(string value) { WriteUsersDepartment(value); }
         public bool GetUserGroupAsNet2Department() { return ReadGroupsToDepartments(); }
         public void SetUserGroupAsNet2Department(bool value) { WriteGroupsToDepartments(value); }
-        public bool GetExemptDepartment() { return ReadFlagFive(); }
-        public void SetExemptDepartment(bool value) { WriteFlagFive(value); }
+        public bool GetExemptDepartment() { return ReadIgnoreUsersDepartment(); }
+        public void SetExemptDepartment(bool value) { WriteIgnoreUsersDepartment(value); }
         public bool GetSyncADPhotos() { return ReadSyncPhotos(); }
         public void SetSyncADPhotos(bool value) { WriteSyncPhotos(value); }
         public string GetADPhotoAttribute() { return ReadPhotoAttribute(); }
@@ -54,8 +54,8 @@ namespace ADSync.Config
         public void SetSyncInterval(int value) { WriteSyncInterval(value); }
         public List<Time> GetFixedDTs() { return ReadTimeList(); }
         public void SetFixedDTs(List<Time> value) { WriteTimeList(value); }
-        public bool GetUseFixedTimes() { return ReadFlagFour(); }
-        public void SetUseFixedTimes(bool value) { WriteFlagFour(value); }
+        public bool GetUseFixedTimes() { return ReadUseFixedSyncTimes(); }
+        public void SetUseFixedTimes(bool value) { WriteUseFixedSyncTimes(value); }
         public int GetTimeZoneId() { return ReadSyncTimezone(); }
         public void SetTimeZoneId(int value) { WriteSyncTimezone(value); }
 
@@ -72,9 +72,9 @@ namespace ADSync.Config
         public bool GetHexCards() { return ReadCardExpectHex(); }
         public bool GetBytesSwapped() { return ReadCardExpectBytesSwapped(); }
         public bool GetHideLicPlAD() { return ReadSyncCardsToAd(); }
-        public bool GetUseNestedGroups() { return ReadFlagSix(); }
+        public bool GetUseNestedGroups() { return ReadUseNestedGroups(); }
         public string GetADPhotoField() { return ReadPhotoAttribute(); }
-        public bool GetIndividualLevels() { return ReadFlagTen(); }
+        public bool GetIndividualLevels() { return ReadUseIndividualAccessLevels(); }
         public List<string[]> GetLinkedNet2ADFields() { return ReadSecondStringPairList(); }
         public LicenceLevel GetLicencecType() { return LicType; }
         public bool GetInitialEvaluationSucceeded() { return R(); }
@@ -102,21 +102,21 @@ namespace ADSync.Config
             set { if (value) { WriteRemoveNotPresentUsers(false); WriteBarNotPresentUsers(false); } }
         }
         public string BarNotPresentDepartment { get { return ReadBarredNotPresentDepartment(); } set { WriteBarredNotPresentDepartment(value); } }
-        public bool IgnoreExpireDate { get { return ReadFlagFourteen(); } set { WriteFlagFourteen(value); } }
-        public bool AllUsersAreDirectGroupMembers { get { return ReadFlagSix(); } set { WriteFlagSix(value); } }
-        public bool SyncAccessLevelsOnceOnly { get { return ReadFlagEleven(); } set { WriteFlagEleven(value); } }
-        public bool SyncPINOnceOnly { get { return ReadFlagEight(); } set { WriteFlagEight(value); } }
+        public bool IgnoreExpireDate { get { return ReadIgnoreExpireDate(); } set { WriteIgnoreExpireDate(value); } }
+        public bool AllUsersAreDirectGroupMembers { get { return ReadUseNestedGroups(); } set { WriteUseNestedGroups(value); } }
+        public bool SyncAccessLevelsOnceOnly { get { return ReadSyncAccessLevelsOnce(); } set { WriteSyncAccessLevelsOnce(value); } }
+        public bool SyncPINOnceOnly { get { return ReadSyncPinOnce(); } set { WriteSyncPinOnce(value); } }
         public short MaximumADCallThreads { get { return ReadShortSetting(); } set { WriteShortSetting(value); } }
         public short BaseADCallTimeOut { get { return ReadSecondShortSetting(); } set { WriteSecondShortSetting(value); } }
-        public bool AlarmUserDefault { get { return ReadFlagSixteen(); } set { WriteFlagSixteen(value); } }
-        public bool AntiPBUserDefault { get { return ReadFlagFifteen(); } set { WriteFlagFifteen(value); } }
-        public bool SetAlarmUsersOnlyOnce { get { return ReadFlagEighteen(); } set { WriteFlagEighteen(value); } }
-        public bool SetAntiPBUsersOnlyOnce { get { return ReadFlagSeventeen(); } set { WriteFlagSeventeen(value); } }
-        public bool AllowSpaceAsLicencePlateSeparationChar { get { return ReadFlagThree(); } set { WriteFlagThree(value); } }
-        public int SleepFactor { get { return ReadIntSetting(); } set { WriteIntSetting(value); } }
-        public bool AllowTemporaryAccessLevels { get { return ReadFlagTwo(); } set { WriteFlagTwo(value); } }
-        public bool UseMultithreading { get { return ReadStandardFlag(); } set { WriteStandardFlag(value); } }
-        public bool PrivateAccessLevels { get { return ReadFlagTen(); } }
+        public bool AlarmUserDefault { get { return ReadAlarmUserDefault(); } set { WriteAlarmUserDefault(value); } }
+        public bool AntiPBUserDefault { get { return ReadAntiPassbackUserDefault(); } set { WriteAntiPassbackUserDefault(value); } }
+        public bool SetAlarmUsersOnlyOnce { get { return ReadIgnoreAlarmUserField(); } set { WriteIgnoreAlarmUserField(value); } }
+        public bool SetAntiPBUsersOnlyOnce { get { return ReadIgnoreAntipassbackField(); } set { WriteIgnoreAntipassbackField(value); } }
+        public bool AllowSpaceAsLicencePlateSeparationChar { get { return ReadAllowSpaceSeparator(); } set { WriteAllowSpaceSeparator(value); } }
+        public int SleepFactor { get { return ReadSleepFactor(); } set { WriteSleepFactor(value); } }
+        public bool AllowTemporaryAccessLevels { get { return ReadIgnoreTempAccessLevels(); } set { WriteIgnoreTempAccessLevels(value); } }
+        public bool UseMultithreading { get { return ReadThrottlingEnabled(); } set { WriteThrottlingEnabled(value); } }
+        public bool PrivateAccessLevels { get { return ReadUseIndividualAccessLevels(); } }
 
         // The licence level of the licence file, as the service's licence states give it
         public LicenceLevel LicType
@@ -140,10 +140,10 @@ namespace ADSync.Config
         public List<string[]> LINKED_NET2_TO_AD_FIELDS { get { return ReadStringPairList(); } set { WriteStringPairList(value); } }
 
         // access-level type
-        public bool GetUseIndividualAccessLevels() { return ReadFlagTen(); }
-        public void SetUseIndividualAccessLevels(bool value) { WriteFlagTen(value); }
-        public bool GetCheckHashCodesOnly() { return ReadFlagTwelve(); }
-        public void SetCheckHashCodesOnly(bool value) { WriteFlagTwelve(value); }
+        public bool GetUseIndividualAccessLevels() { return ReadUseIndividualAccessLevels(); }
+        public void SetUseIndividualAccessLevels(bool value) { WriteUseIndividualAccessLevels(value); }
+        public bool GetCheckHashCodesOnly() { return ReadCheckHashCodesOnly(); }
+        public void SetCheckHashCodesOnly(bool value) { WriteCheckHashCodesOnly(value); }
 
         // card settings
         public bool GetSyncCardsToAd() { return ReadSyncCardsToAd(); }
@@ -156,8 +156,8 @@ namespace ADSync.Config
         public bool GetCardExpectBytesSwapped() { return ReadCardExpectBytesSwapped(); }
         public bool GetCardExpectHex() { return ReadCardExpectHex(); }
         public bool GetMissingCardWarning() { return ReadMissingCardWarning(); }
-        public bool GetLeadingZeros() { return ReadFlagNineteen(); }
-        public bool GetLicencePlateSharing() { return ReadFlagThirteen(); }
+        public bool GetLeadingZeros() { return ReadLeadingZeros(); }
+        public bool GetLicencePlateSharing() { return ReadAllowLicencePlateSharing(); }
         public bool GetIgnoreOtherCardTypes() { return ReadIgnoreOtherCardTypes(); }
         public void SetNewCardType(int value) { WriteIntSettingTwo(value); }
         public void SetCardExpectBytesSwapped(bool value) { WriteCardExpectBytesSwapped(value); }
@@ -168,9 +168,9 @@ namespace ADSync.Config
         public void SetADPinAttribute(string value) { WritePinAttribute(value); }
         public void SetADLicensePlateAttribute(string value) { WriteLicensePlateAttribute(value); }
         public void SetSyncCardsToAd(bool value) { WriteSyncCardsToAd(value); }
-        public void SetLeadingZeros(bool value) { WriteFlagNineteen(value); }
+        public void SetLeadingZeros(bool value) { WriteLeadingZeros(value); }
         public void SetIgnoreOtherCardTypes(bool value) { WriteIgnoreOtherCardTypes(value); }
         public void SetADCallerIdAttribute(string value) { WriteCallerIdAttribute(value); }
-        public void SetLicencePlateSharing(bool value) { WriteFlagThirteen(value); }
+        public void SetLicencePlateSharing(bool value) { WriteAllowLicencePlateSharing(value); }
     }
 }

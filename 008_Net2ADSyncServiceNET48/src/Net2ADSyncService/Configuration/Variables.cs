@@ -151,7 +151,7 @@ namespace AdSync {
       return StringCache.b();
     }
 
-    public bool ReadFlagOne() {
+    public bool ReadUseSecureLdap() {
       try {
         return bool.Parse(j(StringCache.GetString539()));
       } catch {
@@ -159,11 +159,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteBoolSetting(bool y) {
+    public void WriteUseSecureLdap(bool y) {
       A(StringCache.GetString539(), y.ToString());
     }
 
-    public bool ReadFlagTwo() {
+    public bool ReadIgnoreTempAccessLevels() {
       try {
         return bool.Parse(j(StringCache.GetString540()));
       } catch {
@@ -171,11 +171,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwo(bool y) {
+    public void WriteIgnoreTempAccessLevels(bool y) {
       A(StringCache.GetString540(), y.ToString());
     }
 
-    public bool ReadOptionFlag() {
+    public bool ReadIgnoreGroupCase() {
       try {
         return bool.Parse(j(StringCache.GetString541()));
       } catch {
@@ -183,11 +183,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteOptionFlag(bool y) {
+    public void WriteIgnoreGroupCase(bool y) {
       A(StringCache.GetString541(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlag() {
+    public bool ReadSendErrorReport() {
       try {
         return bool.Parse(j(StringCache.GetString542()));
       } catch {
@@ -195,11 +195,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlag(bool y) {
+    public void WriteSendErrorReport(bool y) {
       A(StringCache.GetString542(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlagTwo() {
+    public bool ReadSendWarningReport() {
       try {
         return bool.Parse(j(StringCache.GetString543()));
       } catch {
@@ -207,11 +207,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlagTwo(bool y) {
+    public void WriteSendWarningReport(bool y) {
       A(StringCache.GetString543(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlagThree() {
+    public bool ReadSendActivityReport() {
       try {
         return bool.Parse(j(StringCache.GetString544()));
       } catch {
@@ -219,11 +219,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlagThree(bool y) {
+    public void WriteSendActivityReport(bool y) {
       A(StringCache.GetString544(), y.ToString());
     }
 
-    public int ReadIntSetting() {
+    public int ReadSleepFactor() {
       try {
         return int.Parse(j(StringCache.GetString545()));
       } catch {
@@ -231,7 +231,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteIntSetting(int y) {
+    public void WriteSleepFactor(int y) {
       A(StringCache.GetString545(), y.ToString());
     }
 
@@ -259,7 +259,7 @@ namespace AdSync {
       A(StringCache.GetString547(), y.ToString());
     }
 
-    public bool ReadFlagTen() {
+    public bool ReadUseIndividualAccessLevels() {
       try {
         return bool.Parse(j(StringCache.GetString548()));
       } catch {
@@ -267,11 +267,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTen(bool y) {
+    public void WriteUseIndividualAccessLevels(bool y) {
       A(StringCache.GetString548(), y.ToString());
     }
 
-    public bool ReadFlagNine() {
+    public bool ReadReuseGroupLevel() {
       try {
         return bool.Parse(j(StringCache.GetString549()));
       } catch {
@@ -279,11 +279,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagNine(bool y) {
+    public void WriteReuseGroupLevel(bool y) {
       A(StringCache.GetString549(), y.ToString());
     }
 
-    public bool ReadFlagEleven() {
+    public bool ReadSyncAccessLevelsOnce() {
       try {
         return bool.Parse(j(StringCache.GetString550()));
       } catch {
@@ -291,11 +291,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEleven(bool y) {
+    public void WriteSyncAccessLevelsOnce(bool y) {
       A(StringCache.GetString550(), y.ToString());
     }
 
-    public bool ReadFlagEight() {
+    public bool ReadSyncPinOnce() {
       try {
         return bool.Parse(j(StringCache.GetString551()));
       } catch {
@@ -303,11 +303,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEight(bool y) {
+    public void WriteSyncPinOnce(bool y) {
       A(StringCache.GetString551(), y.ToString());
     }
 
-    public bool ReadStandardFlag() {
+    public bool ReadThrottlingEnabled() {
       try {
         return ReadBool(StringCache.GetString552());
       } catch { 
@@ -315,7 +315,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteStandardFlag(bool y) {
+    public void WriteThrottlingEnabled(bool y) {
       A(StringCache.GetString552(), y);
     }
 
@@ -488,7 +488,7 @@ namespace AdSync {
       A(StringCache.GetString564(), y.ToString());
     }
 
-    public bool ReadFlagTwelve() {
+    public bool ReadCheckHashCodesOnly() {
       try {
         return bool.Parse(j(StringCache.GetString565()));
       } catch {
@@ -496,11 +496,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwelve(bool y) {
+    public void WriteCheckHashCodesOnly(bool y) {
       A(StringCache.GetString565(), y.ToString());
     }
 
-    public bool ReadFlagThree() {
+    public bool ReadAllowSpaceSeparator() {
       try {
         return bool.Parse(j(StringCache.GetString566()));
       } catch {
@@ -508,11 +508,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagThree(bool y) {
+    public void WriteAllowSpaceSeparator(bool y) {
       A(StringCache.GetString566(), y.ToString());
     }
 
-    public bool ReadFlagThirteen() {
+    public bool ReadAllowLicencePlateSharing() {
       try {
         return bool.Parse(j(StringCache.GetString567()));
       } catch {
@@ -520,11 +520,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagThirteen(bool y) {
+    public void WriteAllowLicencePlateSharing(bool y) {
       A(StringCache.GetString567(), y.ToString());
     }
 
-    public bool ReadFlagFour() {
+    public bool ReadUseFixedSyncTimes() {
       try {
         return bool.Parse(j(StringCache.GetString568()));
       } catch {
@@ -532,7 +532,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFour(bool y) {
+    public void WriteUseFixedSyncTimes(bool y) {
       A(StringCache.GetString568(), y.ToString());
     }
 
@@ -610,7 +610,7 @@ namespace AdSync {
       A(StringCache.GetString572(), y.ToString());
     }
 
-    public bool ReadFlagFive() {
+    public bool ReadIgnoreUsersDepartment() {
       try {
         return bool.Parse(j(StringCache.GetString574()));
       } catch {
@@ -618,11 +618,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFive(bool y) {
+    public void WriteIgnoreUsersDepartment(bool y) {
       A(StringCache.GetString574(), y.ToString());
     }
 
-    public bool ReadFlagFourteen() {
+    public bool ReadIgnoreExpireDate() {
       try {
         return bool.Parse(j(StringCache.GetString575()));
       } catch {
@@ -630,11 +630,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFourteen(bool y) {
+    public void WriteIgnoreExpireDate(bool y) {
       A(StringCache.GetString575(), y.ToString());
     }
 
-    public bool ReadFlagSix() {
+    public bool ReadUseNestedGroups() {
       try {
         return bool.Parse(j(StringCache.GetString576()));
       } catch {
@@ -642,31 +642,31 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSix(bool y) {
+    public void WriteUseNestedGroups(bool y) {
       A(StringCache.GetString576(), y.ToString());
     }
 
     public bool ReadSyncPhotos() {
       try {
-        return ReadFlagTwelve() || bool.Parse(j(StringCache.GetString577()));
+        return ReadCheckHashCodesOnly() || bool.Parse(j(StringCache.GetString577()));
       } catch {
-        return ReadFlagTwelve();
+        return ReadCheckHashCodesOnly();
       }
     }
 
     public void WriteSyncPhotos(bool y) {
-      y = y || ReadFlagTwelve();
+      y = y || ReadCheckHashCodesOnly();
       A(StringCache.GetString577(), y.ToString());
     }
 
-    public bool ReadFlagSeven() {
+    public bool ReadEnableIsaSettings() {
       try {
         return bool.Parse(j(StringCache.GetString578()));
       } catch {
         return false;
       }
     }
-    public void WriteFlagSeven(bool y) {
+    public void WriteEnableIsaSettings(bool y) {
       A(StringCache.GetString578(), y.ToString());
     }
 
@@ -1045,7 +1045,7 @@ namespace AdSync {
       A(StringCache.GetString612(), y.ToString());
     }
 
-    public bool ReadFlagSixteen() {
+    public bool ReadAlarmUserDefault() {
       try {
         return bool.Parse(j(StringCache.GetString613()));
       } catch {
@@ -1053,11 +1053,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSixteen(bool y) {
+    public void WriteAlarmUserDefault(bool y) {
       A(StringCache.GetString613(), y.ToString());
     }
 
-    public bool ReadFlagFifteen() {
+    public bool ReadAntiPassbackUserDefault() {
       try {
         return bool.Parse(j(StringCache.GetString614()));
       } catch {
@@ -1065,11 +1065,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFifteen(bool y) {
+    public void WriteAntiPassbackUserDefault(bool y) {
       A(StringCache.GetString614(), y.ToString());
     }
 
-    public bool ReadFlagEighteen() {
+    public bool ReadIgnoreAlarmUserField() {
       try {
         return bool.Parse(j(StringCache.GetString615()));
       } catch {
@@ -1077,11 +1077,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEighteen(bool y) {
+    public void WriteIgnoreAlarmUserField(bool y) {
       A(StringCache.GetString615(), y.ToString());
     }
 
-    public bool ReadFlagSeventeen() {
+    public bool ReadIgnoreAntipassbackField() {
       try {
         return bool.Parse(j(StringCache.GetString616()));
       } catch {
@@ -1089,11 +1089,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSeventeen(bool y) {
+    public void WriteIgnoreAntipassbackField(bool y) {
       A(StringCache.GetString616(), y.ToString());
     }
 
-    public bool ReadFlagNineteen() {
+    public bool ReadLeadingZeros() {
       try {
         return bool.Parse(j(StringCache.GetString617()));
       } catch {
@@ -1101,11 +1101,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagNineteen(bool y) {
+    public void WriteLeadingZeros(bool y) {
       A(StringCache.GetString617(), y.ToString());
     }
 
-    public bool ReadFlagTwenty() {
+    public bool ReadIgnoreLostCards() {
       try {
         return bool.Parse(j(StringCache.GetString618()));
       } catch {
@@ -1113,7 +1113,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwenty(bool y) {
+    public void WriteIgnoreLostCards(bool y) {
       A(StringCache.GetString618(), y.ToString());
     }
 
