@@ -60,12 +60,12 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Field<Button>("butClose"));
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
-                Assert.Equal(rig.AdServer, rig.Saved.ReadTextSetting());
-                Assert.Equal(ManagerRig.AdUser, rig.Saved.ReadTextSettingTwo());
-                Assert.Equal(ManagerRig.AdPassword, rig.Saved.ReadEncodedText());
-                Assert.Equal(ManagerRig.RootOU, rig.Saved.ReadSecondaryText());
-                Assert.Equal(new List<string> { "127.0.0.2:389" }, rig.Saved.ReadTrimmedList());
-                Assert.True(rig.Saved.ReadDefaultTrueSetting());
+                Assert.Equal(rig.AdServer, rig.Saved.ReadAdServer());
+                Assert.Equal(ManagerRig.AdUser, rig.Saved.ReadAdUserName());
+                Assert.Equal(ManagerRig.AdPassword, rig.Saved.ReadAdPassword());
+                Assert.Equal(ManagerRig.RootOU, rig.Saved.ReadUsersRootOu());
+                Assert.Equal(new List<string> { "127.0.0.2:389" }, rig.Saved.ReadFailoverServers());
+                Assert.True(rig.Saved.ReadAdConfigured());
             }
         }
 
@@ -87,13 +87,13 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal("Field11_50", saved.ReadFallbackText());
-                Assert.Equal("Field10_50", saved.ReadFallbackTextTwo());
-                Assert.False(saved.ReadDefaultTrueFlag());
-                Assert.Equal("AD users", saved.ReadFallbackStringSetting());
-                Assert.Equal("department", saved.ReadSecondaryLabel());
-                Assert.True(saved.ReadCardFlag());
-                Assert.Equal("jpegPhoto", saved.ReadCardExpectText());
+                Assert.Equal("Field11_50", saved.ReadSyncKeyField());
+                Assert.Equal("Field10_50", saved.ReadMarkerField());
+                Assert.False(saved.ReadGroupsToDepartments());
+                Assert.Equal("AD users", saved.ReadUsersDepartment());
+                Assert.Equal("department", saved.ReadDepartmentAttribute());
+                Assert.True(saved.ReadSyncPhotos());
+                Assert.Equal("jpegPhoto", saved.ReadPhotoAttribute());
             }
         }
 
@@ -143,15 +143,15 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal("employeeNumber", saved.ReadStatusText());
-                Assert.Equal("pager", saved.ReadDefaultText());
-                Assert.Equal("carLicense", saved.ReadDefaultTextTwo());
+                Assert.Equal("employeeNumber", saved.ReadCardNumberAttribute());
+                Assert.Equal("pager", saved.ReadPinAttribute());
+                Assert.Equal("carLicense", saved.ReadLicensePlateAttribute());
                 Assert.Equal((int)CardType.Keyfob, saved.ReadIntSettingTwo());
-                Assert.True(saved.ReadBarredFlag());
-                Assert.True(saved.ReadEnabledDefaultFlag());
-                Assert.False(saved.ReadUnusedFlag());
-                Assert.True(saved.ReadDefaultTrueSettingTwo());
-                Assert.False(saved.ReadDisabledFlag());
+                Assert.True(saved.ReadCardExpectMifare());
+                Assert.True(saved.ReadCardExpectHex());
+                Assert.False(saved.ReadCardExpectBytesSwapped());
+                Assert.True(saved.ReadMissingCardWarning());
+                Assert.False(saved.ReadSyncCardsToAd());
             }
         }
 
@@ -188,8 +188,8 @@ namespace Net2ADSyncServerMgr.Tests
                     panel.HashCheck = true;
                     ManagerUnderTest.Click(mgr.Form.SaveButton);
                 }
-                Assert.False(rig.Saved.ReadFlagTen());
-                Assert.True(rig.Saved.ReadFlagTwelve());
+                Assert.False(rig.Saved.ReadUseIndividualAccessLevels());
+                Assert.True(rig.Saved.ReadCheckHashCodesOnly());
             }
         }
 
@@ -209,12 +209,12 @@ namespace Net2ADSyncServerMgr.Tests
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
                 AdSyncSettings saved = rig.Saved;
-                Assert.Equal(MergeStatus.Primary, saved.ReadFixedTimeMode());
-                Assert.Equal("Warehouse", saved.ReadStringSetting());
-                Assert.Equal(Visibility.Shown, saved.ReadSyncMode());
-                Assert.Equal("Office", saved.ReadPrimaryText());
+                Assert.Equal(MergeStatus.Primary, saved.ReadDisabledUserHandling());
+                Assert.Equal("Warehouse", saved.ReadBarredDisabledDepartment());
+                Assert.Equal(Visibility.Shown, saved.ReadNotPresentUserHandling());
+                Assert.Equal("Office", saved.ReadBarredNotPresentDepartment());
                 Assert.Equal(4, saved.ReadShortSetting());
-                Assert.True(saved.ReadFlagEight());
+                Assert.True(saved.ReadSyncPinOnce());
             }
         }
 
@@ -234,9 +234,9 @@ namespace Net2ADSyncServerMgr.Tests
                 Select(mgr.Field<ComboBox>("cmbTimezone"), i => i.ToString() == "Working hours");
                 ManagerUnderTest.Click(mgr.Form.SaveButton);
 
-                Assert.True(rig.Saved.ReadFlagFour());
+                Assert.True(rig.Saved.ReadUseFixedSyncTimes());
                 Assert.Equal(new[] { "08:30", "17:00" }, rig.Saved.ReadTimeList().Select(t => t.ToHourMinStr()));
-                Assert.Equal(2, rig.Saved.ReadTimeoutSetting());
+                Assert.Equal(2, rig.Saved.ReadSyncTimezone());
             }
         }
 

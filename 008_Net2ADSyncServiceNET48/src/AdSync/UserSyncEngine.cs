@@ -17,8 +17,8 @@ namespace AdSync
 {
     public class UserSyncEngine
     {
-        private const CardType LicencePlateCardType = (CardType)7;
-        private const CardType PrefixedCardType = (CardType)10;
+        private const CardType LicencePlateCardType = CardType.LicensePlate;
+        private const CardType PrefixedCardType = CardType.TelephoneNumber;
 
         private static readonly ILog log = LogManager.GetLogger(StringCache.GetString532());
         private UserRepository userRepository;
@@ -30,7 +30,7 @@ namespace AdSync
         private string syncMarkerValue;
         private string syncKeyField;
         private string syncMarkerField;
-        private string cardExpectText;
+        private string photoAttribute;
         private string cardAttribute;
         private string pinAttribute;
         private string plateAttribute;
@@ -38,7 +38,7 @@ namespace AdSync
         private SyncCounters stats;
         private CardType newCardType;
         private bool photoSyncEnabled;
-        private bool singleCardMode;
+        private bool syncCardsToAd;
         private bool compareSecondFieldPair;
         private bool compareFirstFieldPair;
         private bool cardAttributeSet;
@@ -59,7 +59,7 @@ namespace AdSync
         private Dictionary<string, Type> attributeFieldTypesDictionary;
         private bool normalizeCardNumbers;
         private bool loadExtendedCards;
-        private bool filterCardsByAttribute;
+        private bool ignoreOtherCardTypes;
         private bool keepForeignPlates;
         private bool antiPassbackSetEnabled;
         private bool alarmSetEnabled;
@@ -82,47 +82,47 @@ namespace AdSync
             stats = new SyncCounters();
             newCardType = (CardType)settings.ReadIntSettingTwo();
             syncMarkerValue = StringCache.GetString181();
-            personalAccessLevelEnabled = settings.ReadFlagTen() && settings.ReadAccessMode() == AccessMode.Personal;
-            syncMarkerField = settings.ReadFallbackTextTwo();
-            syncKeyField = settings.ReadFallbackText();
-            cardExpectText = settings.ReadCardExpectText();
-            compareSecondFieldPair = settings.ReadFlagFourteen();
-            alarmSetEnabled = settings.ReadFlagEighteen() || IsLinkedNet2Field(StringCache.GetString377());
-            antiPassbackSetEnabled = settings.ReadFlagSeventeen() || IsLinkedNet2Field(StringCache.GetString378());
-            keepConflictingUsers = settings.ReadFlagTwo();
-            cardAttribute = settings.ReadStatusText();
-            pinAttribute = settings.ReadDefaultText();
-            plateAttribute = settings.ReadDefaultTextTwo();
-            secondaryCardAttribute = settings.ReadOptionalString();
+            personalAccessLevelEnabled = settings.ReadUseIndividualAccessLevels() && settings.ReadAccessMode() == AccessMode.Personal;
+            syncMarkerField = settings.ReadMarkerField();
+            syncKeyField = settings.ReadSyncKeyField();
+            photoAttribute = settings.ReadPhotoAttribute();
+            compareSecondFieldPair = settings.ReadIgnoreExpireDate();
+            alarmSetEnabled = settings.ReadIgnoreAlarmUserField() || IsLinkedNet2Field(StringCache.GetString377());
+            antiPassbackSetEnabled = settings.ReadIgnoreAntipassbackField() || IsLinkedNet2Field(StringCache.GetString378());
+            keepConflictingUsers = settings.ReadIgnoreTempAccessLevels();
+            cardAttribute = settings.ReadCardNumberAttribute();
+            pinAttribute = settings.ReadPinAttribute();
+            plateAttribute = settings.ReadLicensePlateAttribute();
+            secondaryCardAttribute = settings.ReadCallerIdAttribute();
             cardAttributeSet = !StringCache.GetString198().Equals(cardAttribute);
             pinAttributeSet = !StringCache.GetString198().Equals(pinAttribute);
             plateAttributeSet = !StringCache.GetString198().Equals(plateAttribute);
             secondaryCardAttributeSet = !StringCache.GetString198().Equals(secondaryCardAttribute);
-            singleCardMode = settings.ReadDisabledFlag();
-            normalizeCardNumbers = singleCardMode && settings.ReadFlagNineteen();
-            loadExtendedCards = settings.ReadFlagTwenty();
-            filterCardsByAttribute = !singleCardMode && settings.ReadLoggedBool();
-            keepForeignPlates = settings.ReadFlagThirteen();
-            photoSyncEnabled = settings.ReadCardFlag();
-            keepNet2AccessLevel = settings.ReadFlagEleven();
-            keepNet2PinCode = settings.ReadFlagEight();
+            syncCardsToAd = settings.ReadSyncCardsToAd();
+            normalizeCardNumbers = syncCardsToAd && settings.ReadLeadingZeros();
+            loadExtendedCards = settings.ReadIgnoreLostCards();
+            ignoreOtherCardTypes = !syncCardsToAd && settings.ReadIgnoreOtherCardTypes();
+            keepForeignPlates = settings.ReadAllowLicencePlateSharing();
+            photoSyncEnabled = settings.ReadSyncPhotos();
+            keepNet2AccessLevel = settings.ReadSyncAccessLevelsOnce();
+            keepNet2PinCode = settings.ReadSyncPinOnce();
             pinWatcherDisabled = repository.IsDatabaseAvailable();
-            inactiveUserAction = settings.ReadFixedTimeMode();
-            unsyncedUserAction = settings.ReadSyncMode();
+            inactiveUserAction = settings.ReadDisabledUserHandling();
+            unsyncedUserAction = settings.ReadNotPresentUserHandling();
             activePhotoSumsList = settings.ReadStringList();
-            compareFirstFieldPair = settings.ReadFlagFive();
+            compareFirstFieldPair = settings.ReadIgnoreUsersDepartment();
             conflictingCards = new Dictionary<string, CardRetryCounter>();
             net2FieldAttributeHeaderMapping = repository.LoadFieldTranslations();
             if (inactiveUserAction == MergeStatus.Primary)
             {
-                newDepartmentName = settings.ReadStringSetting();
+                newDepartmentName = settings.ReadBarredDisabledDepartment();
                 newDepartmentId = repository.GetOrCreateDepartmentId(newDepartmentName);
             }
             else
                 newDepartmentId = -1;
             if (unsyncedUserAction == Visibility.Shown)
             {
-                resetDepartmentName = settings.ReadPrimaryText();
+                resetDepartmentName = settings.ReadBarredNotPresentDepartment();
                 resetDepartmentId = userRepository.GetOrCreateDepartmentId(resetDepartmentName);
             }
             else
@@ -188,7 +188,7 @@ namespace AdSync
             if (cardAttributeSet || pinAttributeSet)
             {
                 net2FieldsExcludedFromComparison.Add(StringCache.GetString399());
-                if (!singleCardMode)
+                if (!syncCardsToAd)
                     fieldsConsidered.Add(StringCache.GetString399(), true);
             }
             foreach (string[] linkedAdToNet2Field in Net2UserInfoEx.LinkedADToNet2Fields)
@@ -384,7 +384,7 @@ namespace AdSync
         {
             try
             {
-                if (singleCardMode)
+                if (syncCardsToAd)
                     net2User.PinCode = null;
                 stats.UsersAdded++;
                 net2User.IsHandled = true;
@@ -403,10 +403,10 @@ namespace AdSync
                     stats.DefaultDepartmentUsers++;
                 if (cardAttributeSet || secondaryCardAttributeSet)
                 {
-                    if (!singleCardMode)
+                    if (!syncCardsToAd)
                         insertNewUserCards(net2User);
                 }
-                if (!singleCardMode)
+                if (!syncCardsToAd)
                     insertNewUserLicencePlate(net2User);
                 return true;
             }
@@ -567,7 +567,7 @@ namespace AdSync
                     if (!updateLinkedNet2FieldsViaAdAttributes(net2UserInfoEx, net2User))
                         return false;
                     CopyProperties(net2UserInfoEx, net2User);
-                    if (!string.IsNullOrEmpty(net2UserInfoEx.PinCode) && net2User.PinCode == null && !singleCardMode)
+                    if (!string.IsNullOrEmpty(net2UserInfoEx.PinCode) && net2User.PinCode == null && !syncCardsToAd)
                         net2User.PinCode = StringCache.GetStringM();
                     if (photoSyncEnabled)
                         photoPending = true;
@@ -584,7 +584,7 @@ namespace AdSync
                     stats.UsersUpdated++;
                 if (cardAttributeSet || pinAttributeSet || plateAttributeSet || secondaryCardAttributeSet)
                 {
-                    if (singleCardMode)
+                    if (syncCardsToAd)
                         result = SyncCardsToAd(net2UserInfoEx, net2User);
                     else
                         result = SyncCardsAndPlates(net2UserInfoEx, net2User);
@@ -1591,12 +1591,12 @@ namespace AdSync
                     {
                         net2User.AddLicencePlate(card.CardNumber);
                     }
-                    else if (filterCardsByAttribute)
+                    else if (ignoreOtherCardTypes)
                     {
                         if (cardAttributeSet && (card.CardType == newCardType || card.CardType == PrefixedCardType) || !cardAttributeSet && secondaryCardAttributeSet && card.CardType == PrefixedCardType)
                             net2User.AddCard(card);
                     }
-                    else if (singleCardMode)
+                    else if (syncCardsToAd)
                     {
                         if (card.CardType != PrefixedCardType && (newCardType == default(CardType) || card.CardType == newCardType))
                         {

@@ -134,9 +134,9 @@ namespace Net2ADSyncServerMgr.Controller
             m_evaluationCtrl.PinLength = pinLength;
             m_fieldLinkCtrl.AllNet2UserFieldNames = m_net2.GetUserFieldItems();
             m_syncSettingsCtrl.FreeNet2FieldNames = m_fieldLinkCtrl.UnUsedNet2StringFields;
-            m_timingCtrl.Timezones = m_net2.GetCardEntries();
-            m_specialCtrl.SetDepartments(m_net2.GetActiveNames());
-            m_reactivateCtrl.Departments = m_net2.GetCardEntriesAll();
+            m_timingCtrl.Timezones = m_net2.GetTimezoneList();
+            m_specialCtrl.SetDepartments(m_net2.GetDepartmentNames());
+            m_reactivateCtrl.Departments = m_net2.GetDepartmentList();
             m_reactivateCtrl.InactiveUsers = m_net2.GetAllUsers();
             m_derivedCtrl.BaseAccessLevelsByDerivedAccessLevel = m_net2.GetGroupedNames();
             m_net2ListsLoaded = true;
@@ -157,7 +157,7 @@ namespace Net2ADSyncServerMgr.Controller
             }
             // the attributes the settings name stay selectable
             string notUsed = StringTables.StringPool.GetString6();
-            IEnumerable<string> named = new[] { m_settings.aW(), m_settings.aw(), m_settings.aX(), m_settings.ax(), m_settings.GetADDepartmentAttribute() }
+            IEnumerable<string> named = new[] { m_settings.GetADCardAttribute(), m_settings.GetADPinAttribute(), m_settings.GetADLicensePlateAttribute(), m_settings.GetADCallerIdAttribute(), m_settings.GetADDepartmentAttribute() }
                 .Concat(m_settings.LINKED_AD_TO_NET2_FIELDS.Select(l => l[0])).Concat(m_settings.LINKED_NET2_TO_AD_FIELDS.Select(l => l[1]));
             attributes.AddRange(named.Where(a => !string.IsNullOrEmpty(a) && a != notUsed && !attributes.Contains(a)).Distinct());
             attributes.Sort();

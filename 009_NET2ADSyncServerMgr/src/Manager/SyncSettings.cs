@@ -14,67 +14,67 @@ namespace ADSync.Config
         private const string ReactivateDisabledUsersKey = "reactivate_disabled_ad_users";
 
         // AD connection
-        public string GetAdServerName() { return ReadTextSetting(); }
-        public void SetAdServerName(string value) { WriteTextSetting(value); }
-        public string GetAdSearchName() { return ReadTextSettingTwo(); }
-        public void SetAdSearchName(string value) { WriteTextSettingTwo(value); }
-        public string GetAdSearchPassword() { return ReadEncodedText(); }
-        public void SetAdSearchPassword(string value) { WriteEncodedText(value); }
-        public string GetADFilter() { return ReadTextSettingThree(); }
-        public void SetADFilter(string value) { WriteTextSettingThree(value); }
-        public string GetADRootOU() { return ReadSecondaryText(); }
-        public void SetADRootOU(string value) { WriteSecondaryText(value); }
-        public bool GetADConfigured() { return ReadDefaultTrueSetting(); }
-        public void SetADConfigured(bool value) { WriteDefaultTrueSetting(value); }
-        public bool GetUseSecureLDAP() { return ReadFlagOne(); }
-        public void SetUseSecureLDAP(bool value) { WriteBoolSetting(value); }
-        public List<string> GetCachedAdServerList() { return ReadTrimmedList(); }
-        public void SetCachedAdServerList(List<string> value) { WriteTrimmedList(value); }
+        public string GetAdServerName() { return ReadAdServer(); }
+        public void SetAdServerName(string value) { WriteAdServer(value); }
+        public string GetAdSearchName() { return ReadAdUserName(); }
+        public void SetAdSearchName(string value) { WriteAdUserName(value); }
+        public string GetAdSearchPassword() { return ReadAdPassword(); }
+        public void SetAdSearchPassword(string value) { WriteAdPassword(value); }
+        public string GetADFilter() { return ReadUserFilter(); }
+        public void SetADFilter(string value) { WriteUserFilter(value); }
+        public string GetADRootOU() { return ReadUsersRootOu(); }
+        public void SetADRootOU(string value) { WriteUsersRootOu(value); }
+        public bool GetADConfigured() { return ReadAdConfigured(); }
+        public void SetADConfigured(bool value) { WriteAdConfigured(value); }
+        public bool GetUseSecureLDAP() { return ReadUseSecureLdap(); }
+        public void SetUseSecureLDAP(bool value) { WriteUseSecureLdap(value); }
+        public List<string> GetCachedAdServerList() { return ReadFailoverServers(); }
+        public void SetCachedAdServerList(List<string> value) { WriteFailoverServers(value); }
 
         // sync settings
-        public string GetSyncField() { return ReadFallbackText(); }
-        public void SetSyncField(string value) { WriteFallbackText(value); }
-        public string GetMarkerField() { return ReadFallbackTextTwo(); }
-        public void SetMarkerField(string value) { WriteFallbackTextTwo(value); }
-        public string GetDefaultDepartment() { return ReadFallbackStringSetting(); }
-        public void SetDefaultDepartment(string value) { WriteFallbackStringSetting(value); }
-        public bool GetUserGroupAsNet2Department() { return ReadDefaultTrueFlag(); }
-        public void SetUserGroupAsNet2Department(bool value) { WriteDefaultTrueFlag(value); }
-        public bool GetExemptDepartment() { return ReadFlagFive(); }
-        public void SetExemptDepartment(bool value) { WriteFlagFive(value); }
-        public bool GetSyncADPhotos() { return ReadCardFlag(); }
-        public void SetSyncADPhotos(bool value) { WriteCardFlag(value); }
-        public string GetADPhotoAttribute() { return ReadCardExpectText(); }
-        public void SetADPhotoAttribute(string value) { WriteCardExpectText(value); }
-        public string GetADDepartmentAttribute() { return ReadSecondaryLabel(); }
-        public void SetADDepartmentAttribute(string value) { WriteSecondaryLabel(value); }
+        public string GetSyncField() { return ReadSyncKeyField(); }
+        public void SetSyncField(string value) { WriteSyncKeyField(value); }
+        public string GetMarkerField() { return ReadMarkerField(); }
+        public void SetMarkerField(string value) { WriteMarkerField(value); }
+        public string GetDefaultDepartment() { return ReadUsersDepartment(); }
+        public void SetDefaultDepartment(string value) { WriteUsersDepartment(value); }
+        public bool GetUserGroupAsNet2Department() { return ReadGroupsToDepartments(); }
+        public void SetUserGroupAsNet2Department(bool value) { WriteGroupsToDepartments(value); }
+        public bool GetExemptDepartment() { return ReadIgnoreUsersDepartment(); }
+        public void SetExemptDepartment(bool value) { WriteIgnoreUsersDepartment(value); }
+        public bool GetSyncADPhotos() { return ReadSyncPhotos(); }
+        public void SetSyncADPhotos(bool value) { WriteSyncPhotos(value); }
+        public string GetADPhotoAttribute() { return ReadPhotoAttribute(); }
+        public void SetADPhotoAttribute(string value) { WritePhotoAttribute(value); }
+        public string GetADDepartmentAttribute() { return ReadDepartmentAttribute(); }
+        public void SetADDepartmentAttribute(string value) { WriteDepartmentAttribute(value); }
 
         // timing
-        public int GetSyncInterval() { return ReadDefaultInterval(); }
-        public void SetSyncInterval(int value) { WriteDefaultInterval(value); }
+        public int GetSyncInterval() { return ReadSyncInterval(); }
+        public void SetSyncInterval(int value) { WriteSyncInterval(value); }
         public List<Time> GetFixedDTs() { return ReadTimeList(); }
         public void SetFixedDTs(List<Time> value) { WriteTimeList(value); }
-        public bool GetUseFixedTimes() { return ReadFlagFour(); }
-        public void SetUseFixedTimes(bool value) { WriteFlagFour(value); }
-        public int GetTimeZoneId() { return ReadTimeoutSetting(); }
-        public void SetTimeZoneId(int value) { WriteTimeoutSetting(value); }
+        public bool GetUseFixedTimes() { return ReadUseFixedSyncTimes(); }
+        public void SetUseFixedTimes(bool value) { WriteUseFixedSyncTimes(value); }
+        public int GetTimeZoneId() { return ReadSyncTimezone(); }
+        public void SetTimeZoneId(int value) { WriteSyncTimezone(value); }
 
         // evaluation
-        public string GetADUserFilter() { return ReadTextSettingThree(); }
-        public string GetNet2SyncMarkerField() { return ReadFallbackTextTwo(); }
-        public string GetNet2ADSyncField() { return ReadFallbackText(); }
-        public string GetSearchRootOU() { return ReadSecondaryText(); }
-        public string GetADCardField() { return ReadStatusText(); }
-        public string GetADCallerIdField() { return ReadOptionalString(); }
-        public string GetADLicencePlateField() { return ReadDefaultTextTwo(); }
-        public string GetADPinField() { return ReadDefaultText(); }
-        public bool GetHasMifare() { return ReadBarredFlag(); }
-        public bool GetHexCards() { return ReadEnabledDefaultFlag(); }
-        public bool GetBytesSwapped() { return ReadUnusedFlag(); }
-        public bool GetHideLicPlAD() { return ReadDisabledFlag(); }
-        public bool GetUseNestedGroups() { return ReadFlagSix(); }
-        public string GetADPhotoField() { return ReadCardExpectText(); }
-        public bool GetIndividualLevels() { return ReadFlagTen(); }
+        public string GetADUserFilter() { return ReadUserFilter(); }
+        public string GetNet2SyncMarkerField() { return ReadMarkerField(); }
+        public string GetNet2ADSyncField() { return ReadSyncKeyField(); }
+        public string GetSearchRootOU() { return ReadUsersRootOu(); }
+        public string GetADCardField() { return ReadCardNumberAttribute(); }
+        public string GetADCallerIdField() { return ReadCallerIdAttribute(); }
+        public string GetADLicencePlateField() { return ReadLicensePlateAttribute(); }
+        public string GetADPinField() { return ReadPinAttribute(); }
+        public bool GetHasMifare() { return ReadCardExpectMifare(); }
+        public bool GetHexCards() { return ReadCardExpectHex(); }
+        public bool GetBytesSwapped() { return ReadCardExpectBytesSwapped(); }
+        public bool GetHideLicPlAD() { return ReadSyncCardsToAd(); }
+        public bool GetUseNestedGroups() { return ReadUseNestedGroups(); }
+        public string GetADPhotoField() { return ReadPhotoAttribute(); }
+        public bool GetIndividualLevels() { return ReadUseIndividualAccessLevels(); }
         public List<string[]> GetLinkedNet2ADFields() { return ReadSecondStringPairList(); }
         public LicenceLevel GetLicencecType() { return LicType; }
         public bool GetInitialEvaluationSucceeded() { return R(); }
@@ -83,40 +83,40 @@ namespace ADSync.Config
         public void AssignIsValid(bool value) { A(Configured, value); }
 
         // special settings: disabled users are purged, barred, ignored (the service's three) or else marked not active
-        public bool RemoveDisabledUsers { get { return ReadUnsetFlag(); } set { WriteUnsetFlag(value); } }
-        public bool BarDisabledUsers { get { return ReadOtherSyncFlag(); } set { WriteOtherSyncFlag(value); } }
-        public bool IgnoreDisabledUsers { get { return ReadSyncTimeFlag(); } set { WriteSyncTimeFlag(value); } }
+        public bool RemoveDisabledUsers { get { return ReadPurgeUser(); } set { WritePurgeUser(value); } }
+        public bool BarDisabledUsers { get { return ReadBarDisabledUser(); } set { WriteBarDisabledUser(value); } }
+        public bool IgnoreDisabledUsers { get { return ReadIgnoreDisabledUsers(); } set { WriteIgnoreDisabledUsers(value); } }
         public bool MarkDisabledAsNotActive
         {
             get { return !RemoveDisabledUsers && !BarDisabledUsers && !IgnoreDisabledUsers; }
-            set { if (value) { WriteUnsetFlag(false); WriteOtherSyncFlag(false); WriteSyncTimeFlag(false); } }
+            set { if (value) { WritePurgeUser(false); WriteBarDisabledUser(false); WriteIgnoreDisabledUsers(false); } }
         }
         public bool ReactivateDisabledUsers { get { return Get(ReactivateDisabledUsersKey, "false") == bool.TrueString; } set { A(ReactivateDisabledUsersKey, value); } }
-        public string BarredDepartment { get { return ReadStringSetting(); } set { WriteStringSetting(value); } }
+        public string BarredDepartment { get { return ReadBarredDisabledDepartment(); } set { WriteBarredDisabledDepartment(value); } }
         // users no longer in AD are removed, barred or else marked not active
-        public bool RemoveNotPresentUsers { get { return ReadEnabledFlag(); } set { WriteEnabledFlag(value); } }
-        public bool BarNotPresentUsers { get { return ReadSyncModeFlag(); } set { WriteSyncModeFlag(value); } }
+        public bool RemoveNotPresentUsers { get { return ReadRemoveNotPresentUsers(); } set { WriteRemoveNotPresentUsers(value); } }
+        public bool BarNotPresentUsers { get { return ReadBarNotPresentUsers(); } set { WriteBarNotPresentUsers(value); } }
         public bool MarkNotPresentAsNotActive
         {
             get { return !RemoveNotPresentUsers && !BarNotPresentUsers; }
-            set { if (value) { WriteEnabledFlag(false); WriteSyncModeFlag(false); } }
+            set { if (value) { WriteRemoveNotPresentUsers(false); WriteBarNotPresentUsers(false); } }
         }
-        public string BarNotPresentDepartment { get { return ReadPrimaryText(); } set { WritePrimaryText(value); } }
-        public bool IgnoreExpireDate { get { return ReadFlagFourteen(); } set { WriteFlagFourteen(value); } }
-        public bool AllUsersAreDirectGroupMembers { get { return ReadFlagSix(); } set { WriteFlagSix(value); } }
-        public bool SyncAccessLevelsOnceOnly { get { return ReadFlagEleven(); } set { WriteFlagEleven(value); } }
-        public bool SyncPINOnceOnly { get { return ReadFlagEight(); } set { WriteFlagEight(value); } }
+        public string BarNotPresentDepartment { get { return ReadBarredNotPresentDepartment(); } set { WriteBarredNotPresentDepartment(value); } }
+        public bool IgnoreExpireDate { get { return ReadIgnoreExpireDate(); } set { WriteIgnoreExpireDate(value); } }
+        public bool AllUsersAreDirectGroupMembers { get { return ReadUseNestedGroups(); } set { WriteUseNestedGroups(value); } }
+        public bool SyncAccessLevelsOnceOnly { get { return ReadSyncAccessLevelsOnce(); } set { WriteSyncAccessLevelsOnce(value); } }
+        public bool SyncPINOnceOnly { get { return ReadSyncPinOnce(); } set { WriteSyncPinOnce(value); } }
         public short MaximumADCallThreads { get { return ReadShortSetting(); } set { WriteShortSetting(value); } }
         public short BaseADCallTimeOut { get { return ReadSecondShortSetting(); } set { WriteSecondShortSetting(value); } }
-        public bool AlarmUserDefault { get { return ReadFlagSixteen(); } set { WriteFlagSixteen(value); } }
-        public bool AntiPBUserDefault { get { return ReadFlagFifteen(); } set { WriteFlagFifteen(value); } }
-        public bool SetAlarmUsersOnlyOnce { get { return ReadFlagEighteen(); } set { WriteFlagEighteen(value); } }
-        public bool SetAntiPBUsersOnlyOnce { get { return ReadFlagSeventeen(); } set { WriteFlagSeventeen(value); } }
-        public bool AllowSpaceAsLicencePlateSeparationChar { get { return ReadFlagThree(); } set { WriteFlagThree(value); } }
-        public int SleepFactor { get { return ReadIntSetting(); } set { WriteIntSetting(value); } }
-        public bool AllowTemporaryAccessLevels { get { return ReadFlagTwo(); } set { WriteFlagTwo(value); } }
-        public bool UseMultithreading { get { return ReadStandardFlag(); } set { WriteStandardFlag(value); } }
-        public bool PrivateAccessLevels { get { return ReadFlagTen(); } }
+        public bool AlarmUserDefault { get { return ReadAlarmUserDefault(); } set { WriteAlarmUserDefault(value); } }
+        public bool AntiPBUserDefault { get { return ReadAntiPassbackUserDefault(); } set { WriteAntiPassbackUserDefault(value); } }
+        public bool SetAlarmUsersOnlyOnce { get { return ReadIgnoreAlarmUserField(); } set { WriteIgnoreAlarmUserField(value); } }
+        public bool SetAntiPBUsersOnlyOnce { get { return ReadIgnoreAntipassbackField(); } set { WriteIgnoreAntipassbackField(value); } }
+        public bool AllowSpaceAsLicencePlateSeparationChar { get { return ReadAllowSpaceSeparator(); } set { WriteAllowSpaceSeparator(value); } }
+        public int SleepFactor { get { return ReadSleepFactor(); } set { WriteSleepFactor(value); } }
+        public bool AllowTemporaryAccessLevels { get { return ReadIgnoreTempAccessLevels(); } set { WriteIgnoreTempAccessLevels(value); } }
+        public bool UseMultithreading { get { return ReadThrottlingEnabled(); } set { WriteThrottlingEnabled(value); } }
+        public bool PrivateAccessLevels { get { return ReadUseIndividualAccessLevels(); } }
 
         // The licence level of the licence file, as the service's licence states give it
         public LicenceLevel LicType
@@ -134,43 +134,43 @@ namespace ADSync.Config
         public List<string> PhotosToIgnore { get { return ReadStringList(); } set { WriteStringList(value); } }
 
         // field links
-        public string NET2_AD_SYNC_FIELD { get { return ReadFallbackText(); } }
-        public string NET2_SYNC_MARKER_FIELD { get { return ReadFallbackTextTwo(); } }
+        public string NET2_AD_SYNC_FIELD { get { return ReadSyncKeyField(); } }
+        public string NET2_SYNC_MARKER_FIELD { get { return ReadMarkerField(); } }
         public List<string[]> LINKED_AD_TO_NET2_FIELDS { get { return ReadSecondStringPairList(); } set { WriteSecondStringPairList(value); } }
         public List<string[]> LINKED_NET2_TO_AD_FIELDS { get { return ReadStringPairList(); } set { WriteStringPairList(value); } }
 
         // access-level type
-        public bool z() { return ReadFlagTen(); }
-        public void e(bool value) { WriteFlagTen(value); }
-        public bool aA() { return ReadFlagTwelve(); }
-        public void F(bool value) { WriteFlagTwelve(value); }
+        public bool GetUseIndividualAccessLevels() { return ReadUseIndividualAccessLevels(); }
+        public void SetUseIndividualAccessLevels(bool value) { WriteUseIndividualAccessLevels(value); }
+        public bool GetCheckHashCodesOnly() { return ReadCheckHashCodesOnly(); }
+        public void SetCheckHashCodesOnly(bool value) { WriteCheckHashCodesOnly(value); }
 
         // card settings
-        public bool aM() { return ReadDisabledFlag(); }
-        public int ai() { return ReadIntSettingTwo(); }
-        public string aW() { return ReadStatusText(); }
-        public string aw() { return ReadDefaultText(); }
-        public string aX() { return ReadDefaultTextTwo(); }
-        public string ax() { return ReadOptionalString(); }
-        public bool aY() { return ReadBarredFlag(); }
-        public bool aZ() { return ReadUnusedFlag(); }
-        public bool ay() { return ReadEnabledDefaultFlag(); }
-        public bool aV() { return ReadDefaultTrueSettingTwo(); }
-        public bool Be() { return ReadFlagNineteen(); }
-        public bool aK() { return ReadFlagThirteen(); }
-        public bool BF() { return ReadLoggedBool(); }
-        public void F(int value) { WriteIntSettingTwo(value); }
-        public void S(bool value) { WriteUnusedFlag(value); }
-        public void r(bool value) { WriteEnabledDefaultFlag(value); }
-        public void R(bool value) { WriteBarredFlag(value); }
-        public void q(bool value) { WriteDefaultTrueSettingTwo(value); }
-        public void u(string value) { WriteStatusText(value); }
-        public void V(string value) { WriteDefaultText(value); }
-        public void v(string value) { WriteDefaultTextTwo(value); }
-        public void N(bool value) { WriteDisabledFlag(value); }
-        public void V(bool value) { WriteFlagNineteen(value); }
-        public void v(bool value) { WriteLoggedBool(value); }
-        public void W(string value) { WriteOptionalString(value); }
-        public void M(bool value) { WriteFlagThirteen(value); }
+        public bool GetSyncCardsToAd() { return ReadSyncCardsToAd(); }
+        public int GetNewCardType() { return ReadIntSettingTwo(); }
+        public string GetADCardAttribute() { return ReadCardNumberAttribute(); }
+        public string GetADPinAttribute() { return ReadPinAttribute(); }
+        public string GetADLicensePlateAttribute() { return ReadLicensePlateAttribute(); }
+        public string GetADCallerIdAttribute() { return ReadCallerIdAttribute(); }
+        public bool GetCardExpectMifare() { return ReadCardExpectMifare(); }
+        public bool GetCardExpectBytesSwapped() { return ReadCardExpectBytesSwapped(); }
+        public bool GetCardExpectHex() { return ReadCardExpectHex(); }
+        public bool GetMissingCardWarning() { return ReadMissingCardWarning(); }
+        public bool GetLeadingZeros() { return ReadLeadingZeros(); }
+        public bool GetLicencePlateSharing() { return ReadAllowLicencePlateSharing(); }
+        public bool GetIgnoreOtherCardTypes() { return ReadIgnoreOtherCardTypes(); }
+        public void SetNewCardType(int value) { WriteIntSettingTwo(value); }
+        public void SetCardExpectBytesSwapped(bool value) { WriteCardExpectBytesSwapped(value); }
+        public void SetCardExpectHex(bool value) { WriteCardExpectHex(value); }
+        public void SetCardExpectMifare(bool value) { WriteCardExpectMifare(value); }
+        public void SetMissingCardWarning(bool value) { WriteMissingCardWarning(value); }
+        public void SetADCardAttribute(string value) { WriteCardNumberAttribute(value); }
+        public void SetADPinAttribute(string value) { WritePinAttribute(value); }
+        public void SetADLicensePlateAttribute(string value) { WriteLicensePlateAttribute(value); }
+        public void SetSyncCardsToAd(bool value) { WriteSyncCardsToAd(value); }
+        public void SetLeadingZeros(bool value) { WriteLeadingZeros(value); }
+        public void SetIgnoreOtherCardTypes(bool value) { WriteIgnoreOtherCardTypes(value); }
+        public void SetADCallerIdAttribute(string value) { WriteCallerIdAttribute(value); }
+        public void SetLicencePlateSharing(bool value) { WriteAllowLicencePlateSharing(value); }
     }
 }

@@ -143,15 +143,15 @@ namespace AdSync {
 
     public static int DefaultSyncInterval = 1;
 
-    public override string D() {
+    public override string GetProductName() {
       return StringCache.B();
     }
 
-    public override string d() {
+    public override string GetServiceName() {
       return StringCache.b();
     }
 
-    public bool ReadFlagOne() {
+    public bool ReadUseSecureLdap() {
       try {
         return bool.Parse(j(StringCache.GetString539()));
       } catch {
@@ -159,11 +159,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteBoolSetting(bool y) {
+    public void WriteUseSecureLdap(bool y) {
       A(StringCache.GetString539(), y.ToString());
     }
 
-    public bool ReadFlagTwo() {
+    public bool ReadIgnoreTempAccessLevels() {
       try {
         return bool.Parse(j(StringCache.GetString540()));
       } catch {
@@ -171,11 +171,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwo(bool y) {
+    public void WriteIgnoreTempAccessLevels(bool y) {
       A(StringCache.GetString540(), y.ToString());
     }
 
-    public bool ReadOptionFlag() {
+    public bool ReadIgnoreGroupCase() {
       try {
         return bool.Parse(j(StringCache.GetString541()));
       } catch {
@@ -183,11 +183,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteOptionFlag(bool y) {
+    public void WriteIgnoreGroupCase(bool y) {
       A(StringCache.GetString541(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlag() {
+    public bool ReadSendErrorReport() {
       try {
         return bool.Parse(j(StringCache.GetString542()));
       } catch {
@@ -195,11 +195,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlag(bool y) {
+    public void WriteSendErrorReport(bool y) {
       A(StringCache.GetString542(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlagTwo() {
+    public bool ReadSendWarningReport() {
       try {
         return bool.Parse(j(StringCache.GetString543()));
       } catch {
@@ -207,11 +207,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlagTwo(bool y) {
+    public void WriteSendWarningReport(bool y) {
       A(StringCache.GetString543(), y.ToString());
     }
 
-    public bool ReadDefaultOnFlagThree() {
+    public bool ReadSendActivityReport() {
       try {
         return bool.Parse(j(StringCache.GetString544()));
       } catch {
@@ -219,11 +219,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteDefaultOnFlagThree(bool y) {
+    public void WriteSendActivityReport(bool y) {
       A(StringCache.GetString544(), y.ToString());
     }
 
-    public int ReadIntSetting() {
+    public int ReadSleepFactor() {
       try {
         return int.Parse(j(StringCache.GetString545()));
       } catch {
@@ -231,11 +231,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteIntSetting(int y) {
+    public void WriteSleepFactor(int y) {
       A(StringCache.GetString545(), y.ToString());
     }
 
-    public int ReadCountSetting() {
+    public int ReadMailReportHour() {
       try {
         return int.Parse(j(StringCache.GetString546()));
       } catch {
@@ -243,11 +243,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteCountSetting(int y) {
+    public void WriteMailReportHour(int y) {
       A(StringCache.GetString546(), y.ToString());
     }
 
-    public int ReadPageSize() {
+    public int ReadMailReportMinute() {
       try {
         return int.Parse(j(StringCache.GetString547()));
       } catch {
@@ -255,11 +255,11 @@ namespace AdSync {
       }
     }
 
-    public void WritePageSize(int y) {
+    public void WriteMailReportMinute(int y) {
       A(StringCache.GetString547(), y.ToString());
     }
 
-    public bool ReadFlagTen() {
+    public bool ReadUseIndividualAccessLevels() {
       try {
         return bool.Parse(j(StringCache.GetString548()));
       } catch {
@@ -267,11 +267,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTen(bool y) {
+    public void WriteUseIndividualAccessLevels(bool y) {
       A(StringCache.GetString548(), y.ToString());
     }
 
-    public bool ReadFlagNine() {
+    public bool ReadReuseGroupLevel() {
       try {
         return bool.Parse(j(StringCache.GetString549()));
       } catch {
@@ -279,11 +279,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagNine(bool y) {
+    public void WriteReuseGroupLevel(bool y) {
       A(StringCache.GetString549(), y.ToString());
     }
 
-    public bool ReadFlagEleven() {
+    public bool ReadSyncAccessLevelsOnce() {
       try {
         return bool.Parse(j(StringCache.GetString550()));
       } catch {
@@ -291,11 +291,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEleven(bool y) {
+    public void WriteSyncAccessLevelsOnce(bool y) {
       A(StringCache.GetString550(), y.ToString());
     }
 
-    public bool ReadFlagEight() {
+    public bool ReadSyncPinOnce() {
       try {
         return bool.Parse(j(StringCache.GetString551()));
       } catch {
@@ -303,41 +303,41 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEight(bool y) {
+    public void WriteSyncPinOnce(bool y) {
       A(StringCache.GetString551(), y.ToString());
     }
 
-    public bool ReadStandardFlag() {
+    public bool ReadThrottlingEnabled() {
       try {
-        return l(StringCache.GetString552());
+        return ReadBool(StringCache.GetString552());
       } catch { 
         return false; 
       }
     }
 
-    public void WriteStandardFlag(bool y) {
+    public void WriteThrottlingEnabled(bool y) {
       A(StringCache.GetString552(), y);
     }
 
-    public Visibility ReadSyncMode() {
-      if (ReadSyncModeFlag()) {
+    public Visibility ReadNotPresentUserHandling() {
+      if (ReadBarNotPresentUsers()) {
         return Visibility.Shown;
       }
       return Visibility.Hidden;
     }
 
-    public void WriteSyncMode(Visibility y) {
+    public void WriteNotPresentUserHandling(Visibility y) {
       switch (y) {
         case Visibility.Hidden:
-          WriteEnabledFlag(true);
+          WriteRemoveNotPresentUsers(true);
           break;
         case Visibility.Shown:
-          WriteSyncModeFlag(true);
+          WriteBarNotPresentUsers(true);
           break;
       }
     }
 
-    public bool ReadEnabledFlag() {
+    public bool ReadRemoveNotPresentUsers() {
       try {
         return bool.Parse(j(StringCache.GetString553()));
       } catch {
@@ -345,7 +345,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteEnabledFlag(bool y) {
+    public void WriteRemoveNotPresentUsers(bool y) {
       A(StringCache.GetString553(), y.ToString());
 
       if (y) {
@@ -353,7 +353,7 @@ namespace AdSync {
       }
     }
 
-    public bool ReadSyncModeFlag() {
+    public bool ReadBarNotPresentUsers() {
       try {
         return bool.Parse(j(StringCache.GetString554()));
       } catch {
@@ -361,7 +361,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteSyncModeFlag(bool y) {
+    public void WriteBarNotPresentUsers(bool y) {
       A(StringCache.GetString554(), y.ToString());
 
       if (y) {
@@ -369,30 +369,30 @@ namespace AdSync {
       }
     }
 
-    public MergeStatus ReadFixedTimeMode() {
-      if (ReadUnsetFlag()) {
+    public MergeStatus ReadDisabledUserHandling() {
+      if (ReadPurgeUser()) {
         return MergeStatus.Unset;
-      } else if (ReadOtherSyncFlag()) {
+      } else if (ReadBarDisabledUser()) {
         return MergeStatus.Primary;
       }
       return MergeStatus.Secondary;
     }
 
-    public void WriteFixedTimeMode(MergeStatus y) {
+    public void WriteDisabledUserHandling(MergeStatus y) {
       switch (y) {
         case MergeStatus.Unset:
-          WriteUnsetFlag(true);
+          WritePurgeUser(true);
           break;
         case MergeStatus.Primary:
-          WriteOtherSyncFlag(true);
+          WriteBarDisabledUser(true);
           break;
         case MergeStatus.Secondary:
-          WriteSyncTimeFlag(true);
+          WriteIgnoreDisabledUsers(true);
           break;
       }
     }
 
-    public bool ReadSyncTimeFlag() {
+    public bool ReadIgnoreDisabledUsers() {
       try {
         return bool.Parse(j(StringCache.GetString556()));
       } catch {
@@ -400,7 +400,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteSyncTimeFlag(bool y) {
+    public void WriteIgnoreDisabledUsers(bool y) {
       A(StringCache.GetString556(), y.ToString());
       if (y) {
         A(StringCache.GetString557(), StringCache.GetString555());
@@ -408,7 +408,7 @@ namespace AdSync {
       }
     }
 
-    public bool ReadUnsetFlag() {
+    public bool ReadPurgeUser() {
       try {
         return bool.Parse(j(StringCache.GetString558()));
       } catch {
@@ -416,7 +416,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteUnsetFlag(bool y) {
+    public void WritePurgeUser(bool y) {
       A(StringCache.GetString558(), y.ToString());
       if (y) {
         A(StringCache.GetString557(), StringCache.GetString555());
@@ -424,15 +424,15 @@ namespace AdSync {
       }
     }
 
-    public bool ReadOtherSyncFlag() {
+    public bool ReadBarDisabledUser() {
       try {
         return bool.Parse(j(StringCache.GetString557()));
       } catch {
-        return !ReadUnsetFlag();
+        return !ReadPurgeUser();
       }
     }
 
-    public void WriteOtherSyncFlag(bool y) {
+    public void WriteBarDisabledUser(bool y) {
       A(StringCache.GetString557(), y.ToString());
       if (y) {
         A(StringCache.GetString558(), StringCache.GetString555());
@@ -440,7 +440,7 @@ namespace AdSync {
       }
     }
 
-    public string ReadStringSetting() {
+    public string ReadBarredDisabledDepartment() {
       try {
         return j(StringCache.GetString559());
       } catch {
@@ -448,11 +448,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteStringSetting(string y) {
+    public void WriteBarredDisabledDepartment(string y) {
       A(StringCache.GetString559(), y);
     }
 
-    public string ReadPrimaryText() {
+    public string ReadBarredNotPresentDepartment() {
       try {
         return j(StringCache.GetString561());
       } catch {
@@ -460,11 +460,11 @@ namespace AdSync {
       }
     }
 
-    public void WritePrimaryText(string y) {
+    public void WriteBarredNotPresentDepartment(string y) {
       A(StringCache.GetString561(), y);
     }
 
-    public string ReadFallbackStringSetting() {
+    public string ReadUsersDepartment() {
       try {
         return j(StringCache.GetString562());
       } catch {
@@ -472,7 +472,7 @@ namespace AdSync {
       }
     }
 
-    public void WriteFallbackStringSetting(string y) {
+    public void WriteUsersDepartment(string y) {
       A(StringCache.GetString562(), y);
     }
 
@@ -480,7 +480,7 @@ namespace AdSync {
       try {
         return int.Parse(j(StringCache.GetString564()));
       } catch {
-        return 0;
+        return DefaultCardType;
       }
     }
 
@@ -488,7 +488,7 @@ namespace AdSync {
       A(StringCache.GetString564(), y.ToString());
     }
 
-    public bool ReadFlagTwelve() {
+    public bool ReadCheckHashCodesOnly() {
       try {
         return bool.Parse(j(StringCache.GetString565()));
       } catch {
@@ -496,11 +496,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwelve(bool y) {
+    public void WriteCheckHashCodesOnly(bool y) {
       A(StringCache.GetString565(), y.ToString());
     }
 
-    public bool ReadFlagThree() {
+    public bool ReadAllowSpaceSeparator() {
       try {
         return bool.Parse(j(StringCache.GetString566()));
       } catch {
@@ -508,11 +508,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagThree(bool y) {
+    public void WriteAllowSpaceSeparator(bool y) {
       A(StringCache.GetString566(), y.ToString());
     }
 
-    public bool ReadFlagThirteen() {
+    public bool ReadAllowLicencePlateSharing() {
       try {
         return bool.Parse(j(StringCache.GetString567()));
       } catch {
@@ -520,11 +520,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagThirteen(bool y) {
+    public void WriteAllowLicencePlateSharing(bool y) {
       A(StringCache.GetString567(), y.ToString());
     }
 
-    public bool ReadFlagFour() {
+    public bool ReadUseFixedSyncTimes() {
       try {
         return bool.Parse(j(StringCache.GetString568()));
       } catch {
@@ -532,21 +532,21 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFour(bool y) {
+    public void WriteUseFixedSyncTimes(bool y) {
       A(StringCache.GetString568(), y.ToString());
     }
 
     public List<Time> ReadTimeList() {
-      List<Time> y = ReadTimes(StringCache.GetString569());
-      y.Sort((first, second) => first.CompareTo(second));
-      return y;
+      List<Time> times = ReadTimes(StringCache.GetString569());
+      times.Sort((first, second) => first.CompareTo(second));
+      return times;
     }
 
     public void WriteTimeList(List<Time> y) {
       WriteTimes(StringCache.GetString569(), y);
     }
 
-    public int ReadTimeoutSetting() {
+    public int ReadSyncTimezone() {
       try {
         return int.Parse(j(StringCache.GetString570()));
       } catch {
@@ -554,47 +554,47 @@ namespace AdSync {
       }
     }
 
-    public void WriteTimeoutSetting(int y) {
+    public void WriteSyncTimezone(int y) {
       A(StringCache.GetString570(), y.ToString());
     }
 
-    private List<Time> ReadTimes(string y) {
-      List<Time> ba = new List<Time>();
-      int bb = 0;
+    private List<Time> ReadTimes(string keyFormat) {
+      List<Time> times = new List<Time>();
+      int index = 0;
       while (true) {
-        string bc = string.Format(y, bb++);
-        string bd = TryReadValue(bc);
-        if ((bd == null) || StringCache.M().Equals(bd)) {
+        string key = string.Format(keyFormat, index++);
+        string value = TryReadValue(key);
+        if ((value == null) || StringCache.M().Equals(value)) {
           break;
         }
-        string[] be = bd.Split(new[] { '_' });
-        ba.Add(new Time(int.Parse(be[0]), int.Parse(be[1])));
+        string[] parts = value.Split(new[] { '_' });
+        times.Add(new Time(int.Parse(parts[0]), int.Parse(parts[1])));
       }
-      return ba;
+      return times;
     }
 
-    private string TryReadValue(string y) {
+    private string TryReadValue(string key) {
       try {
-        return j(y);
+        return j(key);
       } catch {
         return null;
       }
     }
 
-    private void WriteTimes(string y, List<Time> ba) {
-      int bb = 0;
-      foreach (Time be in ba) {
-        string bf = string.Format(y, bb++);
-        string bg = string.Format(StringCache.GetString571(), be.Hour, be.Min);
-        A(bf, bg);
+    private void WriteTimes(string keyFormat, List<Time> times) {
+      int index = 0;
+      foreach (Time time in times) {
+        string key = string.Format(keyFormat, index++);
+        string value = string.Format(StringCache.GetString571(), time.Hour, time.Min);
+        A(key, value);
       }
-      string bc = string.Format(y, bb);
-      A(bc, StringCache.M());
+      string endKey = string.Format(keyFormat, index);
+      A(endKey, StringCache.M());
     }
 
-    public bool ReadDisabledFlag() {
+    public bool ReadSyncCardsToAd() {
       try {
-        if (ReadBarredFlag()) {
+        if (ReadCardExpectMifare()) {
           return false;
         }
         return bool.Parse(j(StringCache.GetString572()));
@@ -603,14 +603,14 @@ namespace AdSync {
       }
     }
 
-    public void WriteDisabledFlag(bool y) {
-      if (ReadBarredFlag() && y) {
+    public void WriteSyncCardsToAd(bool y) {
+      if (ReadCardExpectMifare() && y) {
         throw new Exception(StringCache.GetString573());
       }
       A(StringCache.GetString572(), y.ToString());
     }
 
-    public bool ReadFlagFive() {
+    public bool ReadIgnoreUsersDepartment() {
       try {
         return bool.Parse(j(StringCache.GetString574()));
       } catch {
@@ -618,11 +618,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFive(bool y) {
+    public void WriteIgnoreUsersDepartment(bool y) {
       A(StringCache.GetString574(), y.ToString());
     }
 
-    public bool ReadFlagFourteen() {
+    public bool ReadIgnoreExpireDate() {
       try {
         return bool.Parse(j(StringCache.GetString575()));
       } catch {
@@ -630,11 +630,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFourteen(bool y) {
+    public void WriteIgnoreExpireDate(bool y) {
       A(StringCache.GetString575(), y.ToString());
     }
 
-    public bool ReadFlagSix() {
+    public bool ReadUseNestedGroups() {
       try {
         return bool.Parse(j(StringCache.GetString576()));
       } catch {
@@ -642,296 +642,296 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSix(bool y) {
+    public void WriteUseNestedGroups(bool y) {
       A(StringCache.GetString576(), y.ToString());
     }
 
-    public bool ReadCardFlag() {
+    public bool ReadSyncPhotos() {
       try {
-        return ReadFlagTwelve() || bool.Parse(j(StringCache.GetString577()));
+        return ReadCheckHashCodesOnly() || bool.Parse(j(StringCache.GetString577()));
       } catch {
-        return ReadFlagTwelve();
+        return ReadCheckHashCodesOnly();
       }
     }
 
-    public void WriteCardFlag(bool y) {
-      y = y || ReadFlagTwelve();
+    public void WriteSyncPhotos(bool y) {
+      y = y || ReadCheckHashCodesOnly();
       A(StringCache.GetString577(), y.ToString());
     }
 
-    public bool ReadFlagSeven() {
+    public bool ReadEnableIsaSettings() {
       try {
         return bool.Parse(j(StringCache.GetString578()));
       } catch {
         return false;
       }
     }
-    public void WriteFlagSeven(bool y) {
+    public void WriteEnableIsaSettings(bool y) {
       A(StringCache.GetString578(), y.ToString());
     }
 
-    public string ReadCardExpectText() {
+    public string ReadPhotoAttribute() {
       try {
         return j(StringCache.GetString579());
       } catch {
         return StringCache.GetString580();
       }
     }
-    public void WriteCardExpectText(string y) {
+    public void WritePhotoAttribute(string y) {
       A(StringCache.GetString579(), y);
     }
 
-    public string ReadTextSettingThree() {
+    public string ReadUserFilter() {
       try {
         return j(StringCache.GetString581());
       } catch {
         return StringCache.GetString582();
       }
     }
-    public void WriteTextSettingThree(string y) {
+    public void WriteUserFilter(string y) {
       A(StringCache.GetString581(), y);
     }
 
-    public string ReadSecondaryText() {
+    public string ReadUsersRootOu() {
       try {
         return j(StringCache.GetString583());
       } catch {
         return StringCache.M();
       }
     }
-    public void WriteSecondaryText(string y) {
+    public void WriteUsersRootOu(string y) {
       A(StringCache.GetString583(), y);
     }
 
     public List<string[]> ReadStringPairList() {
-      List<string[]> y = new List<string[]>();
+      List<string[]> pairs = new List<string[]>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          string bb = string.Format(StringCache.GetString584(), ba);
-          string bc = string.Format(StringCache.GetString585(), ba++);
-          string[] bd = new string[2] { j(bb), j(bc) };
-          y.Add(bd);
+          string firstKey = string.Format(StringCache.GetString584(), index);
+          string secondKey = string.Format(StringCache.GetString585(), index++);
+          string[] pair = new string[2] { j(firstKey), j(secondKey) };
+          pairs.Add(pair);
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return pairs;
     }
 
-    public void WriteStringPairList(List<string[]> y) {
-      int ba = 0;
-      foreach (string[] be in y) {
-        string bf = string.Format(StringCache.GetString584(), ba);
-        string bg = string.Format(StringCache.GetString585(), ba++);
-        A(bf, be[0]);
-        A(bg, be[1]);
+    public void WriteStringPairList(List<string[]> pairs) {
+      int index = 0;
+      foreach (string[] pair in pairs) {
+        string firstKey = string.Format(StringCache.GetString584(), index);
+        string secondKey = string.Format(StringCache.GetString585(), index++);
+        A(firstKey, pair[0]);
+        A(secondKey, pair[1]);
       }
-      string bb = string.Format(StringCache.GetString584(), ba);
-      string bc = string.Format(StringCache.GetString585(), ba++);
+      string firstEndKey = string.Format(StringCache.GetString584(), index);
+      string secondEndKey = string.Format(StringCache.GetString585(), index++);
       try {
-        K(bb);
-        K(bc);
+        RemoveSetting(firstEndKey);
+        RemoveSetting(secondEndKey);
       } catch (SettingNotFoundException) {
 
       }
     }
 
     public List<string[]> ReadSecondStringPairList() {
-      List<string[]> y = new List<string[]>();
+      List<string[]> pairs = new List<string[]>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          string bb = string.Format(StringCache.GetString586(), ba);
-          string bc = string.Format(StringCache.GetString587(), ba++);
-          string[] bd = new string[2] { j(bb), j(bc) };
-          y.Add(bd);
+          string firstKey = string.Format(StringCache.GetString586(), index);
+          string secondKey = string.Format(StringCache.GetString587(), index++);
+          string[] pair = new string[2] { j(firstKey), j(secondKey) };
+          pairs.Add(pair);
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return pairs;
     }
 
-    public void WriteSecondStringPairList(List<string[]> y) {
-      int ba = 0;
-      foreach (string[] be in y) {
-        string bf = string.Format(StringCache.GetString586(), ba);
-        string bg = string.Format(StringCache.GetString587(), ba++);
-        A(bf, be[0]);
-        A(bg, be[1]);
+    public void WriteSecondStringPairList(List<string[]> pairs) {
+      int index = 0;
+      foreach (string[] pair in pairs) {
+        string firstKey = string.Format(StringCache.GetString586(), index);
+        string secondKey = string.Format(StringCache.GetString587(), index++);
+        A(firstKey, pair[0]);
+        A(secondKey, pair[1]);
       }
-      string bb = string.Format(StringCache.GetString586(), ba);
-      string bc = string.Format(StringCache.GetString587(), ba++);
+      string firstEndKey = string.Format(StringCache.GetString586(), index);
+      string secondEndKey = string.Format(StringCache.GetString587(), index++);
       try {
-        K(bb);
-        K(bc);
+        RemoveSetting(firstEndKey);
+        RemoveSetting(secondEndKey);
       } catch (SettingNotFoundException) {
 
       }
     }
 
     public List<string> ReadStringList() {
-      List<string> y = new List<string>();
+      List<string> list = new List<string>();
       try {
-        int ba = 0;
+        int index = 0;
         while (true) {
-          y.Add(j(string.Format(StringCache.GetString588(), ba++)));
+          list.Add(j(string.Format(StringCache.GetString588(), index++)));
         }
       } catch (SettingNotFoundException) {
 
       }
-      return y;
+      return list;
     }
 
-    public void WriteStringList(List<string> y) {
-      int ba = 0;
-      foreach (string bd in y) {
-        string be = string.Format(StringCache.GetString588(), ba++);
-        A(be, bd);
+    public void WriteStringList(List<string> list) {
+      int index = 0;
+      foreach (string item in list) {
+        string key = string.Format(StringCache.GetString588(), index++);
+        A(key, item);
       }
-      string bb = string.Format(StringCache.GetString588(), ba++);
+      string endKey = string.Format(StringCache.GetString588(), index++);
       try {
-        K(bb);
+        RemoveSetting(endKey);
       } catch (SettingNotFoundException) {
 
       }
     }
 
-    public string ReadTextSetting() {
+    public string ReadAdServer() {
       try {
         return j(StringCache.GetString589());
       } catch {
         return StringCache.GetString590();
       }
     }
-    public void WriteTextSetting(string y) {
+    public void WriteAdServer(string y) {
       A(StringCache.GetString589(), y);
     }
 
-    public string ReadTextSettingTwo() {
+    public string ReadAdUserName() {
       try {
         return j(StringCache.GetString591());
       } catch {
         return StringCache.GetString592();
       }
     }
-    public void WriteTextSettingTwo(string y) {
+    public void WriteAdUserName(string y) {
       A(StringCache.GetString591(), y);
     }
 
-    public string ReadEncodedText() {
+    public string ReadAdPassword() {
       try {
-        return TextCodec.a(j(StringCache.GetString593()));
+        return TextCodec.Decode(j(StringCache.GetString593()));
       } catch {
         return StringCache.GetString594();
       }
     }
-    public void WriteEncodedText(string y) {
-      A(StringCache.GetString593(), TextCodec.A(y, true));
+    public void WriteAdPassword(string y) {
+      A(StringCache.GetString593(), TextCodec.Encode(y, true));
     }
 
 
-    public int ReadDefaultInterval() {
+    public int ReadSyncInterval() {
       try {
         return int.Parse(j(StringCache.GetString595()));
       } catch {
-        return 30;
+        return DefaultSyncIntervalMinutes;
       }
     }
-    public void WriteDefaultInterval(int y) {
+    public void WriteSyncInterval(int y) {
       A(StringCache.GetString595(), y.ToString());
     }
 
-    public bool ReadDefaultTrueSetting() {
+    public bool ReadAdConfigured() {
       try {
         return bool.Parse(j(StringCache.GetString596()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueSetting(bool y) {
+    public void WriteAdConfigured(bool y) {
       A(StringCache.GetString596(), y.ToString());
     }
 
-    public string ReadFallbackText() {
+    public string ReadSyncKeyField() {
       try {
         return j(StringCache.GetString597());
       } catch {
         return StringCache.ae();
       }
     }
-    public void WriteFallbackText(string y) {
+    public void WriteSyncKeyField(string y) {
       A(StringCache.GetString597(), y);
     }
 
-    public bool ReadDefaultTrueSettingTwo() {
+    public bool ReadMissingCardWarning() {
       try {
         return bool.Parse(j(StringCache.GetString598()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueSettingTwo(bool y) {
+    public void WriteMissingCardWarning(bool y) {
       A(StringCache.GetString598(), y.ToString());
     }
 
-    public string ReadFallbackTextTwo() {
+    public string ReadMarkerField() {
       try {
         return j(StringCache.GetString599());
       } catch {
         return StringCache.ag();
       }
     }
-    public void WriteFallbackTextTwo(string y) {
+    public void WriteMarkerField(string y) {
       A(StringCache.GetString599(), y);
     }
 
-    public string ReadStatusText() {
+    public string ReadCardNumberAttribute() {
       try {
         return j(StringCache.GetString600());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteStatusText(string y) {
+    public void WriteCardNumberAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString600(), y);
     }
 
-    public string ReadDefaultText() {
+    public string ReadPinAttribute() {
       try {
         return j(StringCache.GetString601());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteDefaultText(string y) {
+    public void WritePinAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString601(), y);
     }
 
-    public string ReadDefaultTextTwo() {
+    public string ReadLicensePlateAttribute() {
       try {
         return j(StringCache.GetString602());
       } catch {
         return StringCache.bV();
       }
     }
-    public void WriteDefaultTextTwo(string y) {
+    public void WriteLicensePlateAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString602(), y);
     }
 
-    public string ReadOptionalString() {
+    public string ReadCallerIdAttribute() {
       try {
-        if (ReadDisabledFlag()) {
+        if (ReadSyncCardsToAd()) {
           return StringCache.bV();
         }
         return j(StringCache.GetString603());
@@ -939,46 +939,46 @@ namespace AdSync {
         return StringCache.bV();
       }
     }
-    public void WriteOptionalString(string y) {
+    public void WriteCallerIdAttribute(string y) {
       if (string.IsNullOrWhiteSpace(y)) {
         y = StringCache.bV();
       }
       A(StringCache.GetString603(), y);
     }
-    public bool ReadBarredFlag() {
+    public bool ReadCardExpectMifare() {
       try {
         return bool.Parse(j(StringCache.GetString604()));
       } catch {
         return true;
       }
     }
-    public void WriteBarredFlag(bool y) {
+    public void WriteCardExpectMifare(bool y) {
       A(StringCache.GetString604(), y.ToString());
     }
 
-    public bool ReadEnabledDefaultFlag() {
+    public bool ReadCardExpectHex() {
       try {
         return bool.Parse(j(StringCache.GetString605()));
       } catch {
         return true;
       }
     }
-    public void WriteEnabledDefaultFlag(bool y) {
+    public void WriteCardExpectHex(bool y) {
       A(StringCache.GetString605(), y.ToString());
     }
 
-    public bool ReadUnusedFlag() {
+    public bool ReadCardExpectBytesSwapped() {
       try {
         return bool.Parse(j(StringCache.GetString606()));
       } catch {
         return false;
       }
     }
-    public void WriteUnusedFlag(bool y) {
+    public void WriteCardExpectBytesSwapped(bool y) {
       A(StringCache.GetString606(), y.ToString());
     }
 
-    public bool ReadDefaultFalseFlag() {
+    public bool ReadDefaultsToNoDepartment() {
       try {
         return bool.Parse(j(StringCache.GetString607()));
       } catch {
@@ -986,36 +986,36 @@ namespace AdSync {
       }
     }
 
-    public bool ReadDefaultTrueFlag() {
+    public bool ReadGroupsToDepartments() {
       try {
         return bool.Parse(j(StringCache.GetString608()));
       } catch {
         return true;
       }
     }
-    public void WriteDefaultTrueFlag(bool y) {
+    public void WriteGroupsToDepartments(bool y) {
       A(StringCache.GetString608(), y.ToString());
     }
 
-    public string ReadSecondaryLabel() {
+    public string ReadDepartmentAttribute() {
       try {
         return j(StringCache.GetString609());
       } catch {
         return StringCache.M();
       }
     }
-    public void WriteSecondaryLabel(string y) {
+    public void WriteDepartmentAttribute(string y) {
       A(StringCache.GetString609(), y.ToString());
     }
 
-    public List<string> ReadTrimmedList() {
+    public List<string> ReadFailoverServers() {
       try {
         return SplitList(j(StringCache.GetString610()));
       } catch {
         return SplitList(StringCache.M());
       }
     }
-    public void WriteTrimmedList(List<string> y) {
+    public void WriteFailoverServers(List<string> y) {
       if (y == null) {
         A(StringCache.GetString610(), StringCache.M());
         return;
@@ -1027,7 +1027,7 @@ namespace AdSync {
       try {
         return short.Parse(j(StringCache.GetString611()));
       } catch {
-        return 32;
+        return DefaultShortValue;
       }
     }
     public void WriteShortSetting(short y) {
@@ -1038,14 +1038,14 @@ namespace AdSync {
       try {
         return short.Parse(j(StringCache.GetString612()));
       } catch {
-        return 2;
+        return DefaultSecondShortValue;
       }
     }
     public void WriteSecondShortSetting(short y) {
       A(StringCache.GetString612(), y.ToString());
     }
 
-    public bool ReadFlagSixteen() {
+    public bool ReadAlarmUserDefault() {
       try {
         return bool.Parse(j(StringCache.GetString613()));
       } catch {
@@ -1053,11 +1053,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSixteen(bool y) {
+    public void WriteAlarmUserDefault(bool y) {
       A(StringCache.GetString613(), y.ToString());
     }
 
-    public bool ReadFlagFifteen() {
+    public bool ReadAntiPassbackUserDefault() {
       try {
         return bool.Parse(j(StringCache.GetString614()));
       } catch {
@@ -1065,11 +1065,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagFifteen(bool y) {
+    public void WriteAntiPassbackUserDefault(bool y) {
       A(StringCache.GetString614(), y.ToString());
     }
 
-    public bool ReadFlagEighteen() {
+    public bool ReadIgnoreAlarmUserField() {
       try {
         return bool.Parse(j(StringCache.GetString615()));
       } catch {
@@ -1077,11 +1077,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagEighteen(bool y) {
+    public void WriteIgnoreAlarmUserField(bool y) {
       A(StringCache.GetString615(), y.ToString());
     }
 
-    public bool ReadFlagSeventeen() {
+    public bool ReadIgnoreAntipassbackField() {
       try {
         return bool.Parse(j(StringCache.GetString616()));
       } catch {
@@ -1089,11 +1089,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagSeventeen(bool y) {
+    public void WriteIgnoreAntipassbackField(bool y) {
       A(StringCache.GetString616(), y.ToString());
     }
 
-    public bool ReadFlagNineteen() {
+    public bool ReadLeadingZeros() {
       try {
         return bool.Parse(j(StringCache.GetString617()));
       } catch {
@@ -1101,11 +1101,11 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagNineteen(bool y) {
+    public void WriteLeadingZeros(bool y) {
       A(StringCache.GetString617(), y.ToString());
     }
 
-    public bool ReadFlagTwenty() {
+    public bool ReadIgnoreLostCards() {
       try {
         return bool.Parse(j(StringCache.GetString618()));
       } catch {
@@ -1113,21 +1113,21 @@ namespace AdSync {
       }
     }
 
-    public void WriteFlagTwenty(bool y) {
+    public void WriteIgnoreLostCards(bool y) {
       A(StringCache.GetString618(), y.ToString());
     }
 
-    public bool ReadLoggedBool() {
+    public bool ReadIgnoreOtherCardTypes() {
       try {
-        bool y = bool.Parse(j(StringCache.GetString619()));
-        DN.InfoFormat(StringCache.GetString620(), y);
-        return y;
+        bool value = bool.Parse(j(StringCache.GetString619()));
+        Log.InfoFormat(StringCache.GetString620(), value);
+        return value;
       } catch {
-        DN.Warn(StringCache.GetString621());
+        Log.Warn(StringCache.GetString621());
         return false;
       }
     }
-    public void WriteLoggedBool(bool y) {
+    public void WriteIgnoreOtherCardTypes(bool y) {
       A(StringCache.GetString619(), y.ToString());
     }
 
@@ -1139,12 +1139,12 @@ namespace AdSync {
       }
     }
 
-    private List<string> SplitList(string y) {
-      y = y.Trim();
-      if (string.IsNullOrEmpty(y)) {
+    private List<string> SplitList(string text) {
+      text = text.Trim();
+      if (string.IsNullOrEmpty(text)) {
         return new List<string>();
       } else {
-        return new List<string>(y.Split(new char[] { ',' }));
+        return new List<string>(text.Split(new char[] { ',' }));
       }
     }
   }

@@ -5,10 +5,8 @@ using A;
 using B;
 using Net2ADSyncServer.DAO;
 using Net2ADSyncServerMgr.DAO;
-using AdAttributeNames = AcuClient.AcuManager;
 using DataRowReader = AcuClient.RowValueReader;
-using CardGrouper = AdSync.UserCardLoader;
-using CardRecord = a.ComboItem;
+using a;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
 using Net2Base.DAO;
 using StringTables;
@@ -43,10 +41,10 @@ namespace ADSync.Config
         public override string ToString() { return Name(); }
     }
 
-    public class UserRepository : AdAttributeNames
+    public class UserRepository : AcuClient.AcuManager
     {
-        private static readonly log4net.ILog EJ = log4net.LogManager.GetLogger("UserRepository");
-        private readonly object Ev = new object();
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger("UserRepository");
+        private readonly object queryLock = new object();
         private static readonly string GroupSection = StringPool.GetString607();
         private static readonly string GroupKey = StringPool.GetString608();
 
@@ -64,7 +62,7 @@ namespace ADSync.Config
             string query = StringPool.GetString571();
             System.Data.DataSet dataSet = null;
 
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<Dictionary<string, string>>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -153,7 +151,7 @@ namespace ADSync.Config
             }
             else
             {
-                EJ.WarnFormat (StringPool.GetString579(), GetLastError);
+                Log.WarnFormat (StringPool.GetString579(), GetLastError);
             }
             return result;
         }
@@ -163,7 +161,7 @@ namespace ADSync.Config
         /// </summary>
         public Dictionary<int, List<ZallerenCard>> GetZallerenCards(bool refresh = false)
         {
-            CardGrouper grouper = new CardGrouper (this);
+            AdSync.UserCardLoader grouper = new AdSync.UserCardLoader (this);
             Dictionary<int, List<ZallerenCard>> result = grouper.GetCardsByNumber(refresh, false);
             foreach (KeyValuePair<int, List<ZallerenCard>> pair in grouper.GetLicensePlateCards())
             {
@@ -180,11 +178,11 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets a list of all card entries with their identities
+        /// Gets a list of all timezones with their identities
         /// </summary>
-        public List<CardRecord> GetCardEntries()
+        public List<ComboItem> GetTimezoneList()
         {
-            List<CardRecord> list = new List<CardRecord>();
+            List<ComboItem> list = new List<ComboItem>();
             string query = StringPool.GetString580();
             System.Data.DataSet dataSet = QueryDb<QueryGetValidTimezones>(query);
             if (DataRowReader.HasRows(dataSet, true) == false)
@@ -199,7 +197,7 @@ namespace ADSync.Config
                 {
                     throw new Exception(StringPool.GetString582());
                 }
-                CardRecord record = new CardRecord();
+                ComboItem record = new ComboItem();
                 record.A(id.Value);
                 record.A(name);
                 list.Add(record);
@@ -208,9 +206,9 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets the names of all entries with a non-zero identity
+        /// Gets the names of all departments with a non-zero identity
         /// </summary>
-        public List<string> GetActiveNames()
+        public List<string> GetDepartmentNames()
         {
             System.Data.DataSet dataSet = GetDepartments();
             if (DataRowReader.HasRows(dataSet, true) == false)
@@ -234,16 +232,16 @@ namespace ADSync.Config
         }
 
         /// <summary>
-        /// Gets a list of all entries with their identities
+        /// Gets a list of all departments with their identities
         /// </summary>
-        public List<CardRecord> GetCardEntriesAll()
+        public List<ComboItem> GetDepartmentList()
         {
             System.Data.DataSet dataSet = GetDepartments();
             if (DataRowReader.HasRows(dataSet, true) == false)
             {
                 throw new DataAccessException(StringPool.GetString583() + GetLastError);
             }
-            List<CardRecord> list = new List<CardRecord>();
+            List<ComboItem> list = new List<ComboItem>();
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
                 int id = DataRowReader.GetInt(row, 0, 0);
@@ -252,7 +250,7 @@ namespace ADSync.Config
                 {
                     throw new DataAccessException(StringPool.GetString585());
                 }
-                CardRecord record = new CardRecord();
+                ComboItem record = new ComboItem();
                 record.A(id);
                 record.A(name);
                 list.Add(record);
@@ -273,7 +271,7 @@ namespace ADSync.Config
             string query = string.Format(StringPool.GetString586(), EscapeSql(FirstName), EscapeSql(MiddleName), EscapeSql(LastName));
             List<Net2UserInfo> list = new List<Net2UserInfo>();
 
-            lock (Ev)
+            lock (queryLock)
             {
                 System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
                 if (DataRowReader.HasRows(dataSet, true) == false)
@@ -290,7 +288,7 @@ namespace ADSync.Config
                         Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
                         ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
                         ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
-                        PinCode = DataRowReader.GetString(row, 6, (string)null),
+                        PinCode = DataRowReader.GetString(row, 6, null),
                         AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
                         DepartmentId = DataRowReader.GetInt(row, 8, 0),
                         DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
@@ -340,7 +338,7 @@ namespace ADSync.Config
                 info.Fax, info.ExpiryDate.Value, attributes);
             if (success == false)
             {
-                EJ.ErrorFormat (StringPool.GetString588(), info.ToString(), GetLastError);
+                Log.ErrorFormat (StringPool.GetString588(), info.ToString(), GetLastError);
             }
 
             return success;
@@ -371,7 +369,7 @@ namespace ADSync.Config
                 Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
                 ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
                 ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
-                PinCode = DataRowReader.GetString(row, 6, (string)null),
+                PinCode = DataRowReader.GetString(row, 6, null),
                 AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
                 DepartmentId = DataRowReader.GetInt(row, 8, 0),
                 DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
@@ -406,7 +404,7 @@ namespace ADSync.Config
         {
             string query = string.Format(StringPool.GetString591(), EscapeSql(Name), EscapeSql(Number), EscapeSql(Site));
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -425,7 +423,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString592() + EscapeSql(Size) + StringPool.GetString593() + EscapeSql(Name) + StringPool.GetString594() + EscapeSql(Size) + StringPool.GetString595();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (DataRowReader.HasRows(dataSet, false) == false)
@@ -444,7 +442,7 @@ namespace ADSync.Config
         {
             string query = string.Format(StringPool.GetString597(), EscapeSql(Name), EscapeSql(Number), EscapeSql(Site));
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (DataRowReader.HasRows(dataSet, false) == false)
@@ -476,7 +474,7 @@ namespace ADSync.Config
                     }
                     else
                     {
-                        EJ.InfoFormat (StringPool.GetString600(), value);
+                        Log.InfoFormat (StringPool.GetString600(), value);
                     }
                 }
             }
@@ -508,7 +506,7 @@ namespace ADSync.Config
                     Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
                     ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
                     ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
-                    PinCode = DataRowReader.GetString(row, 6, (string)null),
+                    PinCode = DataRowReader.GetString(row, 6, null),
                     AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
                     DepartmentId = DataRowReader.GetInt(row, 8, 0),
                     DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),
@@ -548,7 +546,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString602() + EscapeSql(Tag) + StringPool.GetString603() + EscapeSql(Tag) + StringPool.GetString604() + EscapeSql(Site) + StringPool.GetString593() + EscapeSql(Type)  + StringPool.GetString594() + EscapeSql(Site) + StringPool.GetString595();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -567,7 +565,7 @@ namespace ADSync.Config
         {
             string query = StringPool.GetString605();
             System.Data.DataSet dataSet = null;
-            lock (Ev)
+            lock (queryLock)
             {
                 dataSet = QueryDb<QueryGetCount>(query);
                 if (dataSet == null || dataSet.Tables.Count < 1)
@@ -587,7 +585,7 @@ namespace ADSync.Config
             List<FlaggedUserInfo> list = new List<FlaggedUserInfo>();
 
             string query = string.Format (StringPool.GetString606());
-            lock (Ev)
+            lock (queryLock)
             {
                 System.Data.DataSet dataSet = QueryDb<QueryGetNet2UserInfo>(query);
                 if (DataRowReader.HasRows(dataSet, true) == false)
@@ -609,7 +607,7 @@ namespace ADSync.Config
                         Surname = DataRowReader.GetString(row, 3, StringPool.GetString5()),
                         ExpiryDate = DataRowReader.GetDateTime(row, 4, GetFirstDate, false),
                         ActivationDate = DataRowReader.GetNullableDateTime(row, 5, false),
-                        PinCode = DataRowReader.GetString(row, 6, (string)null),
+                        PinCode = DataRowReader.GetString(row, 6, null),
                         AccessLevelName = DataRowReader.GetString(row, 7, StringPool.GetString5()),
                         DepartmentId = DataRowReader.GetInt(row, 8, 0),
                         DepartmentName = DataRowReader.GetString(row, 9, StringPool.GetString5()),

@@ -16,7 +16,6 @@ using System.Reflection;
 using DatabaseClient = AcuClient.AcuManager;
 using RowValues = AcuClient.RowValueReader;
 using ZallerenCard = Net2Base.DAO.PaxtonCard;
-using QueryGetOwner = Net2Base.DAO.QueryGetNet2UserInfo;
 using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
@@ -637,8 +636,8 @@ namespace AdSync
       foreach (DataRow dataRow in data_set.Tables[0].Rows)
       {
         AccessLevelEntry item = new AccessLevelEntry();
-        item.A(RowValues.GetInt(dataRow, 0, 0));
-        item.A(RowValues.GetString(dataRow, 1, StringCache.M()));
+        item.SetId(RowValues.GetInt(dataRow, 0, 0));
+        item.SetName(RowValues.GetString(dataRow, 1, StringCache.M()));
         list.Add(item);
       }
       return list;
@@ -684,7 +683,7 @@ namespace AdSync
       net2UserInfoEx.Surname = RowValues.GetString(row, 3, StringCache.M());
       net2UserInfoEx.ExpiryDate = new DateTime?(RowValues.GetDateTime(row, 4, DatabaseClient.GetFirstDate, false));
       net2UserInfoEx.ActivationDate = RowValues.GetNullableDateTime(row, 5, false);
-      net2UserInfoEx.PinCode = RowValues.GetString(row, 6, (string)null);
+      net2UserInfoEx.PinCode = RowValues.GetString(row, 6, null);
       net2UserInfoEx.AccessLevelName = RowValues.GetString(row, 7, StringCache.M());
       net2UserInfoEx.DepartmentId = RowValues.GetInt(row, 8, 0);
       net2UserInfoEx.DepartmentName = RowValues.GetString(row, 9, StringCache.M());
@@ -715,7 +714,7 @@ namespace AdSync
     public Net2UserInfo FindUserByCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.aW(), card.NormalizedCardNumber);
-      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
       if (!RowValues.HasRows(data_set, true))
       {
         throw new SyncException(StringCache.aw() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());
@@ -731,7 +730,7 @@ namespace AdSync
     public Net2UserInfo FindUserByRawCard(ZallerenCard card)
     {
       string command_text = string.Format(StringCache.ax(), card.CardNumber);
-      DataSet data_set = this.database.QueryDb<QueryGetOwner>(command_text);
+      DataSet data_set = this.database.QueryDb<QueryGetNet2UserInfo>(command_text);
       if (!RowValues.HasRows(data_set, true))
       {
         throw new SyncException(StringCache.aY() + card.NormalizedCardNumber + StringCache.aX() + this.database.BuildErrorMessage() + StringCache.@as());

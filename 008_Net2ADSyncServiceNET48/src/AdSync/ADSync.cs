@@ -12,7 +12,6 @@ using Net2Base.DAO;
 using Net2SrvBase;
 using StringTables;
 using a;
-using ControllerEventDelegate = App.Admin.CompletionCallback;
 using SyncException = App.Callbacks.SyncException;
 
 namespace AdSync
@@ -39,9 +38,9 @@ namespace AdSync
 
 		private PersonalAccessManager m_personalAccess;
 
-		private MergeStatus m_mergeStatus;
+		private MergeStatus m_disabledUserHandling;
 
-		private Visibility m_visibility;
+		private Visibility m_notPresentUserHandling;
 
 		private List<Time> m_fixedExecutionTimes;
 
@@ -49,9 +48,9 @@ namespace AdSync
 
 		private HashSet<int> m_blockedDevices;
 
-		private bool m_syncCardProp;
-		private bool m_armedProxCard;
-		private bool m_desFire;
+		private bool m_expectMifare;
+		private bool m_cardsInHex;
+		private bool m_bytesSwapped;
 
 		private bool m_warnNoAccessMeans;
 
@@ -64,27 +63,27 @@ namespace AdSync
 
 		private bool m_departmentFromGroup;
 
-		private bool m_limitToGroups;
+		private bool m_useNestedGroups;
 
 		private bool m_photoSync;
 
-		private bool m_adGroupBased;
+		private bool m_syncCardsToAd;
 
-		private bool m_groupBasedOption;
+		private bool m_leadingZeros;
 
-		private bool m_reduceInitPermissions;
+		private bool m_ignoreOtherCardTypes;
 
 		private bool m_useFixedTimes;
 
-		private bool m_accessMeansOption;
+		private bool m_spaceIsSeparator;
 
 		private bool m_waitForDeviceQueues;
 
 		private bool m_useFirstDepartment;
 
-		private string m_mergeText;
+		private string m_barredDisabledDepartment;
 
-		private string m_visibilityText;
+		private string m_barredNotPresentDepartment;
 
 		private string m_adCardProp;
 
@@ -96,9 +95,9 @@ namespace AdSync
 
 		private string m_defDept;
 
-		private string m_fallbackText;
+		private string m_syncKeyField;
 
-		private string m_fallbackTextTwo;
+		private string m_markerField;
 
 		private string m_adPhotoProp;
 
@@ -135,20 +134,20 @@ namespace AdSync
 		public AdSyncService()
 		{
 			m_blockedDevices = new HashSet<int>();
-			m_mergeText = StringCache.GetString197();
-			m_visibilityText = StringCache.GetString197();
+			m_barredDisabledDepartment = StringCache.GetString197();
+			m_barredNotPresentDepartment = StringCache.GetString197();
 			ConfigureErrorReporting();
 			m_maxFailedUsers = m_settings.ReadRetryCount();
-			m_adCardProp = m_settings.ReadStatusText();
+			m_adCardProp = m_settings.ReadCardNumberAttribute();
 			m_useCardProp = !StringCache.GetString198().Equals(m_adCardProp);
-			m_adPinProp = m_settings.ReadDefaultText();
+			m_adPinProp = m_settings.ReadPinAttribute();
 			m_usePinProp = !StringCache.GetString198().Equals(m_adPinProp);
-			m_adMobileProp = m_settings.ReadOptionalString();
+			m_adMobileProp = m_settings.ReadCallerIdAttribute();
 			m_useMobileProp = !StringCache.GetString198().Equals(m_adMobileProp);
-			m_adLicPlateProp = m_settings.ReadDefaultTextTwo();
+			m_adLicPlateProp = m_settings.ReadLicensePlateAttribute();
 			m_useLicPlateProp = !StringCache.GetString198().Equals(m_adLicPlateProp);
-			m_adGroupBased = m_settings.ReadDisabledFlag() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
-			if (m_adGroupBased != m_settings.ReadDisabledFlag())
+			m_syncCardsToAd = m_settings.ReadSyncCardsToAd() && (m_useCardProp || m_usePinProp || m_useLicPlateProp);
+			if (m_syncCardsToAd != m_settings.ReadSyncCardsToAd())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString199());
 			}
@@ -157,48 +156,48 @@ namespace AdSync
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString200());
 			}
-			m_groupBasedOption = m_adGroupBased && m_settings.ReadFlagNineteen();
-			if (m_groupBasedOption != m_settings.ReadFlagNineteen())
+			m_leadingZeros = m_syncCardsToAd && m_settings.ReadLeadingZeros();
+			if (m_leadingZeros != m_settings.ReadLeadingZeros())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString201());
 			}
-			m_syncCardProp = !m_adGroupBased && m_settings.ReadBarredFlag() && m_useCardProp;
-			if (m_syncCardProp != m_settings.ReadBarredFlag())
+			m_expectMifare = !m_syncCardsToAd && m_settings.ReadCardExpectMifare() && m_useCardProp;
+			if (m_expectMifare != m_settings.ReadCardExpectMifare())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString202());
 			}
-			m_armedProxCard = !m_adGroupBased && m_settings.ReadEnabledDefaultFlag() && m_syncCardProp;
-			m_desFire = !m_adGroupBased && m_settings.ReadUnusedFlag() && m_syncCardProp;
-			m_reduceInitPermissions = !m_adGroupBased && m_settings.ReadLoggedBool();
-			m_mergeStatus = m_settings.ReadFixedTimeMode();
-			m_visibility = m_settings.ReadSyncMode();
-			m_warnNoAccessMeans = m_settings.ReadDefaultTrueSettingTwo() && m_useCardProp && !m_adGroupBased;
-			if (m_warnNoAccessMeans != m_settings.ReadDefaultTrueSettingTwo())
+			m_cardsInHex = !m_syncCardsToAd && m_settings.ReadCardExpectHex() && m_expectMifare;
+			m_bytesSwapped = !m_syncCardsToAd && m_settings.ReadCardExpectBytesSwapped() && m_expectMifare;
+			m_ignoreOtherCardTypes = !m_syncCardsToAd && m_settings.ReadIgnoreOtherCardTypes();
+			m_disabledUserHandling = m_settings.ReadDisabledUserHandling();
+			m_notPresentUserHandling = m_settings.ReadNotPresentUserHandling();
+			m_warnNoAccessMeans = m_settings.ReadMissingCardWarning() && m_useCardProp && !m_syncCardsToAd;
+			if (m_warnNoAccessMeans != m_settings.ReadMissingCardWarning())
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString203());
 			}
-			m_syncIntervalMinutes = m_settings.ReadDefaultInterval();
-			m_timeoutSetting = m_settings.ReadTimeoutSetting();
-			m_fallbackText = m_settings.ReadFallbackText();
-			m_fallbackTextTwo = m_settings.ReadFallbackTextTwo();
+			m_syncIntervalMinutes = m_settings.ReadSyncInterval();
+			m_timeoutSetting = m_settings.ReadSyncTimezone();
+			m_syncKeyField = m_settings.ReadSyncKeyField();
+			m_markerField = m_settings.ReadMarkerField();
 			m_defDept = m_settings.ReadDepartmentName();
-			m_departmentFromGroup = m_settings.ReadDefaultTrueFlag();
-			m_deptPropName = m_settings.ReadSecondaryLabel();
-			m_useFirstDepartment = m_settings.ReadDefaultFalseFlag();
+			m_departmentFromGroup = m_settings.ReadGroupsToDepartments();
+			m_deptPropName = m_settings.ReadDepartmentAttribute();
+			m_useFirstDepartment = m_settings.ReadDefaultsToNoDepartment();
 			m_licenceType = m_settings.ReadLicenceType();
-			m_limitToGroups = m_settings.ReadFlagSix();
-			m_adPhotoProp = m_settings.ReadCardExpectText();
-			m_photoSync = m_settings.ReadCardFlag();
-			m_useFixedTimes = m_settings.ReadFlagFour();
-			m_accessMeansOption = m_settings.ReadFlagThree();
-			bool useAlternateText = m_settings.ReadFlagFourteen();
+			m_useNestedGroups = m_settings.ReadUseNestedGroups();
+			m_adPhotoProp = m_settings.ReadPhotoAttribute();
+			m_photoSync = m_settings.ReadSyncPhotos();
+			m_useFixedTimes = m_settings.ReadUseFixedSyncTimes();
+			m_spaceIsSeparator = m_settings.ReadAllowSpaceSeparator();
+			bool useAlternateText = m_settings.ReadIgnoreExpireDate();
 
 			m_log.InfoFormat(StringCache.GetString204());
 			m_log.InfoFormat(StringCache.GetString205(), LicenceName(m_settings.ReadLicenceType()));
 			if (m_useCardProp)
 			{
 				m_log.Info(StringCache.GetString206() + m_adCardProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					if (m_cardType == default(CardType))
 					{
@@ -208,13 +207,13 @@ namespace AdSync
 					{
 						m_log.InfoFormat(StringCache.GetString208(), m_cardType);
 					}
-					m_log.InfoFormat(StringCache.GetString209(), m_groupBasedOption);
+					m_log.InfoFormat(StringCache.GetString209(), m_leadingZeros);
 				}
 				else
 				{
-					m_log.InfoFormat(StringCache.GetString210(), m_syncCardProp);
-					m_log.InfoFormat(StringCache.GetString211(), m_armedProxCard);
-					m_log.InfoFormat(StringCache.GetString212(), m_desFire);
+					m_log.InfoFormat(StringCache.GetString210(), m_expectMifare);
+					m_log.InfoFormat(StringCache.GetString211(), m_cardsInHex);
+					m_log.InfoFormat(StringCache.GetString212(), m_bytesSwapped);
 					m_log.InfoFormat(StringCache.GetString213(), m_warnNoAccessMeans);
 					m_log.InfoFormat(StringCache.GetString214(), m_cardType);
 				}
@@ -228,7 +227,7 @@ namespace AdSync
 			if (m_useLicPlateProp)
 			{
 				m_log.Info(StringCache.GetString217() + m_adLicPlateProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString218());
 				}
@@ -245,7 +244,7 @@ namespace AdSync
 			if (m_usePinProp)
 			{
 				m_log.Info(StringCache.GetString221() + m_adPinProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString222());
 				}
@@ -262,7 +261,7 @@ namespace AdSync
 			if (m_useMobileProp)
 			{
 				m_log.Info(StringCache.GetString225() + m_adMobileProp);
-				if (m_adGroupBased)
+				if (m_syncCardsToAd)
 				{
 					m_log.Info(StringCache.GetString226());
 				}
@@ -278,24 +277,24 @@ namespace AdSync
 
 			if (m_useCardProp || m_useLicPlateProp || m_useMobileProp)
 			{
-				if (!m_adGroupBased)
+				if (!m_syncCardsToAd)
 				{
-					m_log.InfoFormat(StringCache.GetString229(), m_reduceInitPermissions);
-					m_log.InfoFormat(StringCache.GetString230(), m_accessMeansOption ? StringCache.GetShortString24() : StringCache.GetString231());
+					m_log.InfoFormat(StringCache.GetString229(), m_ignoreOtherCardTypes);
+					m_log.InfoFormat(StringCache.GetString230(), m_spaceIsSeparator ? StringCache.GetShortString24() : StringCache.GetString231());
 				}
 			}
 
-			m_waitForDeviceQueues = m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen() && m_settings.ReadStandardFlag();
+			m_waitForDeviceQueues = m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels() && m_settings.ReadThrottlingEnabled();
 			if (m_waitForDeviceQueues)
 			{
 				m_log.Info(StringCache.GetString232());
 			}
-			else if (m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen())
+			else if (m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels())
 			{
 				m_log.Info(StringCache.GetString233());
 			}
 
-			m_sleepMsBetweenUsers = m_settings.ReadIntSetting();
+			m_sleepMsBetweenUsers = m_settings.ReadSleepFactor();
 			if (m_sleepMsBetweenUsers >= 0)
 			{
 				m_log.Info(string.Format(StringCache.GetString234(), m_sleepMsBetweenUsers));
@@ -305,9 +304,9 @@ namespace AdSync
 			{
 				m_log.InfoFormat(StringCache.GetString235());
 			}
-			else if (!m_adGroupBased)
+			else if (!m_syncCardsToAd)
 			{
-				string mode = m_settings.ReadFlagThirteen() ? StringCache.GetString237() : StringCache.GetString236();
+				string mode = m_settings.ReadAllowLicencePlateSharing() ? StringCache.GetString237() : StringCache.GetString236();
 				m_log.Info(StringCache.GetString238() + mode + StringCache.GetString239());
 			}
 
@@ -329,7 +328,7 @@ namespace AdSync
 			if (m_photoSync)
 			{
 				m_log.InfoFormat(StringCache.GetString245(), m_adPhotoProp);
-				if (m_settings.ReadFlagTwelve())
+				if (m_settings.ReadCheckHashCodesOnly())
 				{
 					m_log.Info(StringCache.GetString246());
 				}
@@ -340,15 +339,15 @@ namespace AdSync
 			}
 
 			m_log.InfoFormat(StringCache.GetString248(), m_maxFailedUsers);
-			m_log.InfoFormat(StringCache.GetString249(), m_settings.ReadFlagTwo());
+			m_log.InfoFormat(StringCache.GetString249(), m_settings.ReadIgnoreTempAccessLevels());
 			m_log.InfoFormat(StringCache.GetString250(), useAlternateText ? StringCache.GetString252() : StringCache.GetString251());
 			m_log.InfoFormat(StringCache.GetString253(), m_settings.ReadInfoValue());
-			m_log.InfoFormat(StringCache.GetString254(), m_limitToGroups);
-			m_log.InfoFormat(StringCache.GetString255(), m_settings.ReadFlagEleven());
-			m_log.InfoFormat(StringCache.GetString256(), m_settings.ReadFlagEight());
-			m_log.InfoFormat(StringCache.GetString257(), m_fallbackText);
-			m_log.InfoFormat(StringCache.GetString258(), m_fallbackTextTwo);
-			m_log.InfoFormat(StringCache.GetString259(), m_settings.ReadFlagFive());
+			m_log.InfoFormat(StringCache.GetString254(), m_useNestedGroups);
+			m_log.InfoFormat(StringCache.GetString255(), m_settings.ReadSyncAccessLevelsOnce());
+			m_log.InfoFormat(StringCache.GetString256(), m_settings.ReadSyncPinOnce());
+			m_log.InfoFormat(StringCache.GetString257(), m_syncKeyField);
+			m_log.InfoFormat(StringCache.GetString258(), m_markerField);
+			m_log.InfoFormat(StringCache.GetString259(), m_settings.ReadIgnoreUsersDepartment());
 
 			if (m_settings.ReadStringPairList().Count > 0)
 			{
@@ -399,7 +398,7 @@ namespace AdSync
 				m_log.InfoFormat(StringCache.GetString269(), m_defDept);
 			}
 
-			switch (m_mergeStatus)
+			switch (m_disabledUserHandling)
 			{
 				case MergeStatus.Secondary:
 					m_log.Info(StringCache.GetString270());
@@ -408,37 +407,37 @@ namespace AdSync
 					m_log.Info(StringCache.GetString271());
 					break;
 				case MergeStatus.Primary:
-					m_mergeText = m_settings.ReadStringSetting();
-					m_log.InfoFormat(StringCache.GetString272(), m_mergeText);
+					m_barredDisabledDepartment = m_settings.ReadBarredDisabledDepartment();
+					m_log.InfoFormat(StringCache.GetString272(), m_barredDisabledDepartment);
 					break;
 			}
 
-			switch (m_visibility)
+			switch (m_notPresentUserHandling)
 			{
 				case Visibility.Hidden:
 					m_log.Info(StringCache.GetString273());
 					break;
 				case Visibility.Shown:
-					m_visibilityText = m_settings.ReadPrimaryText();
-					m_log.InfoFormat(StringCache.GetString274(), m_visibilityText);
+					m_barredNotPresentDepartment = m_settings.ReadBarredNotPresentDepartment();
+					m_log.InfoFormat(StringCache.GetString274(), m_barredNotPresentDepartment);
 					break;
 			}
 
-			m_log.InfoFormat(StringCache.GetString275(), m_settings.ReadFlagOne() ? StringCache.GetString277() : StringCache.GetString276());
+			m_log.InfoFormat(StringCache.GetString275(), m_settings.ReadUseSecureLdap() ? StringCache.GetString277() : StringCache.GetString276());
 			m_log.InfoFormat(StringCache.GetString278(), m_settings.ReadShortSetting());
 			if (m_settings.ReadShortSetting() > 1)
 			{
 				m_log.InfoFormat(StringCache.GetString279(), m_settings.ReadSecondShortSetting());
 			}
-			m_log.InfoFormat(StringCache.GetString280(), m_settings.ReadFlagSixteen(), m_settings.ReadFlagEighteen());
-			m_log.InfoFormat(StringCache.GetString281(), m_settings.ReadFlagFifteen(), m_settings.ReadFlagSeventeen());
+			m_log.InfoFormat(StringCache.GetString280(), m_settings.ReadAlarmUserDefault(), m_settings.ReadIgnoreAlarmUserField());
+			m_log.InfoFormat(StringCache.GetString281(), m_settings.ReadAntiPassbackUserDefault(), m_settings.ReadIgnoreAntipassbackField());
 
-			m_usePersonalAccess = m_licenceType == AccessMode.Valid && m_settings.ReadFlagTen();
+			m_usePersonalAccess = m_licenceType == AccessMode.Valid && m_settings.ReadUseIndividualAccessLevels();
 			m_isFullLicence = m_licenceType == AccessMode.Valid;
 			m_log.InfoFormat(StringCache.GetString282(), m_usePersonalAccess ? StringCache.GetString284() : StringCache.GetString283());
 			if (m_usePersonalAccess)
 			{
-				m_log.InfoFormat(StringCache.GetString285(), m_settings.ReadFlagNine() ? StringCache.GetString287() : StringCache.GetString286());
+				m_log.InfoFormat(StringCache.GetString285(), m_settings.ReadReuseGroupLevel() ? StringCache.GetString287() : StringCache.GetString286());
 			}
 
 			ADClient.HasLFx80Set = (m_settings.ReadOptionFlags() & 128) == 128;
@@ -469,7 +468,7 @@ namespace AdSync
 				ErrorReporter.SetOptionFive(m_settings.ReadReportFlagFour());
 				if (m_settings.ReadReportFlagOne() || m_settings.ReadReportFlagTwo() || m_settings.ReadReportFlagThree() || m_settings.ReadReportFlagFour())
 				{
-					ErrorReporter.Configure(m_settings.ReadReportAddress(), m_settings.ReadPageSize());
+					ErrorReporter.Configure(m_settings.ReadReportAddress(), m_settings.ReadMailReportMinute());
 				}
 				else
 				{
@@ -498,7 +497,7 @@ namespace AdSync
 					throw new Exception(StringCache.GetString299());
 				}
 				m_userRepository = new UserRepository(m_net2XS);
-				m_net2XS.RegisterReconnectedListener(new ControllerEventDelegate(StopLastExceptionTryTimer));
+				m_net2XS.RegisterReconnectedListener(new App.Admin.CompletionCallback(StopLastExceptionTryTimer));
 
 				LoggingContext context = new LoggingContext(m_net2XS);
 				LoggingContext.SourceName = StringCache.GetString300();
@@ -513,26 +512,26 @@ namespace AdSync
 					m_personalAccess = null;
 				}
 
-				bool mapperOption = m_settings.ReadFlagFifteen();
+				bool mapperOption = m_settings.ReadAntiPassbackUserDefault();
 
 				SetCustomAttribs();
 
-				m_adConnector = new ADDirectoryConnector(m_settings.ReadTextSetting(), m_settings.ReadTrimmedList(), m_settings.ReadTextSettingTwo(),
-					m_settings.ReadEncodedText(), m_settings.ReadSecondaryText(), m_settings.ReadFlagOne(), m_settings.ReadTextSettingThree());
+				m_adConnector = new ADDirectoryConnector(m_settings.ReadAdServer(), m_settings.ReadFailoverServers(), m_settings.ReadAdUserName(),
+					m_settings.ReadAdPassword(), m_settings.ReadUsersRootOu(), m_settings.ReadUseSecureLdap(), m_settings.ReadUserFilter());
 				m_adConnector.Connect();
 
-				m_userMapper = new UserInfoMapper(m_settings.ReadFallbackText(), m_settings.ReadFallbackTextTwo(), m_settings.ReadCardExpectText(),
-					m_settings.ReadCardFlag(), m_settings.ReadFlagSixteen(), mapperOption);
+				m_userMapper = new UserInfoMapper(m_settings.ReadSyncKeyField(), m_settings.ReadMarkerField(), m_settings.ReadPhotoAttribute(),
+					m_settings.ReadSyncPhotos(), m_settings.ReadAlarmUserDefault(), mapperOption);
 				m_syncEngine = new UserSyncEngine(m_userRepository, m_adConnector, m_settings, m_personalAccess);
 
 				if (m_licenceType == AccessMode.SoftwareOnlyLicence ||
 					m_licenceType == AccessMode.Free)
 				{
 					CheckDepartmentLimit();
-					if (m_limitToGroups)
+					if (m_useNestedGroups)
 					{
 						ErrorReporter.ReportWarning(StringCache.GetString301());
-						m_limitToGroups = false;
+						m_useNestedGroups = false;
 					}
 				}
 
@@ -541,7 +540,7 @@ namespace AdSync
 					m_fixedExecutionTimes = m_settings.ReadTimeList();
 				}
 
-				m_expiryChecker = new LicenceExpiryChecker(m_net2XS, m_settings.ReadTimeoutSetting());
+				m_expiryChecker = new LicenceExpiryChecker(m_net2XS, m_settings.ReadSyncTimezone());
 				m_siteCode = m_net2XS.GetCardFormat();
 				Start(!m_useFixedTimes && m_expiryChecker.IsSyncDue(m_expiryChecker.GetLastSyncTime(), DateTime.Now));
 				AppLog.Initialize(5);
@@ -851,11 +850,11 @@ namespace AdSync
 				int failedUsers = 0;
 				m_adConnector.VerifyCurrentServer();
 				m_departments = m_userRepository.LoadDepartmentIds();
-				m_adConnector.BuildGroupMap(GetAccessLevelNames(), m_limitToGroups);
+				m_adConnector.BuildGroupMap(GetAccessLevelNames(), m_useNestedGroups);
 
 				if (m_usePersonalAccess)
 				{
-					bool personalOption = m_settings.ReadFlagNine();
+					bool personalOption = m_settings.ReadReuseGroupLevel();
 					m_personalAccess.Prepare(personalOption);
 				}
 				else
@@ -1165,8 +1164,8 @@ namespace AdSync
 			{
 				mobileValue = AttributeToString(adUser.GetADAttributeValue(m_adMobileProp));
 			}
-			AccessMeans accessMeans = new AccessMeans(cardValue, pinValue, licPlateValue, mobileValue, m_syncCardProp, m_armedProxCard, m_desFire,
-				m_siteCode, m_cardType, m_adGroupBased, m_accessMeansOption);
+			AccessMeans accessMeans = new AccessMeans(cardValue, pinValue, licPlateValue, mobileValue, m_expectMifare, m_cardsInHex, m_bytesSwapped,
+				m_siteCode, m_cardType, m_syncCardsToAd, m_spaceIsSeparator);
 			accessMeans.ParseAccessMeans();
 			if (accessMeans.AllParseErrors.Count > 0)
 			{
@@ -1194,7 +1193,7 @@ namespace AdSync
 			{
 				netUser.AddLicencePlateInfo(licencePlate);
 			}
-			if (m_warnNoAccessMeans && !m_adGroupBased && string.IsNullOrWhiteSpace(netUser.PinCode) && accessMeans.Cards.Count == 0)
+			if (m_warnNoAccessMeans && !m_syncCardsToAd && string.IsNullOrWhiteSpace(netUser.PinCode) && accessMeans.Cards.Count == 0)
 			{
 				ErrorReporter.ReportWarning(StringCache.GetString371(), new object[] { adUser.FullUserString });
 			}
