@@ -10,7 +10,6 @@ using Net2SrvBase;
 using Newtonsoft.Json.Linq;
 using Strings;
 using AccessMode = CertificateTools.ChannelStatus; // Stopped = the Advanced edition (merged / personal access levels), Paused = Professional
-using TimeRecordQuery = AcuClient.TimeHelper;
 using SyncStore = B.LoggingContext;
 using IAccessLevelProvider = B.IAccessTarget;
 using AccessLevelManager = B.CardSyncTarget;
@@ -451,7 +450,7 @@ namespace AccessService
                     }
                     else if (this.m_settings.ValidateCardFormat())
                     {
-                        num = TimeRecordQuery.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
+                        num = AcuClient.TimeHelper.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
                     }
                     else
                     {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using Net2Base.DAO;
 using B;
-using TimeRecordQuery = AcuClient.TimeHelper;
 
 namespace AccessService
 {
@@ -64,7 +63,7 @@ namespace AccessService
 			int lastTimeToEventInSeconds = int.MaxValue;
 			while (!m_StopThread)
 			{
-				int secondsToEvent = TimeRecordQuery.SecondsUntilNextEvent(BC_LstWithTimeForSync, null);
+				int secondsToEvent = AcuClient.TimeHelper.SecondsUntilNextEvent(BC_LstWithTimeForSync, null);
 				if (secondsToEvent > lastTimeToEventInSeconds)
 				{
 					m_TimerEvent = true;
