@@ -11,7 +11,6 @@ using Newtonsoft.Json.Linq;
 using Strings;
 using AccessMode = CertificateTools.ChannelStatus; // Stopped = the Advanced edition (merged / personal access levels), Paused = Professional
 using SyncStore = B.LoggingContext;
-using IAccessLevelProvider = B.IAccessTarget;
 using AccessLevelManager = B.CardSyncTarget;
 using PersonalAccessLevelManager = B.PersonalAccessManager;
 using DiagnosticLog = a.ErrorReporter;
@@ -467,8 +466,8 @@ namespace AccessService
                 }
                 if (num > 0)
                 {
-                    MessageLogger.A(string.Format(StringTable.GetString132(), (object)num), LogSeverity.Success);
-                    this.syncTimer = this.m_scheduler.CreateOneTimeTask((double)(num * 1000), new Scheduler.ScheduleCallback(this.OnSyncTimer), null);
+                    MessageLogger.A(string.Format(StringTable.GetString132(), num), LogSeverity.Success);
+                    this.syncTimer = this.m_scheduler.CreateOneTimeTask(num * 1000, new Scheduler.ScheduleCallback(this.OnSyncTimer), null);
                     return;
                 }
             }
@@ -481,7 +480,7 @@ namespace AccessService
 
         private void OnSyncTimer(object state)
         {
-            Log.DebugFormat(StringTable.GetString134(), (object)(this.m_settings.ValidateCardFormat() ? StringTable.GetString136() : StringTable.GetString135()));
+            Log.DebugFormat(StringTable.GetString134(), this.m_settings.ValidateCardFormat() ? StringTable.GetString136() : StringTable.GetString135());
             this.syncTimer = null;
             if (this.m_net2XS.IsConnected && !this.isNet2Offline)
             {
@@ -540,11 +539,11 @@ namespace AccessService
                     this.ignoredCardTypes = value.TenantProperties.IgnoredPaxtonCardTypes;
                     if (this.usePersonalAccessLevels)
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.personalAccessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = this.personalAccessLevelManager.FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     else
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.accessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = this.accessLevelManager.FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     if (context.azureUsers.ContainsKey(keyValuePair.Key))
                     {
@@ -2052,7 +2051,7 @@ namespace AccessService
                 this.owner.runCounter++;
                 if (this.owner.runCounter > 5)
                 {
-                    a.aU.A((string)null);
+                    a.aU.A(null);
                     this.owner.runCounter = 0;
                 }
             }
@@ -2204,11 +2203,11 @@ namespace AccessService
                 this.owner.HandleUnmatchedUsers(this.azureUsers);
                 if (this.owner.usePersonalAccessLevels)
                 {
-                    ((IAccessLevelProvider)this.owner.personalAccessLevelManager).Commit();
+                    this.owner.personalAccessLevelManager.Commit();
                 }
                 else if (this.owner.isCalculationToolLicence)
                 {
-                    ((IAccessLevelProvider)this.owner.accessLevelManager).Commit();
+                    this.owner.accessLevelManager.Commit();
                 }
                 this.owner.PurgeReleasedCards();
                 this.owner.SyncPhotos(this.users);
