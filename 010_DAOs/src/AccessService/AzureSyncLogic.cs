@@ -1066,7 +1066,7 @@ namespace AccessService
             {
                 if (!this.IsAccessMeansTaken(text, net2User, true))
                 {
-                    this.repository.VerifyAccessMeans(net2User.UserId, text, 7);
+                    this.repository.VerifyAccessMeans(net2User.UserId, text, (int)CardType.LicensePlate);
                     DiagnosticLog.a(StringTable.GetString185(), new object[]
                     {
                         text,
@@ -1334,7 +1334,7 @@ namespace AccessService
                 if (!this.IsAccessMeansTaken(text2, net2User, true))
                 {
                     DiagnosticLog.a(StringTable.GetString209() + text2 + StringTable.GetString210() + net2User.FullUserString + StringTable.GetString151());
-                    this.repository.VerifyAccessMeans(net2User.UserId, text2, 7);
+                    this.repository.VerifyAccessMeans(net2User.UserId, text2, (int)CardType.LicensePlate);
                 }
             }
         }
