@@ -99,7 +99,7 @@ namespace Net2AzureSyncServerMgr.Tests
                 Assert.True(mgr.Form.NextButton.Enabled);
                 mgr.Save();
                 CatalogEntry saved = rig.Saved.ReadTenantConfig(0);
-                Assert.Equal(1, rig.Saved.CountIndexedEntries());
+                Assert.Equal(1, rig.Saved.TenantCount());
                 Assert.Equal(new[] { ManagerRig.Tenant, ManagerRig.ClientId, ManagerRig.Secret }, new[] { saved.Title, saved.Section, saved.Code });
             }
         }
@@ -137,11 +137,11 @@ namespace Net2AzureSyncServerMgr.Tests
                 }
                 SyncSettings saved = rig.Saved;
                 Assert.Equal(new[] { "employeeId", "onPremisesExtensionAttributes.extensionAttribute1", "[Net2].Pin" },
-                    new[] { saved.ReadTenantClientId(0), saved.ReadTenantDomain(0), saved.ReadTenantClientSecret(0) });
-                Assert.Equal((int)CardType.ProximityCard, saved.ReadTenantPriority(0));
+                    new[] { saved.ReadTenantCardAttribute(0), saved.ReadTenantLicencePlateAttribute(0), saved.ReadTenantPinAttribute(0) });
+                Assert.Equal((int)CardType.ProximityCard, saved.ReadTenantCardType(0));
                 Assert.Equal(new List<int> { (int)CardType.Keyfob }, saved.ReadIgnoredCardTypes(0));
-                Assert.Equal(SyncState.Faulted, saved.ReadTenantAccessLevel(0));
-                Assert.Equal("department", saved.ReadTenantNote(0));
+                Assert.Equal(SyncState.Faulted, saved.ReadTenantDepartmentSource(0));
+                Assert.Equal("department", saved.ReadTenantDepartmentAttribute(0));
                 Assert.Equal("givenName=FirstName;surname=Surname;mail=Field9_50", string.Join(";", saved.ReadAttributeMappings(0).Select(m => m[0] + "=" + m[1])));
             }
         }
@@ -166,7 +166,7 @@ namespace Net2AzureSyncServerMgr.Tests
                     }
                     mgr.Save();
                 }
-                Assert.Equal("Closed office", rig.Saved.ReadTenantAlias(0));
+                Assert.Equal("Closed office", rig.Saved.ReadTenantFixedDepartment(0));
             }
         }
 
@@ -199,17 +199,17 @@ namespace Net2AzureSyncServerMgr.Tests
                     mgr.Save();
                 }
                 SyncSettings saved = rig.Saved;
-                Assert.True(saved.ValidateCardFormat());
-                Assert.Equal("06:30,18:00", string.Join(",", saved.DailyAccessTimes().Select(t => t.ToHourMinStr())));
-                Assert.Equal(ResultCode.Pending, saved.UserSyncMode());
-                Assert.Equal("Leavers", saved.PrimaryTenantName());
-                Assert.True(saved.ExportUserPhotos());
-                Assert.Equal(TransferDirection.Download, saved.SyncMode());
-                Assert.True(saved.ServiceEnabled() && saved.DisableMissingUsers() && !saved.NotifyOnChange());
-                Assert.True(saved.RunAtStartup());
-                Assert.Equal(3, saved.ConflictResolution());
-                Assert.True(saved.AutoCreateUsers() && saved.ForceTokenRefresh());
-                Assert.Equal(new[] { "/bin/true", "--after-sync", "07:00" }, new[] { saved.AzureUserNameField(), saved.AzureUpnField(), saved.ExpectedAccessTimes().Single().ToHourMinStr() });
+                Assert.True(saved.SyncUseTimes());
+                Assert.Equal("06:30,18:00", string.Join(",", saved.SyncTimes().Select(t => t.ToHourMinStr())));
+                Assert.Equal(ResultCode.Pending, saved.DisabledUserMode());
+                Assert.Equal("Leavers", saved.DisabledUserDepartment());
+                Assert.True(saved.DisabledUserRemoveCards());
+                Assert.Equal(TransferDirection.Download, saved.RemovedUserMode());
+                Assert.True(saved.NestedGroups() && saved.AlarmUserDefault() && !saved.AntiPassbackUserDefault());
+                Assert.True(saved.IsPhotoSyncEnabled());
+                Assert.Equal(3, saved.PhotoSyncInterval());
+                Assert.True(saved.IsProgramStartEnabled() && saved.ProgramStartUsesTimes());
+                Assert.Equal(new[] { "/bin/true", "--after-sync", "07:00" }, new[] { saved.ProgramStartName(), saved.ProgramStartParameter(), saved.ProgramStartTimes().Single().ToHourMinStr() });
             }
         }
 

@@ -117,11 +117,11 @@ namespace Net2AzureSyncServerMgr.Tests
                     mgr.Save();
                 }
                 SyncSettings saved = rig.Saved;
-                Assert.Equal(1, saved.CountIndexedEntries());
+                Assert.Equal(1, saved.TenantCount());
                 Assert.Equal(ManagerRig.Tenant, saved.ReadTenantConfig(0).Title);
-                Assert.Equal("employeeId", saved.ReadTenantClientId(0));
+                Assert.Equal("employeeId", saved.ReadTenantCardAttribute(0));
                 Assert.Equal("givenName=FirstName", string.Join(";", saved.ReadAttributeMappings(0).Select(m => m[0] + "=" + m[1])));
-                Assert.Equal("Office", saved.ReadTenantAlias(0));
+                Assert.Equal("Office", saved.ReadTenantFixedDepartment(0));
             }
         }
 

@@ -140,14 +140,14 @@ namespace AccessService
         {
             if (m_settings.G())
             {
-                DiagnosticLog.B(m_settings.DeleteUnmatchedUsers());
-                DiagnosticLog.A(m_settings.UseAzureGroups());
-                DiagnosticLog.a(m_settings.SendMailReports());
-                DiagnosticLog.C(m_settings.AutoSyncEnabled());
-                DiagnosticLog.b(m_settings.AutoSyncEnabled());
-                if (m_settings.DeleteUnmatchedUsers() || m_settings.UseAzureGroups() || m_settings.SendMailReports() || m_settings.AutoSyncEnabled())
+                DiagnosticLog.B(m_settings.ReportErrors());
+                DiagnosticLog.A(m_settings.ReportWarnings());
+                DiagnosticLog.a(m_settings.ReportChanges());
+                DiagnosticLog.C(m_settings.ReportStatus());
+                DiagnosticLog.b(m_settings.ReportStatus());
+                if (m_settings.ReportErrors() || m_settings.ReportWarnings() || m_settings.ReportChanges() || m_settings.ReportStatus())
                 {
-                    DiagnosticLog.A(m_settings.BatchSize(), m_settings.TimeoutSeconds());
+                    DiagnosticLog.A(m_settings.ReportMaxLines(), m_settings.ReportIntervalMinutes());
                     return;
                 }
                 Log.Info(StringTable.GetString83());
@@ -189,13 +189,13 @@ namespace AccessService
             {
                 throw new Exception(StringTable.GetString91());
             }
-            this.missingUserMode = this.m_settings.SyncMode();
-            this.disabledUserMode = this.m_settings.UserSyncMode();
+            this.missingUserMode = this.m_settings.RemovedUserMode();
+            this.disabledUserMode = this.m_settings.DisabledUserMode();
             if (this.disabledUserMode == ResultCode.Pending)
             {
-                this.disabledDepartmentName = this.m_settings.PrimaryTenantName();
+                this.disabledDepartmentName = this.m_settings.DisabledUserDepartment();
                 this.disabledDepartmentId = this.repository.FindDepartmentId(this.disabledDepartmentName);
-                this.clearCardsOfDisabled = this.m_settings.ExportUserPhotos();
+                this.clearCardsOfDisabled = this.m_settings.DisabledUserRemoveCards();
             }
             else
             {
@@ -204,16 +204,16 @@ namespace AccessService
             }
             if (this.missingUserMode == TransferDirection.Download)
             {
-                this.missingDepartmentName = this.m_settings.SecondaryTenantName();
+                this.missingDepartmentName = this.m_settings.RemovedUserDepartment();
                 this.missingDepartmentId = this.repository.FindDepartmentId(this.missingDepartmentName);
-                this.clearCardsOfMissing = this.m_settings.EnableSilentMode();
+                this.clearCardsOfMissing = this.m_settings.RemovedUserRemoveCards();
             }
             else
             {
                 this.missingDepartmentId = -1;
                 this.clearCardsOfMissing = false;
             }
-            if (this.m_settings.ServiceEnabled())
+            if (this.m_settings.NestedGroups())
             {
                 this.includeNestedGroups = true;
                 Log.Info(StringTable.GetString92());
@@ -222,14 +222,14 @@ namespace AccessService
             {
                 Log.Info(StringTable.GetString93());
             }
-            this.preserveAccessLevels = this.m_settings.ReadOnlyMode();
-            this.preserveDepartments = this.m_settings.ReplaceExistingCards();
-            this.defaultAntiPassback = this.m_settings.NotifyOnChange();
-            this.defaultAlarmUser = this.m_settings.DisableMissingUsers();
-            this.preserveAlarmUser = this.m_settings.PreserveAzureAttributes();
-            this.preserveAntiPassback = this.m_settings.MatchByEmail();
+            this.preserveAccessLevels = this.m_settings.SyncAccessLevelsOnce();
+            this.preserveDepartments = this.m_settings.SyncDepartmentsOnce();
+            this.defaultAntiPassback = this.m_settings.AntiPassbackUserDefault();
+            this.defaultAlarmUser = this.m_settings.AlarmUserDefault();
+            this.preserveAlarmUser = this.m_settings.AlarmUserOnlyInitially();
+            this.preserveAntiPassback = this.m_settings.AntiPassbackOnlyInitially();
             this.noAccessLevelName = this.m_net2XS.GetAccessLevelName(0);
-            this.skipRetryOnUpdate = this.m_settings.ForceCardRefresh();
+            this.skipRetryOnUpdate = this.m_settings.AllowTemporaryAccessLevels();
             Log.InfoFormat(StringTable.GetString94(),
                 new object[]
                 {
@@ -281,42 +281,42 @@ namespace AccessService
             {
                 Log.InfoFormat(StringTable.GetString106(), this.m_settings.IncludeInactiveUsers() ? StringTable.GetString108() : StringTable.GetString107());
             }
-            if (this.m_settings.RunAtStartup())
+            if (this.m_settings.IsPhotoSyncEnabled())
             {
                 string daysAndHoursActive;
-                if (this.m_settings.SkipNestedGroups())
+                if (this.m_settings.PhotoSyncUsesTimes())
                 {
-                    daysAndHoursActive = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ScheduledSyncTimes());
+                    daysAndHoursActive = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.PhotoSyncTimes());
                 }
                 else
                 {
-                    daysAndHoursActive = string.Format(StringTable.GetString111(), this.m_settings.ConflictResolution());
+                    daysAndHoursActive = string.Format(StringTable.GetString111(), this.m_settings.PhotoSyncInterval());
                 }
-                Log.InfoFormat(StringTable.GetString112(), daysAndHoursActive, this.m_settings.RetryCount(), this.m_settings.CheckIntervalSeconds());
+                Log.InfoFormat(StringTable.GetString112(), daysAndHoursActive, this.m_settings.PhotoSyncBatchSize(), this.m_settings.PhotoSize());
             }
             else
             {
                 Log.Info(StringTable.GetString113());
             }
-            this.photoSyncTrigger = new PollTrigger(this.m_settings.RunAtStartup(), this.m_settings.SkipNestedGroups(), this.m_settings.ConflictResolution(), this.m_settings.ScheduledSyncTimes());
-            if (this.m_settings.AutoCreateUsers() && !string.IsNullOrWhiteSpace(this.m_settings.AzureUserNameField()))
+            this.photoSyncTrigger = new PollTrigger(this.m_settings.IsPhotoSyncEnabled(), this.m_settings.PhotoSyncUsesTimes(), this.m_settings.PhotoSyncInterval(), this.m_settings.PhotoSyncTimes());
+            if (this.m_settings.IsProgramStartEnabled() && !string.IsNullOrWhiteSpace(this.m_settings.ProgramStartName()))
             {
                 string daysAndHoursActive2;
-                if (this.m_settings.ForceTokenRefresh())
+                if (this.m_settings.ProgramStartUsesTimes())
                 {
-                    daysAndHoursActive2 = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ExpectedAccessTimes());
+                    daysAndHoursActive2 = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ProgramStartTimes());
                 }
                 else
                 {
-                    daysAndHoursActive2 = string.Format(StringTable.GetString111(), this.m_settings.RetryDelaySeconds());
+                    daysAndHoursActive2 = string.Format(StringTable.GetString111(), this.m_settings.ProgramStartInterval());
                 }
-                Log.InfoFormat(StringTable.GetString114(), string.Format(StringTable.GetString115(), this.m_settings.AzureUserNameField(), this.m_settings.AzureUpnField()), daysAndHoursActive2);
+                Log.InfoFormat(StringTable.GetString114(), string.Format(StringTable.GetString115(), this.m_settings.ProgramStartName(), this.m_settings.ProgramStartParameter()), daysAndHoursActive2);
             }
-            this.externalProcessTrigger = new PollTrigger(this.m_settings.AutoCreateUsers(), this.m_settings.ForceTokenRefresh(), this.m_settings.RetryDelaySeconds(), this.m_settings.ExpectedAccessTimes());
+            this.externalProcessTrigger = new PollTrigger(this.m_settings.IsProgramStartEnabled(), this.m_settings.ProgramStartUsesTimes(), this.m_settings.ProgramStartInterval(), this.m_settings.ProgramStartTimes());
             this.tenants = new Dictionary<int, AzureTenantNet2UserAttributes>();
             AzureXS.LoginAddress = this.m_settings.AzureLoginAddress();
             AzureXS.GraphAddress = this.m_settings.GraphAddress();
-            int num = this.m_settings.CountIndexedEntries();
+            int num = this.m_settings.TenantCount();
             for (int i = 0; i < num; i++)
             {
                 CatalogEntry catalogEntry = this.m_settings.ReadTenantConfig(i);
@@ -329,13 +329,13 @@ namespace AccessService
                 azureXS.LogFlags = this.LogFlags;
                 AzureTenantNet2UserAttributes azureTenantNet2UserAttributes = new AzureTenantNet2UserAttributes(catalogEntry, i, azureXS)
                 {
-                    CardAttributeName = this.m_settings.ReadTenantClientId(i),
-                    LicencePlateAttributeName = this.m_settings.ReadTenantDomain(i),
-                    PinAttributeName = this.m_settings.ReadTenantClientSecret(i),
-                    ValidFromDateAttributeName = this.m_settings.ReadTenantName(i)
+                    CardAttributeName = this.m_settings.ReadTenantCardAttribute(i),
+                    LicencePlateAttributeName = this.m_settings.ReadTenantLicencePlateAttribute(i),
+                    PinAttributeName = this.m_settings.ReadTenantPinAttribute(i),
+                    ValidFromDateAttributeName = this.m_settings.ReadTenantValidFromAttribute(i)
                 };
-                azureTenantNet2UserAttributes.AddAttributeAndNet2Field(StringTable.GetString116(), m_settings.AzureTenantId());
-                Log.InfoFormat(StringTable.GetString117(), catalogEntry.Title, i, m_settings.AzureTenantId());
+                azureTenantNet2UserAttributes.AddAttributeAndNet2Field(StringTable.GetString116(), m_settings.AzureIdFieldName());
+                Log.InfoFormat(StringTable.GetString117(), catalogEntry.Title, i, m_settings.AzureIdFieldName());
                 string[][] additionalMappings = this.m_settings.ReadAttributeMappings(i);
                 for (int j = 0; j < additionalMappings.Length; j++)
                 {
@@ -343,16 +343,16 @@ namespace AccessService
                     Log.InfoFormat(StringTable.GetString118(), array[0], array[1]);
                     azureTenantNet2UserAttributes.AddAttributeAndNet2Field(array[0], array[1]);
                 }
-                azureTenantNet2UserAttributes.UseHexFormat = this.m_settings.ReadTenantFlag(i);
-                azureTenantNet2UserAttributes.UseMifareCards = this.m_settings.ReadTenantEnabled(i);
-                azureTenantNet2UserAttributes.UseSwappedBytes = this.m_settings.ReadTenantActive(i);
-                azureTenantNet2UserAttributes.PaxtonCardType = this.m_settings.ReadTenantPriority(i);
+                azureTenantNet2UserAttributes.UseHexFormat = this.m_settings.ReadTenantCardHex(i);
+                azureTenantNet2UserAttributes.UseMifareCards = this.m_settings.ReadTenantCardMifare(i);
+                azureTenantNet2UserAttributes.UseSwappedBytes = this.m_settings.ReadTenantCardSwapped(i);
+                azureTenantNet2UserAttributes.PaxtonCardType = this.m_settings.ReadTenantCardType(i);
                 azureTenantNet2UserAttributes.IgnoredPaxtonCardTypes = this.m_settings.ReadIgnoredCardTypes(i);
-                azureTenantNet2UserAttributes.DepartmentOrigin = this.m_settings.ReadTenantAccessLevel(i);
-                azureTenantNet2UserAttributes.FixedDepartmentName = (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Completed ? this.m_settings.ReadTenantAlias(i) : StringTable.GetString119());
+                azureTenantNet2UserAttributes.DepartmentOrigin = this.m_settings.ReadTenantDepartmentSource(i);
+                azureTenantNet2UserAttributes.FixedDepartmentName = (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Completed ? this.m_settings.ReadTenantFixedDepartment(i) : StringTable.GetString119());
                 if (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Faulted)
                 {
-                    azureTenantNet2UserAttributes.DepartmentAttributeName = this.m_settings.ReadTenantNote(i);
+                    azureTenantNet2UserAttributes.DepartmentAttributeName = this.m_settings.ReadTenantDepartmentAttribute(i);
                 }
                 this.ignoredCardTypes = this.m_settings.ReadIgnoredCardTypes(i);
                 string text = (this.ignoredCardTypes != null && Enumerable.Any<int>(this.ignoredCardTypes)) ? (StringTable.GetString15() + string.Join(StringTable.GetString110(), from cardType in this.ignoredCardTypes
@@ -386,12 +386,12 @@ namespace AccessService
                 this.accessLevelManager = new AccessLevelManager(syncStore);
                 this.personalAccessLevelManager = null;
             }
-            if (this.m_settings.ValidateCardFormat())
+            if (this.m_settings.SyncUseTimes())
             {
-                this.syncTimes = this.m_settings.DailyAccessTimes();
+                this.syncTimes = this.m_settings.SyncTimes();
             }
-            this.scheduleCalculator = new B.BP(this.m_net2XS, this.m_settings.MaxRetryCount());
-            bool forceStart = !this.m_settings.ValidateCardFormat() && this.scheduleCalculator.A(this.scheduleCalculator.A(), DateTime.Now);
+            this.scheduleCalculator = new B.BP(this.m_net2XS, this.m_settings.SyncMinDelaySeconds());
+            bool forceStart = !this.m_settings.SyncUseTimes() && this.scheduleCalculator.A(this.scheduleCalculator.A(), DateTime.Now);
             this.ScheduleNextRun(forceStart);
             Log.Debug(StringTable.GetString123());
         }
@@ -447,7 +447,7 @@ namespace AccessService
                     {
                         num = 1;
                     }
-                    else if (this.m_settings.ValidateCardFormat())
+                    else if (this.m_settings.SyncUseTimes())
                     {
                         num = AcuClient.TimeHelper.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
                     }
@@ -480,7 +480,7 @@ namespace AccessService
 
         private void OnSyncTimer(object state)
         {
-            Log.DebugFormat(StringTable.GetString134(), this.m_settings.ValidateCardFormat() ? StringTable.GetString136() : StringTable.GetString135());
+            Log.DebugFormat(StringTable.GetString134(), this.m_settings.SyncUseTimes() ? StringTable.GetString136() : StringTable.GetString135());
             this.syncTimer = null;
             if (this.m_net2XS.IsConnected && !this.isNet2Offline)
             {
@@ -1359,13 +1359,13 @@ namespace AccessService
             {
                 throw new Exception(StringTable.GetString211() + net2UserInfoExAzure.FullUserString + StringTable.GetString151());
             }
-            net2UserInfoExAzure.SetValueByFieldName(azureUser.id, this.m_settings.AzureTenantId(), 50);
+            net2UserInfoExAzure.SetValueByFieldName(azureUser.id, this.m_settings.AzureIdFieldName(), 50);
             net2UserInfoExAzure.AzureID = azureUser.id;
             net2UserInfoExAzure.ActivationDate = new DateTime?(azureUser.ValidFromDate);
             net2UserInfoExAzure.ExpiryDate = new DateTime?(azureUser.ValidToDate);
             net2UserInfoExAzure.AccessLevelId = azureUser.Net2AccessLevel.AccessLevelId;
             net2UserInfoExAzure.AccessLevelName = azureUser.Net2AccessLevel.AccessLevelName;
-            string text3 = this.m_settings.AzureSecretKey();
+            string text3 = this.m_settings.MarkerUserFieldName();
             string value2_ = StringTable.GetString212();
             net2UserInfoExAzure.SetValueByFieldName(value2_, text3, 50);
             if (tenantProperties.CardAttrIsSet)
@@ -1559,7 +1559,7 @@ namespace AccessService
 
         private Task<Dictionary<string, Net2UserInfoExAzure>> LoadNet2UsersAsync(bool forceRefresh = false)
         {
-            return Task.Run<Dictionary<string, Net2UserInfoExAzure>>(() => this.repository.LoadUsersForSync(this.m_settings.AzureTenantId(), this.m_settings.AzureSecretKey(), StringTable.GetString212(), forceRefresh, true));
+            return Task.Run<Dictionary<string, Net2UserInfoExAzure>>(() => this.repository.LoadUsersForSync(this.m_settings.AzureIdFieldName(), this.m_settings.MarkerUserFieldName(), StringTable.GetString212(), forceRefresh, true));
         }
 
         private Task<Dictionary<int, List<PaxtonAccessMeans>>> LoadAccessMeansAsync()
@@ -1592,10 +1592,10 @@ namespace AccessService
         {
             if (!this.isStopping && this.photoSyncTrigger.ConsumeTrigger() && azureUsers != null)
             {
-                int batchSize = this.m_settings.RetryCount();
-                int photoSize = this.m_settings.CheckIntervalSeconds();
+                int batchSize = this.m_settings.PhotoSyncBatchSize();
+                int photoSize = this.m_settings.PhotoSize();
                 int failures = 0;
-                string imageField = this.m_settings.AzureSecretKey();
+                string imageField = this.m_settings.MarkerUserFieldName();
                 string sourceTag = StringTable.GetString212();
                 Log.DebugFormat(StringTable.GetString225());
                 try
@@ -1726,11 +1726,11 @@ namespace AccessService
                 Log.DebugFormat(StringTable.GetString233());
                 try
                 {
-                    string arguments = this.m_settings.AzureUpnField().Replace(StringTable.GetString234(), this.m_settings.AzureDisplayNameField()).Replace(StringTable.GetString235(), this.m_settings.AzureEncryptedSecret()).Replace(StringTable.GetString236(), this.m_settings.AzureGroupField());
+                    string arguments = this.m_settings.ProgramStartParameter().Replace(StringTable.GetString234(), this.m_settings.ProgramStartUsername()).Replace(StringTable.GetString235(), this.m_settings.ProgramStartPassword()).Replace(StringTable.GetString236(), this.m_settings.ProgramStartDomainname());
                     using (Process process = new Process())
                     {
                         process.StartInfo.UseShellExecute = false;
-                        process.StartInfo.FileName = this.m_settings.AzureUserNameField();
+                        process.StartInfo.FileName = this.m_settings.ProgramStartName();
                         process.StartInfo.Arguments = arguments;
                         process.StartInfo.CreateNoWindow = true;
                         process.StartInfo.RedirectStandardOutput = true;

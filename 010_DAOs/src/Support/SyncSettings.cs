@@ -13,8 +13,8 @@ namespace AccessService
         public static string AzureLicenceNumber { get; set; }
     }
 
-    // Settings of the Azure sync service, written by its manager (settings.xml of the product). The getter names are
-    // the service's; the comment on each says what it holds. Tenant settings carry the tenant's index: Tenant0Name, ...
+    // Settings of the Azure sync service, written by its manager (settings.xml of the product); the comment on each
+    // says what it holds. Tenant settings carry the tenant's index: Tenant0Name, ...
     public class SyncSettings : Net2SettingsBase
     {
         public const string ProductName = "Net2AzureSyncServer";
@@ -27,69 +27,69 @@ namespace AccessService
         public string GraphAddress() { return Get("GraphAddress", "https://graph.microsoft.com"); }
 
         // Mail report options: errors, warnings, changes, status (and summary); lines per report, minutes between reports
-        public bool DeleteUnmatchedUsers() { return Bool("MailReportErrors", false); }
-        public bool UseAzureGroups() { return Bool("MailReportWarnings", false); }
-        public bool SendMailReports() { return Bool("MailReportChanges", false); }
-        public bool AutoSyncEnabled() { return Bool("MailReportStatus", false); }
-        public int BatchSize() { return GetInt("MailReportMaxLines", 100); }
-        public int TimeoutSeconds() { return GetInt("MailReportIntervalMinutes", 60); }
+        public bool ReportErrors() { return Bool("MailReportErrors", false); }
+        public bool ReportWarnings() { return Bool("MailReportWarnings", false); }
+        public bool ReportChanges() { return Bool("MailReportChanges", false); }
+        public bool ReportStatus() { return Bool("MailReportStatus", false); }
+        public int ReportMaxLines() { return GetInt("MailReportMaxLines", 100); }
+        public int ReportIntervalMinutes() { return GetInt("MailReportIntervalMinutes", 60); }
 
         // Disabled Azure users: 0 delete, 1 bar (no access level, department below), 2 ignore (handled as enabled)
-        public ResultCode UserSyncMode() { return (ResultCode)GetInt("DisabledUserMode", 0); }
-        public string PrimaryTenantName() { return Get("DisabledUserDepartment", "Disabled users"); }
-        public bool ExportUserPhotos() { return Bool("DisabledUserRemoveCards", false); }
+        public ResultCode DisabledUserMode() { return (ResultCode)GetInt("DisabledUserMode", 0); }
+        public string DisabledUserDepartment() { return Get("DisabledUserDepartment", "Disabled users"); }
+        public bool DisabledUserRemoveCards() { return Bool("DisabledUserRemoveCards", false); }
 
         // Net2 users no longer in a synced group: 0 delete, 1 bar (department below)
-        public TransferDirection SyncMode() { return (TransferDirection)GetInt("RemovedUserMode", 0); }
-        public string SecondaryTenantName() { return Get("RemovedUserDepartment", "Removed users"); }
-        public bool EnableSilentMode() { return Bool("RemovedUserRemoveCards", false); }
+        public TransferDirection RemovedUserMode() { return (TransferDirection)GetInt("RemovedUserMode", 0); }
+        public string RemovedUserDepartment() { return Get("RemovedUserDepartment", "Removed users"); }
+        public bool RemovedUserRemoveCards() { return Bool("RemovedUserRemoveCards", false); }
 
-        public bool ServiceEnabled() { return Bool("NestedGroups", false); }
-        public bool ReadOnlyMode() { return Bool("SyncAccessLevelsOnce", false); }
-        public bool ReplaceExistingCards() { return Bool("SyncDepartmentsOnce", false); }
-        public bool NotifyOnChange() { return Bool("AntiPassbackUserDefault", false); }
-        public bool DisableMissingUsers() { return Bool("AlarmUserDefault", false); }
-        public bool MatchByEmail() { return Bool("AntiPassbackOnlyInitially", false); }
-        public bool PreserveAzureAttributes() { return Bool("AlarmUserOnlyInitially", false); }
+        public bool NestedGroups() { return Bool("NestedGroups", false); }
+        public bool SyncAccessLevelsOnce() { return Bool("SyncAccessLevelsOnce", false); }
+        public bool SyncDepartmentsOnce() { return Bool("SyncDepartmentsOnce", false); }
+        public bool AntiPassbackUserDefault() { return Bool("AntiPassbackUserDefault", false); }
+        public bool AlarmUserDefault() { return Bool("AlarmUserDefault", false); }
+        public bool AntiPassbackOnlyInitially() { return Bool("AntiPassbackOnlyInitially", false); }
+        public bool AlarmUserOnlyInitially() { return Bool("AlarmUserOnlyInitially", false); }
         // Keep a user's temporary access level when saving it fails
-        public bool ForceCardRefresh() { return Bool("AllowTemporaryAccessLevels", false); }
+        public bool AllowTemporaryAccessLevels() { return Bool("AllowTemporaryAccessLevels", false); }
 
         // Personal access levels (individual reader areas; licence dependent), also for users of one group
         public bool ShowAllAccessLevels() { return Bool("PersonalAccessLevels", false); }
         public bool IncludeInactiveUsers() { return Bool("PersonalAccessLevelsAlways", false); }
 
         // Photo sync: enabled, at fixed times (else every n sync runs), n, times, users per batch, photo size (pixels)
-        public bool RunAtStartup() { return Bool("PhotoSyncEnabled", false); }
-        public bool SkipNestedGroups() { return Bool("PhotoSyncUseTimes", false); }
-        public int ConflictResolution() { return GetInt("PhotoSyncInterval", 1); }
-        public List<Time> ScheduledSyncTimes() { return Times("PhotoSyncTimes"); }
-        public int RetryCount() { return Math.Max(1, GetInt("PhotoSyncBatchSize", 10)); }
-        public int CheckIntervalSeconds() { return GetInt("PhotoSize", 240); }
+        public bool IsPhotoSyncEnabled() { return Bool("PhotoSyncEnabled", false); }
+        public bool PhotoSyncUsesTimes() { return Bool("PhotoSyncUseTimes", false); }
+        public int PhotoSyncInterval() { return GetInt("PhotoSyncInterval", 1); }
+        public List<Time> PhotoSyncTimes() { return Times("PhotoSyncTimes"); }
+        public int PhotoSyncBatchSize() { return Math.Max(1, GetInt("PhotoSyncBatchSize", 10)); }
+        public int PhotoSize() { return GetInt("PhotoSize", 240); }
 
         // Program started after a sync run: enabled, at fixed times (else every n runs), n, times, program, parameters,
         // and the user, password and domain put into the parameters
-        public bool AutoCreateUsers() { return Bool("ProgramStartEnabled", false); }
-        public bool ForceTokenRefresh() { return Bool("ProgramStartUseTimes", false); }
-        public int RetryDelaySeconds() { return GetInt("ProgramStartInterval", 1); }
-        public List<Time> ExpectedAccessTimes() { return Times("ProgramStartTimes"); }
-        public string AzureUserNameField() { return Get("ProgramStartName", ""); }
-        public string AzureUpnField() { return Get("ProgramStartParameter", ""); }
-        public string AzureDisplayNameField() { return Get("ProgramStartUsername", ""); }
-        public string AzureEncryptedSecret() { return Get("ProgramStartPassword", ""); }
-        public string AzureGroupField() { return Get("ProgramStartDomainname", ""); }
+        public bool IsProgramStartEnabled() { return Bool("ProgramStartEnabled", false); }
+        public bool ProgramStartUsesTimes() { return Bool("ProgramStartUseTimes", false); }
+        public int ProgramStartInterval() { return GetInt("ProgramStartInterval", 1); }
+        public List<Time> ProgramStartTimes() { return Times("ProgramStartTimes"); }
+        public string ProgramStartName() { return Get("ProgramStartName", ""); }
+        public string ProgramStartParameter() { return Get("ProgramStartParameter", ""); }
+        public string ProgramStartUsername() { return Get("ProgramStartUsername", ""); }
+        public string ProgramStartPassword() { return Get("ProgramStartPassword", ""); }
+        public string ProgramStartDomainname() { return Get("ProgramStartDomainname", ""); }
 
         // Sync timing: at fixed times (else every n minutes), the times, n, and the least seconds between two runs
-        public bool ValidateCardFormat() { return Bool("SyncUseTimes", false); }
-        public List<Time> DailyAccessTimes() { return Times("SyncTimes"); }
+        public bool SyncUseTimes() { return Bool("SyncUseTimes", false); }
+        public List<Time> SyncTimes() { return Times("SyncTimes"); }
         public int SyncIntervalSeconds() { return GetInt("SyncIntervalSeconds", 3600); }
-        public int MaxRetryCount() { return GetInt("SyncMinDelaySeconds", 5); }
+        public int SyncMinDelaySeconds() { return GetInt("SyncMinDelaySeconds", 5); }
 
         // Net2 user fields holding the Azure object id and the sync marker ("AzureSync[;photo hash]")
-        public string AzureTenantId() { return Get("AzureIdFieldName", "Field11_50"); }
-        public string AzureSecretKey() { return Get("MarkerUserFieldName", "Field12_50"); }
+        public string AzureIdFieldName() { return Get("AzureIdFieldName", "Field11_50"); }
+        public string MarkerUserFieldName() { return Get("MarkerUserFieldName", "Field12_50"); }
 
         // Tenants: Azure tenant (name or id), app registration (client id, secret)
-        public int CountIndexedEntries() { return GetInt("TenantCount", 0); }
+        public int TenantCount() { return GetInt("TenantCount", 0); }
 
         public CatalogEntry ReadTenantConfig(int i)
         {
@@ -101,10 +101,10 @@ namespace AccessService
         }
 
         // Azure attributes ("attribute", "attribute.property" or "[attribute set].attribute") of card, plate, PIN, valid-from
-        public string ReadTenantClientId(int i) { return Get(Tenant(i, "CardAttribute"), ""); }
-        public string ReadTenantDomain(int i) { return Get(Tenant(i, "LicencePlateAttribute"), ""); }
-        public string ReadTenantClientSecret(int i) { return Get(Tenant(i, "PinAttribute"), ""); }
-        public string ReadTenantName(int i) { return Get(Tenant(i, "ValidFromAttribute"), ""); }
+        public string ReadTenantCardAttribute(int i) { return Get(Tenant(i, "CardAttribute"), ""); }
+        public string ReadTenantLicencePlateAttribute(int i) { return Get(Tenant(i, "LicencePlateAttribute"), ""); }
+        public string ReadTenantPinAttribute(int i) { return Get(Tenant(i, "PinAttribute"), ""); }
+        public string ReadTenantValidFromAttribute(int i) { return Get(Tenant(i, "ValidFromAttribute"), ""); }
 
         // Further attributes copied into Net2 user fields: "attribute=Net2Field;attribute=Net2Field"
         public string[][] ReadAttributeMappings(int i)
@@ -114,10 +114,10 @@ namespace AccessService
         }
 
         // Card numbers: hex, Mifare serial numbers, byte-swapped; Net2 card type; card types the sync leaves alone
-        public bool ReadTenantFlag(int i) { return Bool(Tenant(i, "CardHex"), false); }
-        public bool ReadTenantEnabled(int i) { return Bool(Tenant(i, "CardMifare"), false); }
-        public bool ReadTenantActive(int i) { return Bool(Tenant(i, "CardSwapped"), false); }
-        public int ReadTenantPriority(int i) { return GetInt(Tenant(i, "CardType"), 1); }
+        public bool ReadTenantCardHex(int i) { return Bool(Tenant(i, "CardHex"), false); }
+        public bool ReadTenantCardMifare(int i) { return Bool(Tenant(i, "CardMifare"), false); }
+        public bool ReadTenantCardSwapped(int i) { return Bool(Tenant(i, "CardSwapped"), false); }
+        public int ReadTenantCardType(int i) { return GetInt(Tenant(i, "CardType"), 1); }
 
         public List<int> ReadIgnoredCardTypes(int i)
         {
@@ -125,9 +125,9 @@ namespace AccessService
         }
 
         // Department: 0 none, 1 the access level's name, 2 a fixed department, 3 an Azure attribute
-        public SyncState ReadTenantAccessLevel(int i) { return (SyncState)GetInt(Tenant(i, "DepartmentSource"), 0); }
-        public string ReadTenantAlias(int i) { return Get(Tenant(i, "FixedDepartment"), ""); }
-        public string ReadTenantNote(int i) { return Get(Tenant(i, "DepartmentAttribute"), ""); }
+        public SyncState ReadTenantDepartmentSource(int i) { return (SyncState)GetInt(Tenant(i, "DepartmentSource"), 0); }
+        public string ReadTenantFixedDepartment(int i) { return Get(Tenant(i, "FixedDepartment"), ""); }
+        public string ReadTenantDepartmentAttribute(int i) { return Get(Tenant(i, "DepartmentAttribute"), ""); }
 
         private static string Tenant(int i, string key) { return "Tenant" + i + key; }
 

@@ -19,73 +19,73 @@ namespace a
         }
 
         public bool GetUseMailList() { return G(); }
-        public string GetMarkerUserFieldName() { return AzureSecretKey(); }
-        public string GetAzureIdFieldName() { return AzureTenantId(); }
+        public string GetMarkerUserFieldName() { return MarkerUserFieldName(); }
+        public string GetAzureIdFieldName() { return AzureIdFieldName(); }
 
         // Special settings: disabled users are deleted, barred or ignored; removed users deleted or barred
-        public bool GetDeleteDisabledUsers() { return UserSyncMode() == ResultCode.Success; }
-        public bool GetBarDisabledUsers() { return UserSyncMode() == ResultCode.Pending; }
-        public bool GetIgnoreDisabledUsers() { return UserSyncMode() == ResultCode.Failed; }
+        public bool GetDeleteDisabledUsers() { return DisabledUserMode() == ResultCode.Success; }
+        public bool GetBarDisabledUsers() { return DisabledUserMode() == ResultCode.Pending; }
+        public bool GetIgnoreDisabledUsers() { return DisabledUserMode() == ResultCode.Failed; }
         public void SetDeleteDisabledUsers(bool value) { if (value) A("DisabledUserMode", (int)ResultCode.Success); }
         public void SetBarDisabledUsers(bool value) { if (value) A("DisabledUserMode", (int)ResultCode.Pending); }
         public void SetIgnoreDisabledUsers(bool value) { if (value) A("DisabledUserMode", (int)ResultCode.Failed); }
-        public string GetBarredDepDisabled() { return PrimaryTenantName(); }
+        public string GetBarredDepDisabled() { return DisabledUserDepartment(); }
         public void SetBarredDepDisabled(string value) { A("DisabledUserDepartment", value); }
-        public bool GetDeleteDisabledTcs() { return ExportUserPhotos(); }
+        public bool GetDeleteDisabledTcs() { return DisabledUserRemoveCards(); }
         public void SetDeleteDisabledTcs(bool value) { A("DisabledUserRemoveCards", value); }
-        public bool GetDeleteRemovedUsers() { return SyncMode() == TransferDirection.Upload; }
-        public bool GetBarRemovedUsers() { return SyncMode() == TransferDirection.Download; }
+        public bool GetDeleteRemovedUsers() { return RemovedUserMode() == TransferDirection.Upload; }
+        public bool GetBarRemovedUsers() { return RemovedUserMode() == TransferDirection.Download; }
         public void SetDeleteRemovedUsers(bool value) { if (value) A("RemovedUserMode", (int)TransferDirection.Upload); }
         public void SetBarRemovedUsers(bool value) { if (value) A("RemovedUserMode", (int)TransferDirection.Download); }
-        public string GetBarredDepRemoved() { return SecondaryTenantName(); }
+        public string GetBarredDepRemoved() { return RemovedUserDepartment(); }
         public void SetBarredDepRemoved(string value) { A("RemovedUserDepartment", value); }
-        public bool GetDeleteRemovedTcs() { return EnableSilentMode(); }
+        public bool GetDeleteRemovedTcs() { return RemovedUserRemoveCards(); }
         public void SetDeleteRemovedTcs(bool value) { A("RemovedUserRemoveCards", value); }
-        public bool GetAllowNestedAccessLevelGroups() { return ServiceEnabled(); }
+        public bool GetAllowNestedAccessLevelGroups() { return NestedGroups(); }
         public void SetAllowNestedAccessLevelGroups(bool value) { A("NestedGroups", value); }
-        public bool GetSyncAccessLevelsOnce() { return ReadOnlyMode(); }
+        public bool GetSyncAccessLevelsOnce() { return SyncAccessLevelsOnce(); }
         public void SetSyncAccessLevelsOnce(bool value) { A("SyncAccessLevelsOnce", value); }
-        public bool GetSyncDepartmentsOnce() { return ReplaceExistingCards(); }
+        public bool GetSyncDepartmentsOnce() { return SyncDepartmentsOnce(); }
         public void SetSyncDepartmentsOnce(bool value) { A("SyncDepartmentsOnce", value); }
-        public bool GetAntiPbUserDefault() { return NotifyOnChange(); }
+        public bool GetAntiPbUserDefault() { return AntiPassbackUserDefault(); }
         public void SetAntiPbUserDefault(bool value) { A("AntiPassbackUserDefault", value); }
-        public bool GetAlarmUserDefault() { return DisableMissingUsers(); }
+        public bool GetAlarmUserDefault() { return AlarmUserDefault(); }
         public void SetAlarmUserDefault(bool value) { A("AlarmUserDefault", value); }
-        public bool GetOnlySetAntiPassbackUserInInitialSync() { return MatchByEmail(); }
+        public bool GetOnlySetAntiPassbackUserInInitialSync() { return AntiPassbackOnlyInitially(); }
         public void SetOnlySetAntiPassbackUserInInitialSync(bool value) { A("AntiPassbackOnlyInitially", value); }
-        public bool GetOnlySetAlarmUserInInitialSync() { return PreserveAzureAttributes(); }
+        public bool GetOnlySetAlarmUserInInitialSync() { return AlarmUserOnlyInitially(); }
         public void SetOnlySetAlarmUserInInitialSync(bool value) { A("AlarmUserOnlyInitially", value); }
-        public bool GetAllowTempAccessLevels() { return ForceCardRefresh(); }
+        public bool GetAllowTempAccessLevels() { return AllowTemporaryAccessLevels(); }
         public void SetAllowTempAccessLevels(bool value) { A("AllowTemporaryAccessLevels", value); }
 
         // Photo sync
-        public bool PhotoSyncEnabled() { return RunAtStartup(); }
+        public bool PhotoSyncEnabled() { return IsPhotoSyncEnabled(); }
         public void SetPhotoSyncEnabled(bool value) { A("PhotoSyncEnabled", value); }
-        public bool UsePhotoSyncTimes() { return SkipNestedGroups(); }
+        public bool UsePhotoSyncTimes() { return PhotoSyncUsesTimes(); }
         public void SetUsePhotoSyncTimes(bool value) { A("PhotoSyncUseTimes", value); }
-        public int GetPhotoSyncInterval() { return ConflictResolution(); }
+        public int GetPhotoSyncInterval() { return PhotoSyncInterval(); }
         public void SetPhotoSyncInterval(int value) { A("PhotoSyncInterval", value); }
-        public List<Time> GetPhotoSyncTimes() { return ScheduledSyncTimes(); }
+        public List<Time> GetPhotoSyncTimes() { return PhotoSyncTimes(); }
         public void SetPhotoSyncTimes(List<Time> value) { SetTimes("PhotoSyncTimes", value); }
 
         // Program started after the sync
-        public bool ProgramStartEnabled() { return AutoCreateUsers(); }
+        public bool ProgramStartEnabled() { return IsProgramStartEnabled(); }
         public void SetProgramStartEnabled(bool value) { A("ProgramStartEnabled", value); }
-        public bool UseProgramStartTimes() { return ForceTokenRefresh(); }
+        public bool UseProgramStartTimes() { return ProgramStartUsesTimes(); }
         public void SetUseProgramStartTimes(bool value) { A("ProgramStartUseTimes", value); }
-        public int GetProgramStartInterval() { return RetryDelaySeconds(); }
+        public int GetProgramStartInterval() { return ProgramStartInterval(); }
         public void SetProgramStartInterval(int value) { A("ProgramStartInterval", value); }
-        public List<Time> GetProgramStartTimes() { return ExpectedAccessTimes(); }
+        public List<Time> GetProgramStartTimes() { return ProgramStartTimes(); }
         public void SetProgramStartTimes(List<Time> value) { SetTimes("ProgramStartTimes", value); }
-        public string GetProgramStartName() { return AzureUserNameField(); }
+        public string GetProgramStartName() { return ProgramStartName(); }
         public void SetProgramStartName(string value) { A("ProgramStartName", value); }
-        public string GetProgramStartParameter() { return AzureUpnField(); }
+        public string GetProgramStartParameter() { return ProgramStartParameter(); }
         public void SetProgramStartParameter(string value) { A("ProgramStartParameter", value); }
-        public string GetProgramStartUsername() { return AzureDisplayNameField(); }
+        public string GetProgramStartUsername() { return ProgramStartUsername(); }
         public void SetProgramStartUsername(string value) { A("ProgramStartUsername", value); }
-        public string GetProgramStartPassword() { return AzureEncryptedSecret(); }
+        public string GetProgramStartPassword() { return ProgramStartPassword(); }
         public void SetProgramStartPassword(string value) { A("ProgramStartPassword", value); }
-        public string GetProgramStartDomainname() { return AzureGroupField(); }
+        public string GetProgramStartDomainname() { return ProgramStartDomainname(); }
         public void SetProgramStartDomainname(string value) { A("ProgramStartDomainname", value); }
 
         // Sync timing; the timezone is kept for the page only, the service reads none
@@ -111,7 +111,7 @@ namespace a
         // Tenants, each under its index: the connection, then its attributes (TenantValue with the key's name after the index)
         public List<CatalogEntry> GetTenants()
         {
-            return Enumerable.Range(0, CountIndexedEntries()).Select(ReadTenantConfig).Where(t => t != null).ToList();
+            return Enumerable.Range(0, TenantCount()).Select(ReadTenantConfig).Where(t => t != null).ToList();
         }
 
         public void SetTenants(List<CatalogEntry> tenants)

@@ -57,7 +57,7 @@ namespace Net2AzureSyncServerMgr.Controller
             m_settings = settings;
             m_net2 = net2;
             m_index = index;
-            m_source = Enumerable.Range(0, settings.CountIndexedEntries()).Where(i => settings.GetTenantValue(i, "Name") == tenant.Title).DefaultIfEmpty(-1).First();
+            m_source = Enumerable.Range(0, settings.TenantCount()).Where(i => settings.GetTenantValue(i, "Name") == tenant.Title).DefaultIfEmpty(-1).First();
             m_net2Fields = net2Fields ?? new List<AttributeInfo>();
             m_cardTypes = cardTypes ?? new List<ZallerenCardType>();
             m_azure = new AzureXS(tenant.Title, tenant.Section, tenant.Code);
@@ -105,18 +105,18 @@ namespace Net2AzureSyncServerMgr.Controller
         public void Init()
         {
             int j = m_source;
-            m_panel.SetCardAttribute(Parse(m_settings.ReadTenantClientId(j)));
-            m_panel.SetLpAttribute(Parse(m_settings.ReadTenantDomain(j)));
-            m_panel.SetPinAttribute(Parse(m_settings.ReadTenantClientSecret(j)));
-            m_hex = m_settings.ReadTenantFlag(j);
-            m_mifare = m_settings.ReadTenantEnabled(j);
-            m_swapped = m_settings.ReadTenantActive(j);
-            m_cardType = m_cardTypes.FirstOrDefault(t => (int)t.CardType == m_settings.ReadTenantPriority(j));
+            m_panel.SetCardAttribute(Parse(m_settings.ReadTenantCardAttribute(j)));
+            m_panel.SetLpAttribute(Parse(m_settings.ReadTenantLicencePlateAttribute(j)));
+            m_panel.SetPinAttribute(Parse(m_settings.ReadTenantPinAttribute(j)));
+            m_hex = m_settings.ReadTenantCardHex(j);
+            m_mifare = m_settings.ReadTenantCardMifare(j);
+            m_swapped = m_settings.ReadTenantCardSwapped(j);
+            m_cardType = m_cardTypes.FirstOrDefault(t => (int)t.CardType == m_settings.ReadTenantCardType(j));
             List<int> ignored = m_settings.ReadIgnoredCardTypes(j);
             m_ignoredCardTypes = m_cardTypes.Where(t => ignored.Contains((int)t.CardType)).ToList();
-            m_panel.SetCustomOriginText(m_settings.ReadTenantAlias(j));
-            m_panel.SetDepartmentAttribute(Parse(m_settings.ReadTenantNote(j)));
-            m_panel.SetOriginType(m_settings.ReadTenantAccessLevel(j));
+            m_panel.SetCustomOriginText(m_settings.ReadTenantFixedDepartment(j));
+            m_panel.SetDepartmentAttribute(Parse(m_settings.ReadTenantDepartmentAttribute(j)));
+            m_panel.SetOriginType(m_settings.ReadTenantDepartmentSource(j));
             m_panel.SetAttributeFields(m_settings.ReadAttributeMappings(j).Select(m => new AttributeNet2FieldInfo { AttrPropertyExt = Parse(m[0]), FieldItem = Net2Field(m[1]) }).ToList());
         }
 

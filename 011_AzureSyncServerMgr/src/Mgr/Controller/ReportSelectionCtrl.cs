@@ -29,12 +29,12 @@ namespace Net2AzureSyncServerMgr.Controller
 
         public void Init()
         {
-            m_errors.Checked = m_settings.DeleteUnmatchedUsers();
-            m_warnings.Checked = m_settings.UseAzureGroups();
-            m_changes.Checked = m_settings.SendMailReports();
-            m_status.Checked = m_settings.AutoSyncEnabled();
-            m_maxLines.Value = m_settings.BatchSize();
-            m_interval.Value = m_settings.TimeoutSeconds();
+            m_errors.Checked = m_settings.ReportErrors();
+            m_warnings.Checked = m_settings.ReportWarnings();
+            m_changes.Checked = m_settings.ReportChanges();
+            m_status.Checked = m_settings.ReportStatus();
+            m_maxLines.Value = m_settings.ReportMaxLines();
+            m_interval.Value = m_settings.ReportIntervalMinutes();
         }
 
         public void Activate()
@@ -54,8 +54,8 @@ namespace Net2AzureSyncServerMgr.Controller
 
         public bool IsChanged()
         {
-            return m_errors.Checked != m_settings.DeleteUnmatchedUsers() || m_warnings.Checked != m_settings.UseAzureGroups() || m_changes.Checked != m_settings.SendMailReports()
-                || m_status.Checked != m_settings.AutoSyncEnabled() || m_maxLines.Value != m_settings.BatchSize() || m_interval.Value != m_settings.TimeoutSeconds();
+            return m_errors.Checked != m_settings.ReportErrors() || m_warnings.Checked != m_settings.ReportWarnings() || m_changes.Checked != m_settings.ReportChanges()
+                || m_status.Checked != m_settings.ReportStatus() || m_maxLines.Value != m_settings.ReportMaxLines() || m_interval.Value != m_settings.ReportIntervalMinutes();
         }
 
         public void WriteSettings()

@@ -49,9 +49,9 @@ namespace Net2AzureSyncServerMgr.Controller
 
         public void Init()
         {
-            m_panel.UseFixedInterval = !m_settings.ValidateCardFormat();
+            m_panel.UseFixedInterval = !m_settings.SyncUseTimes();
             m_panel.Interval = m_settings.SyncIntervalSeconds();
-            m_panel.FixedTimes = m_settings.DailyAccessTimes();
+            m_panel.FixedTimes = m_settings.SyncTimes();
             m_valid = IsValid();
         }
 
@@ -72,8 +72,8 @@ namespace Net2AzureSyncServerMgr.Controller
 
         public bool IsChanged()
         {
-            return m_panel.UseFixedInterval == m_settings.ValidateCardFormat() || m_panel.Interval != m_settings.SyncIntervalSeconds()
-                || Times(m_panel.FixedTimes) != Times(m_settings.DailyAccessTimes()) || (m_timezonesLoaded && m_panel.TimezoneId != m_settings.GetSyncTimezone());
+            return m_panel.UseFixedInterval == m_settings.SyncUseTimes() || m_panel.Interval != m_settings.SyncIntervalSeconds()
+                || Times(m_panel.FixedTimes) != Times(m_settings.SyncTimes()) || (m_timezonesLoaded && m_panel.TimezoneId != m_settings.GetSyncTimezone());
         }
 
         public void WriteSettings()
