@@ -858,7 +858,7 @@ namespace AccessService
                 }
                 else
                 {
-                    this.repository.CreateUser(net2User, skipImage);
+                    this.repository.UpdateUser(net2User, skipImage);
                 }
                 if (isDisabled && (net2User.IsAccountEnabled ? this.clearCardsOfMissing : this.clearCardsOfDisabled))
                 {
@@ -867,7 +867,7 @@ namespace AccessService
             }
             catch (Exception ex)
             {
-                if (this.repository.AccessLevelExists(net2User.UserId))
+                if (this.repository.UserHasTemporaryAccess(net2User.UserId))
                 {
                     if (this.skipRetryOnUpdate && !isDisabled)
                     {
@@ -875,7 +875,7 @@ namespace AccessService
                     }
                     else
                     {
-                        this.repository.RequireAccessLevel(net2User.UserId);
+                        this.repository.RevokeTemporaryAccess(net2User.UserId);
                         string text = isDisabled ? StringTable.GetString161() : StringTable.GetString160();
                         DiagnosticLog.A(StringTable.GetString158() + net2User.GetFullName(true) + StringTable.GetString162() + text);
                         if (this.usePersonalAccessLevels && net2User.DeterminedPersonalAccessLevel != null && net2User.DeterminedPersonalAccessLevel.AccessLevelId < 0)
@@ -884,7 +884,7 @@ namespace AccessService
                         }
                         else
                         {
-                            this.repository.CreateUser(net2User, skipImage);
+                            this.repository.UpdateUser(net2User, skipImage);
                         }
                         if (isDisabled && (this.clearCardsOfMissing || this.clearCardsOfDisabled))
                         {
@@ -905,7 +905,7 @@ namespace AccessService
             DiagnosticLog.a(StringTable.GetString166() + net2User.FullUserString + StringTable.GetString15());
             foreach (PaxtonAccessMeans paxtonAccessMeans in net2User.LstCardNumbers)
             {
-                this.repository.VerifyName(paxtonAccessMeans.AccessMeansNumber);
+                this.repository.DeleteAccessMeans(paxtonAccessMeans.AccessMeansNumber);
             }
         }
 
@@ -1054,7 +1054,7 @@ namespace AccessService
                 }
                 else if (!this.IsAccessMeansTaken(paxtonAccessMeans.AccessMeansNumber, net2User, false))
                 {
-                    this.repository.VerifyAccessMeans(net2User.UserId, paxtonAccessMeans.AccessMeansNumber, (int)paxtonAccessMeans.CardType);
+                    this.repository.AddAccessMeans(net2User.UserId, paxtonAccessMeans.AccessMeansNumber, (int)paxtonAccessMeans.CardType);
                     DiagnosticLog.a(StringTable.GetString184(), new object[]
                     {
                         paxtonAccessMeans.ToString(),
@@ -1066,7 +1066,7 @@ namespace AccessService
             {
                 if (!this.IsAccessMeansTaken(text, net2User, true))
                 {
-                    this.repository.VerifyAccessMeans(net2User.UserId, text, (int)CardType.LicensePlate);
+                    this.repository.AddAccessMeans(net2User.UserId, text, (int)CardType.LicensePlate);
                     DiagnosticLog.a(StringTable.GetString185(), new object[]
                     {
                         text,
@@ -1104,7 +1104,7 @@ namespace AccessService
                 net2User.FullUserString,
                 isLicencePlate ? StringTable.GetString191() : StringTable.GetString190()
             });
-            this.repository.VerifyName(accessMeansNumber);
+            this.repository.DeleteAccessMeans(accessMeansNumber);
             this.pendingCards.Add(accessMeansNumber, new PendingCardEntry());
             return true;
         }
@@ -1118,7 +1118,7 @@ namespace AccessService
                     if (!keyValuePair.Value.IsAccountEnabled && this.disabledUserMode == default(ResultCode))
                     {
                         DiagnosticLog.a(StringTable.GetString192() + keyValuePair.Value.FullUserString + StringTable.GetString193());
-                        this.repository.VerifyUserExists(keyValuePair.Value.UserId);
+                        this.repository.DeleteUser(keyValuePair.Value.UserId);
                     }
                     else if (!keyValuePair.Value.IsAccountEnabled && this.disabledUserMode == ResultCode.Pending)
                     {
@@ -1144,7 +1144,7 @@ namespace AccessService
                         if (this.missingUserMode == default(TransferDirection))
                         {
                             DiagnosticLog.a(StringTable.GetString192() + keyValuePair.Value.FullUserString + StringTable.GetString195());
-                            this.repository.VerifyUserExists(keyValuePair.Value.UserId);
+                            this.repository.DeleteUser(keyValuePair.Value.UserId);
                         }
                         else if (this.missingUserMode == TransferDirection.Download)
                         {
@@ -1296,7 +1296,7 @@ namespace AccessService
                 else
                 {
                     DiagnosticLog.a(string.Format(StringTable.GetString204(), paxtonAccessMeans, net2User.FullUserString));
-                    this.repository.VerifyName(paxtonAccessMeans.AccessMeansNumber);
+                    this.repository.DeleteAccessMeans(paxtonAccessMeans.AccessMeansNumber);
                 }
             }
             foreach (PaxtonAccessMeans paxtonAccessMeans2 in list2)
@@ -1311,7 +1311,7 @@ namespace AccessService
                 else if (!this.IsAccessMeansTaken(paxtonAccessMeans2.AccessMeansNumber, net2User, false))
                 {
                     DiagnosticLog.a(string.Format(StringTable.GetString206(), paxtonAccessMeans2, net2User.FullUserString));
-                    this.repository.VerifyAccessMeans(net2User.UserId, paxtonAccessMeans2.AccessMeansNumber, (int)paxtonAccessMeans2.CardType);
+                    this.repository.AddAccessMeans(net2User.UserId, paxtonAccessMeans2.AccessMeansNumber, (int)paxtonAccessMeans2.CardType);
                 }
             }
         }
@@ -1327,14 +1327,14 @@ namespace AccessService
             foreach (string text in list)
             {
                 DiagnosticLog.a(StringTable.GetString207() + text + StringTable.GetString208() + net2User.FullUserString + StringTable.GetString151());
-                this.repository.VerifyName(text);
+                this.repository.DeleteAccessMeans(text);
             }
             foreach (string text2 in list2)
             {
                 if (!this.IsAccessMeansTaken(text2, net2User, true))
                 {
                     DiagnosticLog.a(StringTable.GetString209() + text2 + StringTable.GetString210() + net2User.FullUserString + StringTable.GetString151());
-                    this.repository.VerifyAccessMeans(net2User.UserId, text2, (int)CardType.LicensePlate);
+                    this.repository.AddAccessMeans(net2User.UserId, text2, (int)CardType.LicensePlate);
                 }
             }
         }
@@ -1971,7 +1971,7 @@ namespace AccessService
             }
             if (num == -1)
             {
-                num = this.repository.ResolveDepartmentId(key);
+                num = this.repository.AddDepartment(key);
                 state.departmentCodes.Add(key, num);
             }
             return num;
@@ -2227,7 +2227,7 @@ namespace AccessService
                         int num2 = this.owner.repository.GetReferenceCount(entry.A());
                         if (num2 == 0)
                         {
-                            int num3 = this.owner.repository.CheckDeletable(entry.A());
+                            int num3 = this.owner.repository.DeleteAccessLevelIfUnused(entry.A());
                             if (num3 == 1)
                             {
                                 Log.Info(string.Format(StringTable.GetString325(), entry.a(), entry.A()));

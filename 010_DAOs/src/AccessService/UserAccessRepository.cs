@@ -31,12 +31,12 @@ namespace AccessService
             this.db = db;
         }
 
-        public bool AccessLevelExists(int licenceId)
+        public bool UserHasTemporaryAccess(int licenceId)
         {
             return db.UserHasTemporaryAccess(licenceId);
         }
 
-        public void RequireAccessLevel(int licenceId)
+        public void RevokeTemporaryAccess(int licenceId)
         {
             if (!db.RevokeUserTemporaryAccess(licenceId))
             {
@@ -152,7 +152,7 @@ namespace AccessService
             return legacyCardField;
         }
 
-        public int ResolveDepartmentId(string legacyName)
+        public int AddDepartment(string legacyName)
         {
             if (!db.AddDepartment(legacyName))
             {
@@ -185,7 +185,7 @@ namespace AccessService
 
             legacyName = SanitizeText(legacyName);
 
-            return ResolveDepartmentId(legacyName);
+            return AddDepartment(legacyName);
         }
 
         private int GetDepartmentIdByName(string legacyName)
@@ -265,7 +265,7 @@ namespace AccessService
             return accessLevelBaeNamesList;
         }
 
-        public int CheckDeletable(int id)
+        public int DeleteAccessLevelIfUnused(int id)
         {
             if (GetReferenceCount(id) == 0)
             {
@@ -288,7 +288,7 @@ namespace AccessService
             return DataConvert.GetInt(ds.Tables[0].Rows[0], 0, -1);
         }
 
-        public void VerifyAccessMeans(int userId, string legacyString, int legacyCardNumber)
+        public void AddAccessMeans(int userId, string legacyString, int legacyCardNumber)
         {
             if (!
                 db.AddCard(legacyString, legacyCardNumber, userId)
@@ -298,7 +298,7 @@ namespace AccessService
             }
         }
 
-        public void VerifyName(string name)
+        public void DeleteAccessMeans(string name)
         {
             if (!db.DeleteCardOrVehicle(name))
             {
@@ -539,7 +539,7 @@ namespace AccessService
             }
         }
 
-        public void CreateUser(Net2UserInfoExAzure net2UserInfoEx, bool appendPhotoFromFilePath = false)
+        public void UpdateUser(Net2UserInfoExAzure net2UserInfoEx, bool appendPhotoFromFilePath = false)
         {
             string[] otherFields = db.GetCustomFieldValues(net2UserInfoEx);
 
@@ -753,20 +753,20 @@ namespace AccessService
                     {
                         if (!retOut[azureID].Active)  // The candidate user is active
                         {
-                            VerifyUserExists(retOut[azureID].UserId);
+                            DeleteUser(retOut[azureID].UserId);
                             DiagnosticLog.HandledWarning(StringTable.GetString69() + retOut[azureID].FullUserString + StringTable.GetString70() + net2UserEx.FullUserString + StringTable.GetString71() + azureID + StringTable.GetString72());
 
                             retOut[azureID] = net2UserEx;
                         }
                         else
                         {
-                            VerifyUserExists(net2UserEx.UserId);
+                            DeleteUser(net2UserEx.UserId);
                             DiagnosticLog.HandledWarning(StringTable.GetString73() + retOut[azureID].FullUserString + StringTable.GetString66() + net2UserEx.FullUserString + StringTable.GetString67() + azureID + StringTable.GetString74());
                         }
                     }
                     else // The new candidate is not active.
                     {
-                        VerifyUserExists(net2UserEx.UserId);
+                        DeleteUser(net2UserEx.UserId);
                         DiagnosticLog.HandledWarning(StringTable.GetString75() + net2UserEx.FullUserString + StringTable.GetString76());
 
                         // Do nothing, keep old record.
@@ -781,7 +781,7 @@ namespace AccessService
             return retOut;
         }
 
-        public void VerifyUserExists(int userId)
+        public void DeleteUser(int userId)
         {
             if (!db.PurgeUser(userId))
             {
