@@ -31,16 +31,16 @@ namespace AccessService
             this.db = db;
         }
 
-        public bool UserHasTemporaryAccess(int licenceId)
+        public bool UserHasTemporaryAccess(int userId)
         {
-            return db.UserHasTemporaryAccess(licenceId);
+            return db.UserHasTemporaryAccess(userId);
         }
 
-        public void RevokeTemporaryAccess(int licenceId)
+        public void RevokeTemporaryAccess(int userId)
         {
-            if (!db.RevokeUserTemporaryAccess(licenceId))
+            if (!db.RevokeUserTemporaryAccess(userId))
             {
-                throw new Net2AzureSyncException(string.Format(StringTable.GetString4(), licenceId, db.GetLastError));
+                throw new Net2AzureSyncException(string.Format(StringTable.GetString4(), userId, db.GetLastError));
             }
         }
 
@@ -84,8 +84,8 @@ namespace AccessService
         {
             Dictionary<string, DepartmentRef> resultDictionary = new Dictionary<string, DepartmentRef>();
 
-            string queryGetLicensePlate = StringTable.GetString8();
-            DataSet dataset = db.QueryDb<QueryGetUserNameIdByPIN>(queryGetLicensePlate);
+            string queryGetPins = StringTable.GetString8();
+            DataSet dataset = db.QueryDb<QueryGetUserNameIdByPIN>(queryGetPins);
 
             if (!DataConvert.HasRows(dataset, true))
             {
@@ -94,16 +94,16 @@ namespace AccessService
 
             foreach (DataRow dr in dataset.Tables[0].Rows)
             {
-                int userAccessLevelId = DataConvert.GetInt(dr, 0, -1);
+                int userId = DataConvert.GetInt(dr, 0, -1);
                 string firstName = DataConvert.GetString(dr, 1, StringTable.GetString5());
                 string middleName = DataConvert.GetString(dr, 2, StringTable.GetString5());
                 string surname = DataConvert.GetString(dr, 3, StringTable.GetString5());
 
                 string userFullString = JoinNonEmptyValues(firstName, middleName, surname);
 
-                string code = DataConvert.GetString(dr, 4, StringTable.GetString5());
+                string pin = DataConvert.GetString(dr, 4, StringTable.GetString5());
 
-                resultDictionary.Add(code, new DepartmentRef(userAccessLevelId, userFullString));
+                resultDictionary.Add(pin, new DepartmentRef(userId, userFullString));
             }
 
             return resultDictionary;
@@ -133,66 +133,66 @@ namespace AccessService
             return resultList;
         }
 
-        public string SanitizeText(string legacyCardField)
+        public string SanitizeText(string name)
         {
-            legacyCardField = legacyCardField.Trim();
+            name = name.Trim();
 
-            if (legacyCardField.Length > 50)
+            if (name.Length > 50)
             {
-                DiagnosticLog.HandledWarning(StringTable.GetString13() + legacyCardField + StringTable.GetString14() + legacyCardField.Substring(0, 50) + StringTable.GetString15(), LogSeverity.Warning);
-                legacyCardField = legacyCardField.Substring(0, 50);
+                DiagnosticLog.HandledWarning(StringTable.GetString13() + name + StringTable.GetString14() + name.Substring(0, 50) + StringTable.GetString15(), LogSeverity.Warning);
+                name = name.Substring(0, 50);
             }
 
-            if (legacyCardField.Contains(StringTable.GetString15()))
+            if (name.Contains(StringTable.GetString15()))
             {
-                legacyCardField = legacyCardField.Replace('\'', '`');
-                MessageLogger.Write(StringTable.GetString16() + legacyCardField, LogSeverity.Info);
+                name = name.Replace('\'', '`');
+                MessageLogger.Write(StringTable.GetString16() + name, LogSeverity.Info);
             }
 
-            return legacyCardField;
+            return name;
         }
 
-        public int AddDepartment(string legacyName)
+        public int AddDepartment(string departmentName)
         {
-            if (!db.AddDepartment(legacyName))
+            if (!db.AddDepartment(departmentName))
             {
-                throw new Net2AzureSyncNonCriticalException(StringTable.GetString17() + legacyName + StringTable.GetString18() + db.GetLastError + StringTable.GetString12());
+                throw new Net2AzureSyncNonCriticalException(StringTable.GetString17() + departmentName + StringTable.GetString18() + db.GetLastError + StringTable.GetString12());
             }
 
             try
             {
-                return db.GetDepartmentId(legacyName);
+                return db.GetDepartmentId(departmentName);
             }
             catch (Exception e)
             {
-                throw new Net2AzureSyncException(StringTable.GetString19() + legacyName + StringTable.GetString18() + e.Message + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString19() + departmentName + StringTable.GetString18() + e.Message + StringTable.GetString12());
             }
         }
 
-        public int FindDepartmentId(string legacyName)
+        public int FindDepartmentId(string departmentName)
         {
             int result = -1; // -1 is default, nongood value
 
-            result = GetDepartmentIdByName(legacyName);
+            result = GetDepartmentIdByName(departmentName);
 
             if (result >= 0)
             {
                 return result;
             }
 
-            log.InfoFormat(StringTable.GetString20(), legacyName);
+            log.InfoFormat(StringTable.GetString20(), departmentName);
             // It does not exist, create a new one
 
-            legacyName = SanitizeText(legacyName);
+            departmentName = SanitizeText(departmentName);
 
-            return AddDepartment(legacyName);
+            return AddDepartment(departmentName);
         }
 
-        private int GetDepartmentIdByName(string legacyName)
+        private int GetDepartmentIdByName(string departmentName)
         {
-            string legacyNameForSQL = legacyName.Replace(StringTable.GetString15(), StringTable.GetString21()).Replace(StringTable.GetString22(), StringTable.GetString21());
+            string departmentNameForSQL = departmentName.Replace(StringTable.GetString15(), StringTable.GetString21()).Replace(StringTable.GetString22(), StringTable.GetString21());
 
-            string queryGetId = string.Format(StringTable.GetString23(), legacyNameForSQL);
+            string queryGetId = string.Format(StringTable.GetString23(), departmentNameForSQL);
             DataSet ds = db.QueryDb<QueryGetDepartmentNameIds>(queryGetId);
 
             if (ds == null || ds.Tables.Count < 1)
@@ -202,19 +202,19 @@ namespace AccessService
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                if (string.Equals(DataConvert.GetString(dr, 1), legacyName, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(DataConvert.GetString(dr, 1), departmentName, StringComparison.OrdinalIgnoreCase))
                 {
                     return DataConvert.GetInt(dr, 0, -1);
                 }
             }
 
-            string strippedLegacyName = legacyName.Replace('\'', '|')
+            string strippedDepartmentName = departmentName.Replace('\'', '|')
                 .Replace('`', '|');
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 if (string.Equals(DataConvert.GetString(dr, 1).Replace('\'', '|')
-                        .Replace('`', '|'), strippedLegacyName, StringComparison.OrdinalIgnoreCase))
+                        .Replace('`', '|'), strippedDepartmentName, StringComparison.OrdinalIgnoreCase))
                 {
                     return DataConvert.GetInt(dr, 0, -1);
                 }
@@ -223,10 +223,10 @@ namespace AccessService
             return -1;
         }
 
-        public List<DepartmentRef> GetDerivedAccessLevels(string legacyName)
+        public List<DepartmentRef> GetDerivedAccessLevels(string namePrefix)
         {
             List<DepartmentRef> accessLevelRowsList = new List<DepartmentRef>();
-            string mainQuery = String.Format(StringTable.GetString25() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27(), StringHandling.ProperEscape(legacyName));
+            string mainQuery = String.Format(StringTable.GetString25() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27(), StringHandling.ProperEscape(namePrefix));
             DataSet ds = db.QueryDb<QueryGetAllDerivedAccessLevels>(mainQuery);
 
             if (!DataConvert.HasRows(ds, true))
@@ -236,20 +236,20 @@ namespace AccessService
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                DepartmentRef annexedGroup = new DepartmentRef();
-                annexedGroup.SetAccessLevelId(DataConvert.GetInt(dr, 0, 0));
-                annexedGroup.SetName(DataConvert.GetString(dr, 1, StringTable.GetString5()));
+                DepartmentRef accessLevel = new DepartmentRef();
+                accessLevel.SetAccessLevelId(DataConvert.GetInt(dr, 0, 0));
+                accessLevel.SetName(DataConvert.GetString(dr, 1, StringTable.GetString5()));
 
-                accessLevelRowsList.Add(annexedGroup);
+                accessLevelRowsList.Add(accessLevel);
             }
 
             return accessLevelRowsList;
         }
 
-        public List<string> GetAccessLevelBaseNames(string licensePlate)
+        public List<string> GetAccessLevelBaseNames(string namePrefix)
         {
             List<string> accessLevelBaeNamesList = new List<string>();
-            string mainQuery = StringTable.GetString29() + StringHandling.ProperEscape(licensePlate) + StringTable.GetString30() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27();
+            string mainQuery = StringTable.GetString29() + StringHandling.ProperEscape(namePrefix) + StringTable.GetString30() + String.Format(StringTable.GetString26(), DateDefaults.MARKER_STRING) + StringTable.GetString27();
             DataSet ds = db.QueryDb<QueryGetAllAccessLevelBaseNames>(mainQuery);
 
             if (!DataConvert.HasRows(ds, true))
@@ -288,13 +288,13 @@ namespace AccessService
             return DataConvert.GetInt(ds.Tables[0].Rows[0], 0, -1);
         }
 
-        public void AddAccessMeans(int userId, string legacyString, int legacyCardNumber)
+        public void AddAccessMeans(int userId, string accessMeansNumber, int cardType)
         {
             if (!
-                db.AddCard(legacyString, legacyCardNumber, userId)
+                db.AddCard(accessMeansNumber, cardType, userId)
             )
             {
-                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString33(), legacyString, legacyCardNumber, userId, db.GetLastError));
+                throw new Net2AzureSyncNonCriticalException(string.Format(StringTable.GetString33(), accessMeansNumber, cardType, userId, db.GetLastError));
             }
         }
 
@@ -336,23 +336,23 @@ namespace AccessService
             return dictionaryResult;
         }
 
-        public int GetUserId(string pin, bool fromLicensePlate = false)
+        public int GetUserId(string accessMeansNumber, bool fromLicensePlate = false)
         {
             string queryGetUsers;
             if (fromLicensePlate)
             {
-                queryGetUsers = string.Format(StringTable.GetString39(), StringHandling.ProperEscape(pin));
+                queryGetUsers = string.Format(StringTable.GetString39(), StringHandling.ProperEscape(accessMeansNumber));
             }
             else
             {
-                queryGetUsers = string.Format(StringTable.GetString40(), StringHandling.ProperEscape(pin));
+                queryGetUsers = string.Format(StringTable.GetString40(), StringHandling.ProperEscape(accessMeansNumber));
             }
 
             DataSet dataset = db.QueryDb<QueryGetUserId>(queryGetUsers);
 
             if (!DataConvert.HasRows(dataset, true))
             {
-                throw new Net2AzureSyncException(StringTable.GetString41() + pin + StringTable.GetString35() + db.GetLastError + StringTable.GetString12());
+                throw new Net2AzureSyncException(StringTable.GetString41() + accessMeansNumber + StringTable.GetString35() + db.GetLastError + StringTable.GetString12());
             }
 
             if (dataset.Tables[0].Rows.Count > 0)
