@@ -639,7 +639,7 @@ namespace AccessService
             return net2UserInfo;
         }
 
-        public Dictionary<string, Net2UserInfoExAzure> LoadUsersForSync(string selectorPrefix, string selectorPrefix2, string selectorPrefix3, bool addImageHash, bool getOnlyNotImported)
+        public Dictionary<string, Net2UserInfoExAzure> LoadUsersForSync(string azureIdField, string markerField, string markerText, bool addImageHash, bool getOnlyNotImported)
         {
             Dictionary<string, Net2UserInfoExAzure> retOut = new Dictionary<string, Net2UserInfoExAzure>();
 
@@ -657,7 +657,7 @@ namespace AccessService
                 queryGetAllUsers += StringTable.GetString57();
             }
 
-            queryGetAllUsers += StringTable.GetString58() + selectorPrefix2 + StringTable.GetString59() + selectorPrefix3 + StringTable.GetString60() + selectorPrefix + StringTable.GetString61() + selectorPrefix + StringTable.GetString62();
+            queryGetAllUsers += StringTable.GetString58() + markerField + StringTable.GetString59() + markerText + StringTable.GetString60() + azureIdField + StringTable.GetString61() + azureIdField + StringTable.GetString62();
 
             DataSet dataset = db.QueryDb<QueryGetNet2UserInfo>(queryGetAllUsers);
 
@@ -709,8 +709,8 @@ namespace AccessService
                     AccessLevelId = DataConvert.GetInt(dr, 30, 0),
                 };
 
-                string azureID = GetAzureId(net2UserEx, selectorPrefix);
-                string syncedString = GetAzureId(net2UserEx, selectorPrefix2);
+                string azureID = GetFieldText(net2UserEx, azureIdField);
+                string syncedString = GetFieldText(net2UserEx, markerField);
 
                 if (addImageHash)
                 {
@@ -720,7 +720,7 @@ namespace AccessService
 
                     if (splitted.Length != 0)
                     {
-                        net2UserEx.IsSynced = splitted[0].Equals(selectorPrefix3);
+                        net2UserEx.IsSynced = splitted[0].Equals(markerText);
                     }
 
                     if (splitted.Length > 1)
@@ -730,7 +730,7 @@ namespace AccessService
                 }
                 else
                 {
-                    net2UserEx.IsSynced = syncedString.StartsWith(selectorPrefix3);
+                    net2UserEx.IsSynced = syncedString.StartsWith(markerText);
                 }
 
                 net2UserEx.IsHandled = false;
@@ -810,9 +810,9 @@ namespace AccessService
             net2UserInfoEx.UserId = db.LastCreatedUserId();
         }
 
-        private string GetAzureId(Net2UserInfoExAzure net2UserEx, string selectorPrefix)
+        private string GetFieldText(Net2UserInfoExAzure net2UserEx, string fieldName)
         {
-            var prop = net2UserEx.GetType().GetProperty(selectorPrefix, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            var prop = net2UserEx.GetType().GetProperty(fieldName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
             if (null != prop && prop.CanRead)
             {
                 return (string)prop.GetValue(net2UserEx, null);
