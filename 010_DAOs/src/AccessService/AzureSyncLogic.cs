@@ -164,10 +164,10 @@ namespace AccessService
             }
         }
 
-        protected override void OnFailedToStart(string string_0)
+        protected override void OnFailedToStart(string message)
         {
-            DiagnosticLog.A(StringTable.GetString85() + string_0 + StringTable.GetString86(), StringTable.GetString87());
-            Log.Fatal(string_0);
+            DiagnosticLog.A(StringTable.GetString85() + message + StringTable.GetString86(), StringTable.GetString87());
+            Log.Fatal(message);
         }
 
         protected override void CustomStart()
@@ -597,35 +597,35 @@ namespace AccessService
                 DiagnosticLog.A(StringTable.GetString338() + ex.Message + StringTable.GetString12());
                 this.azureFailureCount++;
             }
-            catch (A.ControllerLimitException ab)
+            catch (A.ControllerLimitException ex)
             {
-                if (ab.IsFatal())
+                if (ex.IsFatal())
                 {
                     if (!context.CheckGroups())
                     {
-                        DiagnosticLog.A(StringTable.GetString339() + ab.Message + StringTable.GetString340(), StringTable.GetString87());
+                        DiagnosticLog.A(StringTable.GetString339() + ex.Message + StringTable.GetString340(), StringTable.GetString87());
                         this.isStopping = true;
                         return;
                     }
                 }
                 else
                 {
-                    DiagnosticLog.A(StringTable.GetString341() + ab.Message + StringTable.GetString342());
+                    DiagnosticLog.A(StringTable.GetString341() + ex.Message + StringTable.GetString342());
                 }
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(10000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
-            catch (App.Callbacks.SyncException aa)
+            catch (App.Callbacks.SyncException ex)
             {
-                DiagnosticLog.A(StringTable.GetString341() + aa.Message + StringTable.GetString343());
+                DiagnosticLog.A(StringTable.GetString341() + ex.Message + StringTable.GetString343());
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
-            catch (SocketException ex2)
+            catch (SocketException ex)
             {
-                DiagnosticLog.B(string.Format(StringTable.GetString344(), ex2.Message, ex2));
+                DiagnosticLog.B(string.Format(StringTable.GetString344(), ex.Message, ex));
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
@@ -1231,8 +1231,8 @@ namespace AccessService
                     else if (text == StringTable.GetString200())
                     {
                         string strA = obj.ToString().Replace('\'', '|').Replace('`', '|');
-                        string a_ = text2.Replace('\'', '|').Replace('`', '|');
-                        if (((flag2) ? strA.Equals(a_) : strA.Equals(a_, StringComparison.InvariantCultureIgnoreCase)))
+                        string newValue = text2.Replace('\'', '|').Replace('`', '|');
+                        if (((flag2) ? strA.Equals(newValue) : strA.Equals(newValue, StringComparison.InvariantCultureIgnoreCase)))
                         {
                             continue;
                         }
@@ -1931,25 +1931,25 @@ namespace AccessService
             return result;
         }
 
-        internal static string TruncateName(string f)
+        internal static string TruncateName(string name)
         {
-            if (string.IsNullOrWhiteSpace(f))
+            if (string.IsNullOrWhiteSpace(name))
             {
                 return StringTable.GetString5();
             }
-            if (f.Length > DateDefaults.D(StringTable.GetString200()))
+            if (name.Length > DateDefaults.D(StringTable.GetString200()))
             {
-                DiagnosticLog.A(StringTable.GetString13() + f + StringTable.GetString244() + f.Substring(0, DateDefaults.D(StringTable.GetString200())) + StringTable.GetString12());
-                return f.Substring(0, DateDefaults.D(StringTable.GetString200()));
+                DiagnosticLog.A(StringTable.GetString13() + name + StringTable.GetString244() + name.Substring(0, DateDefaults.D(StringTable.GetString200())) + StringTable.GetString12());
+                return name.Substring(0, DateDefaults.D(StringTable.GetString200()));
             }
-            return f;
+            return name;
         }
 
-        private int GetDepartmentId(string f, ref TenantMappingState state)
+        private int GetDepartmentId(string departmentName, ref TenantMappingState state)
         {
             int num = -1;
-            string key = this.repository.SanitizeText(f);
-            if (string.IsNullOrWhiteSpace(f))
+            string key = this.repository.SanitizeText(departmentName);
+            if (string.IsNullOrWhiteSpace(departmentName))
             {
                 return 0;
             }
