@@ -66,7 +66,7 @@ namespace AccessOptions
             return timezones;
         }
 
-        public List<string> GetSortedCardTypeNames()
+        public List<string> GetSortedDepartmentNames()
         {
             DataSet dataSet = GetDepartments();
             if (!DataRowReader.HasRows(dataSet, true))

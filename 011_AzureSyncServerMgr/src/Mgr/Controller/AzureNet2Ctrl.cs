@@ -290,7 +290,7 @@ namespace Net2AzureSyncServerMgr.Controller
                 form.Applications = m_applications;
                 form.UserAttributes = UserAttributes();
                 form.SchemaExtensions = m_schemaExtensions;
-                form.AzureAttributeNames = m_net2.GetSortedCardTypeNames();
+                form.AzureAttributeNames = m_net2.GetSortedDepartmentNames();
                 form.AzureAttributeName = m_panel.GetCustomOriginText();
                 form.SelectedAttribute = current;
                 form.AttributeMode = m_panel.GetOriginType();

@@ -294,7 +294,7 @@ namespace Net2AzureSyncServerMgr.Controller
 
           m_lstCardTypes = m_net2.GetZallerenCardTypes(false);
 
-          m_specialSettingsController.SetDepartments(m_net2.GetSortedCardTypeNames());
+          m_specialSettingsController.SetDepartments(m_net2.GetSortedDepartmentNames());
 
           m_syncCtrl.Timezones = m_net2.GetTimezones();
         }
