@@ -159,8 +159,8 @@ namespace Net2AzureSyncServerMgr.Tests
                     AttributeRelationsControl panel = ManagerUnderTest.Field<AttributeRelationsControl>(page, "m_panel");
                     using (DepartmentSelectionForm department = new DepartmentSelectionForm())     // the department dialog opened and left with OK
                     {
-                        department.AzureAttributeNames = ManagerUnderTest.Field<AccessDataProvider>(page, "m_net2").GetSortedDepartmentNames();
-                        department.AzureAttributeName = panel.GetCustomOriginText();
+                        department.FixedDepartmentNames = ManagerUnderTest.Field<AccessDataProvider>(page, "m_net2").GetSortedDepartmentNames();
+                        department.FixedDepartmentName = panel.GetCustomOriginText();
                         department.AttributeMode = panel.GetOriginType();
                         page.ApplyDepartment(department);
                     }

@@ -290,8 +290,8 @@ namespace Net2AzureSyncServerMgr.Controller
                 form.Applications = m_applications;
                 form.UserAttributes = UserAttributes();
                 form.SchemaExtensions = m_schemaExtensions;
-                form.AzureAttributeNames = m_net2.GetSortedDepartmentNames();
-                form.AzureAttributeName = m_panel.GetCustomOriginText();
+                form.FixedDepartmentNames = m_net2.GetSortedDepartmentNames();
+                form.FixedDepartmentName = m_panel.GetCustomOriginText();
                 form.SelectedAttribute = current;
                 form.AttributeMode = m_panel.GetOriginType();
                 form.ApplicationSelected += (s, id) => form.ApplicationAttributes = ExtensionAttributes(id);
@@ -305,7 +305,7 @@ namespace Net2AzureSyncServerMgr.Controller
         // The department source the dialog gives: its value first, then the source type the page shows
         public void ApplyDepartment(DepartmentSelectionForm form)
         {
-            m_panel.SetCustomOriginText(form.AzureAttributeName);
+            m_panel.SetCustomOriginText(form.FixedDepartmentName);
             m_panel.SetDepartmentAttribute(form.SelectedAttribute);
             m_panel.SetOriginType(form.AttributeMode);
         }

@@ -312,7 +312,7 @@ namespace AccessOptions
                 SElectedDepartmentSourceTypeChanged(value);
             }
         }
-        public string AzureAttributeName
+        public string FixedDepartmentName
         {
             get
             {
@@ -324,7 +324,7 @@ namespace AccessOptions
                 SelectFixedDepartmentName();
             }
         }
-        public List<string> AzureAttributeNames
+        public List<string> FixedDepartmentNames
         {
             get
             {
