@@ -144,7 +144,7 @@ namespace AccessOptions
         private void btnAddTime_Click(object sender, EventArgs e)
         {
             TimeEditorDialog dialog = new TimeEditorDialog(Times);
-            dialog.lH += TimeEditor_Validate;
+            dialog.TimesAccepted += TimeEditor_Validate;
             dialog.ShowDialog();
             Changed?.Invoke(this, e);
         }
@@ -232,7 +232,7 @@ namespace AccessOptions
 
         private void TimeEditor_Validate(object sender, EventArgs e)
         {
-            SetTimes((sender as TimeEditorDialog).A());
+            SetTimes((sender as TimeEditorDialog).GetTimes());
         }
 
         private void txtEXEPath_TextChanged(object sender, EventArgs e)

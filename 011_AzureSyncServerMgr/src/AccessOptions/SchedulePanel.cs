@@ -179,7 +179,7 @@ public class SchedulePanel : UserControl {
 
     private void OnAddTimeClick(object sender, EventArgs e) {
         TimeEditorDialog dialog = new TimeEditorDialog(this.FixedTimes);
-        dialog.lH += OnTimesChanged;
+        dialog.TimesAccepted += OnTimesChanged;
         dialog.ShowDialog();
         if (this.SettingsChanged != null) {
             this.SettingsChanged(this, e);
@@ -187,7 +187,7 @@ public class SchedulePanel : UserControl {
     }
 
     private void OnTimesChanged(object sender, EventArgs e) {
-        this.LoadFixedTimes((sender as TimeEditorDialog).A());
+        this.LoadFixedTimes((sender as TimeEditorDialog).GetTimes());
     }
 
     private void OnModeChanged(object sender, EventArgs e) {

@@ -8,10 +8,10 @@ using Net2Base.DAO;
 
 namespace AzureSyncGui
 {
-    // Edits a list of times of day; OK raises lH, whose handler takes the list from A()
+    // Edits a list of times of day; OK raises TimesAccepted, whose handler takes the list from GetTimes()
     public class TimeEditorDialog : Form
     {
-        public event EventHandler lH;
+        public event EventHandler TimesAccepted;
 
         private readonly ListBox m_list = new ListBox { Location = new Point(12, 12), Size = new Size(120, 150) };
         private readonly DateTimePicker m_time = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm", ShowUpDown = true, Location = new Point(145, 12), Width = 80 };
@@ -31,7 +31,7 @@ namespace AzureSyncGui
             Button cancel = new Button { Text = Generic_lang.btnCancel, Location = new Point(145, 178), DialogResult = DialogResult.Cancel };
             add.Click += (s, e) => AddTime(new Time(m_time.Value.Hour, m_time.Value.Minute));
             remove.Click += (s, e) => { if (m_list.SelectedIndex >= 0) m_list.Items.RemoveAt(m_list.SelectedIndex); };
-            ok.Click += (s, e) => lH?.Invoke(this, EventArgs.Empty);
+            ok.Click += (s, e) => TimesAccepted?.Invoke(this, EventArgs.Empty);
             Controls.AddRange(new Control[] { m_list, m_time, add, remove, ok, cancel });
             AcceptButton = ok;
             CancelButton = cancel;
@@ -48,7 +48,7 @@ namespace AzureSyncGui
             m_list.Items.AddRange(sorted.ToArray());
         }
 
-        public List<Time> A()
+        public List<Time> GetTimes()
         {
             return m_list.Items.Cast<string>().Select(Time.StrToTime).ToList();
         }

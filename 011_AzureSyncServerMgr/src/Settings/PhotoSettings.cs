@@ -152,7 +152,7 @@ namespace AccessOptions {
         private void btnAddNewTime_Click(object sender, EventArgs e) {
 
             AzureSyncGui.TimeEditorDialog editor = new AzureSyncGui.TimeEditorDialog(this.GetTimes());
-            editor.lH += (EventHandler)timeEditor_TimesChanged;
+            editor.TimesAccepted += (EventHandler)timeEditor_TimesChanged;
             editor.ShowDialog();
 
             changed?.Invoke(this, e);
@@ -241,7 +241,7 @@ namespace AccessOptions {
         }
 
         private void timeEditor_TimesChanged(object sender, EventArgs e) {
-            this.SetTimes((sender as AzureSyncGui.TimeEditorDialog).A());
+            this.SetTimes((sender as AzureSyncGui.TimeEditorDialog).GetTimes());
         }
 
         protected override void Dispose(bool disposing) {
