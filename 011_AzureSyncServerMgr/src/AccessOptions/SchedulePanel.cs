@@ -212,7 +212,7 @@ public class SchedulePanel : UserControl {
 
     private int GetSelectedTimezoneId() {
         try {
-            return (this.timezoneComboBox.SelectedItem as SyncTimezone).A();
+            return (this.timezoneComboBox.SelectedItem as SyncTimezone).GetId();
         } catch (Exception) {
             return 1;
         }
@@ -220,7 +220,7 @@ public class SchedulePanel : UserControl {
 
     private void SelectTimezone(int timezoneId) {
         foreach (object item in this.timezoneComboBox.Items) {
-            if (((SyncTimezone)item).A() == timezoneId) {
+            if (((SyncTimezone)item).GetId() == timezoneId) {
                 this.timezoneComboBox.SelectedItem = item;
                 break;
             }

@@ -15,7 +15,7 @@ namespace A
             m_name = name;
         }
 
-        public int A()
+        public int GetId()
         {
             return m_id;
         }
