@@ -43,9 +43,9 @@ public class SchedulePanel : UserControl {
     }
 
     private void ApplyTexts(ToolTip toolTip) {
-        toolTip.SetToolTip((Control)this.intervalUpDown, Generic_lang.setSyncInterval);
-        toolTip.SetToolTip((Control)this.useFixedIntervalRadio, Generic_lang.setFixedInterval);
-        toolTip.SetToolTip((Control)this.useFixedTimesRadio, Generic_lang.setFixedTimes);
+        toolTip.SetToolTip(this.intervalUpDown, Generic_lang.setSyncInterval);
+        toolTip.SetToolTip(this.useFixedIntervalRadio, Generic_lang.setFixedInterval);
+        toolTip.SetToolTip(this.useFixedTimesRadio, Generic_lang.setFixedTimes);
         this.intervalLabel.Text = Generic_lang.syncIntervalInSec;
         this.fixedTimesGroupBox.Text = Generic_lang.syncFixedTimes;
         this.addTimeButton.Text = Generic_lang.addTime;
@@ -161,7 +161,7 @@ public class SchedulePanel : UserControl {
                 item.removeButton.Top -= 36;
                 item.label.Top -= 36;
             }
-            if ((object)item.removeButton == sender) {
+            if (item.removeButton == sender) {
                 removed = item;
             }
         }

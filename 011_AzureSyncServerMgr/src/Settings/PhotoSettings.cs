@@ -152,7 +152,7 @@ namespace AccessOptions {
         private void btnAddNewTime_Click(object sender, EventArgs e) {
 
             AzureSyncGui.TimeEditorDialog editor = new AzureSyncGui.TimeEditorDialog(this.GetTimes());
-            editor.TimesAccepted += (EventHandler)timeEditor_TimesChanged;
+            editor.TimesAccepted += timeEditor_TimesChanged;
             editor.ShowDialog();
 
             changed?.Invoke(this, e);
