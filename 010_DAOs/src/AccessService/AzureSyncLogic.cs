@@ -1087,8 +1087,7 @@ namespace AccessService
                     net2User.FullUserString
                 });
                 PendingCardEntry entry = this.pendingCards[accessMeansNumber];
-                int num = entry.Count;
-                entry.Count = num + 1;
+                entry.Count++;
                 return true;
             }
             int num2 = this.repository.GetUserId(accessMeansNumber, isLicencePlate);
@@ -1365,9 +1364,7 @@ namespace AccessService
             net2UserInfoExAzure.ExpiryDate = new DateTime?(azureUser.ValidToDate);
             net2UserInfoExAzure.AccessLevelId = azureUser.Net2AccessLevel.AccessLevelId;
             net2UserInfoExAzure.AccessLevelName = azureUser.Net2AccessLevel.AccessLevelName;
-            string text3 = this.m_settings.MarkerUserFieldName();
-            string value2_ = StringTable.GetString212();
-            net2UserInfoExAzure.SetValueByFieldName(value2_, text3, 50);
+            net2UserInfoExAzure.SetValueByFieldName(StringTable.GetString212(), this.m_settings.MarkerUserFieldName(), 50);
             if (tenantProperties.CardAttrIsSet)
             {
                 foreach (PaxtonAccessMeans accessMeans in azureUser.LstCards)

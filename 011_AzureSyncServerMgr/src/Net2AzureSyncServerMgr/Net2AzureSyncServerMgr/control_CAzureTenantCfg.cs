@@ -132,8 +132,7 @@ namespace AccessOptions
 
 		private void AddButton_Click(object sender, EventArgs e)
 		{
-			bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, this.tenantNameTextBox.Text, this.clientIdTextBox.Text, this.secretTextBox.Text)) : null;
-			if (flag != null && flag.GetValueOrDefault())
+			if (this.connectionValidator != null && this.connectionValidator(this, this.tenantNameTextBox.Text, this.clientIdTextBox.Text, this.secretTextBox.Text))
 			{
 				this.AddFromInputs();
 			}
@@ -153,8 +152,7 @@ namespace AccessOptions
 					tenant.Code = bar.StoredNote;
 					tenant.Title = bar.Caption;
 					tenant.IsEnabled = bar.StoredFlag;
-					AzureTenant item = tenant;
-					list.Add(item);
+					list.Add(tenant);
 				}
 			}
 			return list;
@@ -164,8 +162,7 @@ namespace AccessOptions
 		{
 			foreach (AzureTenant tenant in tenants)
 			{
-				bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, tenant.Title, tenant.Section, tenant.Code)) : null;
-				if (flag != null && flag.GetValueOrDefault())
+				if (this.connectionValidator != null && this.connectionValidator(this, tenant.Title, tenant.Section, tenant.Code))
 				{
 					this.AddConnectionBar(tenant.Title, tenant.Section, tenant.Code, tenant.IsEnabled);
 				}
