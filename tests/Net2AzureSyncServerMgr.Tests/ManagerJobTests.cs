@@ -94,13 +94,13 @@ namespace Net2AzureSyncServerMgr.Tests
                         Assert.Contains("AADSTS7000215", ManagerUnderTest.Field<Label>(azure, "m_status").Text);
                     }
                 }
-                Assert.Equal(ManagerRig.Tenant, azure.AllTenants.Single().Title);
+                Assert.Equal(ManagerRig.Tenant, azure.AllTenants.Single().TenantName);
                 Assert.True(azure.IsValid());
                 Assert.True(mgr.Form.NextButton.Enabled);
                 mgr.Save();
                 CatalogEntry saved = rig.Saved.ReadTenantConfig(0);
                 Assert.Equal(1, rig.Saved.TenantCount());
-                Assert.Equal(new[] { ManagerRig.Tenant, ManagerRig.ClientId, ManagerRig.Secret }, new[] { saved.Title, saved.Section, saved.Code });
+                Assert.Equal(new[] { ManagerRig.Tenant, ManagerRig.ClientId, ManagerRig.Secret }, new[] { saved.TenantName, saved.ClientId, saved.ClientSecret });
             }
         }
 

@@ -118,7 +118,7 @@ namespace Net2AzureSyncServerMgr.Tests
                 }
                 SyncSettings saved = rig.Saved;
                 Assert.Equal(1, saved.TenantCount());
-                Assert.Equal(ManagerRig.Tenant, saved.ReadTenantConfig(0).Title);
+                Assert.Equal(ManagerRig.Tenant, saved.ReadTenantConfig(0).TenantName);
                 Assert.Equal("employeeId", saved.ReadTenantCardAttribute(0));
                 Assert.Equal("givenName=FirstName", string.Join(";", saved.ReadAttributeMappings(0).Select(m => m[0] + "=" + m[1])));
                 Assert.Equal("Office", saved.ReadTenantFixedDepartment(0));
@@ -131,7 +131,7 @@ namespace Net2AzureSyncServerMgr.Tests
             using (ManagerRig rig = new ManagerRig())
             using (ManagerUnderTest mgr = new ManagerUnderTest())
             {
-                CatalogEntry tenant = new CatalogEntry { Title = ManagerRig.Tenant, Section = ManagerRig.ClientId, Code = "revoked" };
+                CatalogEntry tenant = new CatalogEntry { TenantName = ManagerRig.Tenant, ClientId = ManagerRig.ClientId, ClientSecret = "revoked" };
                 AzureNet2Ctrl page = new AzureNet2Ctrl(mgr.Form, mgr.Settings, new AccessDataProvider(), tenant, 0, new List<AttributeInfo>(), new List<ZallerenCardType>(), new ToolTip());
                 Assert.True(page.HasError);
                 Assert.StartsWith(ManagerRig.Tenant + ": ", page.LastError);

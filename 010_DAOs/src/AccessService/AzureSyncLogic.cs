@@ -324,7 +324,7 @@ namespace AccessService
                 {
                     break;
                 }
-                AzureXS azureXS = new AzureXS(catalogEntry.Title, catalogEntry.Section, catalogEntry.Code);
+                AzureXS azureXS = new AzureXS(catalogEntry.TenantName, catalogEntry.ClientId, catalogEntry.ClientSecret);
                 this.LogFlags = this.m_settings.b();
                 azureXS.LogFlags = this.LogFlags;
                 AzureTenantNet2UserAttributes azureTenantNet2UserAttributes = new AzureTenantNet2UserAttributes(catalogEntry, i, azureXS)
@@ -335,7 +335,7 @@ namespace AccessService
                     ValidFromDateAttributeName = this.m_settings.ReadTenantValidFromAttribute(i)
                 };
                 azureTenantNet2UserAttributes.AddAttributeAndNet2Field(StringTable.GetString116(), m_settings.AzureIdFieldName());
-                Log.InfoFormat(StringTable.GetString117(), catalogEntry.Title, i, m_settings.AzureIdFieldName());
+                Log.InfoFormat(StringTable.GetString117(), catalogEntry.TenantName, i, m_settings.AzureIdFieldName());
                 string[][] additionalMappings = this.m_settings.ReadAttributeMappings(i);
                 for (int j = 0; j < additionalMappings.Length; j++)
                 {

@@ -5,24 +5,24 @@ using log4net;
 
 namespace AccessService {
     public class CatalogEntry : IComparable<CatalogEntry> {
-        private string title;
-        private string section;
-        private string code;
+        private string tenantName;
+        private string clientId;
+        private string clientSecret;
         private Boolean isEnabled;
 
-        public string Title {
-            get { return title; }
-            set { title = value; }
+        public string TenantName {
+            get { return tenantName; }
+            set { tenantName = value; }
         }
 
-        public string Section {
-            get { return section; }
-            set { section = value; }
+        public string ClientId {
+            get { return clientId; }
+            set { clientId = value; }
         }
 
-        public string Code {
-            get { return code; }
-            set { code = value; }
+        public string ClientSecret {
+            get { return clientSecret; }
+            set { clientSecret = value; }
         }
 
         public Boolean IsEnabled {
@@ -31,11 +31,11 @@ namespace AccessService {
         }
 
         public int CompareTo(CatalogEntry other) {
-            int result = Title.CompareTo(other.Title);
+            int result = TenantName.CompareTo(other.TenantName);
             if(result == 0) {
-                result = Section.CompareTo(other.Section);
+                result = ClientId.CompareTo(other.ClientId);
                 if(result == 0) {
-                    result = Code.CompareTo(other.Code);
+                    result = ClientSecret.CompareTo(other.ClientSecret);
                 }
             }
             return result;

@@ -97,7 +97,7 @@ namespace AccessService
             {
                 return null;
             }
-            return new CatalogEntry { Title = Get(Tenant(i, "Name"), ""), Section = Get(Tenant(i, "ClientId"), ""), Code = Get(Tenant(i, "ClientSecret"), ""), IsEnabled = Bool(Tenant(i, "Enabled"), true) };
+            return new CatalogEntry { TenantName = Get(Tenant(i, "Name"), ""), ClientId = Get(Tenant(i, "ClientId"), ""), ClientSecret = Get(Tenant(i, "ClientSecret"), ""), IsEnabled = Bool(Tenant(i, "Enabled"), true) };
         }
 
         // Azure attributes ("attribute", "attribute.property" or "[attribute set].attribute") of card, plate, PIN, valid-from

@@ -118,9 +118,9 @@ namespace a
         {
             for (int i = 0; i < tenants.Count; i++)
             {
-                SetTenantValue(i, "Name", tenants[i].Title);
-                SetTenantValue(i, "ClientId", tenants[i].Section);
-                SetTenantValue(i, "ClientSecret", tenants[i].Code);
+                SetTenantValue(i, "Name", tenants[i].TenantName);
+                SetTenantValue(i, "ClientId", tenants[i].ClientId);
+                SetTenantValue(i, "ClientSecret", tenants[i].ClientSecret);
             }
             A("TenantCount", tenants.Count);
         }

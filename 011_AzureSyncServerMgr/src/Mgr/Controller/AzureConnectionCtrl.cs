@@ -84,12 +84,12 @@ namespace Net2AzureSyncServerMgr.Controller
         public void WriteSettings()
         {
             m_settings.SetTenants(AllTenants);
-            m_logger.DebugFormat("WriteSettings(): tenants: {0}", string.Join(", ", AllTenants.Select(t => t.Title)));
+            m_logger.DebugFormat("WriteSettings(): tenants: {0}", string.Join(", ", AllTenants.Select(t => t.TenantName)));
         }
 
         private static string Key(AzureTenant tenant)
         {
-            return tenant.Title + "\n" + tenant.Section + "\n" + tenant.Code;
+            return tenant.TenantName + "\n" + tenant.ClientId + "\n" + tenant.ClientSecret;
         }
 
         // Validator of the tenant inputs: true (and the page valid) when the tenant's app registration gets a token

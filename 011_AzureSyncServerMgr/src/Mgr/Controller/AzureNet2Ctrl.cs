@@ -57,13 +57,13 @@ namespace Net2AzureSyncServerMgr.Controller
             m_settings = settings;
             m_net2 = net2;
             m_index = index;
-            m_source = Enumerable.Range(0, settings.TenantCount()).Where(i => settings.GetTenantValue(i, "Name") == tenant.Title).DefaultIfEmpty(-1).First();
+            m_source = Enumerable.Range(0, settings.TenantCount()).Where(i => settings.GetTenantValue(i, "Name") == tenant.TenantName).DefaultIfEmpty(-1).First();
             m_net2Fields = net2Fields ?? new List<AttributeInfo>();
             m_cardTypes = cardTypes ?? new List<ZallerenCardType>();
-            m_azure = new AzureXS(tenant.Title, tenant.Section, tenant.Code);
+            m_azure = new AzureXS(tenant.TenantName, tenant.ClientId, tenant.ClientSecret);
 
             m_panel = new AttributeRelationsControl(tooltip);
-            m_panel.ShowTitle(tenant.Title);
+            m_panel.ShowTitle(tenant.TenantName);
             m_panel.AddCardClearedListener((s, ape) => EditAccessMeans(Target.Card, ape));
             m_panel.AddLpClearedListener((s, ape) => EditAccessMeans(Target.LicencePlate, ape));
             m_panel.AddPinClearedListener((s, ape) => EditAccessMeans(Target.Pin, ape));
@@ -84,7 +84,7 @@ namespace Net2AzureSyncServerMgr.Controller
             catch (Exception ex)
             {
                 HasError = true;
-                LastError = tenant.Title + ": " + ex.Message;
+                LastError = tenant.TenantName + ": " + ex.Message;
                 m_logger.Error(LastError);
             }
         }

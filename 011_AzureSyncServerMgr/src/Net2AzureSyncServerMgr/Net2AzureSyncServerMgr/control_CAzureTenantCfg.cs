@@ -148,9 +148,9 @@ namespace AccessOptions
 				{
 					CaptionBar bar = control as CaptionBar;
 					AzureTenant tenant = new AzureTenant();
-					tenant.Section = bar.StoredValue;
-					tenant.Code = bar.StoredNote;
-					tenant.Title = bar.Caption;
+					tenant.ClientId = bar.StoredValue;
+					tenant.ClientSecret = bar.StoredNote;
+					tenant.TenantName = bar.Caption;
 					tenant.IsEnabled = bar.StoredFlag;
 					list.Add(tenant);
 				}
@@ -162,9 +162,9 @@ namespace AccessOptions
 		{
 			foreach (AzureTenant tenant in tenants)
 			{
-				if (this.connectionValidator != null && this.connectionValidator(this, tenant.Title, tenant.Section, tenant.Code))
+				if (this.connectionValidator != null && this.connectionValidator(this, tenant.TenantName, tenant.ClientId, tenant.ClientSecret))
 				{
-					this.AddConnectionBar(tenant.Title, tenant.Section, tenant.Code, tenant.IsEnabled);
+					this.AddConnectionBar(tenant.TenantName, tenant.ClientId, tenant.ClientSecret, tenant.IsEnabled);
 				}
 			}
 		}
