@@ -12,13 +12,13 @@ public class CaptionBar : UserControl {
     private Label titleLabel;
     private Label captionLabel;
     private Button deleteButton;
-    private string storedValue;
-    private string storedNote;
-    private bool storedFlag;
+    private string clientId;
+    private string clientSecret;
+    private bool isConnectionEnabled;
 
-    public event EventHandler FirstClicked;
+    public event EventHandler EditClicked;
 
-    public event EventHandler SecondClicked;
+    public event EventHandler DeleteClicked;
 
     public string Caption {
         get {
@@ -29,30 +29,30 @@ public class CaptionBar : UserControl {
         }
     }
 
-    public string StoredValue {
+    public string ClientId {
         get {
-            return this.storedValue;
+            return this.clientId;
         }
         set {
-            this.storedValue = value;
+            this.clientId = value;
         }
     }
 
-    public string StoredNote {
+    public string ClientSecret {
         get {
-            return this.storedNote;
+            return this.clientSecret;
         }
         set {
-            this.storedNote = value;
+            this.clientSecret = value;
         }
     }
 
-    public bool StoredFlag {
+    public bool IsConnectionEnabled {
         get {
-            return this.storedFlag;
+            return this.isConnectionEnabled;
         }
         set {
-            this.storedFlag = value;
+            this.isConnectionEnabled = value;
         }
     }
 
@@ -61,14 +61,14 @@ public class CaptionBar : UserControl {
     }
 
     private void OnEditButtonClick(object sender, EventArgs e) {
-        if (this.FirstClicked != null) {
-            this.FirstClicked(this, e);
+        if (this.EditClicked != null) {
+            this.EditClicked(this, e);
         }
     }
 
     private void OnDeleteButtonClick(object sender, EventArgs e) {
-        if (this.SecondClicked != null) {
-            this.SecondClicked(this, e);
+        if (this.DeleteClicked != null) {
+            this.DeleteClicked(this, e);
         }
     }
 

@@ -148,10 +148,10 @@ namespace AccessOptions
 				{
 					CaptionBar bar = control as CaptionBar;
 					AzureTenant tenant = new AzureTenant();
-					tenant.ClientId = bar.StoredValue;
-					tenant.ClientSecret = bar.StoredNote;
+					tenant.ClientId = bar.ClientId;
+					tenant.ClientSecret = bar.ClientSecret;
 					tenant.TenantName = bar.Caption;
-					tenant.IsEnabled = bar.StoredFlag;
+					tenant.IsEnabled = bar.IsConnectionEnabled;
 					list.Add(tenant);
 				}
 			}
@@ -192,11 +192,11 @@ namespace AccessOptions
 		{
 			CaptionBar bar = new CaptionBar();
 			bar.Caption = tenantName;
-			bar.StoredValue = clientId;
-			bar.StoredNote = clientSecret;
-			bar.StoredFlag = enabled;
-			bar.SecondClicked += new EventHandler(this.ConnectionBar_Remove);
-			bar.FirstClicked += new EventHandler(this.ConnectionBar_Edit);
+			bar.ClientId = clientId;
+			bar.ClientSecret = clientSecret;
+			bar.IsConnectionEnabled = enabled;
+			bar.DeleteClicked += new EventHandler(this.ConnectionBar_Remove);
+			bar.EditClicked += new EventHandler(this.ConnectionBar_Edit);
 			bar.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			bar.Top = this.NextTop();
 			bar.Width = this.connectionsListPanel.Width - 2;
@@ -232,8 +232,8 @@ namespace AccessOptions
 		{
 			CaptionBar bar = sender as CaptionBar;
 			this.tenantNameTextBox.Text = bar.Caption;
-			this.clientIdTextBox.Text = bar.StoredValue;
-			this.secretTextBox.Text = bar.StoredNote;
+			this.clientIdTextBox.Text = bar.ClientId;
+			this.secretTextBox.Text = bar.ClientSecret;
 			this.ConnectionBar_Remove(sender, e);
 		}
 
