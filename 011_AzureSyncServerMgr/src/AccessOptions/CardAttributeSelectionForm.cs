@@ -643,8 +643,8 @@ namespace AccessOptions
         private void InitializeSecurityAttributes() {
             ClearSecurityAttributes();
             if (comboSecurityAttributeSet.SelectedIndex > 0) {
-                SecurityAttributeSet sE = (SecurityAttributeSet)comboSecurityAttributeSet.SelectedItem;
-                ShowSecurityAttributes(sE);
+                SecurityAttributeSet attributeSet = (SecurityAttributeSet)comboSecurityAttributeSet.SelectedItem;
+                ShowSecurityAttributes(attributeSet);
             }
         }
 

@@ -11,7 +11,7 @@ public class RevealTextBox : TextBox {
     private bool isMasked;
 
     [DllImport("user32.dll", EntryPoint = "SendMessage")]
-    private static extern IntPtr SendMessage(IntPtr p0, int p1, IntPtr p2, IntPtr p3);
+    private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
     public event EventHandler RevealClick {
         add {

@@ -335,7 +335,7 @@ namespace AccessOptions
                 SetFixedDepartments(value);
             }
         }
-        private void MladInitialize()
+        private void InitializeLists()
         {
             LoadApplicationIdentifierCb();
             LoadAadUserAttributesCbWithPseudoAttribute();
@@ -456,7 +456,7 @@ namespace AccessOptions
         }
         private void DepartmentSelectionForm_Load(object sender, EventArgs e)
         {
-            MladInitialize();
+            InitializeLists();
             btnOK.Enabled = true;
         }
         private string SelectedSchemaExtensionPropValue()
