@@ -601,7 +601,7 @@ namespace AccessService
             {
                 if (ex.IsFatal())
                 {
-                    if (!context.CheckGroups())
+                    if (!context.FreeUnusedAccessLevels())
                     {
                         DiagnosticLog.A(StringTable.GetString339() + ex.Message + StringTable.GetString340(), StringTable.GetString87());
                         this.isStopping = true;
@@ -2043,7 +2043,7 @@ namespace AccessService
 
             public Dictionary<string, List<KeyValuePair<string, object>>> groupAttributes;
 
-            internal void OnRetry()
+            internal void OnRunCompleted()
             {
                 this.owner.runCounter++;
                 if (this.owner.runCounter > 5)
@@ -2209,10 +2209,10 @@ namespace AccessService
                 this.owner.PurgeReleasedCards();
                 this.owner.SyncPhotos(this.users);
                 this.owner.RunExternalProcess();
-                this.OnRetry();
+                this.OnRunCompleted();
             }
 
-            internal bool CheckGroups()
+            internal bool FreeUnusedAccessLevels()
             {
                 try
                 {
