@@ -817,26 +817,26 @@ namespace AccessService
                     flag = true;
                 }
             }
-            if (!this.preserveDepartments && azureUser.DepartmentNameId.A() != net2User.DepartmentId)
+            if (!this.preserveDepartments && azureUser.DepartmentNameId.GetId() != net2User.DepartmentId)
             {
                 int num = DateDefaults.D(StringTable.GetString155());
-                if (azureUser.DepartmentNameId.a().Length > num)
+                if (azureUser.DepartmentNameId.GetName().Length > num)
                 {
-                    azureUser.DepartmentNameId.A(azureUser.DepartmentNameId.a().Substring(0, num));
+                    azureUser.DepartmentNameId.SetName(azureUser.DepartmentNameId.GetName().Substring(0, num));
                     DiagnosticLog.A(StringTable.GetString156(), new object[]
                     {
                         net2User.FullUserString,
-                        azureUser.DepartmentNameId.a()
+                        azureUser.DepartmentNameId.GetName()
                     });
                 }
                 DiagnosticLog.a(StringTable.GetString157(), new object[]
                 {
                     net2User.DepartmentName,
-                    azureUser.DepartmentNameId.a(),
+                    azureUser.DepartmentNameId.GetName(),
                     net2User.FullUserString
                 });
-                net2User.DepartmentId = azureUser.DepartmentNameId.A();
-                net2User.DepartmentName = azureUser.DepartmentNameId.a();
+                net2User.DepartmentId = azureUser.DepartmentNameId.GetId();
+                net2User.DepartmentName = azureUser.DepartmentNameId.GetName();
                 flag = true;
             }
             flag = (this.UpdateMappedFields(net2User, azureUser) || flag);
@@ -928,10 +928,10 @@ namespace AccessService
             {
                 if (this.pinOwners.ContainsKey(pinCode))
                 {
-                    if (net2User.UserId != this.pinOwners[pinCode].A())
+                    if (net2User.UserId != this.pinOwners[pinCode].GetId())
                     {
-                        string ownerName = this.pinOwners[pinCode].a();
-                        int num = this.pinOwners[pinCode].A();
+                        string ownerName = this.pinOwners[pinCode].GetName();
+                        int num = this.pinOwners[pinCode].GetId();
                         if (num > 0)
                         {
                             this.ClearPin(num);
@@ -1383,8 +1383,8 @@ namespace AccessService
             {
                 net2UserInfoExAzure.PinCode = azureUser.Pincode;
             }
-            net2UserInfoExAzure.DepartmentId = azureUser.DepartmentNameId.A();
-            net2UserInfoExAzure.DepartmentName = azureUser.DepartmentNameId.a();
+            net2UserInfoExAzure.DepartmentId = azureUser.DepartmentNameId.GetId();
+            net2UserInfoExAzure.DepartmentName = azureUser.DepartmentNameId.GetName();
             net2UserInfoExAzure.Active = true;
             net2UserInfoExAzure.AntiPassbackUser = this.defaultAntiPassback;
             net2UserInfoExAzure.AlarmUser = this.defaultAlarmUser;
@@ -1983,20 +1983,20 @@ namespace AccessService
                 {
                     if (origin == SyncState.Faulted)
                     {
-                        azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(azureUser.DepartmentNameId.a()));
-                        azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                        azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(azureUser.DepartmentNameId.GetName()));
+                        azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
                     }
                 }
                 else
                 {
-                    azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(azureUser.TenantProperties.FixedDepartmentName));
-                    azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                    azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(azureUser.TenantProperties.FixedDepartmentName));
+                    azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
                 }
             }
             else
             {
-                azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(state.accessLevelGroup.MatchingAccessLevelName));
-                azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(state.accessLevelGroup.MatchingAccessLevelName));
+                azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
             }
         }
 
@@ -2221,23 +2221,23 @@ namespace AccessService
                     Log.Info(string.Format(StringTable.GetString324(), list.Count));
                     foreach (DepartmentRef entry in list)
                     {
-                        int num2 = this.owner.repository.GetReferenceCount(entry.A());
+                        int num2 = this.owner.repository.GetReferenceCount(entry.GetId());
                         if (num2 == 0)
                         {
-                            int num3 = this.owner.repository.DeleteAccessLevelIfUnused(entry.A());
+                            int num3 = this.owner.repository.DeleteAccessLevelIfUnused(entry.GetId());
                             if (num3 == 1)
                             {
-                                Log.Info(string.Format(StringTable.GetString325(), entry.a(), entry.A()));
+                                Log.Info(string.Format(StringTable.GetString325(), entry.GetName(), entry.GetId()));
                                 num++;
                             }
                             else
                             {
-                                Log.Warn(string.Format(StringTable.GetString326(), entry.a(), entry.A(), num3));
+                                Log.Warn(string.Format(StringTable.GetString326(), entry.GetName(), entry.GetId(), num3));
                             }
                         }
                         else
                         {
-                            Log.Info(string.Format(StringTable.GetString327(), entry.a(), entry.A(), num2));
+                            Log.Info(string.Format(StringTable.GetString327(), entry.GetName(), entry.GetId(), num2));
                         }
                     }
                     if (num == 0)

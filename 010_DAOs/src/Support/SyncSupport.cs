@@ -22,10 +22,9 @@ namespace Net2AzureSyncServer.DAOs
             m_name = name;
         }
 
-        public int A() { return m_id; }
-        public string a() { return m_name; }
-        public void A(int id) { m_id = id; }
-        public void A(string name) { m_name = name; }
+        public int GetId() { return m_id; }
+        public string GetName() { return m_name; }
+        public void SetId(int id) { m_id = id; }
         public void Set(string name) { m_name = name; }
         public void SetName(string name) { m_name = name; }
         public void SetAccessLevelId(int id) { m_id = id; }
