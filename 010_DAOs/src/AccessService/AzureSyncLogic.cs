@@ -42,7 +42,7 @@ namespace AccessService
 
         private PersonalAccessLevelManager personalAccessLevelManager;
 
-        private B.BP scheduleCalculator;
+        private B.SyncSchedule scheduleCalculator;
 
         private volatile bool isRunning;
 
@@ -390,8 +390,8 @@ namespace AccessService
             {
                 this.syncTimes = this.m_settings.SyncTimes();
             }
-            this.scheduleCalculator = new B.BP(this.m_net2XS, this.m_settings.SyncMinDelaySeconds());
-            bool forceStart = !this.m_settings.SyncUseTimes() && this.scheduleCalculator.A(this.scheduleCalculator.A(), DateTime.Now);
+            this.scheduleCalculator = new B.SyncSchedule(this.m_net2XS, this.m_settings.SyncMinDelaySeconds());
+            bool forceStart = !this.m_settings.SyncUseTimes() && this.scheduleCalculator.IsDueAtStart(this.scheduleCalculator.LastScheduledRun(), DateTime.Now);
             this.ScheduleNextRun(forceStart);
             Log.Debug(StringTable.GetString123());
         }
@@ -453,7 +453,7 @@ namespace AccessService
                     }
                     else
                     {
-                        num = this.scheduleCalculator.a(this.m_settings.SyncIntervalSeconds());
+                        num = this.scheduleCalculator.SecondsTillNextRun(this.m_settings.SyncIntervalSeconds());
                     }
                     if (num < 0)
                     {
@@ -646,7 +646,7 @@ namespace AccessService
                 if (this.isStopping)
                 {
                     Log.Warn(StringTable.GetString347());
-                    if (A.L.a())
+                    if (A.ServiceMode.IsInstalledService())
                     {
                         Log.Info(StringTable.GetString348());
                         this.StopService();
@@ -2048,7 +2048,7 @@ namespace AccessService
                 this.owner.runCounter++;
                 if (this.owner.runCounter > 5)
                 {
-                    a.aU.A(null);
+                    a.ReportLogReset.Write(null);
                     this.owner.runCounter = 0;
                 }
             }
