@@ -819,7 +819,7 @@ namespace AccessService
             }
             if (!this.preserveDepartments && azureUser.DepartmentNameId.GetId() != net2User.DepartmentId)
             {
-                int num = DateDefaults.D(StringTable.GetString155());
+                int num = DateDefaults.GetDestinationFldLength(StringTable.GetString155());
                 if (azureUser.DepartmentNameId.GetName().Length > num)
                 {
                     azureUser.DepartmentNameId.SetName(azureUser.DepartmentNameId.GetName().Substring(0, num));
@@ -1207,7 +1207,7 @@ namespace AccessService
                     {
                         if (!this.preserveAlarmUser)
                         {
-                            bool val = (bool)ValueConverter.B(text2);
+                            bool val = (bool)ValueConverter.ParseBool(text2);
                             if ((bool)obj != val)
                             {
                                 net2User.SetValueByFieldName(val, text, 50);
@@ -1219,7 +1219,7 @@ namespace AccessService
                     {
                         if (!this.preserveAntiPassback)
                         {
-                            bool val2 = (bool)ValueConverter.B(text2);
+                            bool val2 = (bool)ValueConverter.ParseBool(text2);
                             if ((bool)obj != val2)
                             {
                                 net2User.SetValueByFieldName(val2, text, 50);
@@ -1238,7 +1238,7 @@ namespace AccessService
                     }
                     else if (!text2.Equals((string)obj))
                     {
-                        int value = DateDefaults.D(text);
+                        int value = DateDefaults.GetDestinationFldLength(text);
                         net2User.SetValueByFieldName(attr.Value, text, value);
                         flag = true;
                     }
@@ -1350,7 +1350,7 @@ namespace AccessService
                 if (azureUser.DictPropertyNameValue.ContainsKey(text))
                 {
                     value_ = azureUser.DictPropertyNameValue[text];
-                    int value = DateDefaults.D(text2);
+                    int value = DateDefaults.GetDestinationFldLength(text2);
                     net2UserInfoExAzure.SetValueByFieldName(value_, text2, value);
                 }
             }
@@ -1428,15 +1428,15 @@ namespace AccessService
                             {
                                 throw new Exception(StringTable.GetString215());
                             }
-                            azureNet2User.IsAccountEnabled = ValueConverter.A<bool>(keyValuePair2.Value);
+                            azureNet2User.IsAccountEnabled = ValueConverter.ConvertTo<bool>(keyValuePair2.Value);
                         }
                         else if (keyValuePair2.Key.Equals(StringTable.GetString216()) && keyValuePair2.Value != null)
                         {
-                            azureNet2User.AddValidFromDateValue(ValueConverter.A<DateTime>(keyValuePair2.Value).ToString(StringTable.GetString217()));
+                            azureNet2User.AddValidFromDateValue(ValueConverter.ConvertTo<DateTime>(keyValuePair2.Value).ToString(StringTable.GetString217()));
                         }
                         else if (keyValuePair2.Key.Equals(StringTable.GetString116()))
                         {
-                            string text2 = ValueConverter.A<string>(keyValuePair2.Value);
+                            string text2 = ValueConverter.ConvertTo<string>(keyValuePair2.Value);
                             if (dictionary.ContainsKey(text2))
                             {
                                 if (this.m_licenceType != AccessMode.Stopped)
@@ -1908,14 +1908,14 @@ namespace AccessService
                 {
                     if (keyValuePair.Key.Equals(szKey))
                     {
-                        result = ValueConverter.A<string>(keyValuePair.Value);
+                        result = ValueConverter.ConvertTo<string>(keyValuePair.Value);
                         break;
                     }
                 }
             }
             else if (o.GetType() == typeof(JValue))
             {
-                result = ValueConverter.A<string>(o);
+                result = ValueConverter.ConvertTo<string>(o);
             }
             else if (o.GetType() == typeof(string))
             {
@@ -1934,10 +1934,10 @@ namespace AccessService
             {
                 return StringTable.GetString5();
             }
-            if (name.Length > DateDefaults.D(StringTable.GetString200()))
+            if (name.Length > DateDefaults.GetDestinationFldLength(StringTable.GetString200()))
             {
-                DiagnosticLog.A(StringTable.GetString13() + name + StringTable.GetString244() + name.Substring(0, DateDefaults.D(StringTable.GetString200())) + StringTable.GetString12());
-                return name.Substring(0, DateDefaults.D(StringTable.GetString200()));
+                DiagnosticLog.A(StringTable.GetString13() + name + StringTable.GetString244() + name.Substring(0, DateDefaults.GetDestinationFldLength(StringTable.GetString200())) + StringTable.GetString12());
+                return name.Substring(0, DateDefaults.GetDestinationFldLength(StringTable.GetString200()));
             }
             return name;
         }

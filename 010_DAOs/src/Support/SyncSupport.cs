@@ -38,14 +38,13 @@ namespace Net2AzureSyncServer.DAOs
         public static DateTime GetMinimumDateTime() { return Net2UserInfo.SMALLEST_START_DATE; }
         public static DateTime GetMaximumDateTime() { return Net2UserInfo.NEVER_EXPIRES_DATE; }
         public static DateTime GetServerMaxDate() { return Net2UserInfo.NEVER_EXPIRES_DATE; }
-        public static int D(string net2Field) { return Net2UserInfo.GetFieldLengthByName(net2Field); }
         public static int GetDestinationFldLength(string net2Field) { return Net2UserInfo.GetFieldLengthByName(net2Field); }
     }
 
     // Values of Graph properties (JSON tokens or text) as .NET values
     public static class ValueConverter
     {
-        public static T A<T>(object value)
+        public static T ConvertTo<T>(object value)
         {
             if (value is JToken token)
             {
@@ -58,7 +57,7 @@ namespace Net2AzureSyncServer.DAOs
         {
             try
             {
-                return A<T>(value);
+                return ConvertTo<T>(value);
             }
             catch (Exception)
             {
@@ -66,7 +65,7 @@ namespace Net2AzureSyncServer.DAOs
             }
         }
 
-        public static object B(string value) { return BG.B(value); }
+        public static bool ParseBool(string value) { return BG.B(value); }
     }
 
     public static class StringHandling
