@@ -1207,7 +1207,7 @@ namespace AccessService
                     {
                         if (!this.preserveAlarmUser)
                         {
-                            bool val = (bool)ValueConverter.ParseBool(text2);
+                            bool val = ValueConverter.ParseBool(text2);
                             if ((bool)obj != val)
                             {
                                 net2User.SetValueByFieldName(val, text, 50);
@@ -1219,7 +1219,7 @@ namespace AccessService
                     {
                         if (!this.preserveAntiPassback)
                         {
-                            bool val2 = (bool)ValueConverter.ParseBool(text2);
+                            bool val2 = ValueConverter.ParseBool(text2);
                             if ((bool)obj != val2)
                             {
                                 net2User.SetValueByFieldName(val2, text, 50);
