@@ -94,13 +94,13 @@ namespace Net2AzureSyncServerMgr.Tests
                         Assert.Contains("AADSTS7000215", ManagerUnderTest.Field<Label>(azure, "m_status").Text);
                     }
                 }
-                Assert.Equal(ManagerRig.Tenant, azure.AllTenants.Single().Title);
+                Assert.Equal(ManagerRig.Tenant, azure.AllTenants.Single().TenantName);
                 Assert.True(azure.IsValid());
                 Assert.True(mgr.Form.NextButton.Enabled);
                 mgr.Save();
                 CatalogEntry saved = rig.Saved.ReadTenantConfig(0);
-                Assert.Equal(1, rig.Saved.CountIndexedEntries());
-                Assert.Equal(new[] { ManagerRig.Tenant, ManagerRig.ClientId, ManagerRig.Secret }, new[] { saved.Title, saved.Section, saved.Code });
+                Assert.Equal(1, rig.Saved.TenantCount());
+                Assert.Equal(new[] { ManagerRig.Tenant, ManagerRig.ClientId, ManagerRig.Secret }, new[] { saved.TenantName, saved.ClientId, saved.ClientSecret });
             }
         }
 
@@ -137,11 +137,11 @@ namespace Net2AzureSyncServerMgr.Tests
                 }
                 SyncSettings saved = rig.Saved;
                 Assert.Equal(new[] { "employeeId", "onPremisesExtensionAttributes.extensionAttribute1", "[Net2].Pin" },
-                    new[] { saved.ReadTenantClientId(0), saved.ReadTenantDomain(0), saved.ReadTenantClientSecret(0) });
-                Assert.Equal((int)CardType.ProximityCard, saved.ReadTenantPriority(0));
+                    new[] { saved.ReadTenantCardAttribute(0), saved.ReadTenantLicencePlateAttribute(0), saved.ReadTenantPinAttribute(0) });
+                Assert.Equal((int)CardType.ProximityCard, saved.ReadTenantCardType(0));
                 Assert.Equal(new List<int> { (int)CardType.Keyfob }, saved.ReadIgnoredCardTypes(0));
-                Assert.Equal(SyncState.Faulted, saved.ReadTenantAccessLevel(0));
-                Assert.Equal("department", saved.ReadTenantNote(0));
+                Assert.Equal(SyncState.Faulted, saved.ReadTenantDepartmentSource(0));
+                Assert.Equal("department", saved.ReadTenantDepartmentAttribute(0));
                 Assert.Equal("givenName=FirstName;surname=Surname;mail=Field9_50", string.Join(";", saved.ReadAttributeMappings(0).Select(m => m[0] + "=" + m[1])));
             }
         }
@@ -159,14 +159,14 @@ namespace Net2AzureSyncServerMgr.Tests
                     AttributeRelationsControl panel = ManagerUnderTest.Field<AttributeRelationsControl>(page, "m_panel");
                     using (DepartmentSelectionForm department = new DepartmentSelectionForm())     // the department dialog opened and left with OK
                     {
-                        department.AzureAttributeNames = ManagerUnderTest.Field<AccessDataProvider>(page, "m_net2").GetSortedCardTypeNames();
-                        department.AzureAttributeName = panel.GetCustomOriginText();
+                        department.FixedDepartmentNames = ManagerUnderTest.Field<AccessDataProvider>(page, "m_net2").GetSortedDepartmentNames();
+                        department.FixedDepartmentName = panel.GetCustomOriginText();
                         department.AttributeMode = panel.GetOriginType();
                         page.ApplyDepartment(department);
                     }
                     mgr.Save();
                 }
-                Assert.Equal("Closed office", rig.Saved.ReadTenantAlias(0));
+                Assert.Equal("Closed office", rig.Saved.ReadTenantFixedDepartment(0));
             }
         }
 
@@ -199,17 +199,17 @@ namespace Net2AzureSyncServerMgr.Tests
                     mgr.Save();
                 }
                 SyncSettings saved = rig.Saved;
-                Assert.True(saved.ValidateCardFormat());
-                Assert.Equal("06:30,18:00", string.Join(",", saved.DailyAccessTimes().Select(t => t.ToHourMinStr())));
-                Assert.Equal(ResultCode.Pending, saved.UserSyncMode());
-                Assert.Equal("Leavers", saved.PrimaryTenantName());
-                Assert.True(saved.ExportUserPhotos());
-                Assert.Equal(TransferDirection.Download, saved.SyncMode());
-                Assert.True(saved.ServiceEnabled() && saved.DisableMissingUsers() && !saved.NotifyOnChange());
-                Assert.True(saved.RunAtStartup());
-                Assert.Equal(3, saved.ConflictResolution());
-                Assert.True(saved.AutoCreateUsers() && saved.ForceTokenRefresh());
-                Assert.Equal(new[] { "/bin/true", "--after-sync", "07:00" }, new[] { saved.AzureUserNameField(), saved.AzureUpnField(), saved.ExpectedAccessTimes().Single().ToHourMinStr() });
+                Assert.True(saved.SyncUseTimes());
+                Assert.Equal("06:30,18:00", string.Join(",", saved.SyncTimes().Select(t => t.ToHourMinStr())));
+                Assert.Equal(ResultCode.Pending, saved.DisabledUserMode());
+                Assert.Equal("Leavers", saved.DisabledUserDepartment());
+                Assert.True(saved.DisabledUserRemoveCards());
+                Assert.Equal(TransferDirection.Download, saved.RemovedUserMode());
+                Assert.True(saved.NestedGroups() && saved.AlarmUserDefault() && !saved.AntiPassbackUserDefault());
+                Assert.True(saved.IsPhotoSyncEnabled());
+                Assert.Equal(3, saved.PhotoSyncInterval());
+                Assert.True(saved.IsProgramStartEnabled() && saved.ProgramStartUsesTimes());
+                Assert.Equal(new[] { "/bin/true", "--after-sync", "07:00" }, new[] { saved.ProgramStartName(), saved.ProgramStartParameter(), saved.ProgramStartTimes().Single().ToHourMinStr() });
             }
         }
 

@@ -22,10 +22,9 @@ namespace Net2AzureSyncServer.DAOs
             m_name = name;
         }
 
-        public int A() { return m_id; }
-        public string a() { return m_name; }
-        public void A(int id) { m_id = id; }
-        public void A(string name) { m_name = name; }
+        public int GetId() { return m_id; }
+        public string GetName() { return m_name; }
+        public void SetId(int id) { m_id = id; }
         public void Set(string name) { m_name = name; }
         public void SetName(string name) { m_name = name; }
         public void SetAccessLevelId(int id) { m_id = id; }
@@ -39,14 +38,13 @@ namespace Net2AzureSyncServer.DAOs
         public static DateTime GetMinimumDateTime() { return Net2UserInfo.SMALLEST_START_DATE; }
         public static DateTime GetMaximumDateTime() { return Net2UserInfo.NEVER_EXPIRES_DATE; }
         public static DateTime GetServerMaxDate() { return Net2UserInfo.NEVER_EXPIRES_DATE; }
-        public static int D(string net2Field) { return Net2UserInfo.GetFieldLengthByName(net2Field); }
         public static int GetDestinationFldLength(string net2Field) { return Net2UserInfo.GetFieldLengthByName(net2Field); }
     }
 
     // Values of Graph properties (JSON tokens or text) as .NET values
     public static class ValueConverter
     {
-        public static T A<T>(object value)
+        public static T ConvertTo<T>(object value)
         {
             if (value is JToken token)
             {
@@ -59,7 +57,7 @@ namespace Net2AzureSyncServer.DAOs
         {
             try
             {
-                return A<T>(value);
+                return ConvertTo<T>(value);
             }
             catch (Exception)
             {
@@ -67,7 +65,7 @@ namespace Net2AzureSyncServer.DAOs
             }
         }
 
-        public static object B(string value) { return BG.B(value); }
+        public static bool ParseBool(string value) { return BG.B(value); }
     }
 
     public static class StringHandling

@@ -43,9 +43,9 @@ public class SchedulePanel : UserControl {
     }
 
     private void ApplyTexts(ToolTip toolTip) {
-        toolTip.SetToolTip((Control)this.intervalUpDown, Generic_lang.setSyncInterval);
-        toolTip.SetToolTip((Control)this.useFixedIntervalRadio, Generic_lang.setFixedInterval);
-        toolTip.SetToolTip((Control)this.useFixedTimesRadio, Generic_lang.setFixedTimes);
+        toolTip.SetToolTip(this.intervalUpDown, Generic_lang.setSyncInterval);
+        toolTip.SetToolTip(this.useFixedIntervalRadio, Generic_lang.setFixedInterval);
+        toolTip.SetToolTip(this.useFixedTimesRadio, Generic_lang.setFixedTimes);
         this.intervalLabel.Text = Generic_lang.syncIntervalInSec;
         this.fixedTimesGroupBox.Text = Generic_lang.syncFixedTimes;
         this.addTimeButton.Text = Generic_lang.addTime;
@@ -161,7 +161,7 @@ public class SchedulePanel : UserControl {
                 item.removeButton.Top -= 36;
                 item.label.Top -= 36;
             }
-            if ((object)item.removeButton == sender) {
+            if (item.removeButton == sender) {
                 removed = item;
             }
         }
@@ -179,7 +179,7 @@ public class SchedulePanel : UserControl {
 
     private void OnAddTimeClick(object sender, EventArgs e) {
         TimeEditorDialog dialog = new TimeEditorDialog(this.FixedTimes);
-        dialog.lH += OnTimesChanged;
+        dialog.TimesAccepted += OnTimesChanged;
         dialog.ShowDialog();
         if (this.SettingsChanged != null) {
             this.SettingsChanged(this, e);
@@ -187,7 +187,7 @@ public class SchedulePanel : UserControl {
     }
 
     private void OnTimesChanged(object sender, EventArgs e) {
-        this.LoadFixedTimes((sender as TimeEditorDialog).A());
+        this.LoadFixedTimes((sender as TimeEditorDialog).GetTimes());
     }
 
     private void OnModeChanged(object sender, EventArgs e) {
@@ -212,7 +212,7 @@ public class SchedulePanel : UserControl {
 
     private int GetSelectedTimezoneId() {
         try {
-            return (this.timezoneComboBox.SelectedItem as SyncTimezone).A();
+            return (this.timezoneComboBox.SelectedItem as SyncTimezone).GetId();
         } catch (Exception) {
             return 1;
         }
@@ -220,7 +220,7 @@ public class SchedulePanel : UserControl {
 
     private void SelectTimezone(int timezoneId) {
         foreach (object item in this.timezoneComboBox.Items) {
-            if (((SyncTimezone)item).A() == timezoneId) {
+            if (((SyncTimezone)item).GetId() == timezoneId) {
                 this.timezoneComboBox.SelectedItem = item;
                 break;
             }

@@ -10,9 +10,7 @@ using Net2SrvBase;
 using Newtonsoft.Json.Linq;
 using Strings;
 using AccessMode = CertificateTools.ChannelStatus; // Stopped = the Advanced edition (merged / personal access levels), Paused = Professional
-using TimeRecordQuery = AcuClient.TimeHelper;
 using SyncStore = B.LoggingContext;
-using IAccessLevelProvider = B.IAccessTarget;
 using AccessLevelManager = B.CardSyncTarget;
 using PersonalAccessLevelManager = B.PersonalAccessManager;
 using DiagnosticLog = a.ErrorReporter;
@@ -44,7 +42,7 @@ namespace AccessService
 
         private PersonalAccessLevelManager personalAccessLevelManager;
 
-        private B.BP scheduleCalculator;
+        private B.SyncSchedule scheduleCalculator;
 
         private volatile bool isRunning;
 
@@ -142,14 +140,14 @@ namespace AccessService
         {
             if (m_settings.G())
             {
-                DiagnosticLog.B(m_settings.DeleteUnmatchedUsers());
-                DiagnosticLog.A(m_settings.UseAzureGroups());
-                DiagnosticLog.a(m_settings.SendMailReports());
-                DiagnosticLog.C(m_settings.AutoSyncEnabled());
-                DiagnosticLog.b(m_settings.AutoSyncEnabled());
-                if (m_settings.DeleteUnmatchedUsers() || m_settings.UseAzureGroups() || m_settings.SendMailReports() || m_settings.AutoSyncEnabled())
+                DiagnosticLog.B(m_settings.ReportErrors());
+                DiagnosticLog.A(m_settings.ReportWarnings());
+                DiagnosticLog.a(m_settings.ReportChanges());
+                DiagnosticLog.C(m_settings.ReportStatus());
+                DiagnosticLog.b(m_settings.ReportStatus());
+                if (m_settings.ReportErrors() || m_settings.ReportWarnings() || m_settings.ReportChanges() || m_settings.ReportStatus())
                 {
-                    DiagnosticLog.A(m_settings.BatchSize(), m_settings.TimeoutSeconds());
+                    DiagnosticLog.A(m_settings.ReportMaxLines(), m_settings.ReportIntervalMinutes());
                     return;
                 }
                 Log.Info(StringTable.GetString83());
@@ -166,10 +164,10 @@ namespace AccessService
             }
         }
 
-        protected override void OnFailedToStart(string string_0)
+        protected override void OnFailedToStart(string message)
         {
-            DiagnosticLog.A(StringTable.GetString85() + string_0 + StringTable.GetString86(), StringTable.GetString87());
-            Log.Fatal(string_0);
+            DiagnosticLog.A(StringTable.GetString85() + message + StringTable.GetString86(), StringTable.GetString87());
+            Log.Fatal(message);
         }
 
         protected override void CustomStart()
@@ -191,13 +189,13 @@ namespace AccessService
             {
                 throw new Exception(StringTable.GetString91());
             }
-            this.missingUserMode = this.m_settings.SyncMode();
-            this.disabledUserMode = this.m_settings.UserSyncMode();
+            this.missingUserMode = this.m_settings.RemovedUserMode();
+            this.disabledUserMode = this.m_settings.DisabledUserMode();
             if (this.disabledUserMode == ResultCode.Pending)
             {
-                this.disabledDepartmentName = this.m_settings.PrimaryTenantName();
+                this.disabledDepartmentName = this.m_settings.DisabledUserDepartment();
                 this.disabledDepartmentId = this.repository.FindDepartmentId(this.disabledDepartmentName);
-                this.clearCardsOfDisabled = this.m_settings.ExportUserPhotos();
+                this.clearCardsOfDisabled = this.m_settings.DisabledUserRemoveCards();
             }
             else
             {
@@ -206,16 +204,16 @@ namespace AccessService
             }
             if (this.missingUserMode == TransferDirection.Download)
             {
-                this.missingDepartmentName = this.m_settings.SecondaryTenantName();
+                this.missingDepartmentName = this.m_settings.RemovedUserDepartment();
                 this.missingDepartmentId = this.repository.FindDepartmentId(this.missingDepartmentName);
-                this.clearCardsOfMissing = this.m_settings.EnableSilentMode();
+                this.clearCardsOfMissing = this.m_settings.RemovedUserRemoveCards();
             }
             else
             {
                 this.missingDepartmentId = -1;
                 this.clearCardsOfMissing = false;
             }
-            if (this.m_settings.ServiceEnabled())
+            if (this.m_settings.NestedGroups())
             {
                 this.includeNestedGroups = true;
                 Log.Info(StringTable.GetString92());
@@ -224,14 +222,14 @@ namespace AccessService
             {
                 Log.Info(StringTable.GetString93());
             }
-            this.preserveAccessLevels = this.m_settings.ReadOnlyMode();
-            this.preserveDepartments = this.m_settings.ReplaceExistingCards();
-            this.defaultAntiPassback = this.m_settings.NotifyOnChange();
-            this.defaultAlarmUser = this.m_settings.DisableMissingUsers();
-            this.preserveAlarmUser = this.m_settings.PreserveAzureAttributes();
-            this.preserveAntiPassback = this.m_settings.MatchByEmail();
+            this.preserveAccessLevels = this.m_settings.SyncAccessLevelsOnce();
+            this.preserveDepartments = this.m_settings.SyncDepartmentsOnce();
+            this.defaultAntiPassback = this.m_settings.AntiPassbackUserDefault();
+            this.defaultAlarmUser = this.m_settings.AlarmUserDefault();
+            this.preserveAlarmUser = this.m_settings.AlarmUserOnlyInitially();
+            this.preserveAntiPassback = this.m_settings.AntiPassbackOnlyInitially();
             this.noAccessLevelName = this.m_net2XS.GetAccessLevelName(0);
-            this.skipRetryOnUpdate = this.m_settings.ForceCardRefresh();
+            this.skipRetryOnUpdate = this.m_settings.AllowTemporaryAccessLevels();
             Log.InfoFormat(StringTable.GetString94(),
                 new object[]
                 {
@@ -283,42 +281,42 @@ namespace AccessService
             {
                 Log.InfoFormat(StringTable.GetString106(), this.m_settings.IncludeInactiveUsers() ? StringTable.GetString108() : StringTable.GetString107());
             }
-            if (this.m_settings.RunAtStartup())
+            if (this.m_settings.IsPhotoSyncEnabled())
             {
                 string daysAndHoursActive;
-                if (this.m_settings.SkipNestedGroups())
+                if (this.m_settings.PhotoSyncUsesTimes())
                 {
-                    daysAndHoursActive = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ScheduledSyncTimes());
+                    daysAndHoursActive = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.PhotoSyncTimes());
                 }
                 else
                 {
-                    daysAndHoursActive = string.Format(StringTable.GetString111(), this.m_settings.ConflictResolution());
+                    daysAndHoursActive = string.Format(StringTable.GetString111(), this.m_settings.PhotoSyncInterval());
                 }
-                Log.InfoFormat(StringTable.GetString112(), daysAndHoursActive, this.m_settings.RetryCount(), this.m_settings.CheckIntervalSeconds());
+                Log.InfoFormat(StringTable.GetString112(), daysAndHoursActive, this.m_settings.PhotoSyncBatchSize(), this.m_settings.PhotoSize());
             }
             else
             {
                 Log.Info(StringTable.GetString113());
             }
-            this.photoSyncTrigger = new PollTrigger(this.m_settings.RunAtStartup(), this.m_settings.SkipNestedGroups(), this.m_settings.ConflictResolution(), this.m_settings.ScheduledSyncTimes());
-            if (this.m_settings.AutoCreateUsers() && !string.IsNullOrWhiteSpace(this.m_settings.AzureUserNameField()))
+            this.photoSyncTrigger = new PollTrigger(this.m_settings.IsPhotoSyncEnabled(), this.m_settings.PhotoSyncUsesTimes(), this.m_settings.PhotoSyncInterval(), this.m_settings.PhotoSyncTimes());
+            if (this.m_settings.IsProgramStartEnabled() && !string.IsNullOrWhiteSpace(this.m_settings.ProgramStartName()))
             {
                 string daysAndHoursActive2;
-                if (this.m_settings.ForceTokenRefresh())
+                if (this.m_settings.ProgramStartUsesTimes())
                 {
-                    daysAndHoursActive2 = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ExpectedAccessTimes());
+                    daysAndHoursActive2 = StringTable.GetString109() + string.Join<Time>(StringTable.GetString110(), this.m_settings.ProgramStartTimes());
                 }
                 else
                 {
-                    daysAndHoursActive2 = string.Format(StringTable.GetString111(), this.m_settings.RetryDelaySeconds());
+                    daysAndHoursActive2 = string.Format(StringTable.GetString111(), this.m_settings.ProgramStartInterval());
                 }
-                Log.InfoFormat(StringTable.GetString114(), string.Format(StringTable.GetString115(), this.m_settings.AzureUserNameField(), this.m_settings.AzureUpnField()), daysAndHoursActive2);
+                Log.InfoFormat(StringTable.GetString114(), string.Format(StringTable.GetString115(), this.m_settings.ProgramStartName(), this.m_settings.ProgramStartParameter()), daysAndHoursActive2);
             }
-            this.externalProcessTrigger = new PollTrigger(this.m_settings.AutoCreateUsers(), this.m_settings.ForceTokenRefresh(), this.m_settings.RetryDelaySeconds(), this.m_settings.ExpectedAccessTimes());
+            this.externalProcessTrigger = new PollTrigger(this.m_settings.IsProgramStartEnabled(), this.m_settings.ProgramStartUsesTimes(), this.m_settings.ProgramStartInterval(), this.m_settings.ProgramStartTimes());
             this.tenants = new Dictionary<int, AzureTenantNet2UserAttributes>();
             AzureXS.LoginAddress = this.m_settings.AzureLoginAddress();
             AzureXS.GraphAddress = this.m_settings.GraphAddress();
-            int num = this.m_settings.CountIndexedEntries();
+            int num = this.m_settings.TenantCount();
             for (int i = 0; i < num; i++)
             {
                 CatalogEntry catalogEntry = this.m_settings.ReadTenantConfig(i);
@@ -326,18 +324,18 @@ namespace AccessService
                 {
                     break;
                 }
-                AzureXS azureXS = new AzureXS(catalogEntry.Title, catalogEntry.Section, catalogEntry.Code);
+                AzureXS azureXS = new AzureXS(catalogEntry.TenantName, catalogEntry.ClientId, catalogEntry.ClientSecret);
                 this.LogFlags = this.m_settings.b();
                 azureXS.LogFlags = this.LogFlags;
                 AzureTenantNet2UserAttributes azureTenantNet2UserAttributes = new AzureTenantNet2UserAttributes(catalogEntry, i, azureXS)
                 {
-                    CardAttributeName = this.m_settings.ReadTenantClientId(i),
-                    LicencePlateAttributeName = this.m_settings.ReadTenantDomain(i),
-                    PinAttributeName = this.m_settings.ReadTenantClientSecret(i),
-                    ValidFromDateAttributeName = this.m_settings.ReadTenantName(i)
+                    CardAttributeName = this.m_settings.ReadTenantCardAttribute(i),
+                    LicencePlateAttributeName = this.m_settings.ReadTenantLicencePlateAttribute(i),
+                    PinAttributeName = this.m_settings.ReadTenantPinAttribute(i),
+                    ValidFromDateAttributeName = this.m_settings.ReadTenantValidFromAttribute(i)
                 };
-                azureTenantNet2UserAttributes.AddAttributeAndNet2Field(StringTable.GetString116(), m_settings.AzureTenantId());
-                Log.InfoFormat(StringTable.GetString117(), catalogEntry.Title, i, m_settings.AzureTenantId());
+                azureTenantNet2UserAttributes.AddAttributeAndNet2Field(StringTable.GetString116(), m_settings.AzureIdFieldName());
+                Log.InfoFormat(StringTable.GetString117(), catalogEntry.TenantName, i, m_settings.AzureIdFieldName());
                 string[][] additionalMappings = this.m_settings.ReadAttributeMappings(i);
                 for (int j = 0; j < additionalMappings.Length; j++)
                 {
@@ -345,16 +343,16 @@ namespace AccessService
                     Log.InfoFormat(StringTable.GetString118(), array[0], array[1]);
                     azureTenantNet2UserAttributes.AddAttributeAndNet2Field(array[0], array[1]);
                 }
-                azureTenantNet2UserAttributes.UseHexFormat = this.m_settings.ReadTenantFlag(i);
-                azureTenantNet2UserAttributes.UseMifareCards = this.m_settings.ReadTenantEnabled(i);
-                azureTenantNet2UserAttributes.UseSwappedBytes = this.m_settings.ReadTenantActive(i);
-                azureTenantNet2UserAttributes.PaxtonCardType = this.m_settings.ReadTenantPriority(i);
+                azureTenantNet2UserAttributes.UseHexFormat = this.m_settings.ReadTenantCardHex(i);
+                azureTenantNet2UserAttributes.UseMifareCards = this.m_settings.ReadTenantCardMifare(i);
+                azureTenantNet2UserAttributes.UseSwappedBytes = this.m_settings.ReadTenantCardSwapped(i);
+                azureTenantNet2UserAttributes.PaxtonCardType = this.m_settings.ReadTenantCardType(i);
                 azureTenantNet2UserAttributes.IgnoredPaxtonCardTypes = this.m_settings.ReadIgnoredCardTypes(i);
-                azureTenantNet2UserAttributes.DepartmentOrigin = this.m_settings.ReadTenantAccessLevel(i);
-                azureTenantNet2UserAttributes.FixedDepartmentName = (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Completed ? this.m_settings.ReadTenantAlias(i) : StringTable.GetString119());
+                azureTenantNet2UserAttributes.DepartmentOrigin = this.m_settings.ReadTenantDepartmentSource(i);
+                azureTenantNet2UserAttributes.FixedDepartmentName = (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Completed ? this.m_settings.ReadTenantFixedDepartment(i) : StringTable.GetString119());
                 if (azureTenantNet2UserAttributes.DepartmentOrigin == SyncState.Faulted)
                 {
-                    azureTenantNet2UserAttributes.DepartmentAttributeName = this.m_settings.ReadTenantNote(i);
+                    azureTenantNet2UserAttributes.DepartmentAttributeName = this.m_settings.ReadTenantDepartmentAttribute(i);
                 }
                 this.ignoredCardTypes = this.m_settings.ReadIgnoredCardTypes(i);
                 string text = (this.ignoredCardTypes != null && Enumerable.Any<int>(this.ignoredCardTypes)) ? (StringTable.GetString15() + string.Join(StringTable.GetString110(), from cardType in this.ignoredCardTypes
@@ -388,12 +386,12 @@ namespace AccessService
                 this.accessLevelManager = new AccessLevelManager(syncStore);
                 this.personalAccessLevelManager = null;
             }
-            if (this.m_settings.ValidateCardFormat())
+            if (this.m_settings.SyncUseTimes())
             {
-                this.syncTimes = this.m_settings.DailyAccessTimes();
+                this.syncTimes = this.m_settings.SyncTimes();
             }
-            this.scheduleCalculator = new B.BP(this.m_net2XS, this.m_settings.MaxRetryCount());
-            bool forceStart = !this.m_settings.ValidateCardFormat() && this.scheduleCalculator.A(this.scheduleCalculator.A(), DateTime.Now);
+            this.scheduleCalculator = new B.SyncSchedule(this.m_net2XS, this.m_settings.SyncMinDelaySeconds());
+            bool forceStart = !this.m_settings.SyncUseTimes() && this.scheduleCalculator.IsDueAtStart(this.scheduleCalculator.LastScheduledRun(), DateTime.Now);
             this.ScheduleNextRun(forceStart);
             Log.Debug(StringTable.GetString123());
         }
@@ -449,13 +447,13 @@ namespace AccessService
                     {
                         num = 1;
                     }
-                    else if (this.m_settings.ValidateCardFormat())
+                    else if (this.m_settings.SyncUseTimes())
                     {
-                        num = TimeRecordQuery.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
+                        num = AcuClient.TimeHelper.SecondsUntilNextEvent(this.syncTimes, default(DateTime?));
                     }
                     else
                     {
-                        num = this.scheduleCalculator.a(this.m_settings.SyncIntervalSeconds());
+                        num = this.scheduleCalculator.SecondsTillNextRun(this.m_settings.SyncIntervalSeconds());
                     }
                     if (num < 0)
                     {
@@ -468,8 +466,8 @@ namespace AccessService
                 }
                 if (num > 0)
                 {
-                    MessageLogger.A(string.Format(StringTable.GetString132(), (object)num), LogSeverity.Success);
-                    this.syncTimer = this.m_scheduler.CreateOneTimeTask((double)(num * 1000), new Scheduler.ScheduleCallback(this.OnSyncTimer), null);
+                    MessageLogger.A(string.Format(StringTable.GetString132(), num), LogSeverity.Success);
+                    this.syncTimer = this.m_scheduler.CreateOneTimeTask(num * 1000, new Scheduler.ScheduleCallback(this.OnSyncTimer), null);
                     return;
                 }
             }
@@ -482,7 +480,7 @@ namespace AccessService
 
         private void OnSyncTimer(object state)
         {
-            Log.DebugFormat(StringTable.GetString134(), (object)(this.m_settings.ValidateCardFormat() ? StringTable.GetString136() : StringTable.GetString135()));
+            Log.DebugFormat(StringTable.GetString134(), this.m_settings.SyncUseTimes() ? StringTable.GetString136() : StringTable.GetString135());
             this.syncTimer = null;
             if (this.m_net2XS.IsConnected && !this.isNet2Offline)
             {
@@ -541,11 +539,11 @@ namespace AccessService
                     this.ignoredCardTypes = value.TenantProperties.IgnoredPaxtonCardTypes;
                     if (this.usePersonalAccessLevels)
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.personalAccessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = this.personalAccessLevelManager.FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     else
                     {
-                        value.Net2AccessLevel = ((IAccessLevelProvider)this.accessLevelManager).FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
+                        value.Net2AccessLevel = this.accessLevelManager.FindAccessLevel(value.LstAssignedAzureAccessLevelNames);
                     }
                     if (context.azureUsers.ContainsKey(keyValuePair.Key))
                     {
@@ -599,35 +597,35 @@ namespace AccessService
                 DiagnosticLog.A(StringTable.GetString338() + ex.Message + StringTable.GetString12());
                 this.azureFailureCount++;
             }
-            catch (A.ControllerLimitException ab)
+            catch (A.ControllerLimitException ex)
             {
-                if (ab.IsFatal())
+                if (ex.IsFatal())
                 {
-                    if (!context.CheckGroups())
+                    if (!context.FreeUnusedAccessLevels())
                     {
-                        DiagnosticLog.A(StringTable.GetString339() + ab.Message + StringTable.GetString340(), StringTable.GetString87());
+                        DiagnosticLog.A(StringTable.GetString339() + ex.Message + StringTable.GetString340(), StringTable.GetString87());
                         this.isStopping = true;
                         return;
                     }
                 }
                 else
                 {
-                    DiagnosticLog.A(StringTable.GetString341() + ab.Message + StringTable.GetString342());
+                    DiagnosticLog.A(StringTable.GetString341() + ex.Message + StringTable.GetString342());
                 }
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(10000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
-            catch (App.Callbacks.SyncException aa)
+            catch (App.Callbacks.SyncException ex)
             {
-                DiagnosticLog.A(StringTable.GetString341() + aa.Message + StringTable.GetString343());
+                DiagnosticLog.A(StringTable.GetString341() + ex.Message + StringTable.GetString343());
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
             }
-            catch (SocketException ex2)
+            catch (SocketException ex)
             {
-                DiagnosticLog.B(string.Format(StringTable.GetString344(), ex2.Message, ex2));
+                DiagnosticLog.B(string.Format(StringTable.GetString344(), ex.Message, ex));
                 this.net2FailureCount++;
                 this.isNet2Offline = true;
                 this.retryTimer = this.m_scheduler.CreateOneTimeTask(30000.0, new Scheduler.ScheduleCallback(this.OnRetryTimer), null);
@@ -648,7 +646,7 @@ namespace AccessService
                 if (this.isStopping)
                 {
                     Log.Warn(StringTable.GetString347());
-                    if (A.L.a())
+                    if (A.ServiceMode.IsInstalledService())
                     {
                         Log.Info(StringTable.GetString348());
                         this.StopService();
@@ -819,26 +817,26 @@ namespace AccessService
                     flag = true;
                 }
             }
-            if (!this.preserveDepartments && azureUser.DepartmentNameId.A() != net2User.DepartmentId)
+            if (!this.preserveDepartments && azureUser.DepartmentNameId.GetId() != net2User.DepartmentId)
             {
-                int num = DateDefaults.D(StringTable.GetString155());
-                if (azureUser.DepartmentNameId.a().Length > num)
+                int num = DateDefaults.GetDestinationFldLength(StringTable.GetString155());
+                if (azureUser.DepartmentNameId.GetName().Length > num)
                 {
-                    azureUser.DepartmentNameId.A(azureUser.DepartmentNameId.a().Substring(0, num));
+                    azureUser.DepartmentNameId.SetName(azureUser.DepartmentNameId.GetName().Substring(0, num));
                     DiagnosticLog.A(StringTable.GetString156(), new object[]
                     {
                         net2User.FullUserString,
-                        azureUser.DepartmentNameId.a()
+                        azureUser.DepartmentNameId.GetName()
                     });
                 }
                 DiagnosticLog.a(StringTable.GetString157(), new object[]
                 {
                     net2User.DepartmentName,
-                    azureUser.DepartmentNameId.a(),
+                    azureUser.DepartmentNameId.GetName(),
                     net2User.FullUserString
                 });
-                net2User.DepartmentId = azureUser.DepartmentNameId.A();
-                net2User.DepartmentName = azureUser.DepartmentNameId.a();
+                net2User.DepartmentId = azureUser.DepartmentNameId.GetId();
+                net2User.DepartmentName = azureUser.DepartmentNameId.GetName();
                 flag = true;
             }
             flag = (this.UpdateMappedFields(net2User, azureUser) || flag);
@@ -860,7 +858,7 @@ namespace AccessService
                 }
                 else
                 {
-                    this.repository.CreateUser(net2User, skipImage);
+                    this.repository.UpdateUser(net2User, skipImage);
                 }
                 if (isDisabled && (net2User.IsAccountEnabled ? this.clearCardsOfMissing : this.clearCardsOfDisabled))
                 {
@@ -869,7 +867,7 @@ namespace AccessService
             }
             catch (Exception ex)
             {
-                if (this.repository.AccessLevelExists(net2User.UserId))
+                if (this.repository.UserHasTemporaryAccess(net2User.UserId))
                 {
                     if (this.skipRetryOnUpdate && !isDisabled)
                     {
@@ -877,7 +875,7 @@ namespace AccessService
                     }
                     else
                     {
-                        this.repository.RequireAccessLevel(net2User.UserId);
+                        this.repository.RevokeTemporaryAccess(net2User.UserId);
                         string text = isDisabled ? StringTable.GetString161() : StringTable.GetString160();
                         DiagnosticLog.A(StringTable.GetString158() + net2User.GetFullName(true) + StringTable.GetString162() + text);
                         if (this.usePersonalAccessLevels && net2User.DeterminedPersonalAccessLevel != null && net2User.DeterminedPersonalAccessLevel.AccessLevelId < 0)
@@ -886,7 +884,7 @@ namespace AccessService
                         }
                         else
                         {
-                            this.repository.CreateUser(net2User, skipImage);
+                            this.repository.UpdateUser(net2User, skipImage);
                         }
                         if (isDisabled && (this.clearCardsOfMissing || this.clearCardsOfDisabled))
                         {
@@ -907,7 +905,7 @@ namespace AccessService
             DiagnosticLog.a(StringTable.GetString166() + net2User.FullUserString + StringTable.GetString15());
             foreach (PaxtonAccessMeans paxtonAccessMeans in net2User.LstCardNumbers)
             {
-                this.repository.VerifyName(paxtonAccessMeans.AccessMeansNumber);
+                this.repository.DeleteAccessMeans(paxtonAccessMeans.AccessMeansNumber);
             }
         }
 
@@ -930,10 +928,10 @@ namespace AccessService
             {
                 if (this.pinOwners.ContainsKey(pinCode))
                 {
-                    if (net2User.UserId != this.pinOwners[pinCode].A())
+                    if (net2User.UserId != this.pinOwners[pinCode].GetId())
                     {
-                        string ownerName = this.pinOwners[pinCode].a();
-                        int num = this.pinOwners[pinCode].A();
+                        string ownerName = this.pinOwners[pinCode].GetName();
+                        int num = this.pinOwners[pinCode].GetId();
                         if (num > 0)
                         {
                             this.ClearPin(num);
@@ -1056,7 +1054,7 @@ namespace AccessService
                 }
                 else if (!this.IsAccessMeansTaken(paxtonAccessMeans.AccessMeansNumber, net2User, false))
                 {
-                    this.repository.VerifyAccessMeans(net2User.UserId, paxtonAccessMeans.AccessMeansNumber, (int)paxtonAccessMeans.CardType);
+                    this.repository.AddAccessMeans(net2User.UserId, paxtonAccessMeans.AccessMeansNumber, (int)paxtonAccessMeans.CardType);
                     DiagnosticLog.a(StringTable.GetString184(), new object[]
                     {
                         paxtonAccessMeans.ToString(),
@@ -1068,7 +1066,7 @@ namespace AccessService
             {
                 if (!this.IsAccessMeansTaken(text, net2User, true))
                 {
-                    this.repository.VerifyAccessMeans(net2User.UserId, text, 7);
+                    this.repository.AddAccessMeans(net2User.UserId, text, (int)CardType.LicensePlate);
                     DiagnosticLog.a(StringTable.GetString185(), new object[]
                     {
                         text,
@@ -1089,8 +1087,7 @@ namespace AccessService
                     net2User.FullUserString
                 });
                 PendingCardEntry entry = this.pendingCards[accessMeansNumber];
-                int num = entry.Count;
-                entry.Count = num + 1;
+                entry.Count++;
                 return true;
             }
             int num2 = this.repository.GetUserId(accessMeansNumber, isLicencePlate);
@@ -1106,7 +1103,7 @@ namespace AccessService
                 net2User.FullUserString,
                 isLicencePlate ? StringTable.GetString191() : StringTable.GetString190()
             });
-            this.repository.VerifyName(accessMeansNumber);
+            this.repository.DeleteAccessMeans(accessMeansNumber);
             this.pendingCards.Add(accessMeansNumber, new PendingCardEntry());
             return true;
         }
@@ -1120,7 +1117,7 @@ namespace AccessService
                     if (!keyValuePair.Value.IsAccountEnabled && this.disabledUserMode == default(ResultCode))
                     {
                         DiagnosticLog.a(StringTable.GetString192() + keyValuePair.Value.FullUserString + StringTable.GetString193());
-                        this.repository.VerifyUserExists(keyValuePair.Value.UserId);
+                        this.repository.DeleteUser(keyValuePair.Value.UserId);
                     }
                     else if (!keyValuePair.Value.IsAccountEnabled && this.disabledUserMode == ResultCode.Pending)
                     {
@@ -1146,7 +1143,7 @@ namespace AccessService
                         if (this.missingUserMode == default(TransferDirection))
                         {
                             DiagnosticLog.a(StringTable.GetString192() + keyValuePair.Value.FullUserString + StringTable.GetString195());
-                            this.repository.VerifyUserExists(keyValuePair.Value.UserId);
+                            this.repository.DeleteUser(keyValuePair.Value.UserId);
                         }
                         else if (this.missingUserMode == TransferDirection.Download)
                         {
@@ -1210,7 +1207,7 @@ namespace AccessService
                     {
                         if (!this.preserveAlarmUser)
                         {
-                            bool val = (bool)ValueConverter.B(text2);
+                            bool val = ValueConverter.ParseBool(text2);
                             if ((bool)obj != val)
                             {
                                 net2User.SetValueByFieldName(val, text, 50);
@@ -1222,7 +1219,7 @@ namespace AccessService
                     {
                         if (!this.preserveAntiPassback)
                         {
-                            bool val2 = (bool)ValueConverter.B(text2);
+                            bool val2 = ValueConverter.ParseBool(text2);
                             if ((bool)obj != val2)
                             {
                                 net2User.SetValueByFieldName(val2, text, 50);
@@ -1233,15 +1230,15 @@ namespace AccessService
                     else if (text == StringTable.GetString200())
                     {
                         string strA = obj.ToString().Replace('\'', '|').Replace('`', '|');
-                        string a_ = text2.Replace('\'', '|').Replace('`', '|');
-                        if (((flag2) ? strA.Equals(a_) : strA.Equals(a_, StringComparison.InvariantCultureIgnoreCase)))
+                        string newValue = text2.Replace('\'', '|').Replace('`', '|');
+                        if (((flag2) ? strA.Equals(newValue) : strA.Equals(newValue, StringComparison.InvariantCultureIgnoreCase)))
                         {
                             continue;
                         }
                     }
                     else if (!text2.Equals((string)obj))
                     {
-                        int value = DateDefaults.D(text);
+                        int value = DateDefaults.GetDestinationFldLength(text);
                         net2User.SetValueByFieldName(attr.Value, text, value);
                         flag = true;
                     }
@@ -1298,7 +1295,7 @@ namespace AccessService
                 else
                 {
                     DiagnosticLog.a(string.Format(StringTable.GetString204(), paxtonAccessMeans, net2User.FullUserString));
-                    this.repository.VerifyName(paxtonAccessMeans.AccessMeansNumber);
+                    this.repository.DeleteAccessMeans(paxtonAccessMeans.AccessMeansNumber);
                 }
             }
             foreach (PaxtonAccessMeans paxtonAccessMeans2 in list2)
@@ -1313,7 +1310,7 @@ namespace AccessService
                 else if (!this.IsAccessMeansTaken(paxtonAccessMeans2.AccessMeansNumber, net2User, false))
                 {
                     DiagnosticLog.a(string.Format(StringTable.GetString206(), paxtonAccessMeans2, net2User.FullUserString));
-                    this.repository.VerifyAccessMeans(net2User.UserId, paxtonAccessMeans2.AccessMeansNumber, (int)paxtonAccessMeans2.CardType);
+                    this.repository.AddAccessMeans(net2User.UserId, paxtonAccessMeans2.AccessMeansNumber, (int)paxtonAccessMeans2.CardType);
                 }
             }
         }
@@ -1329,14 +1326,14 @@ namespace AccessService
             foreach (string text in list)
             {
                 DiagnosticLog.a(StringTable.GetString207() + text + StringTable.GetString208() + net2User.FullUserString + StringTable.GetString151());
-                this.repository.VerifyName(text);
+                this.repository.DeleteAccessMeans(text);
             }
             foreach (string text2 in list2)
             {
                 if (!this.IsAccessMeansTaken(text2, net2User, true))
                 {
                     DiagnosticLog.a(StringTable.GetString209() + text2 + StringTable.GetString210() + net2User.FullUserString + StringTable.GetString151());
-                    this.repository.VerifyAccessMeans(net2User.UserId, text2, 7);
+                    this.repository.AddAccessMeans(net2User.UserId, text2, (int)CardType.LicensePlate);
                 }
             }
         }
@@ -1353,7 +1350,7 @@ namespace AccessService
                 if (azureUser.DictPropertyNameValue.ContainsKey(text))
                 {
                     value_ = azureUser.DictPropertyNameValue[text];
-                    int value = DateDefaults.D(text2);
+                    int value = DateDefaults.GetDestinationFldLength(text2);
                     net2UserInfoExAzure.SetValueByFieldName(value_, text2, value);
                 }
             }
@@ -1361,15 +1358,13 @@ namespace AccessService
             {
                 throw new Exception(StringTable.GetString211() + net2UserInfoExAzure.FullUserString + StringTable.GetString151());
             }
-            net2UserInfoExAzure.SetValueByFieldName(azureUser.id, this.m_settings.AzureTenantId(), 50);
+            net2UserInfoExAzure.SetValueByFieldName(azureUser.id, this.m_settings.AzureIdFieldName(), 50);
             net2UserInfoExAzure.AzureID = azureUser.id;
             net2UserInfoExAzure.ActivationDate = new DateTime?(azureUser.ValidFromDate);
             net2UserInfoExAzure.ExpiryDate = new DateTime?(azureUser.ValidToDate);
             net2UserInfoExAzure.AccessLevelId = azureUser.Net2AccessLevel.AccessLevelId;
             net2UserInfoExAzure.AccessLevelName = azureUser.Net2AccessLevel.AccessLevelName;
-            string text3 = this.m_settings.AzureSecretKey();
-            string value2_ = StringTable.GetString212();
-            net2UserInfoExAzure.SetValueByFieldName(value2_, text3, 50);
+            net2UserInfoExAzure.SetValueByFieldName(StringTable.GetString212(), this.m_settings.MarkerUserFieldName(), 50);
             if (tenantProperties.CardAttrIsSet)
             {
                 foreach (PaxtonAccessMeans accessMeans in azureUser.LstCards)
@@ -1388,8 +1383,8 @@ namespace AccessService
             {
                 net2UserInfoExAzure.PinCode = azureUser.Pincode;
             }
-            net2UserInfoExAzure.DepartmentId = azureUser.DepartmentNameId.A();
-            net2UserInfoExAzure.DepartmentName = azureUser.DepartmentNameId.a();
+            net2UserInfoExAzure.DepartmentId = azureUser.DepartmentNameId.GetId();
+            net2UserInfoExAzure.DepartmentName = azureUser.DepartmentNameId.GetName();
             net2UserInfoExAzure.Active = true;
             net2UserInfoExAzure.AntiPassbackUser = this.defaultAntiPassback;
             net2UserInfoExAzure.AlarmUser = this.defaultAlarmUser;
@@ -1433,15 +1428,15 @@ namespace AccessService
                             {
                                 throw new Exception(StringTable.GetString215());
                             }
-                            azureNet2User.IsAccountEnabled = ValueConverter.A<bool>(keyValuePair2.Value);
+                            azureNet2User.IsAccountEnabled = ValueConverter.ConvertTo<bool>(keyValuePair2.Value);
                         }
                         else if (keyValuePair2.Key.Equals(StringTable.GetString216()) && keyValuePair2.Value != null)
                         {
-                            azureNet2User.AddValidFromDateValue(ValueConverter.A<DateTime>(keyValuePair2.Value).ToString(StringTable.GetString217()));
+                            azureNet2User.AddValidFromDateValue(ValueConverter.ConvertTo<DateTime>(keyValuePair2.Value).ToString(StringTable.GetString217()));
                         }
                         else if (keyValuePair2.Key.Equals(StringTable.GetString116()))
                         {
-                            string text2 = ValueConverter.A<string>(keyValuePair2.Value);
+                            string text2 = ValueConverter.ConvertTo<string>(keyValuePair2.Value);
                             if (dictionary.ContainsKey(text2))
                             {
                                 if (this.m_licenceType != AccessMode.Stopped)
@@ -1561,7 +1556,7 @@ namespace AccessService
 
         private Task<Dictionary<string, Net2UserInfoExAzure>> LoadNet2UsersAsync(bool forceRefresh = false)
         {
-            return Task.Run<Dictionary<string, Net2UserInfoExAzure>>(() => this.repository.LoadUsersForSync(this.m_settings.AzureTenantId(), this.m_settings.AzureSecretKey(), StringTable.GetString212(), forceRefresh, true));
+            return Task.Run<Dictionary<string, Net2UserInfoExAzure>>(() => this.repository.LoadUsersForSync(this.m_settings.AzureIdFieldName(), this.m_settings.MarkerUserFieldName(), StringTable.GetString212(), forceRefresh, true));
         }
 
         private Task<Dictionary<int, List<PaxtonAccessMeans>>> LoadAccessMeansAsync()
@@ -1594,10 +1589,10 @@ namespace AccessService
         {
             if (!this.isStopping && this.photoSyncTrigger.ConsumeTrigger() && azureUsers != null)
             {
-                int batchSize = this.m_settings.RetryCount();
-                int photoSize = this.m_settings.CheckIntervalSeconds();
+                int batchSize = this.m_settings.PhotoSyncBatchSize();
+                int photoSize = this.m_settings.PhotoSize();
                 int failures = 0;
-                string imageField = this.m_settings.AzureSecretKey();
+                string imageField = this.m_settings.MarkerUserFieldName();
                 string sourceTag = StringTable.GetString212();
                 Log.DebugFormat(StringTable.GetString225());
                 try
@@ -1728,11 +1723,11 @@ namespace AccessService
                 Log.DebugFormat(StringTable.GetString233());
                 try
                 {
-                    string arguments = this.m_settings.AzureUpnField().Replace(StringTable.GetString234(), this.m_settings.AzureDisplayNameField()).Replace(StringTable.GetString235(), this.m_settings.AzureEncryptedSecret()).Replace(StringTable.GetString236(), this.m_settings.AzureGroupField());
+                    string arguments = this.m_settings.ProgramStartParameter().Replace(StringTable.GetString234(), this.m_settings.ProgramStartUsername()).Replace(StringTable.GetString235(), this.m_settings.ProgramStartPassword()).Replace(StringTable.GetString236(), this.m_settings.ProgramStartDomainname());
                     using (Process process = new Process())
                     {
                         process.StartInfo.UseShellExecute = false;
-                        process.StartInfo.FileName = this.m_settings.AzureUserNameField();
+                        process.StartInfo.FileName = this.m_settings.ProgramStartName();
                         process.StartInfo.Arguments = arguments;
                         process.StartInfo.CreateNoWindow = true;
                         process.StartInfo.RedirectStandardOutput = true;
@@ -1913,14 +1908,14 @@ namespace AccessService
                 {
                     if (keyValuePair.Key.Equals(szKey))
                     {
-                        result = ValueConverter.A<string>(keyValuePair.Value);
+                        result = ValueConverter.ConvertTo<string>(keyValuePair.Value);
                         break;
                     }
                 }
             }
             else if (o.GetType() == typeof(JValue))
             {
-                result = ValueConverter.A<string>(o);
+                result = ValueConverter.ConvertTo<string>(o);
             }
             else if (o.GetType() == typeof(string))
             {
@@ -1933,25 +1928,25 @@ namespace AccessService
             return result;
         }
 
-        internal static string TruncateName(string f)
+        internal static string TruncateName(string name)
         {
-            if (string.IsNullOrWhiteSpace(f))
+            if (string.IsNullOrWhiteSpace(name))
             {
                 return StringTable.GetString5();
             }
-            if (f.Length > DateDefaults.D(StringTable.GetString200()))
+            if (name.Length > DateDefaults.GetDestinationFldLength(StringTable.GetString200()))
             {
-                DiagnosticLog.A(StringTable.GetString13() + f + StringTable.GetString244() + f.Substring(0, DateDefaults.D(StringTable.GetString200())) + StringTable.GetString12());
-                return f.Substring(0, DateDefaults.D(StringTable.GetString200()));
+                DiagnosticLog.A(StringTable.GetString13() + name + StringTable.GetString244() + name.Substring(0, DateDefaults.GetDestinationFldLength(StringTable.GetString200())) + StringTable.GetString12());
+                return name.Substring(0, DateDefaults.GetDestinationFldLength(StringTable.GetString200()));
             }
-            return f;
+            return name;
         }
 
-        private int GetDepartmentId(string f, ref TenantMappingState state)
+        private int GetDepartmentId(string departmentName, ref TenantMappingState state)
         {
             int num = -1;
-            string key = this.repository.SanitizeText(f);
-            if (string.IsNullOrWhiteSpace(f))
+            string key = this.repository.SanitizeText(departmentName);
+            if (string.IsNullOrWhiteSpace(departmentName))
             {
                 return 0;
             }
@@ -1973,7 +1968,7 @@ namespace AccessService
             }
             if (num == -1)
             {
-                num = this.repository.ResolveDepartmentId(key);
+                num = this.repository.AddDepartment(key);
                 state.departmentCodes.Add(key, num);
             }
             return num;
@@ -1988,20 +1983,20 @@ namespace AccessService
                 {
                     if (origin == SyncState.Faulted)
                     {
-                        azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(azureUser.DepartmentNameId.a()));
-                        azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                        azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(azureUser.DepartmentNameId.GetName()));
+                        azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
                     }
                 }
                 else
                 {
-                    azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(azureUser.TenantProperties.FixedDepartmentName));
-                    azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                    azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(azureUser.TenantProperties.FixedDepartmentName));
+                    azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
                 }
             }
             else
             {
-                azureUser.DepartmentNameId.A(AzureSyncLogic.TruncateName(state.accessLevelGroup.MatchingAccessLevelName));
-                azureUser.DepartmentNameId.A(this.GetDepartmentId(azureUser.DepartmentNameId.a(), ref state));
+                azureUser.DepartmentNameId.SetName(AzureSyncLogic.TruncateName(state.accessLevelGroup.MatchingAccessLevelName));
+                azureUser.DepartmentNameId.SetId(this.GetDepartmentId(azureUser.DepartmentNameId.GetName(), ref state));
             }
         }
 
@@ -2048,12 +2043,12 @@ namespace AccessService
 
             public Dictionary<string, List<KeyValuePair<string, object>>> groupAttributes;
 
-            internal void OnRetry()
+            internal void OnRunCompleted()
             {
                 this.owner.runCounter++;
                 if (this.owner.runCounter > 5)
                 {
-                    a.aU.A((string)null);
+                    a.ReportLogReset.Write(null);
                     this.owner.runCounter = 0;
                 }
             }
@@ -2205,19 +2200,19 @@ namespace AccessService
                 this.owner.HandleUnmatchedUsers(this.azureUsers);
                 if (this.owner.usePersonalAccessLevels)
                 {
-                    ((IAccessLevelProvider)this.owner.personalAccessLevelManager).Commit();
+                    this.owner.personalAccessLevelManager.Commit();
                 }
                 else if (this.owner.isCalculationToolLicence)
                 {
-                    ((IAccessLevelProvider)this.owner.accessLevelManager).Commit();
+                    this.owner.accessLevelManager.Commit();
                 }
                 this.owner.PurgeReleasedCards();
                 this.owner.SyncPhotos(this.users);
                 this.owner.RunExternalProcess();
-                this.OnRetry();
+                this.OnRunCompleted();
             }
 
-            internal bool CheckGroups()
+            internal bool FreeUnusedAccessLevels()
             {
                 try
                 {
@@ -2226,23 +2221,23 @@ namespace AccessService
                     Log.Info(string.Format(StringTable.GetString324(), list.Count));
                     foreach (DepartmentRef entry in list)
                     {
-                        int num2 = this.owner.repository.GetReferenceCount(entry.A());
+                        int num2 = this.owner.repository.GetReferenceCount(entry.GetId());
                         if (num2 == 0)
                         {
-                            int num3 = this.owner.repository.CheckDeletable(entry.A());
+                            int num3 = this.owner.repository.DeleteAccessLevelIfUnused(entry.GetId());
                             if (num3 == 1)
                             {
-                                Log.Info(string.Format(StringTable.GetString325(), entry.a(), entry.A()));
+                                Log.Info(string.Format(StringTable.GetString325(), entry.GetName(), entry.GetId()));
                                 num++;
                             }
                             else
                             {
-                                Log.Warn(string.Format(StringTable.GetString326(), entry.a(), entry.A(), num3));
+                                Log.Warn(string.Format(StringTable.GetString326(), entry.GetName(), entry.GetId(), num3));
                             }
                         }
                         else
                         {
-                            Log.Info(string.Format(StringTable.GetString327(), entry.a(), entry.A(), num2));
+                            Log.Info(string.Format(StringTable.GetString327(), entry.GetName(), entry.GetId(), num2));
                         }
                     }
                     if (num == 0)

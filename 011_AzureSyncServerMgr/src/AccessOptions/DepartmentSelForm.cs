@@ -312,7 +312,7 @@ namespace AccessOptions
                 SElectedDepartmentSourceTypeChanged(value);
             }
         }
-        public string AzureAttributeName
+        public string FixedDepartmentName
         {
             get
             {
@@ -324,7 +324,7 @@ namespace AccessOptions
                 SelectFixedDepartmentName();
             }
         }
-        public List<string> AzureAttributeNames
+        public List<string> FixedDepartmentNames
         {
             get
             {
@@ -335,7 +335,7 @@ namespace AccessOptions
                 SetFixedDepartments(value);
             }
         }
-        private void MladInitialize()
+        private void InitializeLists()
         {
             LoadApplicationIdentifierCb();
             LoadAadUserAttributesCbWithPseudoAttribute();
@@ -456,7 +456,7 @@ namespace AccessOptions
         }
         private void DepartmentSelectionForm_Load(object sender, EventArgs e)
         {
-            MladInitialize();
+            InitializeLists();
             btnOK.Enabled = true;
         }
         private string SelectedSchemaExtensionPropValue()

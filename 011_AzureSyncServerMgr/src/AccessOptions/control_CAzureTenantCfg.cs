@@ -132,8 +132,7 @@ namespace AccessOptions
 
 		private void AddButton_Click(object sender, EventArgs e)
 		{
-			bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, this.tenantNameTextBox.Text, this.clientIdTextBox.Text, this.secretTextBox.Text)) : null;
-			if (flag != null && flag.GetValueOrDefault())
+			if (this.connectionValidator != null && this.connectionValidator(this, this.tenantNameTextBox.Text, this.clientIdTextBox.Text, this.secretTextBox.Text))
 			{
 				this.AddFromInputs();
 			}
@@ -149,12 +148,11 @@ namespace AccessOptions
 				{
 					CaptionBar bar = control as CaptionBar;
 					AzureTenant tenant = new AzureTenant();
-					tenant.Section = bar.StoredValue;
-					tenant.Code = bar.StoredNote;
-					tenant.Title = bar.Caption;
-					tenant.IsEnabled = bar.StoredFlag;
-					AzureTenant item = tenant;
-					list.Add(item);
+					tenant.ClientId = bar.ClientId;
+					tenant.ClientSecret = bar.ClientSecret;
+					tenant.TenantName = bar.Caption;
+					tenant.IsEnabled = bar.IsConnectionEnabled;
+					list.Add(tenant);
 				}
 			}
 			return list;
@@ -164,10 +162,9 @@ namespace AccessOptions
 		{
 			foreach (AzureTenant tenant in tenants)
 			{
-				bool? flag = (this.connectionValidator != null) ? new bool?(this.connectionValidator(this, tenant.Title, tenant.Section, tenant.Code)) : null;
-				if (flag != null && flag.GetValueOrDefault())
+				if (this.connectionValidator != null && this.connectionValidator(this, tenant.TenantName, tenant.ClientId, tenant.ClientSecret))
 				{
-					this.AddConnectionBar(tenant.Title, tenant.Section, tenant.Code, tenant.IsEnabled);
+					this.AddConnectionBar(tenant.TenantName, tenant.ClientId, tenant.ClientSecret, tenant.IsEnabled);
 				}
 			}
 		}
@@ -195,11 +192,11 @@ namespace AccessOptions
 		{
 			CaptionBar bar = new CaptionBar();
 			bar.Caption = tenantName;
-			bar.StoredValue = clientId;
-			bar.StoredNote = clientSecret;
-			bar.StoredFlag = enabled;
-			bar.SecondClicked += new EventHandler(this.ConnectionBar_Remove);
-			bar.FirstClicked += new EventHandler(this.ConnectionBar_Edit);
+			bar.ClientId = clientId;
+			bar.ClientSecret = clientSecret;
+			bar.IsConnectionEnabled = enabled;
+			bar.DeleteClicked += new EventHandler(this.ConnectionBar_Remove);
+			bar.EditClicked += new EventHandler(this.ConnectionBar_Edit);
 			bar.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			bar.Top = this.NextTop();
 			bar.Width = this.connectionsListPanel.Width - 2;
@@ -235,8 +232,8 @@ namespace AccessOptions
 		{
 			CaptionBar bar = sender as CaptionBar;
 			this.tenantNameTextBox.Text = bar.Caption;
-			this.clientIdTextBox.Text = bar.StoredValue;
-			this.secretTextBox.Text = bar.StoredNote;
+			this.clientIdTextBox.Text = bar.ClientId;
+			this.secretTextBox.Text = bar.ClientSecret;
 			this.ConnectionBar_Remove(sender, e);
 		}
 
