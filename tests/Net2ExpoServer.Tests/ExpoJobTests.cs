@@ -34,12 +34,12 @@ namespace Net2ExpoServer.Tests
             Assert.Equal(60, s.GetValidityDuration());
             Assert.True(s.GetLimitedAccessEnabled()); // one-time access
             Assert.False(s.GetCodeUsePin());
-            Assert.True(s.GetClipboardAllowed()); // e-mailing
+            Assert.True(s.GetEmailingAllowed()); // e-mailing
             Assert.Equal("expo@example.org", s.J());
             Assert.Equal("Your visitor code", s.GetEmailingSubject());
             Assert.True(s.GetPrintingAllowed());
-            Assert.Equal("PDF", s.GetEmailingTextTemplate()); // printer name
-            Assert.Equal(2, s.GetMaxVisitorsPerDay()); // check interval
+            Assert.Equal("PDF", s.GetPrinterName());
+            Assert.Equal(2, s.GetLimitedAccessCheckInterval()); // check interval
             // on this machine there is no Windows firewall nor netsh: saving says so (firewall rule, URL ACL)
             Assert.Equal(2, m_run.SaveDialogs.Count);
             Assert.True(Stand.Logged("Configuring firewall failed") && Stand.Logged("Setting ACL failed"));

@@ -154,32 +154,32 @@ namespace App.Visitors
                 // Printer
                 if (m_settings.GetPrintingAllowed())
                 {
-                    m_periodSelection = m_settings.GetPrinterLandScapeMode(); // period selection
+                    m_periodSelection = m_settings.GetPeriodSelection();
                     s_log.Info(StringTable.Text066());
                     if(m_settings.GetPrinterDisabled())
                     {
                         s_log.Info(StringTable.Text067());
                     }
-                    s_log.InfoFormat(StringTable.Text068(), m_settings.GetEmailingTextTemplate());
-                    s_log.InfoFormat(StringTable.Text069(), m_settings.GetEmailingHtmlTemplate());
-                    s_log.InfoFormat(StringTable.Text070(), m_settings.GetPrinterMarginTop());
-                    s_log.InfoFormat(StringTable.Text071(), m_settings.GetPrinterMarginBottom());
-                    s_log.InfoFormat(StringTable.Text072(), m_settings.GetPrinterMarginLeft());
-                    s_log.InfoFormat(StringTable.Text073(), m_settings.GetPrinterMarginRight());
-                    s_log.InfoFormat(StringTable.Text074(), m_settings.GetOneTimeAccess());
+                    s_log.InfoFormat(StringTable.Text068(), m_settings.GetPrinterName());
+                    s_log.InfoFormat(StringTable.Text069(), m_settings.GetPrinterPaperName());
+                    s_log.InfoFormat(StringTable.Text070(), m_settings.GetPrinterMarginLeft());
+                    s_log.InfoFormat(StringTable.Text071(), m_settings.GetPrinterMarginRight());
+                    s_log.InfoFormat(StringTable.Text072(), m_settings.GetPrinterMarginTop());
+                    s_log.InfoFormat(StringTable.Text073(), m_settings.GetPrinterMarginBottom());
+                    s_log.InfoFormat(StringTable.Text074(), m_settings.GetPrinterLandscape());
                     s_log.InfoFormat(StringTable.Text075(), m_periodSelection);
                     s_log.InfoFormat(StringTable.Text076(), m_settings.GetPrinterFontDescription());
                     s_log.InfoFormat(StringTable.Text077(), m_settings.GetPrinterText());
                     s_log.InfoFormat(StringTable.Text078(), m_settings.GetPrinterCodeScale());
 
                     s_log.Info(StringTable.Text079());
-                    s_log.InfoFormat(StringTable.Text080(), m_settings.GetPrinterPaperName());
-                    s_log.InfoFormat(StringTable.Text081(), m_settings.GetPrinterUserName());
+                    s_log.InfoFormat(StringTable.Text080(), m_settings.GetPrinterUserName());
+                    s_log.InfoFormat(StringTable.Text081(), m_settings.GetPrinterUserDomain());
                     s_log.Info(StringTable.Text082());
                 }
 
                 // Email
-                if (m_settings.GetClipboardAllowed())
+                if (m_settings.GetEmailingAllowed())
                 {
                     s_log.Info(StringTable.Text083());
                     s_log.InfoFormat(StringTable.Text084(), m_settings.GetEmailingMaxDaysAhead());
@@ -192,20 +192,20 @@ namespace App.Visitors
                     m_emailSender = new EmailSender(m_settings.J(), m_settings.GetEmailingSubject(), m_settings.GetEmailingTextTemplatePath(), m_settings.GetEmailingHtmlTemplatePath(), m_settings.GetDateFormat());
                 }
 
-                if (m_settings.GetEmailingAllowed())
+                if (m_settings.GetClipboardAllowed())
                 {
                     s_log.Info(StringTable.Text090());
                     s_log.InfoFormat(StringTable.Text084(), m_settings.GetClipboardMaxDaysAhead());
                     s_log.InfoFormat(StringTable.Text085(), m_settings.GetClipboardMaxDaysDuration());
                 }
 
-                if (m_settings.GetPrintingAllowed() || m_settings.GetClipboardAllowed())
+                if (m_settings.GetPrintingAllowed() || m_settings.GetEmailingAllowed())
                 {
                     // date format
                     s_log.InfoFormat(StringTable.Text091(), m_settings.GetDateFormat());
                 }
 
-                if (!m_settings.GetPrintingAllowed() && !m_settings.GetClipboardAllowed() && !m_settings.GetEmailingAllowed())
+                if (!m_settings.GetPrintingAllowed() && !m_settings.GetEmailingAllowed() && !m_settings.GetClipboardAllowed())
                 {
                     s_log.WarnFormat(StringTable.Text092());
                 }
@@ -231,8 +231,8 @@ namespace App.Visitors
                 if (m_settings.GetLimitedAccessEnabled() || m_validityDuration > 0)
                 {
                     m_logActiveVisitors = m_settings.a(2);
-                    s_log.DebugFormat(StringTable.Text097(), m_settings.GetMaxVisitorsPerDay());
-                    m_scheduler.CreateRepeatingTask(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
+                    s_log.DebugFormat(StringTable.Text097(), m_settings.GetLimitedAccessCheckInterval());
+                    m_scheduler.CreateRepeatingTask(m_settings.GetLimitedAccessCheckInterval() * 1000, OnCleanupTimer, null);
                 }
 
                 s_log.DebugFormat(StringTable.Text098(), 1000);
@@ -331,7 +331,7 @@ namespace App.Visitors
         {
             LogRequest(StringTable.Text112(), data);
 
-            if (!m_settings.GetEmailingAllowed())
+            if (!m_settings.GetClipboardAllowed())
             {
                 throw new HttpStatusException(HttpStatusCode.Forbidden, StringTable.Text113());
             }
@@ -388,7 +388,7 @@ namespace App.Visitors
         {
             LogRequest(StringTable.Text118(), data);
 
-            if (!m_settings.GetClipboardAllowed())
+            if (!m_settings.GetEmailingAllowed())
             {
                 throw new HttpStatusException(HttpStatusCode.Forbidden, StringTable.Text119());
             }
@@ -530,21 +530,21 @@ namespace App.Visitors
         {
             try
             {
-                string serverName = m_settings.GetPrinterPaperName();
-                string password = m_settings.GetPrinterUserPassword();
                 string userName = m_settings.GetPrinterUserName();
-                s_log.DebugFormat(StringTable.Text130(), serverName, userName);
-                using (new App.Admin.UserImpersonation(serverName, userName, password))
+                string password = m_settings.GetPrinterUserPassword();
+                string domain = m_settings.GetPrinterUserDomain();
+                s_log.DebugFormat(StringTable.Text130(), userName, domain);
+                using (new App.Admin.UserImpersonation(userName, domain, password))
                 {
                     BadgePrinter pd = new BadgePrinter(
                         App.Admin.PrinterPaper.CreatePageSettings(
-                            m_settings.GetEmailingTextTemplate(),
-                            m_settings.GetEmailingHtmlTemplate(),
-                            m_settings.GetPrinterMarginTop(),
-                            m_settings.GetPrinterMarginBottom(),
+                            m_settings.GetPrinterName(),
+                            m_settings.GetPrinterPaperName(),
                             m_settings.GetPrinterMarginLeft(),
                             m_settings.GetPrinterMarginRight(),
-                            m_settings.GetOneTimeAccess()
+                            m_settings.GetPrinterMarginTop(),
+                            m_settings.GetPrinterMarginBottom(),
+                            m_settings.GetPrinterLandscape()
                             ),
                         key,
                         isPin,

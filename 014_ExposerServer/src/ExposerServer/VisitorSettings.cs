@@ -10,8 +10,7 @@ using Caching;
 namespace App.Visitors
 {
     /// <summary>
-    /// Settings of the Net2ExpoServer service (written by Net2ExpoServerMgr). Several getter names do not tell what they
-    /// return: the callers use them so (see their log labels); each returns the setting of the key it reads.
+    /// Settings of the Net2ExpoServer service (written by Net2ExpoServerMgr); each getter returns the setting of the key it reads.
     /// </summary>
     public class VisitorSettings : ConfigSourceBase
     {
@@ -33,36 +32,36 @@ namespace App.Visitors
         public string GetClientSecretEncrypted() { return new string('*', GetClientSecret().Length); }
 
         public bool GetPrintingAllowed() { return Bool(StringTable.Text194()); }
-        public string GetEmailingTextTemplate() { return Get(StringTable.Text195(), StringTable.Text196()); } // printer name
-        public string GetEmailingHtmlTemplate() { return Get(StringTable.Text197(), StringTable.Text198()); } // paper name
-        public int GetPrinterMarginTop() { return GetInt(StringTable.Text199(), 0); } // left
-        public int GetPrinterMarginBottom() { return GetInt(StringTable.Text200(), 0); } // right
-        public int GetPrinterMarginLeft() { return GetInt(StringTable.Text201(), 0); } // top
-        public int GetPrinterMarginRight() { return GetInt(StringTable.Text202(), 0); } // bottom
-        public bool GetOneTimeAccess() { return Bool(StringTable.Text203()); } // landscape mode
-        public bool GetPrinterLandScapeMode() { return Bool(StringTable.Text204()); } // period selection
+        public string GetPrinterName() { return Get(StringTable.Text195(), StringTable.Text196()); }
+        public string GetPrinterPaperName() { return Get(StringTable.Text197(), StringTable.Text198()); }
+        public int GetPrinterMarginLeft() { return GetInt(StringTable.Text199(), 0); }
+        public int GetPrinterMarginRight() { return GetInt(StringTable.Text200(), 0); }
+        public int GetPrinterMarginTop() { return GetInt(StringTable.Text201(), 0); }
+        public int GetPrinterMarginBottom() { return GetInt(StringTable.Text202(), 0); }
+        public bool GetPrinterLandscape() { return Bool(StringTable.Text203()); }
+        public bool GetPeriodSelection() { return Bool(StringTable.Text204()); }
         public string GetPrinterFontDescription() { return Get(StringTable.Text205(), StringTable.Text206()); }
         public Font GetPrinterFont() { return (Font)new FontConverter().ConvertFromInvariantString(GetPrinterFontDescription()); }
         public string GetPrinterText() { return Get(StringTable.Text207(), StringTable.Text208()); }
         public int GetPrinterCodeScale() { return GetInt(StringTable.Text209(), 100); }
-        public string GetPrinterPaperName() { return Get(StringTable.Text210(), ""); } // impersonation user
+        public string GetPrinterUserName() { return Get(StringTable.Text210(), ""); } // impersonation user
         public string GetPrinterUserPassword() { return Get(StringTable.Text211(), ""); }
-        public string GetPrinterUserName() { return Get(StringTable.Text212(), ""); } // impersonation domain
+        public string GetPrinterUserDomain() { return Get(StringTable.Text212(), ""); } // impersonation domain
         public bool GetPrinterDisabled() { return Bool(StringTable.Text213()); }
 
-        public bool GetClipboardAllowed() { return Bool(StringTable.Text214()); } // emailing allowed
+        public bool GetEmailingAllowed() { return Bool(StringTable.Text214()); }
         public int GetEmailingMaxDaysAhead() { return GetInt(StringTable.Text215(), 0); }
         public int GetEmailingMaxDaysDuration() { return GetInt(StringTable.Text216(), 0); }
         public string GetEmailingSubject() { return Get(StringTable.Text217(), StringTable.Text218()); }
         public string GetEmailingTextTemplatePath() { return InAppFolder(Get(StringTable.Text219(), StringTable.Text220())); }
         public string GetEmailingHtmlTemplatePath() { return InAppFolder(Get(StringTable.Text221(), StringTable.Text222())); }
-        public bool GetEmailingAllowed() { return Bool(StringTable.Text223()); } // clipboard allowed
+        public bool GetClipboardAllowed() { return Bool(StringTable.Text223()); }
         public int GetClipboardMaxDaysAhead() { return GetInt(StringTable.Text224(), 0); }
         public int GetClipboardMaxDaysDuration() { return GetInt(StringTable.Text225(), 0); }
 
         public bool GetLimitedAccessEnabled() { return Bool(StringTable.Text226()); } // one-time access
         public int GetValidityDuration() { return GetInt(StringTable.Text227(), 0); }
-        public int GetMaxVisitorsPerDay() { return GetInt(StringTable.Text230(), 60); } // limited access check interval [s]
+        public int GetLimitedAccessCheckInterval() { return GetInt(StringTable.Text230(), 60); } // [s]
         public string GetDateFormat() { return Get(StringTable.Text231(), StringTable.Text019()); }
 
         // named durations: ValidityDurationsName_<n> / ValidityDurationsMinutes_<n>, n = 0, 1, ... up to the first missing or empty name
