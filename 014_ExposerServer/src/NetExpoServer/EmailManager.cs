@@ -18,10 +18,10 @@ namespace App.Visitors
 
         private const string MaskedValue = "****";
 
-        private string mailServer;
-        private string sender;
+        private string mailSender;
+        private string subject;
+        private string textTemplate;
         private string htmlTemplate;
-        private string htmlImageTemplate;
         private string dateFormat;
 
         private static readonly ILog logger = LogManager.GetLogger(Caching.StringTable.Text037());
@@ -31,18 +31,18 @@ namespace App.Visitors
         #region CTOR
 
         public EmailSender(
-            string mailServer,
-            string sender,
+            string mailSender,
+            string subject,
+            string textTemplateFilePath,
             string htmlTemplateFilePath,
-            string htmlImageTemplateFilePath,
             string dateFormat)
         {
-            this.mailServer = mailServer;
-            this.sender = sender;
+            this.mailSender = mailSender;
+            this.subject = subject;
             this.dateFormat = dateFormat;
 
+            textTemplate = File.ReadAllText(textTemplateFilePath, Encoding.UTF8);
             htmlTemplate = File.ReadAllText(htmlTemplateFilePath, Encoding.UTF8);
-            htmlImageTemplate = File.ReadAllText(htmlImageTemplateFilePath, Encoding.UTF8);
         }
 
         #endregion
@@ -75,7 +75,7 @@ namespace App.Visitors
                 msg.SetText(GetMessageBody(email, dt1String, dt2String, visitorIdString));
                 msg.SetHtml(GetMessageBody(email, dt1String, dt2String, visitorIdString, imgFilePath != null));
 
-                return CertificateTools.Mailer.SendBodyDefaultSender(email, sender, msg, new List<string> { imgFilePath }, true);
+                return CertificateTools.Mailer.SendBodyDefaultSender(email, subject, msg, new List<string> { imgFilePath }, true);
             }
             finally
             {
@@ -104,7 +104,7 @@ namespace App.Visitors
             msg.SetText(GetMessageBody(email, dt1String, dt2String, code));
             msg.SetHtml(GetMessageBody(email, dt1String, dt2String, code, false));
 
-            return CertificateTools.Mailer.SendBodyDefaultSender(email, sender, msg, (List<string>)null, false);
+            return CertificateTools.Mailer.SendBodyDefaultSender(email, subject, msg, (List<string>)null, false);
         }
         #endregion
 
@@ -121,7 +121,7 @@ namespace App.Visitors
             string toTime,
             string code)
         {
-            var s = htmlTemplate
+            var s = textTemplate
                 .Replace(Caching.StringTable.Text030(), email)
                 .Replace(Caching.StringTable.Text031(), fromTime)
                 .Replace(Caching.StringTable.Text032(), toTime)
@@ -137,7 +137,7 @@ namespace App.Visitors
             string code,
             bool hideCodeValue)
         {
-            var s = htmlImageTemplate
+            var s = htmlTemplate
                 .Replace(Caching.StringTable.Text030(), HtmlEncode(email))
                 .Replace(Caching.StringTable.Text031(), fromTime)
                 .Replace(Caching.StringTable.Text032(), toTime);
