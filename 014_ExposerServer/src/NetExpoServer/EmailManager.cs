@@ -104,7 +104,7 @@ namespace App.Visitors
             msg.SetText(GetMessageBody(email, dt1String, dt2String, code));
             msg.SetHtml(GetMessageBody(email, dt1String, dt2String, code, false));
 
-            return CertificateTools.Mailer.SendBodyDefaultSender(email, subject, msg, (List<string>)null, false);
+            return CertificateTools.Mailer.SendBodyDefaultSender(email, subject, msg, null, false);
         }
         #endregion
 

@@ -410,7 +410,7 @@ namespace App.Visitors
         {
             response.StatusCode = 200;
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(content == null ? Caching.StringTable.Text179() : content);
-            response.ContentLength64 = (long)bytes.Length;
+            response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.Close();
         }
