@@ -136,10 +136,9 @@ namespace App.Visitors
             catch (System.Exception ex)
             {
                 HttpStatusException statusException;
-                bool has = ex is HttpStatusException;
-                if (has)
+                if (ex is HttpStatusException)
                 {
-                    statusException = ((ex as HttpStatusException) ?? null);
+                    statusException = ex as HttpStatusException;
                 }
                 else
                 {
@@ -173,40 +172,35 @@ namespace App.Visitors
         private void HandlePost(Net2Base.WebSocket.Server.HttpRequestEventArgs args,
                           string localPath)
         {
-            bool flag = localPath == Caching.StringTable.Text172();
-            if (flag)
+            if (localPath == Caching.StringTable.Text172())
             {
                 this.Acknowledge(args);
             }
 
             else
             {
-                bool flag2 = localPath == Caching.StringTable.Text173();
-                if (flag2)
+                if (localPath == Caching.StringTable.Text173())
                 {
                     this.QueryBaseData(args);
                 }
 
                 else
                 {
-                    bool flag3 = localPath == Caching.StringTable.Text174();
-                    if (flag3)
+                    if (localPath == Caching.StringTable.Text174())
                     {
                         this.SendEmail(args);
                     }
 
                     else
                     {
-                        bool flag4 = localPath == Caching.StringTable.Text175();
-                        if (flag4)
+                        if (localPath == Caching.StringTable.Text175())
                         {
                             this.Initialize(args);
                         }
 
                         else
                         {
-                            bool flag5 = localPath == Caching.StringTable.Text176();
-                            if (flag5)
+                            if (localPath == Caching.StringTable.Text176())
                             {
                                 this.ReceiveBaseData(args);
                             }
@@ -285,8 +279,8 @@ namespace App.Visitors
                 try
                 {
                     baseDataType = Newtonsoft.Json.JsonConvert.DeserializeObject<Net2ExpoServer.HTTP.BaseDataType>(text);
-                    bool flag = baseDataType != null && baseDataType.StartDate != null && baseDataType.EndDate != null && baseDataType.EndDate.Value >= baseDataType.StartDate.Value;
-                    if (!flag)
+                    bool isValid = baseDataType != null && baseDataType.StartDate != null && baseDataType.EndDate != null && baseDataType.EndDate.Value >= baseDataType.StartDate.Value;
+                    if (!isValid)
                     {
                         throw new System.Exception();
                     }
@@ -306,8 +300,7 @@ namespace App.Visitors
                 {
                     str = eventHandler(this, baseDataType);
                 }
-                string text2 = str;
-                this.SendResponse(args.Response, text2);
+                this.SendResponse(args.Response, str);
             }
             catch (Exception ex)
             {
@@ -333,8 +326,7 @@ namespace App.Visitors
                 try
                 {
                     emailDataType = Newtonsoft.Json.JsonConvert.DeserializeObject<Net2ExpoServer.HTTP.EmailDataType>(body);
-                    bool flag = emailDataType == null || emailDataType.StartDate == null || emailDataType.EndDate == null || string.IsNullOrEmpty(emailDataType.RecipientEmail) || emailDataType.EndDate.Value < emailDataType.StartDate.Value;
-                    if (flag)
+                    if (emailDataType == null || emailDataType.StartDate == null || emailDataType.EndDate == null || string.IsNullOrEmpty(emailDataType.RecipientEmail) || emailDataType.EndDate.Value < emailDataType.StartDate.Value)
                     {
 
                         throw new System.Exception();
