@@ -32,7 +32,7 @@ namespace App.Visitors
         private B.PageStore m_pageStore;
         private List<string> m_codes;
         private WebApiServer m_server;
-        private int m_departmentUserId;
+        private int m_departmentId;
         private VisitorService m_visitorService;
         private EmailSender m_emailSender;
         private bool m_limitedAccessEnabled;
@@ -213,10 +213,10 @@ namespace App.Visitors
                 s_log.InfoFormat(StringTable.Text093());
                 m_pageStore = new B.PageStore();
                 m_codes = new List<string>();
-                m_departmentUserId = m_visitorService.FindUserIdByName(m_settings.GetVisitorDepartment());
-                s_log.DebugFormat(StringTable.Text094(), m_departmentUserId);
-                string visitorUserName = m_visitorService.GetUserName(m_settings.GetVisitorAccessLevelId());
-                s_log.DebugFormat(StringTable.Text095(), visitorUserName);
+                m_departmentId = m_visitorService.FindDepartmentId(m_settings.GetVisitorDepartment());
+                s_log.DebugFormat(StringTable.Text094(), m_departmentId);
+                string visitorAccessLevelName = m_visitorService.GetAccessLevelName(m_settings.GetVisitorAccessLevelId());
+                s_log.DebugFormat(StringTable.Text095(), visitorAccessLevelName);
 
                 m_server = new WebApiServer(m_settings.GetClientPort(), m_settings.GetClientSecret(), m_settings.a(1));
                 m_server.OnInitialize = HandleInitialize;
@@ -276,7 +276,7 @@ namespace App.Visitors
                 code = m_visitorService.GenerateUniqueCode();
                 s_log.DebugFormat(StringTable.Text105(), code);
 
-                result = m_visitorService.AddVisitorWithNumber(p.CreationDateTime, code, m_departmentUserId, accessLevelId, p.StartDate, p.EndDate, duration, email);
+                result = m_visitorService.AddVisitorWithNumber(p.CreationDateTime, code, m_departmentId, accessLevelId, p.StartDate, p.EndDate, duration, email);
             }
 
             if (result < 0 || string.IsNullOrEmpty(code))
@@ -298,7 +298,7 @@ namespace App.Visitors
                 key = m_visitorService.GenerateRandomInRange(m_settings.GetCodeRangeBegin(), m_settings.GetCodeRangeEnd());
                 s_log.DebugFormat(StringTable.Text108(), key);
 
-                result = m_visitorService.AddVisitorWithCard(p.CreationDateTime, key, m_settings.GetVisitorCardType(), m_departmentUserId, accessLevelId, p.StartDate, p.EndDate, duration, email);
+                result = m_visitorService.AddVisitorWithCard(p.CreationDateTime, key, m_settings.GetVisitorCardType(), m_departmentId, accessLevelId, p.StartDate, p.EndDate, duration, email);
             }
 
             if (result < 0 || key <= 0)
@@ -625,7 +625,7 @@ namespace App.Visitors
 
                     foreach (int userId in userIds)
                     {
-                        if (!m_visitorService.IsUserEnabled(userId))
+                        if (!m_visitorService.PurgeUser(userId))
                         {
                             s_log.ErrorFormat(StringTable.Text137(), userId);
                         }
@@ -774,7 +774,7 @@ namespace App.Visitors
                     {
                         if (!m_visitorService.UpdateUser(active.UserID))
                         {
-                            s_log.ErrorFormat(StringTable.Text143(), active.UserID, m_visitorService.GetServerName());
+                            s_log.ErrorFormat(StringTable.Text143(), active.UserID, m_visitorService.BuildErrorMessage());
                         }
                     }
                 }

@@ -182,35 +182,35 @@ namespace App.Visitors
         }
 
         public int AddVisitorWithCard(
-            DateTime expiryDate,
+            DateTime creationTime,
             int cardNumber,
             Net2Base.DAO.CardType cardType,
-            int visitorByTime,
-            int loginLimit,
+            int departmentId,
+            int accessLevelId,
             DateTime validityFrom,
             DateTime validityTo,
-            int visitLimit = 0,
-            string code = null)
+            int validityDuration = 0,
+            string email = null)
         {
-            var dateExpiry = expiryDate.ToString(Caching.StringTable.Text021());
+            var creationStamp = creationTime.ToString(Caching.StringTable.Text021());
 
             string[] data = null;
 
-            if (!string.IsNullOrWhiteSpace(code))
+            if (!string.IsNullOrWhiteSpace(email))
             {
                 data = database.EmptyCustomFields();
 
-                data[9] = code;
+                data[9] = email;
             }
 
             return database.AddNewUser(
-                loginLimit,
-                visitorByTime,
+                accessLevelId,
+                departmentId,
                 true,
                 false,
                 Caching.StringTable.Text018(),
                 Caching.StringTable.Text001(),
-                dateExpiry,
+                creationStamp,
                 Caching.StringTable.Text010(),
                 Caching.StringTable.Text010(),
                 Caching.StringTable.Text010(),
@@ -218,40 +218,40 @@ namespace App.Visitors
                 cardNumber,
                 (int)cardType,
                 true,
-                visitLimit.ToString(),
+                validityDuration.ToString(),
                 validityTo,
                 data);
         }
 
         public int AddVisitorWithNumber(
-            DateTime expiryDate,
+            DateTime creationTime,
             string pin,
-            int visitorByTime,
-            int loginLimit,
+            int departmentId,
+            int accessLevelId,
             DateTime validityFrom,
             DateTime validityTo,
-            int visitLimit = 0,
-            string code = null)
+            int validityDuration = 0,
+            string email = null)
         {
-            var dateExpiry = expiryDate.ToString(Caching.StringTable.Text021());
+            var creationStamp = creationTime.ToString(Caching.StringTable.Text021());
 
             string[] data = null;
 
-            if (!string.IsNullOrWhiteSpace(code))
+            if (!string.IsNullOrWhiteSpace(email))
             {
                 data = database.EmptyCustomFields();
 
-                data[9] = code;
+                data[9] = email;
             }
 
             return database.AddNewUser(
-                loginLimit,
-                visitorByTime,
+                accessLevelId,
+                departmentId,
                 true,
                 false,
                 Caching.StringTable.Text018(),
                 Caching.StringTable.Text001(),
-                dateExpiry,
+                creationStamp,
                 Caching.StringTable.Text010(),
                 Caching.StringTable.Text010(),
                 pin,
@@ -259,39 +259,39 @@ namespace App.Visitors
                 0,
                 0,
                 true,
-                visitLimit.ToString(),
+                validityDuration.ToString(),
                 validityTo,
                 data);
         }
 
-        public bool IsUserEnabled(int id)
+        public bool PurgeUser(int id)
         {
             return database.PurgeUser(id);
         }
         
-        public int FindUserIdByName(string name)
+        public int FindDepartmentId(string name)
         {
             var id = -1;
 
-            var users = database.GetDepartments();
+            var departments = database.GetDepartments();
 
-            if (!AcuClient.RowValueReader.HasRows(users, true))
+            if (!AcuClient.RowValueReader.HasRows(departments, true))
             {
                 throw new Exception(Caching.StringTable.Text023());
             }
 
-            foreach (DataRow dataRow in users.Tables[0].Rows)
+            foreach (DataRow dataRow in departments.Tables[0].Rows)
             {
-                var userName = AcuClient.RowValueReader.GetString(dataRow, 1, Caching.StringTable.Text010());
+                var departmentName = AcuClient.RowValueReader.GetString(dataRow, 1, Caching.StringTable.Text010());
 
-                if (name.Equals(userName, StringComparison.InvariantCultureIgnoreCase))
+                if (name.Equals(departmentName, StringComparison.InvariantCultureIgnoreCase))
                 {
                     id = AcuClient.RowValueReader.GetInt(dataRow, 0, -1);
 
                     if (id >= 0)
                         break;
 
-                    throw new Exception(Caching.StringTable.Text024() + userName);
+                    throw new Exception(Caching.StringTable.Text024() + departmentName);
                 }
             }
 
@@ -308,7 +308,7 @@ namespace App.Visitors
             return id;
         }
 
-        public string GetUserName(int id)
+        public string GetAccessLevelName(int id)
         {
             return database.GetAccessLevelName(id);
         }
@@ -354,7 +354,7 @@ namespace App.Visitors
             }
         }
 
-        public string GetServerName()
+        public string BuildErrorMessage()
         {
             return database.BuildErrorMessage();
         }
