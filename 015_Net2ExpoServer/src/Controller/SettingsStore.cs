@@ -9,9 +9,8 @@ namespace App.Settings.Controls
     /// <summary>
     /// The manager's view of the Net2ExpoServer settings: each value is stored under the key the service reads
     /// (Caching.StringTable of the service, see VisitorSettings). Pages named after other values map thus:
-    /// server name = visitor department, self registration = one-time access, validity unit = code is a PIN,
-    /// event date = date format, session timeout = limited access check interval [s], card range = code range,
-    /// client id = client secret, mail enabled = emailing allowed, mail template / format = text / HTML template,
+    /// check interval = limited access check interval [s], card range = code range,
+    /// mail enabled = emailing allowed, mail template / format = text / HTML template,
     /// mail sender = the sender of all mail. MailCopyToHost has no counterpart in the service.
     /// </summary>
     public class SettingsStore : ConfigSourceBase
@@ -21,32 +20,32 @@ namespace App.Settings.Controls
 
         public override string A() { return StringTable.Text001(); }
 
-        public string GetServerName() { return Get(StringTable.Text181(), StringTable.Text182()); }
-        public void SetServerName(string value) { A(StringTable.Text181(), value); }
+        public string GetDepartment() { return Get(StringTable.Text181(), StringTable.Text182()); }
+        public void SetDepartment(string value) { A(StringTable.Text181(), value); }
         public int GetAccessLevelId() { return GetInt(StringTable.Text183(), 0); }
         public void SetAccessLevelId(int value) { A(StringTable.Text183(), value); }
         public List<int> GetAccessLevelIds() { return Get(StringTable.Text184(), "").Split(StringTable.Text185()[0]).Where(s => s.Length > 0).Select(int.Parse).ToList(); }
         public void SetAccessLevelIds(List<int> value) { A(StringTable.Text184(), string.Join(StringTable.Text185(), value.OrderBy(i => i))); }
         public int GetCardType() { return GetInt(StringTable.Text186(), 0); }
         public void SetCardType(int value) { A(StringTable.Text186(), value); }
-        public bool GetAllowSelfRegistration() { return Bool(StringTable.Text226()); }
-        public void SetAllowSelfRegistration(bool value) { A(StringTable.Text226(), value); }
+        public bool GetOneTimeAccess() { return Bool(StringTable.Text226()); }
+        public void SetOneTimeAccess(bool value) { A(StringTable.Text226(), value); }
         public int GetValidityDuration() { return GetInt(StringTable.Text227(), 0); }
         public void SetValidityDuration(int value) { A(StringTable.Text227(), value); }
-        public bool GetValidityUnit() { return Bool(StringTable.Text187()); }
-        public void SetValidityUnit(bool value) { A(StringTable.Text187(), value); }
-        public string GetEventDate() { return Get(StringTable.Text231(), StringTable.Text019()); }
-        public void SetEventDate(string value) { A(StringTable.Text231(), value); }
+        public bool GetCodeUsePin() { return Bool(StringTable.Text187()); }
+        public void SetCodeUsePin(bool value) { A(StringTable.Text187(), value); }
+        public string GetDateFormat() { return Get(StringTable.Text231(), StringTable.Text019()); }
+        public void SetDateFormat(string value) { A(StringTable.Text231(), value); }
         public int GetCardRangeStart() { return GetInt(StringTable.Text189(), 0); }
         public void SetCardRangeStart(int value) { A(StringTable.Text189(), value); }
         public int GetCardRangeEnd() { return GetInt(StringTable.Text190(), 0); }
         public void SetCardRangeEnd(int value) { A(StringTable.Text190(), value); }
         public int GetPort() { return GetInt(StringTable.Text191(), 0); }
         public void SetPort(int value) { A(StringTable.Text191(), value); }
-        public string GetClientId() { return Get(StringTable.Text192(), StringTable.Text193()); }
-        public void SetClientId(string value) { A(StringTable.Text192(), value); }
-        public int GetSessionTimeout() { return GetInt(StringTable.Text230(), 60); }
-        public void SetSessionTimeout(int value) { A(StringTable.Text230(), value); }
+        public string GetClientSecret() { return Get(StringTable.Text192(), StringTable.Text193()); }
+        public void SetClientSecret(string value) { A(StringTable.Text192(), value); }
+        public int GetCheckInterval() { return GetInt(StringTable.Text230(), 60); }
+        public void SetCheckInterval(int value) { A(StringTable.Text230(), value); }
 
         public bool GetMailEnabled() { return Bool(StringTable.Text214()); }
         public void SetMailEnabled(bool value) { A(StringTable.Text214(), value); }

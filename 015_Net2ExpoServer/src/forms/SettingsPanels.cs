@@ -124,32 +124,32 @@ namespace App.Settings.Controls
 
         public void SetAccessLevels(List<NameIdItem> levels) { SetItems(cmbAccessLevel, levels); }
         public void SetCardTypes(List<NameIdItem> types) { SetItems(cmbCardType, types); }
-        public void SetMinSessionDuration(int minutes) { numValidity.Maximum = minutes; }
+        public void SetMaxValidityDuration(int minutes) { numValidity.Maximum = minutes; }
 
-        public string GetServerName() { return txtDepartment.Text; }
-        public void SetServerName(string value) { txtDepartment.Text = value; }
+        public string GetDepartment() { return txtDepartment.Text; }
+        public void SetDepartment(string value) { txtDepartment.Text = value; }
         public int GetAccessLevelId() { return SelectedId(cmbAccessLevel); }
         public void SetAccessLevelId(int value) { SelectId(cmbAccessLevel, value); }
         public int GetCardType() { return SelectedId(cmbCardType); }
         public void SetCardType(int value) { SelectId(cmbCardType, value); }
-        public bool GetAllowSelfRegistration() { return chkOneTimeAccess.Checked; }
-        public void SetAllowSelfRegistration(bool value) { chkOneTimeAccess.Checked = value; }
+        public bool GetOneTimeAccess() { return chkOneTimeAccess.Checked; }
+        public void SetOneTimeAccess(bool value) { chkOneTimeAccess.Checked = value; }
         public int GetValidityDuration() { return (int)numValidity.Value; }
         public void SetValidityDuration(int value) { numValidity.Value = Math.Min(value, numValidity.Maximum); }
-        public bool GetValidityUnit() { return chkPin.Checked; }
-        public void SetValidityUnit(bool value) { chkPin.Checked = value; }
-        public string GetEventDate() { return txtDateFormat.Text; }
-        public void SetEventDate(string value) { txtDateFormat.Text = value; }
+        public bool GetCodeUsePin() { return chkPin.Checked; }
+        public void SetCodeUsePin(bool value) { chkPin.Checked = value; }
+        public string GetDateFormat() { return txtDateFormat.Text; }
+        public void SetDateFormat(string value) { txtDateFormat.Text = value; }
         public int GetCardRangeStart() { return (int)numRangeBegin.Value; }
         public void SetCardRangeStart(int value) { numRangeBegin.Value = value; }
         public int GetCardRangeEnd() { return (int)numRangeEnd.Value; }
         public void SetCardRangeEnd(int value) { numRangeEnd.Value = value; }
         public int GetPort() { return (int)numPort.Value; }
         public void SetPort(int value) { numPort.Value = value; }
-        public string GetClientId() { return txtSecret.Text; }
-        public void SetClientId(string value) { txtSecret.Text = value; }
-        public int GetSessionTimeout() { return (int)numCheckInterval.Value; }
-        public void SetSessionTimeout(int value) { numCheckInterval.Value = value; }
+        public string GetClientSecret() { return txtSecret.Text; }
+        public void SetClientSecret(string value) { txtSecret.Text = value; }
+        public int GetCheckInterval() { return (int)numCheckInterval.Value; }
+        public void SetCheckInterval(int value) { numCheckInterval.Value = value; }
     }
 
     public class EmailingPanel : ExpoPanel

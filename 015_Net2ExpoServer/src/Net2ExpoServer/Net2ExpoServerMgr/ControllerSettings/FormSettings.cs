@@ -63,8 +63,8 @@ namespace Net2ExpoServerMgr.Controller {
           | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
       m_panel.Visible = false;
 
-      // Set min. session duration to 24 hours
-      m_panel.SetMinSessionDuration(1440);
+      // Set max. validity duration to 24 hours
+      m_panel.SetMaxValidityDuration(1440);
     }
 
     public int AccessLevelId {
@@ -82,18 +82,18 @@ namespace Net2ExpoServerMgr.Controller {
       // Retrieve previous port
       int previousPort = m_settings.GetPort();
 
-      m_settings.SetServerName(m_panel.GetServerName());
+      m_settings.SetDepartment(m_panel.GetDepartment());
       m_settings.SetAccessLevelId(m_panel.GetAccessLevelId());
       m_settings.SetCardType(m_panel.GetCardType());
-      m_settings.SetAllowSelfRegistration(m_panel.GetAllowSelfRegistration());
+      m_settings.SetOneTimeAccess(m_panel.GetOneTimeAccess());
       m_settings.SetValidityDuration(m_panel.GetValidityDuration());
-      m_settings.SetValidityUnit(m_panel.GetValidityUnit());
-      m_settings.SetEventDate(m_panel.GetEventDate());
+      m_settings.SetCodeUsePin(m_panel.GetCodeUsePin());
+      m_settings.SetDateFormat(m_panel.GetDateFormat());
       m_settings.SetCardRangeStart(m_panel.GetCardRangeStart());
       m_settings.SetCardRangeEnd(m_panel.GetCardRangeEnd());
       m_settings.SetPort(m_panel.GetPort());
-      m_settings.SetClientId(m_panel.GetClientId());
-      m_settings.SetSessionTimeout(m_panel.GetSessionTimeout());
+      m_settings.SetClientSecret(m_panel.GetClientSecret());
+      m_settings.SetCheckInterval(m_panel.GetCheckInterval());
 
       // Add firewall rule for application
       ConfigureFirewall(m_settings.GetPort());
@@ -108,18 +108,18 @@ namespace Net2ExpoServerMgr.Controller {
     /// Initializes the control
     /// </summary>
     public void Init() {
-      m_panel.SetServerName(m_settings.GetServerName());
+      m_panel.SetDepartment(m_settings.GetDepartment());
       m_panel.SetAccessLevelId(m_settings.GetAccessLevelId());
       m_panel.SetCardType(m_settings.GetCardType());
-      m_panel.SetAllowSelfRegistration(m_settings.GetAllowSelfRegistration());
+      m_panel.SetOneTimeAccess(m_settings.GetOneTimeAccess());
       m_panel.SetValidityDuration(m_settings.GetValidityDuration());
-      m_panel.SetValidityUnit(m_settings.GetValidityUnit());
-      m_panel.SetEventDate(m_settings.GetEventDate());
+      m_panel.SetCodeUsePin(m_settings.GetCodeUsePin());
+      m_panel.SetDateFormat(m_settings.GetDateFormat());
       m_panel.SetCardRangeStart(m_settings.GetCardRangeStart());
       m_panel.SetCardRangeEnd(m_settings.GetCardRangeEnd());
       m_panel.SetPort(m_settings.GetPort());
-      m_panel.SetClientId(m_settings.GetClientId());
-      m_panel.SetSessionTimeout(m_settings.GetSessionTimeout());
+      m_panel.SetClientSecret(m_settings.GetClientSecret());
+      m_panel.SetCheckInterval(m_settings.GetCheckInterval());
       // Show initial validity and support enabling & disabling of OK button
       this.HandleChange(this, System.EventArgs.Empty);
     }
@@ -145,11 +145,11 @@ namespace Net2ExpoServerMgr.Controller {
     public bool IsValid() {
       bool valid = true;
 
-      if (string.IsNullOrWhiteSpace(m_panel.GetServerName()) ||
+      if (string.IsNullOrWhiteSpace(m_panel.GetDepartment()) ||
           m_panel.GetAccessLevelId() == 0 ||
           (m_panel.GetCardRangeEnd() - m_panel.GetCardRangeStart()) < 249 ||
-          string.IsNullOrWhiteSpace(m_panel.GetClientId()) ||
-          m_panel.GetClientId().Length != 36) {
+          string.IsNullOrWhiteSpace(m_panel.GetClientSecret()) ||
+          m_panel.GetClientSecret().Length != 36) {
         valid = false;
       }
 
@@ -161,18 +161,18 @@ namespace Net2ExpoServerMgr.Controller {
     /// </summary>
     /// <returns>Changed flag</returns>
     public bool IsChanged() {
-      return (m_panel.GetServerName() != m_settings.GetServerName() ||
+      return (m_panel.GetDepartment() != m_settings.GetDepartment() ||
           m_panel.GetAccessLevelId() != m_settings.GetAccessLevelId() ||
           m_panel.GetCardType() != m_settings.GetCardType() ||
-          m_panel.GetAllowSelfRegistration() != m_settings.GetAllowSelfRegistration() ||
+          m_panel.GetOneTimeAccess() != m_settings.GetOneTimeAccess() ||
           m_panel.GetValidityDuration() != m_settings.GetValidityDuration() ||
-          m_panel.GetValidityUnit() != m_settings.GetValidityUnit() ||
-          m_panel.GetEventDate() != m_settings.GetEventDate() ||
+          m_panel.GetCodeUsePin() != m_settings.GetCodeUsePin() ||
+          m_panel.GetDateFormat() != m_settings.GetDateFormat() ||
           m_panel.GetCardRangeStart() != m_settings.GetCardRangeStart() ||
           m_panel.GetCardRangeEnd() != m_settings.GetCardRangeEnd() ||
           m_panel.GetPort() != m_settings.GetPort() ||
-          m_panel.GetClientId() != m_settings.GetClientId() ||
-          m_panel.GetSessionTimeout() != m_settings.GetSessionTimeout());
+          m_panel.GetClientSecret() != m_settings.GetClientSecret() ||
+          m_panel.GetCheckInterval() != m_settings.GetCheckInterval());
     }
 
     /// <summary>
