@@ -3,15 +3,13 @@ using System.Data;
 using B;
 using ControlText;
 using Net2Base.Net2;
-using Bu = AcuClient.AcuManager;
-using BG = AcuClient.RowValueReader;
 
 namespace App.Settings.Controls
 {
     /// <summary>
     /// Supplies access levels and card types as lists of NameID items.
     /// </summary>
-    public class AccessLevelLookup : Bu
+    public class AccessLevelLookup : AcuClient.AcuManager
     {
         /// <summary>
         /// Get all access levels. Pack them into a list of NameID items, sorted by name.
@@ -28,13 +26,13 @@ namespace App.Settings.Controls
 		public  System.Collections.Generic.List<NameIdItem> LoadNameIdItems() {
 			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
 			DataSet predefinedCardTypes = GetCardTypeTable();
-			if (!BG.HasRows(predefinedCardTypes, false)) {
+			if (!AcuClient.RowValueReader.HasRows(predefinedCardTypes, false)) {
 				throw new Exception(StringTable.GetString0());
 			}
 			foreach (DataRow drCardType in predefinedCardTypes.Tables[0].Rows) {
-				int cardType = BG.GetNullableInt(drCardType, 0).Value;
+				int cardType = AcuClient.RowValueReader.GetNullableInt(drCardType, 0).Value;
 				if (cardType != 7) {
-					NameIdItem nii = new NameIdItem { Id = cardType, Name = BG.GetString(drCardType, 1) };
+					NameIdItem nii = new NameIdItem { Id = cardType, Name = AcuClient.RowValueReader.GetString(drCardType, 1) };
 					returner.Add(nii);
 				}
 			}
