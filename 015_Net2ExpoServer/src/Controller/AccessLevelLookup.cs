@@ -31,7 +31,7 @@ namespace App.Settings.Controls
 			}
 			foreach (DataRow drCardType in predefinedCardTypes.Tables[0].Rows) {
 				int cardType = AcuClient.RowValueReader.GetNullableInt(drCardType, 0).Value;
-				if (cardType != 7) {
+				if (cardType != (int)Net2Base.DAO.CardType.LicensePlate) {
 					NameIdItem nii = new NameIdItem { Id = cardType, Name = AcuClient.RowValueReader.GetString(drCardType, 1) };
 					returner.Add(nii);
 				}

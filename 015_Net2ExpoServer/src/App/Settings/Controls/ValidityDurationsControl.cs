@@ -80,7 +80,7 @@ namespace App.Settings.Controls
 
         private void AddItem(string name, int minutes)
         {
-            int itpos = this.ListPanel.Controls.Count * 40;
+            int itpos = this.ListPanel.Controls.Count * ItemHeight;
 
             ValidityDurationEditor vi = new ValidityDurationEditor(myToolTip);
             vi.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -96,7 +96,7 @@ namespace App.Settings.Controls
 
             this.ListPanel.Controls.Add(vi);
 
-            this.ListPanel.Height = 40 * this.ListPanel.Controls.Count;
+            this.ListPanel.Height = ItemHeight * this.ListPanel.Controls.Count;
 
             this.RaiseValidityChanged();
         }
@@ -109,10 +109,10 @@ namespace App.Settings.Controls
             foreach (Control ctrl in ListPanel.Controls)
             {
                 ctrl.Top = itpos;
-                itpos += 40;
+                itpos += ItemHeight;
             }
 
-            this.ListPanel.Height = 40 * this.ListPanel.Controls.Count;
+            this.ListPanel.Height = ItemHeight * this.ListPanel.Controls.Count;
 
             this.RaiseValidityChanged();
         }
