@@ -64,7 +64,7 @@ namespace App.Settings.Controls {
 		private void DisplayDuration() {
 			int min = (int)numValidity.Value;
 			int hr = (int)Math.Floor((decimal)min / 60);
-			int minutes = (int)(min - hr * 60);
+			int minutes = min - hr * 60;
 			labelDuration.Text = string.Format(StringTable.GetString10(), hr, minutes);
 		}
 
