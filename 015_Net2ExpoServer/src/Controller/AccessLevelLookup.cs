@@ -23,7 +23,7 @@ namespace App.Settings.Controls
 			return returner;
 		}
 
-		public  System.Collections.Generic.List<NameIdItem> LoadNameIdItems() {
+		public  System.Collections.Generic.List<NameIdItem> LoadCardTypes() {
 			System.Collections.Generic.List<NameIdItem> returner = new System.Collections.Generic.List<NameIdItem>();
 			DataSet predefinedCardTypes = GetCardTypeTable();
 			if (!AcuClient.RowValueReader.HasRows(predefinedCardTypes, false)) {

@@ -46,7 +46,7 @@ namespace Net2ExpoServerMgr.Controller {
       if ((controller == m_basicCtrl || controller == m_accessLevelCtrl) && !m_net2ListsLoaded && m_net2.IsConnected) {
         System.Collections.Generic.List<Net2Base.Net2.NameIdItem> levels = m_net2.GetSortedAccessLevels();
         m_basicCtrl.AllAccessLevels = levels;
-        m_basicCtrl.AllCardTypes = m_net2.LoadNameIdItems();
+        m_basicCtrl.AllCardTypes = m_net2.LoadCardTypes();
         m_accessLevelCtrl.AllAccessLevels = levels;
         m_accessLevelCtrl.Init();
         m_net2ListsLoaded = true;
