@@ -73,7 +73,7 @@ namespace Net2JsonRestServer.Tests
             Assert.Equal(new[] { "operator", "pw" }, new[] { saved.WebUser2, saved.WebPassword2 });
             Assert.Equal("carol:pw3", string.Join(",", saved.WebUsers.Select(u => u.GetKey() + ":" + u.GetValue())));
             Assert.Equal(new[] { "deleteUser", "queryDb" }, saved.BlockedCalls);
-            Assert.Equal(zip, saved.CertFile);
+            Assert.Equal(zip, saved.StaticFilesZip);
             Assert.Equal(new[] { 1002 }, saved.MonitoredACUs);
             m_rig.Configure();
         }

@@ -56,7 +56,7 @@ namespace App.ServerHost
 			m_server = new HttpServer(address, settings.Port, settings.UseSSL);
 			if (settings.UseSSL)
 			{
-				m_server.SslConfiguration.ServerCertificate = CertificateLoader.LoadFromFile(settings.DocumentRoot, settings.CertPassword);
+				m_server.SslConfiguration.ServerCertificate = CertificateLoader.LoadFromFile(settings.CertFile, settings.CertPassword);
 				m_server.SslConfiguration.EnabledSslProtocols = settings.SslProtocols;
 			}
 			m_credentials = new Dictionary<string, string>();
@@ -75,9 +75,9 @@ namespace App.ServerHost
 			m_server.C(OnRequest);
 			m_server.F(OnRequest);
 			m_server.AddWebSocketService<ClientSession>(Config.StringTable.Text82());
-			if (!string.IsNullOrWhiteSpace(settings.CertFile))
+			if (!string.IsNullOrWhiteSpace(settings.StaticFilesZip))
 			{
-				ZipResourceStore store = new ZipResourceStore(settings.CertFile);
+				ZipResourceStore store = new ZipResourceStore(settings.StaticFilesZip);
 				if (store.Load())
 				{
 					m_resources = store;

@@ -56,7 +56,7 @@ namespace App.ServerHost
 				}
 				if (m_settings.UseSSL)
 				{
-					Logger.InfoFormat(Config.StringTable.Text44(), m_settings.DocumentRoot);
+					Logger.InfoFormat(Config.StringTable.Text44(), m_settings.CertFile);
 				}
 				Logger.Info(Config.StringTable.Text45() + string.Join(Config.StringTable.Text46(), m_settings.MonitoredACUs));
 				if (m_settings.ScriptEngineType != ExternalProcess.ScriptEngineType.None)
@@ -67,9 +67,9 @@ namespace App.ServerHost
 						ExternalProcess.RuntimePath = m_settings.ScriptEngineCustom;
 						Logger.Info(Config.StringTable.Text48() + m_settings.ScriptEngineCustom);
 					}
-					Logger.Info(Config.StringTable.Text49() + m_settings.ScriptEngine);
-					Logger.Info(Config.StringTable.Text50() + m_settings.ScriptArguments);
-					Logger.Info(Config.StringTable.Text51() + m_settings.ScriptFile);
+					Logger.Info(Config.StringTable.Text49() + m_settings.ScriptEngineArguments);
+					Logger.Info(Config.StringTable.Text50() + m_settings.ScriptFile);
+					Logger.Info(Config.StringTable.Text51() + m_settings.ScriptArguments);
 					m_scriptProcess = new ExternalProcess();
 					if (string.IsNullOrWhiteSpace(m_settings.ScriptWorkingDir))
 					{
@@ -85,9 +85,9 @@ namespace App.ServerHost
 						m_scriptProcess.WorkingDirectory = m_settings.ScriptWorkingDir;
 					}
 					m_scriptProcess.Runtime = m_settings.ScriptEngineType;
-					if (!File.Exists(m_settings.ScriptArguments))
+					if (!File.Exists(m_settings.ScriptFile))
 					{
-						throw new Exception(Config.StringTable.Text56() + m_settings.ScriptArguments + Config.StringTable.Text54());
+						throw new Exception(Config.StringTable.Text56() + m_settings.ScriptFile + Config.StringTable.Text54());
 					}
 				}
 				else
@@ -119,7 +119,7 @@ namespace App.ServerHost
 				m_host.Start();
 				if (m_scriptProcess != null)
 				{
-					string arguments = string.Join(Config.StringTable.Text17(), m_settings.ScriptEngine, m_settings.ScriptArguments, m_settings.ScriptFile).Trim();
+					string arguments = string.Join(Config.StringTable.Text17(), m_settings.ScriptEngineArguments, m_settings.ScriptFile, m_settings.ScriptArguments).Trim();
 					m_scriptProcess.Start(arguments);
 				}
 			}

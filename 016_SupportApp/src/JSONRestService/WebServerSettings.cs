@@ -8,8 +8,7 @@ using Newtonsoft.Json;
 namespace App.ServerHost
 {
 	// Settings of the JSON REST server in its settings store; its manager (Net2JsonRestServerMgr) writes them under these keys.
-	// Named as the service code uses them: DocumentRoot is the SSL certificate file and CertFile the ZIP of static files;
-	// ScriptEngine holds the engine arguments, ScriptArguments the script file and ScriptFile the script arguments.
+	// The ZIP of static files is stored under the key DocumentRoot.
 	public class WebServerSettings : ConfigSourceBase
 	{
 		public const string ProductName = "Net2JsonRestServer";
@@ -28,18 +27,18 @@ namespace App.ServerHost
 		public int Port { get { return GetInt(PortKey, 8181); } }
 		public bool UseSSL { get { return Flag(UseSslKey); } }
 		public SslProtocols SslProtocols { get { return (SslProtocols)GetInt(SslProtocolsKey, (int)SslProtocols.Tls12); } }
-		public string DocumentRoot { get { return Get(CertFileKey, ""); } }
+		public string CertFile { get { return Get(CertFileKey, ""); } }
 		public string CertPassword { get { return Get(CertPasswordKey, ""); } }
-		public string CertFile { get { return Get(StaticZipKey, ""); } }
+		public string StaticFilesZip { get { return Get(StaticZipKey, ""); } }
 		public string WebUser2 { get { return Get(UserKey, ""); } }
 		public string WebPassword2 { get { return Get(PasswordKey, ""); } }
 		public List<string> BlockedCalls { get { return List(BlockedCallsKey); } }
 		public List<int> MonitoredACUs { get { return List(MonitoredAcusKey).Select(int.Parse).ToList(); } }
 		public ExternalProcess.ScriptEngineType ScriptEngineType { get { return (ExternalProcess.ScriptEngineType)GetInt(EngineTypeKey, 0); } }
 		public string ScriptEngineCustom { get { return Get(CustomEngineKey, ""); } }
-		public string ScriptEngine { get { return Get(EngineArgumentsKey, ""); } }
-		public string ScriptArguments { get { return Get(ScriptFileKey, ""); } }
-		public string ScriptFile { get { return Get(ScriptArgumentsKey, ""); } }
+		public string ScriptEngineArguments { get { return Get(EngineArgumentsKey, ""); } }
+		public string ScriptFile { get { return Get(ScriptFileKey, ""); } }
+		public string ScriptArguments { get { return Get(ScriptArgumentsKey, ""); } }
 		public string ScriptWorkingDir { get { return Get(WorkingDirKey, ""); } }
 
 		// Additional users, stored as a JSON list of {UserName, Password}

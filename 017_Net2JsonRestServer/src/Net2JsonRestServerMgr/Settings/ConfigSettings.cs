@@ -25,16 +25,16 @@ namespace b
         public string aB() { return WebPassword2; }
         public bool ab() { return base.UseSSL; }
         public SslProtocols aC() { return SslProtocols; }
-        public string ac() { return DocumentRoot; }
+        public string ac() { return CertFile; }
         public string aD() { return CertPassword; }
         public string Z() { return Get(Keys.ProtocolKey, ""); }
         public List<AllowedUser> aI() { return JsonConvert.DeserializeObject<List<AllowedUser>>(Get(Keys.UsersKey, "[]")); }
         public List<string> ah() { return BlockedCalls; }
-        public string ad() { return CertFile; }
+        public string ad() { return StaticFilesZip; }
         public ExternalProcess.ScriptEngineType ae() { return ScriptEngineType; }
-        public string aF() { return ScriptEngine; }
-        public string af() { return ScriptArguments; }
-        public string aG() { return ScriptFile; }
+        public string aF() { return ScriptEngineArguments; }
+        public string af() { return ScriptFile; }
+        public string aG() { return ScriptArguments; }
         public string ag() { return ScriptWorkingDir; }
         public string aH() { return ScriptEngineCustom; }
 
