@@ -3,13 +3,12 @@ using A;
 using B;
 using b;
 using ConfigForms;
-using JsonRestConfig = AcuClient.AcuManager;
 using ServerSettings = CertificateTools.ConfigSourceBase;
 
 namespace Net2JsonRestServerMgr.Controller
 {
     public partial class MainJsonRestConfigFormCtrl : Net2MgrBase.Controller.MainConfigFormCtrl<
-        ConfigSettings, JsonRestConfig>
+        ConfigSettings, AcuClient.AcuManager>
     {
         private RestServerCtrl m_restServerController;
         private BlockedCallsCtrl m_blockedCallsController;
