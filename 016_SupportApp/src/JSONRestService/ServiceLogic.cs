@@ -178,7 +178,7 @@ namespace App.ServerHost
 					{
 						EventItemBase item = m_eventQueue.Dequeue();
 						EventItemBase.EventKind kind = item.GetEventType();
-						if (kind == 0)
+						if (kind == EventItemBase.EventKind.Standard)
 						{
 							m_running = false;
 							continue;
