@@ -585,11 +585,11 @@ namespace App.Visitors
 
                     if (m_cleanupRequested)
                     {
-                        RemoveExpiredVisitors();
+                        RevokeAgedOutVisitors();
                     }
                     else if (m_flushRequested)
                     {
-                        CheckActiveUsers();
+                        PurgeExpiredVisitors();
                     }
                 }
             }
@@ -609,7 +609,7 @@ namespace App.Visitors
             m_cleanupRequested = true;
         }
 
-        private void CheckActiveUsers()
+        private void PurgeExpiredVisitors()
         {
             try
             {
@@ -618,7 +618,7 @@ namespace App.Visitors
                     return;
                 }
 
-                List<int> userIds = m_visitorService.GetActiveUserIds();
+                List<int> userIds = m_visitorService.GetExpiredUserIds();
                 if (userIds.Count > 0)
                 {
                     s_log.DebugFormat(StringTable.Text136(), userIds.Count);
@@ -732,7 +732,7 @@ namespace App.Visitors
             return result;
         }
     
-        private void RemoveExpiredVisitors()
+        private void RevokeAgedOutVisitors()
         {
             try
             {

@@ -95,7 +95,7 @@ namespace App.Visitors
             return dataSet.Tables[0].Rows.Count > 0;
         }
 
-        public List<int> GetActiveUserIds()
+        public List<int> GetExpiredUserIds()
         {
             var result = new List<int>();
 
