@@ -80,7 +80,7 @@ namespace App.Settings.Controls
 
         private void AddItem(string name, int minutes)
         {
-            int itpos = this.ListPanel.Controls.Count * 40;
+            int itpos = this.ListPanel.Controls.Count * ItemHeight;
 
             ValidityDurationEditor vi = new ValidityDurationEditor(myToolTip);
             vi.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -96,7 +96,7 @@ namespace App.Settings.Controls
 
             this.ListPanel.Controls.Add(vi);
 
-            this.ListPanel.Height = 40 * this.ListPanel.Controls.Count;
+            this.ListPanel.Height = ItemHeight * this.ListPanel.Controls.Count;
 
             this.RaiseValidityChanged();
         }
@@ -109,10 +109,10 @@ namespace App.Settings.Controls
             foreach (Control ctrl in ListPanel.Controls)
             {
                 ctrl.Top = itpos;
-                itpos += 40;
+                itpos += ItemHeight;
             }
 
-            this.ListPanel.Height = 40 * this.ListPanel.Controls.Count;
+            this.ListPanel.Height = ItemHeight * this.ListPanel.Controls.Count;
 
             this.RaiseValidityChanged();
         }
@@ -156,20 +156,20 @@ namespace App.Settings.Controls
             this.vdInternalPanel.SuspendLayout();
             this.SuspendLayout();
             this.MainPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.MainPanel.Controls.Add((Control)this.TitlePanel);
-            this.MainPanel.Controls.Add((Control)this.vdInternalPanel);
-            this.MainPanel.Controls.Add((Control)this.noValidityDuration);
-            this.MainPanel.Controls.Add((Control)this.defineValidityDurations);
-            this.MainPanel.Controls.Add((Control)this.validityDurationLabel);
+            this.MainPanel.Controls.Add(this.TitlePanel);
+            this.MainPanel.Controls.Add(this.vdInternalPanel);
+            this.MainPanel.Controls.Add(this.noValidityDuration);
+            this.MainPanel.Controls.Add(this.defineValidityDurations);
+            this.MainPanel.Controls.Add(this.validityDurationLabel);
             this.MainPanel.Font = new Font(StringTable.GetString17(), 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.MainPanel.Location = new Point(0, 0);
             this.MainPanel.Name = StringTable.GetString20();
             this.MainPanel.Size = new Size(574, 388);
             this.MainPanel.TabIndex = 9;
             this.TitlePanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.TitlePanel.Controls.Add((Control)this.TipLabel);
-            this.TitlePanel.Controls.Add((Control)this.PreferenceLink);
-            this.TitlePanel.Controls.Add((Control)this.AddNewVDButton);
+            this.TitlePanel.Controls.Add(this.TipLabel);
+            this.TitlePanel.Controls.Add(this.PreferenceLink);
+            this.TitlePanel.Controls.Add(this.AddNewVDButton);
             this.TitlePanel.Location = new Point(22, 100);
             this.TitlePanel.Name = StringTable.GetString21();
             this.TitlePanel.Size = new Size(526, 28);
@@ -200,7 +200,7 @@ namespace App.Settings.Controls
             this.vdInternalPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.vdInternalPanel.AutoScroll = true;
             this.vdInternalPanel.BorderStyle = BorderStyle.FixedSingle;
-            this.vdInternalPanel.Controls.Add((Control)this.ListPanel);
+            this.vdInternalPanel.Controls.Add(this.ListPanel);
             this.vdInternalPanel.Location = new Point(19, 130);
             this.vdInternalPanel.Name = StringTable.GetString27();
             this.vdInternalPanel.Size = new Size(533, 242);
@@ -232,7 +232,7 @@ namespace App.Settings.Controls
             this.validityDurationLabel.Text = StringTable.GetString34();
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add((Control)this.MainPanel);
+            this.Controls.Add(this.MainPanel);
             this.Name = StringTable.GetString35();
             this.Size = new Size(574, 388);
             this.MainPanel.ResumeLayout(false);

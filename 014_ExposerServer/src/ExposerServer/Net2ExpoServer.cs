@@ -32,7 +32,7 @@ namespace App.Visitors
         private B.PageStore m_pageStore;
         private List<string> m_codes;
         private WebApiServer m_server;
-        private int m_departmentUserId;
+        private int m_departmentId;
         private VisitorService m_visitorService;
         private EmailSender m_emailSender;
         private bool m_limitedAccessEnabled;
@@ -154,32 +154,32 @@ namespace App.Visitors
                 // Printer
                 if (m_settings.GetPrintingAllowed())
                 {
-                    m_periodSelection = m_settings.GetPrinterLandScapeMode(); // period selection
+                    m_periodSelection = m_settings.GetPeriodSelection();
                     s_log.Info(StringTable.Text066());
                     if(m_settings.GetPrinterDisabled())
                     {
                         s_log.Info(StringTable.Text067());
                     }
-                    s_log.InfoFormat(StringTable.Text068(), m_settings.GetEmailingTextTemplate());
-                    s_log.InfoFormat(StringTable.Text069(), m_settings.GetEmailingHtmlTemplate());
-                    s_log.InfoFormat(StringTable.Text070(), m_settings.GetPrinterMarginTop());
-                    s_log.InfoFormat(StringTable.Text071(), m_settings.GetPrinterMarginBottom());
-                    s_log.InfoFormat(StringTable.Text072(), m_settings.GetPrinterMarginLeft());
-                    s_log.InfoFormat(StringTable.Text073(), m_settings.GetPrinterMarginRight());
-                    s_log.InfoFormat(StringTable.Text074(), m_settings.GetOneTimeAccess());
+                    s_log.InfoFormat(StringTable.Text068(), m_settings.GetPrinterName());
+                    s_log.InfoFormat(StringTable.Text069(), m_settings.GetPrinterPaperName());
+                    s_log.InfoFormat(StringTable.Text070(), m_settings.GetPrinterMarginLeft());
+                    s_log.InfoFormat(StringTable.Text071(), m_settings.GetPrinterMarginRight());
+                    s_log.InfoFormat(StringTable.Text072(), m_settings.GetPrinterMarginTop());
+                    s_log.InfoFormat(StringTable.Text073(), m_settings.GetPrinterMarginBottom());
+                    s_log.InfoFormat(StringTable.Text074(), m_settings.GetPrinterLandscape());
                     s_log.InfoFormat(StringTable.Text075(), m_periodSelection);
                     s_log.InfoFormat(StringTable.Text076(), m_settings.GetPrinterFontDescription());
                     s_log.InfoFormat(StringTable.Text077(), m_settings.GetPrinterText());
                     s_log.InfoFormat(StringTable.Text078(), m_settings.GetPrinterCodeScale());
 
                     s_log.Info(StringTable.Text079());
-                    s_log.InfoFormat(StringTable.Text080(), m_settings.GetPrinterPaperName());
-                    s_log.InfoFormat(StringTable.Text081(), m_settings.GetPrinterUserName());
+                    s_log.InfoFormat(StringTable.Text080(), m_settings.GetPrinterUserName());
+                    s_log.InfoFormat(StringTable.Text081(), m_settings.GetPrinterUserDomain());
                     s_log.Info(StringTable.Text082());
                 }
 
                 // Email
-                if (m_settings.GetClipboardAllowed())
+                if (m_settings.GetEmailingAllowed())
                 {
                     s_log.Info(StringTable.Text083());
                     s_log.InfoFormat(StringTable.Text084(), m_settings.GetEmailingMaxDaysAhead());
@@ -192,20 +192,20 @@ namespace App.Visitors
                     m_emailSender = new EmailSender(m_settings.J(), m_settings.GetEmailingSubject(), m_settings.GetEmailingTextTemplatePath(), m_settings.GetEmailingHtmlTemplatePath(), m_settings.GetDateFormat());
                 }
 
-                if (m_settings.GetEmailingAllowed())
+                if (m_settings.GetClipboardAllowed())
                 {
                     s_log.Info(StringTable.Text090());
                     s_log.InfoFormat(StringTable.Text084(), m_settings.GetClipboardMaxDaysAhead());
                     s_log.InfoFormat(StringTable.Text085(), m_settings.GetClipboardMaxDaysDuration());
                 }
 
-                if (m_settings.GetPrintingAllowed() || m_settings.GetClipboardAllowed())
+                if (m_settings.GetPrintingAllowed() || m_settings.GetEmailingAllowed())
                 {
                     // date format
                     s_log.InfoFormat(StringTable.Text091(), m_settings.GetDateFormat());
                 }
 
-                if (!m_settings.GetPrintingAllowed() && !m_settings.GetClipboardAllowed() && !m_settings.GetEmailingAllowed())
+                if (!m_settings.GetPrintingAllowed() && !m_settings.GetEmailingAllowed() && !m_settings.GetClipboardAllowed())
                 {
                     s_log.WarnFormat(StringTable.Text092());
                 }
@@ -213,10 +213,10 @@ namespace App.Visitors
                 s_log.InfoFormat(StringTable.Text093());
                 m_pageStore = new B.PageStore();
                 m_codes = new List<string>();
-                m_departmentUserId = m_visitorService.FindUserIdByName(m_settings.GetVisitorDepartment());
-                s_log.DebugFormat(StringTable.Text094(), m_departmentUserId);
-                string visitorUserName = m_visitorService.GetUserName(m_settings.GetVisitorAccessLevelId());
-                s_log.DebugFormat(StringTable.Text095(), visitorUserName);
+                m_departmentId = m_visitorService.FindDepartmentId(m_settings.GetVisitorDepartment());
+                s_log.DebugFormat(StringTable.Text094(), m_departmentId);
+                string visitorAccessLevelName = m_visitorService.GetAccessLevelName(m_settings.GetVisitorAccessLevelId());
+                s_log.DebugFormat(StringTable.Text095(), visitorAccessLevelName);
 
                 m_server = new WebApiServer(m_settings.GetClientPort(), m_settings.GetClientSecret(), m_settings.a(1));
                 m_server.OnInitialize = HandleInitialize;
@@ -231,8 +231,8 @@ namespace App.Visitors
                 if (m_settings.GetLimitedAccessEnabled() || m_validityDuration > 0)
                 {
                     m_logActiveVisitors = m_settings.a(2);
-                    s_log.DebugFormat(StringTable.Text097(), m_settings.GetMaxVisitorsPerDay());
-                    m_scheduler.CreateRepeatingTask(m_settings.GetMaxVisitorsPerDay() * 1000, OnCleanupTimer, null);
+                    s_log.DebugFormat(StringTable.Text097(), m_settings.GetLimitedAccessCheckInterval());
+                    m_scheduler.CreateRepeatingTask(m_settings.GetLimitedAccessCheckInterval() * 1000, OnCleanupTimer, null);
                 }
 
                 s_log.DebugFormat(StringTable.Text098(), 1000);
@@ -276,7 +276,7 @@ namespace App.Visitors
                 code = m_visitorService.GenerateUniqueCode();
                 s_log.DebugFormat(StringTable.Text105(), code);
 
-                result = m_visitorService.AddVisitorWithNumber(p.CreationDateTime, code, m_departmentUserId, accessLevelId, p.StartDate, p.EndDate, duration, email);
+                result = m_visitorService.AddVisitorWithNumber(p.CreationDateTime, code, m_departmentId, accessLevelId, p.StartDate, p.EndDate, duration, email);
             }
 
             if (result < 0 || string.IsNullOrEmpty(code))
@@ -298,7 +298,7 @@ namespace App.Visitors
                 key = m_visitorService.GenerateRandomInRange(m_settings.GetCodeRangeBegin(), m_settings.GetCodeRangeEnd());
                 s_log.DebugFormat(StringTable.Text108(), key);
 
-                result = m_visitorService.AddVisitorWithCard(p.CreationDateTime, key, m_settings.GetVisitorCardType(), m_departmentUserId, accessLevelId, p.StartDate, p.EndDate, duration, email);
+                result = m_visitorService.AddVisitorWithCard(p.CreationDateTime, key, m_settings.GetVisitorCardType(), m_departmentId, accessLevelId, p.StartDate, p.EndDate, duration, email);
             }
 
             if (result < 0 || key <= 0)
@@ -331,7 +331,7 @@ namespace App.Visitors
         {
             LogRequest(StringTable.Text112(), data);
 
-            if (!m_settings.GetEmailingAllowed())
+            if (!m_settings.GetClipboardAllowed())
             {
                 throw new HttpStatusException(HttpStatusCode.Forbidden, StringTable.Text113());
             }
@@ -388,7 +388,7 @@ namespace App.Visitors
         {
             LogRequest(StringTable.Text118(), data);
 
-            if (!m_settings.GetClipboardAllowed())
+            if (!m_settings.GetEmailingAllowed())
             {
                 throw new HttpStatusException(HttpStatusCode.Forbidden, StringTable.Text119());
             }
@@ -530,21 +530,21 @@ namespace App.Visitors
         {
             try
             {
-                string serverName = m_settings.GetPrinterPaperName();
-                string password = m_settings.GetPrinterUserPassword();
                 string userName = m_settings.GetPrinterUserName();
-                s_log.DebugFormat(StringTable.Text130(), serverName, userName);
-                using (new App.Admin.UserImpersonation(serverName, userName, password))
+                string password = m_settings.GetPrinterUserPassword();
+                string domain = m_settings.GetPrinterUserDomain();
+                s_log.DebugFormat(StringTable.Text130(), userName, domain);
+                using (new App.Admin.UserImpersonation(userName, domain, password))
                 {
                     BadgePrinter pd = new BadgePrinter(
                         App.Admin.PrinterPaper.CreatePageSettings(
-                            m_settings.GetEmailingTextTemplate(),
-                            m_settings.GetEmailingHtmlTemplate(),
-                            m_settings.GetPrinterMarginTop(),
-                            m_settings.GetPrinterMarginBottom(),
+                            m_settings.GetPrinterName(),
+                            m_settings.GetPrinterPaperName(),
                             m_settings.GetPrinterMarginLeft(),
                             m_settings.GetPrinterMarginRight(),
-                            m_settings.GetOneTimeAccess()
+                            m_settings.GetPrinterMarginTop(),
+                            m_settings.GetPrinterMarginBottom(),
+                            m_settings.GetPrinterLandscape()
                             ),
                         key,
                         isPin,
@@ -585,11 +585,11 @@ namespace App.Visitors
 
                     if (m_cleanupRequested)
                     {
-                        RemoveExpiredVisitors();
+                        RevokeAgedOutVisitors();
                     }
                     else if (m_flushRequested)
                     {
-                        CheckActiveUsers();
+                        PurgeExpiredVisitors();
                     }
                 }
             }
@@ -609,7 +609,7 @@ namespace App.Visitors
             m_cleanupRequested = true;
         }
 
-        private void CheckActiveUsers()
+        private void PurgeExpiredVisitors()
         {
             try
             {
@@ -618,14 +618,14 @@ namespace App.Visitors
                     return;
                 }
 
-                List<int> userIds = m_visitorService.GetActiveUserIds();
+                List<int> userIds = m_visitorService.GetExpiredUserIds();
                 if (userIds.Count > 0)
                 {
                     s_log.DebugFormat(StringTable.Text136(), userIds.Count);
 
                     foreach (int userId in userIds)
                     {
-                        if (!m_visitorService.IsUserEnabled(userId))
+                        if (!m_visitorService.PurgeUser(userId))
                         {
                             s_log.ErrorFormat(StringTable.Text137(), userId);
                         }
@@ -732,7 +732,7 @@ namespace App.Visitors
             return result;
         }
     
-        private void RemoveExpiredVisitors()
+        private void RevokeAgedOutVisitors()
         {
             try
             {
@@ -774,7 +774,7 @@ namespace App.Visitors
                     {
                         if (!m_visitorService.UpdateUser(active.UserID))
                         {
-                            s_log.ErrorFormat(StringTable.Text143(), active.UserID, m_visitorService.GetServerName());
+                            s_log.ErrorFormat(StringTable.Text143(), active.UserID, m_visitorService.BuildErrorMessage());
                         }
                     }
                 }
