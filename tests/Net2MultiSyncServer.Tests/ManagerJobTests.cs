@@ -169,7 +169,7 @@ namespace Net2MultiSyncServer.Tests
             Net2ChildConnection child = saved.GetChildConnections().Single();
             Assert.Equal(new object[] { MultiSyncRig.Child, m.Rig.Port, "Sync operator", "net2", "edited", false },
                 new object[] { child.Host, child.Port, child.OperatorName, child.OperatorPassword, child.Notes, child.IsDisabled });
-            Assert.Equal(30, saved.GetSyncIntervalMinutes());
+            Assert.Equal(30, saved.GetSyncIntervalSeconds());
             Assert.True(saved.GetSyncAccessLevels() && saved.GetCreateMissingAccessLevels());
             Assert.Equal(new[] { "Field1_100", "Field14_50" }, new[] { saved.GetUserId(), saved.GetSyncMarker() });
             Assert.True(saved.R());

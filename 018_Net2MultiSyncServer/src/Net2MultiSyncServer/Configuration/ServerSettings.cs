@@ -29,7 +29,7 @@ namespace Net2MultiSyncServer.Configuration
 
         public bool GetUseFixedSyncTimes() { return Flag(UseFixedSyncTimes); }
         public List<Time> GetFixedSyncTimes() { return Get(FixedSyncTimes, "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => Time.StrToTime(t.Trim())).ToList(); }
-        public int GetSyncIntervalMinutes() { return GetInt(SyncInterval, 0); }
+        public int GetSyncIntervalSeconds() { return GetInt(SyncInterval, 0); }
         public int GetSyncTaskLimit() { return GetInt(SyncTaskLimit, 0); }
 
         public bool GetSyncAccessLevels() { return Flag(SyncAccessLevels); }

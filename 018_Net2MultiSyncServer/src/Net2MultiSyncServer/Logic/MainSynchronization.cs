@@ -90,7 +90,7 @@ namespace Net2MultiSyncServer.Logic
                     _schedulerTask = TimedRunSchedulerAsync(_cts.Token, startImmediately);
                     m_logger.Info("TimedRunScheduler logic finished.");
                 }
-                else if (m_settings.GetSyncIntervalMinutes() > 0)
+                else if (m_settings.GetSyncIntervalSeconds() > 0)
                 {
                     _schedulerTask = IntervalRunSchedulerAsync(_cts.Token, true);
                     m_logger.Info("IntervalRunScheduler logic finished.");
@@ -318,7 +318,7 @@ namespace Net2MultiSyncServer.Logic
         public async Task IntervalRunSchedulerAsync(CancellationToken token, bool firstrender)
         {
             // Check whether the blacklist must be reset.
-            int secondsToNextSync = m_timeslotManager.GetTimeslotIntervalToNext(m_settings.GetSyncIntervalMinutes());
+            int secondsToNextSync = m_timeslotManager.GetTimeslotIntervalToNext(m_settings.GetSyncIntervalSeconds());
             DateTime nextSyncTime = DateTime.Now; //only for first interation
             DateTime nextBlacklistResetTime = m_multiSyncTimeProvider.GetResetTime();
             bool shouldResetBlacklist = false;

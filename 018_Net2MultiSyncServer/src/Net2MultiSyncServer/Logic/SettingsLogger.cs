@@ -47,7 +47,7 @@ namespace Net2MultiSyncServer.Logic
 
       if (!this.m_settings.GetUseFixedSyncTimes())
       {
-        this.Log(string.Format("Sync interval in seconds: {0}.", this.m_settings.GetSyncIntervalMinutes()));
+        this.Log(string.Format("Sync interval in seconds: {0}.", this.m_settings.GetSyncIntervalSeconds()));
       }
       else
       {

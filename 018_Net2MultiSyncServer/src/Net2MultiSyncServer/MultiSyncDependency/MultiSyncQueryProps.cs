@@ -15,7 +15,7 @@ public class ResetScheduler {
   }
 
   internal DateTime GetNextSyncTime() {
-    return DateTime.Now.AddSeconds(settings.GetSyncIntervalMinutes());
+    return DateTime.Now.AddSeconds(settings.GetSyncIntervalSeconds());
   }
 
   internal bool IsResetDue(DateTime resetTime) {

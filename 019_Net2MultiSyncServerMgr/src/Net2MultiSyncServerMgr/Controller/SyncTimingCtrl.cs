@@ -46,7 +46,7 @@ namespace Net2MultiSyncServerMgr.Controller
 
         public void Init()
         {
-            m_interval.Value = Math.Min(m_settings.GetSyncIntervalMinutes(), (int)m_interval.Maximum);
+            m_interval.Value = Math.Min(m_settings.GetSyncIntervalSeconds(), (int)m_interval.Maximum);
             m_useFixedTimes.Checked = m_settings.GetUseFixedSyncTimes();
             m_fixedTimes.Text = string.Join(", ", m_settings.GetFixedSyncTimes().Select(t => t.ToHourMinStr()));
             m_valid = IsValid();
@@ -70,7 +70,7 @@ namespace Net2MultiSyncServerMgr.Controller
 
         public bool IsChanged()
         {
-            return (int)m_interval.Value != m_settings.GetSyncIntervalMinutes() || m_useFixedTimes.Checked != m_settings.GetUseFixedSyncTimes()
+            return (int)m_interval.Value != m_settings.GetSyncIntervalSeconds() || m_useFixedTimes.Checked != m_settings.GetUseFixedSyncTimes()
                 || !string.Join(",", (FixedTimes() ?? new List<Time>()).Select(t => t.ToHourMinStr())).Equals(string.Join(",", m_settings.GetFixedSyncTimes().Select(t => t.ToHourMinStr())));
         }
 
