@@ -11,11 +11,11 @@ namespace Net2Sync
     {
         private static readonly ILog log = LogManager.GetLogger(StringPool.GetString5());
 
-        private Net2Connection mBeaver;
+        private Net2Connection mNet2;
 
-        public CardLoader(Net2Connection beaver)
+        public CardLoader(Net2Connection net2)
         {
-            this.mBeaver = beaver;
+            this.mNet2 = net2;
         }
 
         internal Department[] LoadCards(string[] cardNumbers)
@@ -26,10 +26,10 @@ namespace Net2Sync
             {
                 Department toAdd = new Department(-1, u);
 
-                if (this.mBeaver.CardExists(u, new AccessRule[0]))
+                if (this.mNet2.CardExists(u, new AccessRule[0]))
                 {
                     log.InfoFormat(StringPool.GetString3(), u);
-                    toAdd.Set(this.mBeaver.GetPassbackAreaPositionForCardNumber(u));
+                    toAdd.Set(this.mNet2.GetPassbackAreaPositionForCardNumber(u));
                 }
                 else
                 {

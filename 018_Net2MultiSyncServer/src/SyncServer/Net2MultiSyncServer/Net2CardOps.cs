@@ -11,11 +11,11 @@ namespace Net2Sync
     {
         private static readonly ILog log = LogManager.GetLogger(StringPool.GetString12());
 
-        private Net2Connection mBeaver;
+        private Net2Connection mNet2;
 
-        public CardSynchroniser(Net2Connection b)
+        public CardSynchroniser(Net2Connection net2)
         {
-            this.mBeaver = b;
+            this.mNet2 = net2;
         }
 
         internal Boolean Synchronise(Net2MultiSyncServer.DAO.PaxtonCardMultiSync card, int AccessLevelId, string Description)
@@ -48,13 +48,13 @@ namespace Net2Sync
             switch (card.SyncAction)
             {
                 case Stage.Second:
-                    result = this.mBeaver.AddCard(card.CardNumber, (int)card.CardType, AccessLevelId);
+                    result = this.mNet2.AddCard(card.CardNumber, (int)card.CardType, AccessLevelId);
                     break;
                 case Stage.Third:
-                    result = this.mBeaver.UpdateCard(card.CardNumber, AccessLevelId, (int)card.CardType, card.IsLost);
+                    result = this.mNet2.UpdateCard(card.CardNumber, AccessLevelId, (int)card.CardType, card.IsLost);
                     break;
                 case Stage.Fourth:
-                    result = this.mBeaver.DeleteCardOrVehicle(card.CardNumber);
+                    result = this.mNet2.DeleteCardOrVehicle(card.CardNumber);
                     break;
                 case Stage.First:
                     result = true;
@@ -63,7 +63,7 @@ namespace Net2Sync
 
             if (result == false)
             {
-                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(card.SyncAction) + StringPool.GetString8() + card.ToString() + StringPool.GetString9() + Description + StringPool.GetString10() + this.mBeaver.GetLastError);
+                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(card.SyncAction) + StringPool.GetString8() + card.ToString() + StringPool.GetString9() + Description + StringPool.GetString10() + this.mNet2.GetLastError);
             }
             else
             {

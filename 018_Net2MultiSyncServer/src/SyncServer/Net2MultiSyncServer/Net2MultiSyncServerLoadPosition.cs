@@ -11,11 +11,11 @@ namespace Net2Sync
     {
         private static readonly ILog log = LogManager.GetLogger(StringPool.GetString19());
 
-        private Net2Connection mBeaver;
+        private Net2Connection mNet2;
 
-        public CardBatchLoader(Net2Connection beaver)
+        public CardBatchLoader(Net2Connection net2)
         {
-            this.mBeaver = beaver;
+            this.mNet2 = net2;
         }
 
         internal Department[] LoadCardsByNumber(string[] cardNumbers)
@@ -26,10 +26,10 @@ namespace Net2Sync
             {
                 Department toAdd = new Department(-1, u);
 
-                if (this.mBeaver.IsCardAssigned(u, 0))
+                if (this.mNet2.IsCardAssigned(u, 0))
                 {
                     log.InfoFormat(StringPool.GetString17(), u);
-                    toAdd.Set(this.mBeaver.GetPassbackAreaPosition(u));
+                    toAdd.Set(this.mNet2.GetPassbackAreaPosition(u));
                 }
                 else
                 {

@@ -9,16 +9,16 @@ namespace Net2Sync
     internal class UserCreator
     {
         private Net2Connection
-            mBeaver;
+            mNet2;
 
         private bool mFullTable;
 
         private IndividualReaderAreasSet.IndividualReaderAreasDataTable
             mIndividualReaderAreasTable;
 
-        public UserCreator(Net2Connection b, bool fullTable)
+        public UserCreator(Net2Connection net2, bool fullTable)
         {
-            this.mBeaver = b;
+            this.mNet2 = net2;
 
             if (fullTable == true)
                 mIndividualReaderAreasTable = new IndividualReaderAreasSet().IndividualReaderAreas;
@@ -30,7 +30,7 @@ namespace Net2Sync
         {
             if (this.mFullTable == true)
             {
-                n2ui.UserId = this.mBeaver.AddAdvancedPermissionsUser(
+                n2ui.UserId = this.mNet2.AddAdvancedPermissionsUser(
                     n2ui.AccessLevelSet.AccessLevel,
                     this.mIndividualReaderAreasTable,
                     n2ui.DepartmentId,
@@ -49,14 +49,14 @@ namespace Net2Sync
                     n2ui.Active,
                     n2ui.Fax,
                     n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                    this.mBeaver.GetCustomFieldValues(n2ui),
+                    this.mNet2.GetCustomFieldValues(n2ui),
                     n2ui.LockDownExempt,
                     null
                 );
             }
             else
             {
-                n2ui.UserId = this.mBeaver.AddNewUser(n2ui.AccessLevelId,
+                n2ui.UserId = this.mNet2.AddNewUser(n2ui.AccessLevelId,
                     n2ui.DepartmentId,
                     n2ui.AntiPassbackUser,
                     n2ui.AlarmUser,
@@ -71,7 +71,7 @@ namespace Net2Sync
                     n2ui.Active,
                     n2ui.Fax,
                     n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                    this.mBeaver.GetCustomFieldValues(n2ui),
+                    this.mNet2.GetCustomFieldValues(n2ui),
                     null,
                     n2ui.LockDownExempt
                 );

@@ -17,14 +17,14 @@ namespace Net2Sync
 
         private AccessRemover mAccessRemover;
 
-        private Net2Connection mBeaver;
+        private Net2Connection mNet2;
 
-        public UserSynchroniser(Net2Connection b, bool fullTable)
+        public UserSynchroniser(Net2Connection net2, bool fullTable)
         {
-            this.mUserCreator = new UserCreator(b, fullTable);
-            this.mUserUpdater = new UserUpdater(b, fullTable);
-            this.mAccessRemover = new AccessRemover(b);
-            this.mBeaver = b;
+            this.mUserCreator = new UserCreator(net2, fullTable);
+            this.mUserUpdater = new UserUpdater(net2, fullTable);
+            this.mAccessRemover = new AccessRemover(net2);
+            this.mNet2 = net2;
         }
 
         public Boolean Synchronise(Net2MultiSyncServer.DAO.Net2UserInfoMultiSync n2ui)
@@ -85,7 +85,7 @@ namespace Net2Sync
             }
             if (result == false)
             {
-                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(n2ui.SyncAction) + StringPool.GetString14() + n2ui.ToString() + StringPool.GetString10() + this.mBeaver.GetLastError);
+                throw new Exception(StringPool.GetString7() + SyncActionExtensions.ToDisplayText(n2ui.SyncAction) + StringPool.GetString14() + n2ui.ToString() + StringPool.GetString10() + this.mNet2.GetLastError);
             }
             else
             {

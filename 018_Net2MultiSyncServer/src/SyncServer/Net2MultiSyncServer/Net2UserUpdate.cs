@@ -9,13 +9,13 @@ namespace Net2Sync
     internal class UserUpdater
     {
         private Net2Connection
-            mBeaver;
+            mNet2;
 
         private bool mFullTable;
 
-        public UserUpdater(Net2Connection b, bool fullTable)
+        public UserUpdater(Net2Connection net2, bool fullTable)
         {
-            this.mBeaver = b;
+            this.mNet2 = net2;
             this.mFullTable = fullTable;
         }
 
@@ -25,7 +25,7 @@ namespace Net2Sync
 
             if (this.mFullTable == true)
             {
-                result = this.mBeaver.UpdateUserRecord(
+                result = this.mNet2.UpdateUserRecord(
                         n2ui.UserId,
                         n2ui.AccessLevelSet.AccessLevel,
                         n2ui.IndividualReaderAreas.IndividualReaderAreasDataSource.IndividualReaderAreas,
@@ -43,13 +43,13 @@ namespace Net2Sync
                         n2ui.Active,
                         n2ui.Fax,
                         n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : Net2UserInfo.NEVER_EXPIRES_DATE,
-                        this.mBeaver.GetCustomFieldValues(n2ui),
+                        this.mNet2.GetCustomFieldValues(n2ui),
                         n2ui.LockDownExempt
                         );
             }
             else
             {
-                result = this.mBeaver.UpdateUserRecord(n2ui.UserId,
+                result = this.mNet2.UpdateUserRecord(n2ui.UserId,
                         n2ui.AccessLevelId,
                         n2ui.DepartmentId,
                         n2ui.AntiPassbackUser,
@@ -65,7 +65,7 @@ namespace Net2Sync
                         n2ui.Active,
                         n2ui.Fax,
                         n2ui.ExpiryDate != null ? (DateTime)n2ui.ExpiryDate : DateTime.MaxValue,
-                        this.mBeaver.GetCustomFieldValues(n2ui),
+                        this.mNet2.GetCustomFieldValues(n2ui),
                         null,
                         n2ui.Image == null,
                         false

@@ -5,16 +5,16 @@ namespace Net2Sync
     internal class AccessRemover
     {
         private Net2Connection
-            mBeaver;
+            mNet2;
 
-        public AccessRemover(Net2Connection b)
+        public AccessRemover(Net2Connection net2)
         {
-            this.mBeaver = b;
+            this.mNet2 = net2;
         }
 
         internal bool Delete(int UserId, string Description)
         {
-            return this.mBeaver.PurgeUser(UserId);
+            return this.mNet2.PurgeUser(UserId);
         }
     }
 }
