@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using y = App.Admin.TextItem;
+using App.Admin;
 using Strings;
 
 namespace Net2Sync {
 public class Translator {
   private static Dictionary<string, string> translations;
-  public static void LoadTranslations(List<y> entries) {
+  public static void LoadTranslations(List<TextItem> entries) {
     Dictionary<string, string> translations = new Dictionary<string, string>();
-    foreach (y current in entries) {
+    foreach (TextItem current in entries) {
       if (!translations.ContainsKey(current.Key)) {
         translations.Add(current.Key, current.Value);
       }
