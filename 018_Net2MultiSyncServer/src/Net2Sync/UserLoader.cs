@@ -5,7 +5,6 @@ using System.Linq;
 using Net2Connection = AcuClient.AcuManager;
 using DataSetValidator = AcuClient.RowValueReader;
 using Net2MultiSyncServer.Configuration;
-using DateTime = System.DateTime;
 
 namespace Net2Sync
 {
