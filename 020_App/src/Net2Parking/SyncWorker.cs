@@ -8,7 +8,7 @@ using Net2Base.DAO;
 using Net2EventTypes = Net2Base.Net2Proxy.EventViewEnums.Net2EventTypes;
 using Strings;
 using log4net;
-using EventLogger = CertificateTools.Mailer;
+using CertificateTools;
 
 namespace App.Grid
 {
@@ -506,7 +506,7 @@ namespace App.Grid
                 {
                     string aError = StringTable.CachedString191() + LError;
                     log.Error(aError) ;
-                    EventLogger.SendHtmlTo(StringTable.CachedString192(), aError);
+                    Mailer.SendHtmlTo(StringTable.CachedString192(), aError);
                 }
 
                 RecalculateFullCountTime();
@@ -552,7 +552,7 @@ namespace App.Grid
                         log.WarnFormat(StringTable.CachedString195() ,  lhm_Item);  
                         lhm_Lines.Add(String.Format(StringTable.CachedString196() , lhm_Item));
                     }
-                    EventLogger.SendHtmlTo(StringTable.CachedString197(), String.Join(StringTable.CachedString198() , lhm_Lines.ToArray()));
+                    Mailer.SendHtmlTo(StringTable.CachedString197(), String.Join(StringTable.CachedString198() , lhm_Lines.ToArray()));
                 }
             }
         }
@@ -837,7 +837,7 @@ namespace App.Grid
             if (hasParkingTimedOut == hasOppositeTimedOut && m_Cfg.Y())
             {
                 string lstrType = hasParkingTimedOut ? StringTable.CachedString224() : StringTable.CachedString223();
-                EventLogger.SendHtmlTo(StringTable.CachedString225(), StringTable.CachedString226() + lhm_User + StringTable.CachedString227() + lstrType + StringTable.CachedString228());
+                Mailer.SendHtmlTo(StringTable.CachedString225(), StringTable.CachedString226() + lhm_User + StringTable.CachedString227() + lstrType + StringTable.CachedString228());
             }
             return tailgating;
         }

@@ -8,7 +8,7 @@ using Net2SrvBase;
 using B;
 using App.Grid;
 using Strings;
-using EventLogger = CertificateTools.Mailer;
+using CertificateTools;
 
 namespace App.Callbacks
 {
@@ -98,7 +98,7 @@ namespace App.Callbacks
 			msg.Append(StringTable.CachedString115());
 			msg.Append(StringTable.CachedString116()).Append(DateTime.Now.ToString(StringTable.CachedString117())).Append(StringTable.CachedString118());
 			msg.Append(reason);
-			EventLogger.SendHtml(msg.ToString());
+			Mailer.SendHtml(msg.ToString());
 		}
 
 		private void Poll()

@@ -8,7 +8,7 @@ using B;
 using App.Grid;
 using Net2Base;
 using Strings;
-using EventLogger = CertificateTools.Mailer;
+using CertificateTools;
 using PollCallback = Net2Base.Net2Proxy.AcuEventHandler;
 
 namespace App.Callbacks
@@ -62,7 +62,7 @@ namespace App.Callbacks
 			}
 			catch (Exception ex)
 			{
-				EventLogger.SendHtmlTo(StringTable.CachedString130(), StringTable.CachedString131() + ex.Message);
+				Mailer.SendHtmlTo(StringTable.CachedString130(), StringTable.CachedString131() + ex.Message);
 				log.Fatal(StringTable.CachedString130(), ex);
 				throw ex;
 			}
