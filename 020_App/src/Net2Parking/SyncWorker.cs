@@ -186,10 +186,10 @@ namespace App.Grid
             ProcessAccessAttempt(aReader.A(), iAccessAttempt);
         }
 
-        private void ProcessRFIDActivity(CompletedEntry nIO)
+        private void ProcessRFIDActivity(CompletedEntry iAccessAttempt)
         {
-            int iReaderSerialNumber = nIO.GetSize();
-            ProcessAccessAttempt(iReaderSerialNumber, nIO);
+            int iReaderSerialNumber = iAccessAttempt.GetSize();
+            ProcessAccessAttempt(iReaderSerialNumber, iAccessAttempt);
         }
 
         private void ProcessKeypadActivity(FailedEntry iCardSwipe)

@@ -23,11 +23,11 @@ namespace App.Callbacks
 		private volatile bool running;
 		private int errorCount;
 
-		public ChangeDetector(List<DoorSlotSet> parkingDevices, DeviceSyncClient sdk4, AcuClient.BatchQueue<ItemState> eventQueue)
+		public ChangeDetector(List<DoorSlotSet> parkingDevices, DeviceSyncClient client, AcuClient.BatchQueue<ItemState> eventQueue)
 		{
 			currentDevices = CopyDevices(parkingDevices);
 			lastDevices = CopyDevices(parkingDevices);
-			syncClient = sdk4;
+			syncClient = client;
 			this.eventQueue = eventQueue;
 		}
 
@@ -124,8 +124,8 @@ namespace App.Callbacks
 						if (parkingDevice.E(j) && !parkingDeviceL.E(j) && k > 0)
 						{
 							log.DebugFormat(StringTable.CachedString119(), parkingDevice.B(), parkingDevice.b(j), parkingDevice.GetPosition(j), parkingDevice.GetMode(j));
-							CompletedEntry writablejamatic = new CompletedEntry(parkingDevice.A(), parkingDevice.B(j), parkingDevice.GetPosition(j), k, parkingDevice.GetMode(j));
-							eventQueue.Enqueue(writablejamatic);
+							CompletedEntry entry = new CompletedEntry(parkingDevice.A(), parkingDevice.B(j), parkingDevice.GetPosition(j), k, parkingDevice.GetMode(j));
+							eventQueue.Enqueue(entry);
 						}
 						else if (k > 0)
 						{
