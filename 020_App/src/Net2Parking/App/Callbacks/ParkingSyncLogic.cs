@@ -195,12 +195,12 @@ namespace App.Callbacks
 			EntryBase controllerEvent = null;
 			switch (eventType)
 			{
-				case -3:
+				case EntryAccessMonitor.PinCode:
 				case 24:
 					controllerEvent = new CancelledEntry(state, userId, cardNo, address, subAddress, eventId, eventDate, details);
 					eventQueue.Enqueue(controllerEvent);
 					break;
-				case -2:
+				case EntryAccessMonitor.IntercomCode:
 				case 140:
 					controllerEvent = new FailedEntry(state, 0, cardNo, address, subAddress, eventId, eventDate, details);
 					eventQueue.Enqueue(controllerEvent);

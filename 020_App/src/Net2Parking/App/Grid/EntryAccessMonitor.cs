@@ -144,7 +144,7 @@ namespace App.Grid
 						return false;
 					}
 					AccessDecision accessResult = new AccessDecision();
-					recordCallback(DateTime.Now, 0, -3, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), userToken, pinInt, null, accessResult);
+					recordCallback(DateTime.Now, 0, PinCode, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), userToken, pinInt, null, accessResult);
 					return accessResult.IsHandled();
 				}
 				catch (Exception ex)
@@ -171,7 +171,7 @@ namespace App.Grid
 					}
 					string symbolicName = string.Format(StringTable.CachedString152(), calleeId, message);
 					AccessDecision accessResult = new AccessDecision();
-					recordCallback(DateTime.Now, 0, -2, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), 0, calleeId, symbolicName, accessResult);
+					recordCallback(DateTime.Now, 0, IntercomCode, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), 0, calleeId, symbolicName, accessResult);
 					return accessResult.IsHandled();
 				}
 				catch (Exception ex)
