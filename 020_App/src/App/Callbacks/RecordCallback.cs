@@ -2,5 +2,5 @@ using System;
 
 namespace App.Callbacks
 {
-    public delegate void RecordCallback(DateTime time, int code, short address, short subAddress, int id, short detail, int number, int extra, string text, object state);
+    public delegate void RecordCallback(DateTime eventDate, int eventId, short eventType, short eventSubType, int address, short subAddress, int userId, int cardNo, string details, object state);
 }
