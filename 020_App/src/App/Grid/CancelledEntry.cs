@@ -6,7 +6,7 @@ namespace App.Grid
 {
     internal class CancelledEntry : EntryBase
     {
-        public CancelledEntry(object f, int g, int h, int i, short j, int k, DateTime l, string m) : base(f, g, h, i, (int)j, k, l, m) {
+        public CancelledEntry(object payload, int itemId, int priority, int size, short slot, int version, DateTime createdAt, string label) : base(payload, itemId, priority, size, (int)slot, version, createdAt, label) {
         }
 
         public override ItemStatus GetStatus()

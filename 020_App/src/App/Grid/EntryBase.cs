@@ -19,9 +19,9 @@ namespace App.Grid {
         }
 
         [SpecialName]
-        public void SetPriority(int f)
+        public void SetPriority(int value)
         {
-            this.priority = f;
+            this.priority = value;
         }
 
         [SpecialName]
@@ -37,9 +37,9 @@ namespace App.Grid {
         }
 
         [SpecialName]
-        public void SetSlot(int f)
+        public void SetSlot(int value)
         {
-            this.slot = f;
+            this.slot = value;
         }
 
         [SpecialName]
@@ -66,29 +66,29 @@ namespace App.Grid {
             return this.payload;
         }
 
-        public EntryBase(object f, int g, int h, int i, int j, int k, DateTime l, string m)
+        public EntryBase(object payload, int itemId, int priority, int size, int slot, int version, DateTime createdAt, string label)
         {
-            this.payload = f;
-            this.itemId = g;
-            this.priority = h;
-            this.size = i;
-            this.SetSlot(j);
-            this.version = k;
-            this.createdAt = l;
-            this.label = m;
+            this.payload = payload;
+            this.itemId = itemId;
+            this.priority = priority;
+            this.size = size;
+            this.SetSlot(slot);
+            this.version = version;
+            this.createdAt = createdAt;
+            this.label = label;
             if (this.payload != null)
             {
                 this.signal = new ManualResetEventSlim(false);
             }
         }
 
-        public void WaitForSignal(int f = 0)
+        public void WaitForSignal(int seconds = 0)
         {
             if (this.signal != null)
             {
-                if (f > 0)
+                if (seconds > 0)
                 {
-                    this.signal.Wait(new TimeSpan(0, 0, 0, f));
+                    this.signal.Wait(new TimeSpan(0, 0, 0, seconds));
                     return;
                 }
                 this.signal.Wait();

@@ -6,7 +6,7 @@ namespace App.Grid
 {
     internal class RunningEntry : EntryBase
     {
-        public RunningEntry(object f, int g, int h, int i, int j, int k, DateTime l, string m) : base(f, g, h, i, j, k, l, m) {
+        public RunningEntry(object payload, int itemId, int priority, int size, int slot, int version, DateTime createdAt, string label) : base(payload, itemId, priority, size, slot, version, createdAt, label) {
         }
 
         public override ItemStatus GetStatus()
