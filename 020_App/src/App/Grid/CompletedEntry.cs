@@ -42,7 +42,7 @@ namespace App.Grid
             this.size = f;
         }
 
-        public CompletedEntry(int f, string g, int h, int i, short j) : base(null, CompletedEntry.DefaultCapacity, 0, i, (int)j, 100, DateTime.Now, null)
+        public CompletedEntry(int f, string g, int h, int i, short j) : base(null, CompletedEntry.DefaultCapacity, 0, i, j, 100, DateTime.Now, null)
         {
             this.SetPriority(f);
             this.SetTag(g);

@@ -6,7 +6,7 @@ namespace App.Grid
 {
     public class IdleEntry : EntryBase
     {
-        public IdleEntry(object payload, int itemId, int priority, int size, short slot, int version, DateTime createdAt, string label) : base(payload, itemId, priority, size, (int)slot, version, createdAt, label) {
+        public IdleEntry(object payload, int itemId, int priority, int size, short slot, int version, DateTime createdAt, string label) : base(payload, itemId, priority, size, slot, version, createdAt, label) {
         }
 
         public override ItemStatus GetStatus()
