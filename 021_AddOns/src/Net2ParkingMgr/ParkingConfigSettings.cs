@@ -43,12 +43,12 @@ namespace Net2ParkingMgr.Controller
 
         public List<MappingRow> GetNet2EntryMappingRows()
         {
-            return GetNet2EntryMappings().Select(m => new MappingRow { nY = m.Net2Entry, ny = m.Controller, nZ = m.IsEntry }).ToList();
+            return GetNet2EntryMappings().Select(m => new MappingRow { Net2Entry = m.Net2Entry, Controller = m.Controller, IsEntry = m.IsEntry }).ToList();
         }
 
         public void SetNet2EntryMappingRows(List<MappingRow> rows)
         {
-            A(Net2EntryMappingsKey, string.Join(";", rows.Select(r => string.Format("{0}:{1}:{2}", r.nY, r.ny, r.nZ ? 1 : 0))));
+            A(Net2EntryMappingsKey, string.Join(";", rows.Select(r => string.Format("{0}:{1}:{2}", r.Net2Entry, r.Controller, r.IsEntry ? 1 : 0))));
         }
 
         private static string Join(Dictionary<string, string> pairs)

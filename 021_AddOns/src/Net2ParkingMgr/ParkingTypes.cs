@@ -24,9 +24,9 @@ namespace ParkingControls
     // A Net2 Entry panel (address) mapped to a door controller's reader (serial number, inside: the reader leads in)
     public class MappingRow
     {
-        public int nY;
-        public int ny;
-        public bool nZ;
+        public int Net2Entry;
+        public int Controller;
+        public bool IsEntry;
     }
 
     public static class TimeFormatter

@@ -51,10 +51,10 @@ namespace ParkingControls {
       mappingGrid.Rows.Clear();
       if (mappings != null) {
         foreach (MappingRow row in mappings) {
-          String readerName = FindReaderName(row.ny, row.nZ);
+          String readerName = FindReaderName(row.Controller, row.IsEntry);
           if (!readerName.Equals(StringTable.GetString65())) {
             Object[] values = {
-              row.nY,
+              row.Net2Entry,
               readerName
             };
             mappingGrid.Rows.Add(values);
@@ -140,7 +140,7 @@ namespace ParkingControls {
           int address = this.GetCellNumber(row, 0);
           String readerName = GetCellText(row, 1);
           MappingRow mapping = new MappingRow();
-          mapping.nY = address;
+          mapping.Net2Entry = address;
           bool inside = true;
           DeviceRecord record = FindInsideReader(readerName);
           if (record == null) {
@@ -148,11 +148,11 @@ namespace ParkingControls {
             record = this.FindOutsideReader(readerName);
           }
           if (record != null) {
-            mapping.ny = record.SerialNumber;
-            mapping.nZ = inside;
+            mapping.Controller = record.SerialNumber;
+            mapping.IsEntry = inside;
           } else {
-            mapping.ny = -1;
-            mapping.nZ = false;
+            mapping.Controller = -1;
+            mapping.IsEntry = false;
           }
           result.Add(mapping);
         }

@@ -111,7 +111,7 @@ namespace Net2ParkingMgr.Controller
             if (m_useNet2Entry)
             {
                 if (m_mappings.Count == 0) problems.Add(Lang.evalNoMapping);
-                problems.AddRange(m_mappings.Where(m => m.ny <= 0).Select(m => string.Format(Lang.evalBadMapping, m.nY)));
+                problems.AddRange(m_mappings.Where(m => m.Controller <= 0).Select(m => string.Format(Lang.evalBadMapping, m.Net2Entry)));
                 if (m_depDevDict.Values.Any(d => d.ContainsKey(m_simulatedController))) problems.Add(string.Format(Lang.evalSimulatedController, m_simulatedController));
             }
             m_result.Text = problems.Count == 0 ? Lang.evalOk : string.Join(Environment.NewLine, problems);

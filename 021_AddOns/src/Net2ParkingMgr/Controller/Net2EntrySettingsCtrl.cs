@@ -56,7 +56,7 @@ namespace Net2ParkingMgr.Controller
         // Every mapped panel has an address and a reader
         public bool IsValid()
         {
-            return !m_loaded || !UseNet2Entry || Net2EntryMappings.All(m => m.nY > 0 && m.ny > 0);
+            return !m_loaded || !UseNet2Entry || Net2EntryMappings.All(m => m.Net2Entry > 0 && m.Controller > 0);
         }
 
         public bool IsChanged()
@@ -75,7 +75,7 @@ namespace Net2ParkingMgr.Controller
 
         private static string Text(List<MappingRow> rows)
         {
-            return string.Join(";", rows.Select(r => r.nY + ":" + r.ny + ":" + r.nZ));
+            return string.Join(";", rows.Select(r => r.Net2Entry + ":" + r.Controller + ":" + r.IsEntry));
         }
     }
 }
