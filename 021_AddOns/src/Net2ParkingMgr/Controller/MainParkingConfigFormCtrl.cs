@@ -8,7 +8,6 @@ using Net2Base.DAO;
 using NetworkUtils;
 using ParkingControls;
 using ComboItem = a.ComboItem;
-using Net2Session = CertificateTools.ConfigSourceBase;
 
 namespace Net2ParkingMgr.Controller
 {
@@ -89,7 +88,7 @@ namespace Net2ParkingMgr.Controller
 
         protected override void CustomControllerValidityChanged(object sender, bool isNowValid)
         {
-            if (sender.GetType() == typeof(Net2ConnectionCtrl<Net2Session>))
+            if (sender.GetType() == typeof(Net2ConnectionCtrl<CertificateTools.ConfigSourceBase>))
             {
                 if (isNowValid)
                 {
