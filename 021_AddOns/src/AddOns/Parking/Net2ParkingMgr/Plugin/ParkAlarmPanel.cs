@@ -55,7 +55,7 @@ namespace ParkingControls
 
       isLoading = true;
       pnl_DisplayControllers.Controls.Clear();
-      Application.DoEvents(); //bugfix: must force re-draw otherwise control might overlap title label! (BUG ID #1372)
+      Application.DoEvents(); //bugfix: must force re-draw otherwise control might overlap title label!
       pnl_DisplayControllers.SuspendLayout();
 
       readerGroups.Clear();

@@ -54,7 +54,7 @@ namespace ParkingControls
       }
 
       pnl_DisplayControllers.Controls.Clear();
-      Application.DoEvents(); //bugfix: must force re-draw otherwise control might overlap title label! (BUG ID #1372)
+      Application.DoEvents(); //bugfix: must force re-draw otherwise control might overlap title label!
       pnl_DisplayControllers.SuspendLayout();
 
       doorSections.Clear();
