@@ -122,11 +122,11 @@ namespace Net2MultiSyncServerMgr.Controller
         {
             if ("OK".Equals((string)e.Result))
             {
-                OnConnectionSuccess?.Invoke(sender, (EventArgs)e);
+                OnConnectionSuccess?.Invoke(sender, e);
             }
             else
             {
-                OnConnectionFailed?.Invoke(sender, (EventArgs)e);
+                OnConnectionFailed?.Invoke(sender, e);
                 MessageBox.Show((string)e.Result, Generic_lang.mbErrorMessage, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
