@@ -4,64 +4,64 @@ using Net2Connection = AcuClient.AcuManager;
 namespace Net2Sync {
 internal class CachedSettings {
   private Net2Connection connection;
-  private int count;
-  private bool? isEnabled;
-  private bool? flagOne;
-  private bool? flagTwo;
-  private bool? flagThree;
+  private int pinLength;
+  private bool? advancedPermissionsEnabled;
+  private bool? duplicatePinsAllowed;
+  private bool? extendedUserModeEnabled;
+  private bool? lockDownEnabled;
   public CachedSettings(Net2Connection net2Connection) {
-    this.count = -1;
+    this.pinLength = -1;
     connection = net2Connection;
   }
 
-  internal bool IsEnabled() {
-    if (!isEnabled.HasValue) {
-      isEnabled = new bool?(connection.AdvancedPermissionsEnabled());
+  internal bool IsAdvancedPermissionsEnabled() {
+    if (!advancedPermissionsEnabled.HasValue) {
+      advancedPermissionsEnabled = new bool?(connection.AdvancedPermissionsEnabled());
     }
-    return isEnabled.Value;
+    return advancedPermissionsEnabled.Value;
   }
 
-  internal int GetCount() {
-    if (this.count < 0) {
-      this.count = connection.GetCardFormat();
+  internal int GetPinLength() {
+    if (this.pinLength < 0) {
+      this.pinLength = connection.GetCardFormat();
     }
-    return this.count;
+    return this.pinLength;
   }
 
-  internal bool IsFlagOneSet() {
-    if (!flagOne.HasValue) {
+  internal bool AllowsDuplicatePins() {
+    if (!duplicatePinsAllowed.HasValue) {
       byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString70(), StringPool.GetString71());
       if (array == null) {
-        flagOne = new bool?(false);
+        duplicatePinsAllowed = new bool?(false);
       } else {
-        flagOne = new bool?(array[0] != 0);
+        duplicatePinsAllowed = new bool?(array[0] != 0);
       }
     }
-    return flagOne.Value;
+    return duplicatePinsAllowed.Value;
   }
 
-  internal bool IsFlagTwoSet() {
-    if (!flagTwo.HasValue) {
+  internal bool IsExtendedUserModeEnabled() {
+    if (!extendedUserModeEnabled.HasValue) {
       byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString72(), StringPool.GetString71());
       if (array == null) {
-        flagTwo = new bool?(false);
+        extendedUserModeEnabled = new bool?(false);
       } else {
-        flagTwo = new bool?(array[0] != 0);
+        extendedUserModeEnabled = new bool?(array[0] != 0);
       }
     }
-    return flagTwo.Value;
+    return extendedUserModeEnabled.Value;
   }
 
-  internal bool IsFlagThreeSet() {
-    if (!flagThree.HasValue) {
+  internal bool IsLockDownEnabled() {
+    if (!lockDownEnabled.HasValue) {
       byte[] array = connection.GetApplicationSetting(StringPool.GetString69(), StringPool.GetString73(), StringPool.GetString71());
       if (array == null) {
-        flagThree = new bool?(false);
+        lockDownEnabled = new bool?(false);
       } else {
-        flagThree = new bool?(array[0] != 0);
+        lockDownEnabled = new bool?(array[0] != 0);
       }
     }
-    return flagThree.Value;
+    return lockDownEnabled.Value;
   }
 }
 }

@@ -38,11 +38,11 @@ namespace Net2MultiSyncServer.DAO
         }
 
         public string Host => m_net2.ServerAddress;
-        public bool IsAdvancedPermissionsEnabled => m_net2SettingProvider.IsEnabled();
-        public int PINLength => m_net2SettingProvider.GetCount();
-        public bool AllowDuplicatePins => m_net2SettingProvider.IsFlagOneSet();
-        public bool IsExtendedUserModeEnabled => m_net2SettingProvider.IsFlagTwoSet();
-        public bool IsLockDownEnabled => m_net2SettingProvider.IsFlagThreeSet();
+        public bool IsAdvancedPermissionsEnabled => m_net2SettingProvider.IsAdvancedPermissionsEnabled();
+        public int PINLength => m_net2SettingProvider.GetPinLength();
+        public bool AllowDuplicatePins => m_net2SettingProvider.AllowsDuplicatePins();
+        public bool IsExtendedUserModeEnabled => m_net2SettingProvider.IsExtendedUserModeEnabled();
+        public bool IsLockDownEnabled => m_net2SettingProvider.IsLockDownEnabled();
 
         public string[] MissingDepartments { get; set; } = new string[0];
         public string[] MissingAccessLevels { get; set; } = new string[0];

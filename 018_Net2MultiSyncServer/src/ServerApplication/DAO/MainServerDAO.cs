@@ -32,11 +32,11 @@ namespace Net2MultiSyncServer.DAO
             this.m_accessLevelNamesWithCase = new List<string>();
         }
 
-        public bool IsAdvancedPermissionsEnabled => this.m_net2SettingProvider.IsEnabled();
-        public int PINLength => this.m_net2SettingProvider.GetCount();
-        public bool AllowDuplicatePins => this.m_net2SettingProvider.IsFlagOneSet();
-        public bool IsExtendedUserModeEnabled => this.m_net2SettingProvider.IsFlagTwoSet();
-        public bool IsLockDownEnabled => this.m_net2SettingProvider.IsFlagThreeSet();
+        public bool IsAdvancedPermissionsEnabled => this.m_net2SettingProvider.IsAdvancedPermissionsEnabled();
+        public int PINLength => this.m_net2SettingProvider.GetPinLength();
+        public bool AllowDuplicatePins => this.m_net2SettingProvider.AllowsDuplicatePins();
+        public bool IsExtendedUserModeEnabled => this.m_net2SettingProvider.IsExtendedUserModeEnabled();
+        public bool IsLockDownEnabled => this.m_net2SettingProvider.IsLockDownEnabled();
 
         public Dictionary<int, Net2UserInfoMultiSync> Users
         {
