@@ -38,8 +38,8 @@ namespace Net2Sync
                 if (m_settings.GetServiceApiInterface() != 0)
                 {
                     _webServer = new WebServer(m_settings);
-                    _webServer.iV += AAPIParseHttpModuleBoundEvent;
-                    _webServer.a();
+                    _webServer.RequestReceived += HandleApiRequest;
+                    _webServer.Start();
                 }                
                 StartSync(); 
             }
@@ -50,7 +50,7 @@ namespace Net2Sync
             Log.Debug(StringPool.GetString181());
             if (_webServer != null)
             {
-                _webServer.B();
+                _webServer.Stop();
             }
             await StopSync();
         }
@@ -96,7 +96,7 @@ namespace Net2Sync
             }
         }
 
-        private void AAPIParseHttpModuleBoundEvent(object sender, HttpRequestEventArgs e)
+        private void HandleApiRequest(object sender, HttpRequestEventArgs e)
         {
             if (!string.Equals(StringPool.GetString30(), e.Request.HttpMethod))
             {

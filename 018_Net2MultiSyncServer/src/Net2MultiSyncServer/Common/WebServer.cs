@@ -15,7 +15,7 @@ namespace Net2MultiSyncServer.Common
 
         private HttpServer m_server;
 
-        public event EventHandler<HttpRequestEventArgs> iV;
+        public event EventHandler<HttpRequestEventArgs> RequestReceived;
 
         public WebServer(ServerSettings settings)
         {
@@ -30,22 +30,20 @@ namespace Net2MultiSyncServer.Common
             m_server.F(Handle);
         }
 
-        // Start
-        public void a()
+        public void Start()
         {
             m_server.Start();
             Log.Info("Service API started.");
         }
 
-        // Stop
-        public void B()
+        public void Stop()
         {
             m_server.Stop();
         }
 
         private void Handle(object sender, HttpRequestEventArgs e)
         {
-            iV?.Invoke(this, e);
+            RequestReceived?.Invoke(this, e);
             e.Response.Close();
         }
     }
