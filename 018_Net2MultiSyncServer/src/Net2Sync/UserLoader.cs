@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 using Net2MultiSyncServer.Configuration;
 
 namespace Net2Sync
@@ -195,7 +195,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -256,7 +256,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -336,7 +336,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -405,7 +405,7 @@ namespace Net2Sync
         {
             DataSet data = QueryUserIds(connection, net2UserID);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             List<int> ids = new List<int>();

@@ -4,7 +4,7 @@ using System.Data;
 using Strings;
 using A;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 
 namespace Net2Sync {
 internal class AccessLevelRecordReader {
@@ -15,16 +15,16 @@ internal class AccessLevelRecordReader {
 
   internal HashSet<Department> GetAccessLevelRecords() {
     DataSet dataSet = connection.GetDepartments();
-    if (!DataSetValidator.HasRows(dataSet, true)) {
+    if (!RowValueReader.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString62());
     }
     HashSet<Department> hashSet = new HashSet<Department>();
     foreach (DataRow dataRow in dataSet.Tables[0].Rows) {
-      int? num = DataSetValidator.GetNullableInt(dataRow, 0);
+      int? num = RowValueReader.GetNullableInt(dataRow, 0);
       if (!num.HasValue) {
         throw new Exception(StringPool.GetString63());
       }
-      string text = DataSetValidator.GetString(dataRow, 1);
+      string text = RowValueReader.GetString(dataRow, 1);
       hashSet.Add(new Department(num.Value, text));
     }
     return hashSet;

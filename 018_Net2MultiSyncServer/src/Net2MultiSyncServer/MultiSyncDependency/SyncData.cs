@@ -5,7 +5,7 @@ using System.Linq;
 using Strings;
 using A;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 using Net2Base.Net2Proxy;
 
 namespace Net2Sync {
@@ -59,16 +59,16 @@ internal class AccessLevelLoader {
 
   private HashSet<Department> LoadAccessLevels(bool keepCase = false) {
     DataSet dataSet = connection.GetAccessLevelsData();
-    if (!DataSetValidator.HasRows(dataSet, true)) {
+    if (!RowValueReader.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString60());
     }
     HashSet<Department> hashSet = new HashSet<Department>();
     foreach (DataRow dataRow in dataSet.Tables[0].Rows) {
-      int? num = DataSetValidator.GetNullableInt(dataRow, 0);
+      int? num = RowValueReader.GetNullableInt(dataRow, 0);
       if (!num.HasValue) {
         throw new Exception(StringPool.GetString61());
       }
-      string text = DataSetValidator.GetString(dataRow, 1);
+      string text = RowValueReader.GetString(dataRow, 1);
       hashSet.Add(new Department(num.Value, keepCase ? text : text.ToLower()));
     }
     return hashSet;

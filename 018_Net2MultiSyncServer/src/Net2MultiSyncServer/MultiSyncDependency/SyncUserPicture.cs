@@ -4,7 +4,7 @@ using System.Data;
 using Net2MultiSyncServer.DAO;
 using Strings;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 
 namespace Net2Sync {
 internal class ImageLoader {
@@ -16,21 +16,21 @@ internal class ImageLoader {
   internal Dictionary<int, ImageRecord> LoadImages() {
     string sql = this.BuildImageQuery();
     DataSet dataSet = connection.QueryDb<QueryGetImages>(sql);
-    if (!DataSetValidator.HasRows(dataSet, true)) {
+    if (!RowValueReader.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString74());
     }
     Dictionary<int, ImageRecord> dictionary = new Dictionary<int, ImageRecord>();
     foreach (DataRow dataRow in dataSet.Tables[0].Rows) {
-      int? num = DataSetValidator.GetNullableInt(dataRow, 0);
+      int? num = RowValueReader.GetNullableInt(dataRow, 0);
       if (!num.HasValue) {
         throw new Exception(StringPool.GetString65());
       }
       ImageRecord userPicture = new ImageRecord();
-      string text = DataSetValidator.GetString(dataRow, 1, StringPool.GetString23());
+      string text = RowValueReader.GetString(dataRow, 1, StringPool.GetString23());
       if (!String.IsNullOrWhiteSpace(text)) {
         userPicture.Data = Convert.FromBase64String(text);
       }
-      userPicture.Name = DataSetValidator.GetString(dataRow, 2);
+      userPicture.Name = RowValueReader.GetString(dataRow, 2);
       dictionary.Add(num.Value, userPicture);
     }
     return dictionary;

@@ -6,7 +6,7 @@ using Strings;
 using Net2MultiSyncServer.DAO;
 using Net2Base.DAO;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 using ZallerenCardMultiSync = Net2MultiSyncServer.DAO.PaxtonCardMultiSync;
 
 namespace Net2Sync {
@@ -23,7 +23,7 @@ internal class ZallerenCardLoader {
     } else {
       dataSet = connection.GetAllCards();
     }
-    if (!DataSetValidator.HasRows(dataSet, true)) {
+    if (!RowValueReader.HasRows(dataSet, true)) {
       throw new a.DataException(StringPool.GetString64());
     }
     Dictionary<int, List<ZallerenCardMultiSync>> dictionary = new Dictionary<int, List<ZallerenCardMultiSync>>();
@@ -47,18 +47,18 @@ internal class ZallerenCardLoader {
   }
 
   private KeyValuePair<int, ZallerenCardMultiSync> ReadCard(DataRow row) {
-    int? num = DataSetValidator.GetNullableInt(row, 0);
+    int? num = RowValueReader.GetNullableInt(row, 0);
     if (!num.HasValue) {
       throw new Exception(StringPool.GetString65());
     }
     ZallerenCardMultiSync zallerenCardMultiSync = new ZallerenCardMultiSync();
-    zallerenCardMultiSync.CardNumber = DataSetValidator.GetString(row, 1);
-    bool? flag = DataSetValidator.GetNullableBool(row, 2);
+    zallerenCardMultiSync.CardNumber = RowValueReader.GetString(row, 1);
+    bool? flag = RowValueReader.GetNullableBool(row, 2);
     if (!flag.HasValue) {
       throw new Exception(StringPool.GetString66());
     }
     zallerenCardMultiSync.IsLost = flag.Value;
-    int? num2 = DataSetValidator.GetNullableInt(row, 3);
+    int? num2 = RowValueReader.GetNullableInt(row, 3);
     if (!num2.HasValue) {
       throw new Exception(StringPool.GetString67());
     }
