@@ -8,7 +8,7 @@ using Net2Base;
 using Net2Com.Net2Entry;
 using App.Callbacks;
 using Strings;
-using ControllerRepository = AcuClient.AcuManager;
+using AcuClient;
 
 namespace App.Grid
 {
@@ -19,14 +19,14 @@ namespace App.Grid
 		public const short PinCode = -3;
 		private ServiceContext config;
 		private Net2EntryService entryService;
-		private ControllerRepository repository;
+		private AcuManager repository;
 		private TimeSpan heartbeatTimeout = new TimeSpan(0, 0, 7);
 		private Dictionary<int, DateTime> lastSeen;
 		private Thread watchThread;
 		private RecordCallback recordCallback;
 		private volatile bool stopping;
 
-		public EntryAccessMonitor(ControllerRepository dh, ServiceContext config, int[] controllerIds, RecordCallback eventHandler)
+		public EntryAccessMonitor(AcuManager net2, ServiceContext config, int[] controllerIds, RecordCallback eventHandler)
 		{
 			if (!config.ac())
 			{
@@ -39,7 +39,7 @@ namespace App.Grid
 			{
 				config.aD()
 			});
-			repository = dh;
+			repository = net2;
 			this.config = config;
 			recordCallback = eventHandler;
 			LoadPinLength();
