@@ -8,7 +8,7 @@ using Net2Base;
 using Net2Com.Net2Entry;
 using App.Callbacks;
 using Strings;
-using ControllerRepository = AcuClient.AcuManager;
+using AcuClient;
 
 namespace App.Grid
 {
@@ -19,14 +19,14 @@ namespace App.Grid
 		public const short PinCode = -3;
 		private ServiceContext config;
 		private Net2EntryService entryService;
-		private ControllerRepository repository;
+		private AcuManager repository;
 		private TimeSpan heartbeatTimeout = new TimeSpan(0, 0, 7);
 		private Dictionary<int, DateTime> lastSeen;
 		private Thread watchThread;
 		private RecordCallback recordCallback;
 		private volatile bool stopping;
 
-		public EntryAccessMonitor(ControllerRepository dh, ServiceContext config, int[] controllerIds, RecordCallback eventHandler)
+		public EntryAccessMonitor(AcuManager net2, ServiceContext config, int[] controllerIds, RecordCallback eventHandler)
 		{
 			if (!config.ac())
 			{
@@ -39,7 +39,7 @@ namespace App.Grid
 			{
 				config.aD()
 			});
-			repository = dh;
+			repository = net2;
 			this.config = config;
 			recordCallback = eventHandler;
 			LoadPinLength();
@@ -144,7 +144,7 @@ namespace App.Grid
 						return false;
 					}
 					AccessDecision accessResult = new AccessDecision();
-					recordCallback(DateTime.Now, 0, -3, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), userToken, pinInt, null, accessResult);
+					recordCallback(DateTime.Now, 0, PinCode, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), userToken, pinInt, null, accessResult);
 					return accessResult.IsHandled();
 				}
 				catch (Exception ex)
@@ -171,7 +171,7 @@ namespace App.Grid
 					}
 					string symbolicName = string.Format(StringTable.CachedString152(), calleeId, message);
 					AccessDecision accessResult = new AccessDecision();
-					recordCallback(DateTime.Now, 0, -2, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), 0, calleeId, symbolicName, accessResult);
+					recordCallback(DateTime.Now, 0, IntercomCode, 0, mapping.Controller, (short)((!mapping.IsEntry) ? 4 : 3), 0, calleeId, symbolicName, accessResult);
 					return accessResult.IsHandled();
 				}
 				catch (Exception ex)

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Net2Connection = AcuClient.AcuManager;
-using DataSetValidator = AcuClient.RowValueReader;
+using AcuClient;
 using Net2MultiSyncServer.Configuration;
-using DateTime = System.DateTime;
 
 namespace Net2Sync
 {
@@ -196,7 +195,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -257,7 +256,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString91());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -337,7 +336,7 @@ namespace Net2Sync
 
             DataSet data = connection.QueryDb<Net2MultiSyncServer.DAO.QueryGetNet2Users>(query);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             HashSet<Net2MultiSyncServer.DAO.Net2UserInfoMultiSync> users =
@@ -406,7 +405,7 @@ namespace Net2Sync
         {
             DataSet data = QueryUserIds(connection, net2UserID);
 
-            if (!DataSetValidator.HasRows(data, true))
+            if (!RowValueReader.HasRows(data, true))
                 throw new a.DataException(Strings.StringPool.GetString117());
 
             List<int> ids = new List<int>();
