@@ -31,6 +31,7 @@ namespace Net2Reporter.Tests
             File.WriteAllText(queries, JsonConvert.SerializeObject(new List<QueryDefinition>
             {
                 new QueryDefinition { Id = "bad", Enabled = true, QueryText = "DELETE FROM UsersEx", Schedule = daily, Output = new OutputDefinition { Path = Output } },
+                new QueryDefinition { Id = "further", Enabled = true, QueryText = "SELECT UserID FROM UsersEx; DELETE FROM UsersEx", Schedule = daily, Output = new OutputDefinition { Path = Output } },
                 new QueryDefinition { Id = "done", Enabled = true, QueryText = "SELECT UserID FROM UsersEx", Schedule = daily, Output = new OutputDefinition { Path = Output } },
                 new QueryDefinition { Id = "daily", Enabled = true, Period = Period.Yesterday, Schedule = daily, Output = new OutputDefinition { Path = Output },
                     QueryText = "SELECT UserID, FirstName, Surname, {BeginDate} AS PeriodBegin FROM UsersEx -- users\r\nWHERE UserID > 1 AND LastUpdated < {EndDate} ORDER BY UserID",
@@ -102,6 +103,8 @@ namespace Net2Reporter.Tests
         {
             Assert.True(Stand.Logged("Query bad failed - Query must start with SELECT"));
             Assert.Empty(Directory.GetFiles(m_run.Output, "bad_*.csv"));
+            Assert.True(Stand.Logged("Query further failed - Query must be a plain SELECT query"));
+            Assert.Empty(Directory.GetFiles(m_run.Output, "further_*.csv"));
             // the users are still there for the query that ran after it
             Assert.Equal(3, File.ReadAllLines(Directory.GetFiles(m_run.Output, "daily_*.csv").Single()).Length);
         }

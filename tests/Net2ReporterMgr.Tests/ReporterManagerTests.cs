@@ -185,7 +185,7 @@ namespace Net2ReporterMgr.Tests
                 var results = new List<string>();
                 ManagerRig.WithDialog(() => rig.Click(rig.Field<Button>("btnAddQuery")), editor =>
                 {
-                    foreach (string sql in new[] { "SELECT UserID, Surname FROM UsersEx WHERE LastUpdated BETWEEN {BeginDate} AND {EndDate}", "SELECT * FROM NoSuchTable", "DELETE FROM Users" })
+                    foreach (string sql in new[] { "SELECT UserID, Surname FROM UsersEx WHERE LastUpdated BETWEEN {BeginDate} AND {EndDate}", "SELECT * FROM NoSuchTable", "DELETE FROM Users", "SELECT UserID FROM UsersEx; DELETE FROM Users" })
                     {
                         ManagerRig.Find<TextBox>(editor, "txtQuery").Text = sql;
                         ManagerRig.Find<Button>(editor, "btnValidate").PerformClick();
@@ -196,6 +196,7 @@ namespace Net2ReporterMgr.Tests
                 Assert.Equal("OK", results[0]);
                 Assert.Contains("NoSuchTable", results[1]);
                 Assert.Equal("Query must start with SELECT", results[2]);
+                Assert.Equal("Query must be a plain SELECT query", results[3]);
             }
         }
 

@@ -111,7 +111,7 @@ namespace Net2Reporter.Host
 				string q = StringUtils.CleanQuery(query);
 
 				//Check to see if the query is a select query. This is to prevent DB changes.
-				if (!q.ToLowerInvariant().StartsWith(Resources.StringTable.GetString24()) || q.ToLowerInvariant().Contains(Resources.StringTable.GetString25()))
+				if (!q.ToLowerInvariant().StartsWith(Resources.StringTable.GetString24()) || q.ToLowerInvariant().Contains(Resources.StringTable.GetString25()) || StringUtils.HasFurtherStatement(q))
 				{
 					throw new Exception(Resources.StringTable.GetString26());
 				}

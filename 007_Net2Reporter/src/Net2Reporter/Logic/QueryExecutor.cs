@@ -25,6 +25,7 @@ namespace Net2Reporter.Logic
 			string finalQuery = FillPlaceholders(query);
 			finalQuery = StringUtils.CleanQuery(finalQuery);
 			if (!finalQuery.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase)) { throw new Exception("Query must start with SELECT"); }
+			if (StringUtils.HasFurtherStatement(finalQuery)) { throw new Exception("Query must be a plain SELECT query"); }
 
 			DataSet ds = _net2Rep.RunQuery(finalQuery);
 			_logger?.Info($"Query {query.Id} executed, {ds.Tables[0].Rows.Count} rows returned");
@@ -142,6 +143,8 @@ namespace Net2Reporter.Logic
 			string finalQuery = StringUtils.CleanQuery(queryText);
 			if (!finalQuery.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase))
 				throw new Exception("Query must start with SELECT");
+			if (StringUtils.HasFurtherStatement(finalQuery))
+				throw new Exception("Query must be a plain SELECT query");
 
 			return finalQuery;
 		}

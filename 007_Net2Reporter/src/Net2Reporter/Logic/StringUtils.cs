@@ -18,6 +18,16 @@ namespace Net2Reporter.Logic
 				StringUtils.StripComments(query, false, false)
 				);
 		}
+		/// <summary>
+		/// Tell whether a query holds a further statement or writes (SELECT ... INTO, INSERT, UPDATE, ...), string literals and comments aside
+		/// </summary>
+		/// <param name="query">query</param>
+		/// <returns>true when the query is not a plain SELECT</returns>
+		public static bool HasFurtherStatement(string query)
+		{
+			string code = StringUtils.StripComments(query, false, true).Trim().TrimEnd(';');
+			return code.Contains(";") || Regex.IsMatch(code, @"\b(into|insert|update|delete|merge|drop|alter|create|truncate|exec|execute|grant|revoke)\b", RegexOptions.IgnoreCase);
+		}
 		private const string CRLF = "\r\n";
 		/// <summary>
 		/// Strip Whitespace charecters from the query string.
