@@ -118,6 +118,25 @@ namespace Net2CountedAccess.Tests
         }
 
         [Fact]
+        public void UserStoreUnavailable_WorkerGivesUpAfterFourFailuresInARow()
+        {
+            using (CountedAccessRig rig = new CountedAccessRig())
+            {
+                rig.Configure(false, WorkingHours, "Field12_50", FrontDoor);
+                rig.SetField(Alice, "Field12_50", "9");
+                using (new CountedAccessRun())
+                {
+                    rig.Net2.QueryDb<Dictionary<string, string>>("DROP VIEW UsersEx");
+                    for (int i = 0; i < 4; i++)
+                    {
+                        rig.Access(Alice, FrontDoor, 1);
+                    }
+                    Assert.True(WaitFor(() => Logged("Worker aborted: Could not read the user from Net2")));
+                }
+            }
+        }
+
+        [Fact]
         public void NotConfiguredByTheManager_ServiceRefusesToStart()
         {
             using (CountedAccessRig rig = new CountedAccessRig())

@@ -112,11 +112,10 @@ namespace CounterAccess
             try
             {
                 running = true;
+                int errorCount = 0;
 
                 while (running)
                 {
-                    int errorCount = 0;
-
                     try
                     {
                         while (running)
