@@ -156,6 +156,19 @@ namespace Net2Parking.Tests
                 Assert.Contains(rig.Events(20), e => e["UserID"].ToString() == CounterUser.ToString());
             }
         }
+
+        [Fact]
+        public void TwoIOInputsForTheSameReaderStillStartTheService()
+        {
+            using (ParkingRig rig = new ParkingRig(ServiceContext.ReaderInputsKey, "r_1_to_0=2001;r_1_to_2=2001"))
+            using (new ParkingRun())
+            {
+                rig.Input(1, true);
+                rig.Input(3, true);
+                rig.Card(Alice, AliceCard);
+                Assert.True(WaitFor(() => rig.Count() == 1));
+            }
+        }
     }
 
     public class Net2EntryTests

@@ -158,7 +158,7 @@ namespace App.Callbacks
 					parkingLight.Address = channelNoL;
 					parkingLight.Kind = (short)type;
 					parkingLight.Priority = channelNo;
-					parkingLights.Add(parkingLightKey, parkingLight);
+					parkingLights[parkingLightKey] = parkingLight;
 				}
 			}
 			return parkingLights;
