@@ -104,6 +104,15 @@ namespace Net2Base.Tests
         }
 
         [Fact]
+        public void ReadsBinarySettingOnlyOfSettingTypes()
+        {
+            Assert.True(m_net2.SetBinarySetting("Net2Tests", "Counts", new Dictionary<string, int> { { "Car park", 3 } }));
+            Assert.Equal(new Dictionary<string, int> { { "Car park", 3 } }, (Dictionary<string, int>)m_net2.GetBinarySetting("Net2Tests", "Counts"));
+            Assert.True(m_net2.SetBinarySetting("Net2Tests", "Folder", new System.IO.DirectoryInfo("/tmp")));
+            Assert.Null(m_net2.GetBinarySetting("Net2Tests", "Folder"));
+        }
+
+        [Fact]
         public void GrantsAndRevokesTemporaryAccess()
         {
             Assert.True(m_net2.SetUserTemporaryAccessFor(3, 1, TimeSpan.FromHours(1)));

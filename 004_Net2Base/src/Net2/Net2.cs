@@ -4804,6 +4804,7 @@ namespace AcuClient
 				{
 
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					binForm.Binder = new SettingBinder();
 					memStream.Write(b_object, 0, b_object.Length);
 					memStream.Seek(0, System.IO.SeekOrigin.Begin);
 					return (Object)binForm.Deserialize(memStream);
@@ -4818,6 +4819,33 @@ namespace AcuClient
 			}
 
 			return null;
+		}
+
+		// Any client can alter a stored blob: bind only plain values, generic containers of them and suite types, throw for any other
+		private class SettingBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, true);
+				if (!SettingBinder.IsAllowed(type))
+				{
+					throw new System.Runtime.Serialization.SerializationException(type.FullName);
+				}
+				return type;
+			}
+
+			private static bool IsAllowed(Type type)
+			{
+				if (type.IsArray)
+				{
+					return SettingBinder.IsAllowed(type.GetElementType());
+				}
+				Type plain = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
+				return Array.TrueForAll(type.GetGenericArguments(), SettingBinder.IsAllowed) && (plain.IsPrimitive || plain.IsEnum || plain == typeof(string) || plain == typeof(decimal)
+					|| plain == typeof(DateTime) || plain == typeof(TimeSpan) || plain == typeof(Guid) || plain == typeof(List<>) || plain == typeof(Dictionary<,>) || plain == typeof(HashSet<>) || plain == typeof(KeyValuePair<,>)
+					|| (plain.Assembly == typeof(EqualityComparer<>).Assembly && plain.BaseType != null && plain.BaseType.IsGenericType && plain.BaseType.GetGenericTypeDefinition() == typeof(EqualityComparer<>))
+					|| plain.Assembly == typeof(AcuManager).Assembly || Array.Exists(plain.Assembly.GetReferencedAssemblies(), reference => reference.Name == typeof(AcuManager).Assembly.GetName().Name));
+			}
 		}
 
 		#endregion
